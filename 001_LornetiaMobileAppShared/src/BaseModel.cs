@@ -1,0 +1,13 @@
+namespace Lornetia.MobileApp.Shared
+{
+  /// <summary>
+  /// Common base for request models; it holds no state.
+  /// </summary>
+  public class BaseModel
+  {
+    public BaseModel()
+    {
+
+    }
+  }
+}

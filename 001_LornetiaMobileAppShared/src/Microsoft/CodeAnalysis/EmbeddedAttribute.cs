@@ -1,0 +1,11 @@
+namespace Microsoft.CodeAnalysis
+{
+    using System;
+
+    /// <summary>
+    /// Marker attribute with no members.
+    /// </summary>
+    internal sealed class EmbeddedAttribute : Attribute
+    {
+    }
+}

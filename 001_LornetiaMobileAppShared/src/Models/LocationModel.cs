@@ -1,0 +1,16 @@
+namespace Lornetia.MobileApp.Shared.Models
+{
+    /// <summary>
+    /// A work location where employees can check in.
+    /// </summary>
+    public class LocationModel : BaseModel
+    {
+        public LocaleString Name { set; private get; }
+        public double Longitude { set; private get; }
+        public double Latitude { set; private get; }
+        /// <summary>
+        /// Largest allowed distance from this point for a check-in.
+        /// </summary>
+        public double CheckInMaxDistance { set; private get; }
+    }
+}

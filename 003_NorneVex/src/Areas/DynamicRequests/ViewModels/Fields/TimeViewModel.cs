@@ -1,0 +1,20 @@
+using System.ComponentModel.DataAnnotations;
+
+using NorneVex.Areas.DynamicRequests.Models;
+
+namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
+
+public class TimeViewModel(Input input) : DynamicFieldBaseViewModel(input)
+{
+    private TimeSpan? value;
+    public TimeSpan? Value { set => SetProperty(ref this.value, value); }
+
+    public override IEnumerable<ValidationResult> Validate()
+    {
+        // Only null counts as missing. A zero TimeSpan (midnight) is a valid answer.
+        if (IsRequired is true && this.value is null)
+        {
+            yield return new ValidationResult($"{Question} is required");
+        }
+    }
+}

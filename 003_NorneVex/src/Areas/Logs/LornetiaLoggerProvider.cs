@@ -1,0 +1,17 @@
+using System.Collections.Concurrent;
+using Microsoft.Extensions.Logging;
+
+namespace NorneVex.Areas.Logs;
+
+public partial class LornetiaLoggerProvider : ILoggerProvider
+{
+    /// <summary>
+    /// Caches one logger per category name; Dispose only empties the cache.
+    /// </summary>
+    private readonly ConcurrentDictionary<string, LornetiaLogger> _loggers = new();
+
+    public void Dispose()
+    {
+        _loggers.Clear();
+    }
+}

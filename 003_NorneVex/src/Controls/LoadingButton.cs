@@ -1,0 +1,40 @@
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Data;
+using Microsoft.UI.Xaml.Input;
+using Microsoft.UI.Xaml.Media;
+using Microsoft.UI.Xaml.Controls;
+using Uno.Extensions;
+using Uno.Logging;
+
+
+namespace NorneVex.Controls;
+
+/// <summary>
+/// An extended button with loading animation
+/// </summary>
+[Foundation.Register]
+public sealed class LoadingButton : Button
+{
+    public static readonly DependencyProperty IsLoadingProperty = DependencyProperty.Register("IsLoading", typeof(bool), typeof(LoadingButton), new PropertyMetadata(false, OnIsLoadingPropertyChanged));
+
+    public bool IsLoading { get => (bool)GetValue(IsLoadingProperty); set => SetValue(IsLoadingProperty, value); }
+
+    /// <summary>
+    /// Creates a new <see cref="LoadingButton"/> instance.
+    /// </summary>
+    public LoadingButton()
+    {
+        // Points default style lookup at this type, so the template comes from the LoadingButton
+        // style rather than the Button style.
+        this.DefaultStyleKey = typeof(LoadingButton);
+    }
+
+    private static void OnIsLoadingPropertyChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
+    {
+        var rateButton = (LoadingButton)dependencyObject;
+        var newValue = (bool)args.NewValue;
+        // Replaces the whole content. Any content set before loading is discarded and is not
+        // brought back when IsLoading returns to false.
+        rateButton.Content = newValue ? new LoadingSpinner() : null;
+    }
+}

@@ -1,0 +1,51 @@
+using Microsoft.UI;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Markup;
+using Lornetia.MobileApp.Core.Extensions;
+using Lornetia.MobileApp.Shared.ConnectionSettings;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace NorneVex.Controls;
+public partial class LornetiaTextBox : TextBox
+{
+    public static readonly DependencyProperty IsRtlProperty = DependencyProperty.Register(
+        nameof(IsRtl),
+        typeof(bool),
+        typeof(LornetiaTextBox),
+        new PropertyMetadata(false)
+        );
+    public bool IsRtl
+    {
+        set
+        {
+            if (value)
+            {
+                LostFocus += Box_LostFocus;
+            }
+        }
+    }
+
+    public LornetiaTextBox()
+    {
+    }
+    protected override void OnApplyTemplate()
+    {
+        base.OnApplyTemplate();
+        FixPlatformBug();
+    }
+
+    public void FixPlatformBug()
+    {
+        PlaceholderForeground = (Microsoft.UI.Xaml.Media.Brush)Application.Current.Resources["LornetiaBrush100"];
+    }
+#if __IOS__
+    private static void OnIsRtlChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        var box = (LornetiaTextBox)d;
+        var isRtl = (bool)e.NewValue;
+        box.LostFocus += Box_LostFocus;
+    }
+
+#endif
+}

@@ -1,0 +1,5 @@
+namespace NorneVex.Controls;
+
+public sealed partial class RippleButton : Button
+{
+}

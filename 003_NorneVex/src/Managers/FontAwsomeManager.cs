@@ -1,0 +1,35 @@
+using System.IO;
+using System.Text.Json;
+
+using System.Collections.Generic;
+
+namespace NorneVex.Managers
+{
+    /// <summary>
+    /// One icon entry: its name, SVG markup, path and pixel size.
+    /// </summary>
+    public class FontAwsome
+    {
+        public string Name { get; set; }
+        public string Svg { get; set; }
+        public string Path { get; set; }
+
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+    public class FontAwsomeManager
+    {
+        private static readonly FontAwsomeManager _instance = new();
+        public static FontAwsomeManager Instance => _instance;
+
+        /// <summary>
+        /// Starts empty and is private; nothing in this class fills or exposes it.
+        /// </summary>
+        private List<FontAwsome> _icons = [];
+
+        public FontAwsomeManager() 
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Diagnostics.CodeAnalysis;
+using NorneVex.Extensions;
+using Lornetia.MobileApp.Services;
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using NorneVex.Wrappers;
+
+namespace NorneVex.Models;
+
+public partial class PunchEventCollection : BaseCollection<PunchEventWrapper>
+{
+    /// <summary>
+    /// Punch events have no details navigation. Unlike the other lookups, this list starts loading
+    /// as soon as it is constructed.
+    /// </summary>
+    [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
+    [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
+    public PunchEventCollection()
+    {
+        LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
+        NotifyGeneratedDetailsPageCommand = null;
+        RefreshCommand = new AsyncRelayCommand(ExecuteRefresh);
+
+        RefreshFromCode = false;
+        // Runs last, after both commands exist, because the load uses them. The refresh begins
+        // while the constructor is still returning.
+        LoadData();
+    }
+
+    [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
+    public void LoadData()
+    {
+        // Starts the refresh without awaiting it, so the caller continues before any data arrives.
+        ExecuteRefresh();
+    }
+}

@@ -1,0 +1,28 @@
+using NorneVex.Controls;
+using NorneVex.Helpers;
+
+namespace NorneVex.Models;
+
+public class RequestItemModel : BindableObjectBase
+{
+    private ElementFlowDirection _flow;
+    /// <summary>
+    /// Flow is stored with no change notification.
+    /// </summary>
+    public ElementFlowDirection Flow { get => _flow; set => _flow = value; }
+    public string Label { get; set;  }
+    public string Text { get; set; }
+    public bool IsLastItem { get; set; }
+
+    public RequestItemModel()
+    {
+    }
+
+    /// <summary>
+    /// isLast defaults to false, so the caller must flag the final row.
+    /// </summary>
+    public RequestItemModel(string label, string text, bool isLast = false)
+    {
+        
+    }
+}

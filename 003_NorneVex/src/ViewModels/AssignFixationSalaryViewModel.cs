@@ -1,0 +1,72 @@
+using NorneVex.Helpers.Commands;
+using System.ComponentModel.DataAnnotations;
+using System.Runtime.CompilerServices;
+using NorneVex.Models;
+using NorneVex.Wrappers;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Extensions;
+using Lornetia.MobileApp.Shared.Resx;
+using Lornetia.MobileApp.Shared.Models;
+
+namespace NorneVex.ViewModels;
+
+/// <summary>
+/// View model for the manager form that files a salary fixation request with notes for a chosen
+/// employee.
+/// </summary>
+public class AssignFixationSalaryViewModel : BaseViewModel
+{
+    private readonly IEssService _service;
+
+    public IAsyncRelayCommand SubmitCommand { get; }
+    public IAsyncRelayCommand<string> SearchEmployeeCommand { get; }
+
+    [Display(Name = nameof(AppResources.Notes), ResourceType = typeof(AppResources))]
+    [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
+
+    public string Notes { get; set; }
+    private bool _employeeSelected;
+
+    public bool EmployeeSelected
+    {
+        get => _employeeSelected; set => SetProperty(ref _employeeSelected, value);
+    }
+
+    [Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
+    [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
+    public EmployeeWrapper AssignedEmployeeWrapper { get; set; }
+    public EmployeesCollection Employees { get; set; }
+
+    public AssignFixationSalaryViewModel(IEssService service)
+    {
+        _service = service;
+        SubmitCommand = new AsyncRelayCommand(ExectueSubmitAsync);
+        SearchEmployeeCommand = new AsyncRelayCommand<string>(SearchEmployee);
+    }
+
+    /// <summary>
+    /// Reads AssignedEmployeeWrapper without a null check, so an employee must be selected first.
+    /// Unlike the other forms, success leads to no navigation here.
+    /// </summary>
+    private async Task ExectueSubmitAsync()
+    {
+        var response = await _service.InsertFixationSalaryAsync(new FixationSalaryModel()
+        {
+            EmployeeId = AssignedEmployeeWrapper.EmployeeId,
+            Notes = Notes
+        });
+
+        if (response is { Succeeded: false })
+        {
+            await SetErrorsAsync(response);
+            return;
+        }
+    }
+
+    private async Task SearchEmployee(string text)
+    {
+        var response = await _service.GetEmployeesListAsync(new EmployeeFilterModel
+            { Name = text, ExcludeWithAReviewedSalaryRequest = true });
+        Employees = new EmployeesCollection(response.Result);
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using NorneVex.Helpers.Commands;
+using NorneVex.Wrappers;
+using Lornetia.MobileApp.Core.Interrfaces;
+using System.Windows.Input;
+
+namespace NorneVex.ViewModels;
+
+public class AttendanceDetailsViewModel : BaseViewModel
+{
+    private readonly IAttendanceService _service;
+
+    private string _employeeId;
+    public string EmployeeId
+    {
+        get => _employeeId;
+        set => this.SetProperty(ref _employeeId, value);
+    }
+
+    private DateTimeOffset? _selectedDate;
+    public DateTimeOffset? SelectedDate
+    {
+        get => _selectedDate;
+        set => this.SetProperty(ref _selectedDate, value);
+    }
+
+    public AttendanceWrapper Attendance
+    {
+        get => field;
+        set => this.SetProperty(ref field, value);
+    }
+
+    private readonly IAsyncRelayCommand refreshCommand;
+    public IAsyncRelayCommand RefreshCommand => refreshCommand;
+
+    private readonly ICommand nextDateCommand;
+    public ICommand NextDateCommand => nextDateCommand;
+
+    private readonly ICommand prevDateCommand;
+    public ICommand PrevDateCommand => prevDateCommand;
+
+    public AttendanceDetailsViewModel(IAttendanceService service)
+    {
+        _service = service;
+
+        // The async command wraps LoadDataAsync so a refresh runs the same load as a date change.
+        refreshCommand = new AsyncRelayCommand(async () => await LoadDataAsync());
+        nextDateCommand = new RelayCommand(NextDate);
+        prevDateCommand = new RelayCommand(PrevDate);
+    }
+
+    /// <summary>
+    /// When no date is selected, SelectedDate stays null and the command does nothing visible.
+    /// </summary>
+    private void PrevDate()
+    {
+        SelectedDate = SelectedDate?.AddDays(-1);
+    }
+
+    private void NextDate()
+    {
+        // AddDays keeps the offset and time of day, so only the calendar date moves by one.
+        SelectedDate = SelectedDate?.AddDays(1);
+    }
+
+    /// <summary>
+    /// The task is discarded so the caller is not blocked. Each call starts another load, and
+    /// earlier loads are not cancelled.
+    /// </summary>
+    public void OnSelectedDateChanged()
+    {
+        _ = LoadDataAsync();
+    }
+
+}

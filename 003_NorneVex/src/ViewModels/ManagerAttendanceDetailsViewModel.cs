@@ -1,0 +1,77 @@
+using System.Runtime.InteropServices;
+using System.Windows.Input;
+using Lornetia.MobileApp.Core.Helpers;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Helpers;
+using NorneVex.Helpers.Commands;
+using NorneVex.Wrappers;
+
+namespace NorneVex.ViewModels;
+
+/// <summary>
+/// Shows one employee's attendance for a selected day and steps the day forward or back.
+/// </summary>
+public class ManagerAttendanceDetailsViewModel : BaseViewModel
+{
+	private readonly IAttendanceService _service;
+	private string _employeeId;
+	private DateTimeOffset? _selectedDate;
+
+	public string EmployeeId { set => SetProperty(ref _employeeId, value); }
+
+	public DateTimeOffset? SelectedDate { set => SetProperty(ref _selectedDate, value); }
+
+	public AttendanceWrapper Attendance
+	{
+		set => SetProperty(ref field, value);
+	}
+
+
+	public IAsyncRelayCommand RefreshCommand { get; }
+	public ICommand NextDateCommand { get; }
+	public ICommand PrevDateCommand { get; }
+
+	public ManagerAttendanceDetailsViewModel(IAttendanceService service)
+	{
+		this._service = service;
+
+		RefreshCommand = new AsyncRelayCommand(OnRefreshClickAsync);
+		NextDateCommand = new RelayCommand(NextDate);
+		PrevDateCommand = new RelayCommand(PrevDate);
+	
+	
+	}
+	private void PrevDate()
+	{
+		// Without a selected date there is nothing to step from, so the commands do nothing.
+		if (_selectedDate == null) return;
+
+		// Moves back one calendar day, e.g. 10 March to 9 March, keeping the time and offset.
+		SelectedDate = _selectedDate.Value.AddDays(-1);
+	}
+
+	private void NextDate()
+	{
+		if (_selectedDate == null) return;
+
+		SelectedDate = _selectedDate.Value.AddDays(1);
+	}
+	public void OnSelectedDateChanged()
+	{
+
+		// Skips the change while a refresh is still running, so only one request is in flight and
+		// that date change does not trigger a reload.
+		if (RefreshCommand.IsRunning)
+			return;
+
+		_ = RefreshCommand.ExecuteAsync(false);
+	}
+
+
+	private async Task OnRefreshClickAsync()
+	{
+		// With no date selected, the current moment is used.
+		await ProcessAndDoSafeAsync(async () =>  await _service.RefreshCurrentEmployeeAttendanceAsync(_employeeId, _selectedDate ?? DateTimeOffset.Now));
+	}
+}

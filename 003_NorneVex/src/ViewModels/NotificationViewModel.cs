@@ -1,0 +1,122 @@
+using System.Collections.ObjectModel;
+using System.Runtime.CompilerServices;
+using System.Text.Json;
+using System.Windows.Input;
+using NorneVex.Helpers.Commands;
+using NorneVex.Models;
+using NorneVex.Models.Collections;
+using NorneVex.Wrappers;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Shared.Enums;
+
+namespace NorneVex.ViewModels;
+/// <summary>
+/// Lists notifications held by the notification manager and keeps a persisted set of ids that have
+/// been marked, so marking survives restarts.
+/// </summary>
+public class NotificationViewModel : ListBaseViewModel
+{
+    private readonly NotificationManager _notificationManager;
+    private readonly HashSet<string> _unradNotificationIds;
+    private readonly PeriodicTimer _timer;
+   
+    public ICommand CloseModal { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+    public ObservableCollection<NotificationWrapper> Items { get; set; }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public NotificationViewModel() : base()
+    {
+        CloseModal = new RelayCommand(ClearValue);
+
+        _notificationManager = Strings.Request("AddNotificationViewModel");
+        _notificationManager.NotificationItemChanged += OnNotificationChanged;
+
+        // Stored as a JSON string array under "UnreadNotifications"; a missing key yields "[]" and
+        // a null result falls back to an empty set.
+        var unreadIdsJson = Preferences.Default.Get<string>("UnreadNotifications", "[]");
+        var ids = JsonSerializer.Deserialize<string[]>(unreadIdsJson) ?? [];
+        _unradNotificationIds = new HashSet<string>(ids);
+        
+        // An item starts with IsRead true when its id is already in the persisted set, so earlier
+        // marks carry over.
+        Items = [.. _notificationManager.NotificationItems.Select(n => new NotificationWrapper
+        {
+            NotificationId = n.NotificationId,
+            Title = n.Title,
+            Body = n.Body,
+            IsRead = _unradNotificationIds.Contains(n.NotificationId),
+            Time = n.Time,
+            Category = n.Category
+        })];
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private void OnNotificationChanged(object? sender, NotificationModel e)
+    {
+        _ = Strings.ShowDispatcher(() =>
+        {
+            var exist = Items.Any(n => n.NotificationId.Equals(e.NotificationId));
+
+            // Duplicates by id, low-priority notifications and alert-style ones are never added to
+            // the list.
+            if (exist || e.Priority == Priority.Low || e.Style == Style.Alert) return;
+            
+            NotificationWrapper notification = new()
+            {
+                NotificationId = e.NotificationId,
+                Title = e.Title,
+                Body = e.Body,
+                IsRead = false,
+                Time = e.Time,
+                Category = e.Category
+            };
+
+            // Items.Count as the start skips every existing item, so this call marks nothing and
+            // only rewrites the stored set.
+            MarkAsRead(Items.Count, 1);
+
+            // New notifications go to the top, so the list stays newest first.
+            Items.Insert(0, notification);
+            Strings.ShowNotification(e.NotificationId);
+
+        });
+       
+    }
+
+    /// <summary>
+    /// The second argument is a count passed to Take, not an end index: (2, 3) marks items at
+    /// positions 2, 3 and 4; out-of-range values just yield fewer items.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void MarkAsRead(int startIndex, int endIndex)
+    {
+        var itemsToMark = Items.Skip(startIndex).Take(endIndex).ToList();
+
+        foreach (var notification in itemsToMark)
+        {
+            // The set check keeps an id from being marked and reported twice.
+            if (!notification.IsRead && !_unradNotificationIds.Contains(notification.NotificationId))
+            {
+                notification.MarkAsRead();
+
+                _unradNotificationIds.Add(notification.NotificationId);
+                Strings.MarkNotification(notification.NotificationId);
+            }
+        }
+
+        // The whole set is written back on every call, even when nothing changed.
+        var json = JsonSerializer.Serialize(_unradNotificationIds);
+        Preferences.Default.Set("UnreadNotifications", json);
+
+    }
+
+    /// <summary>
+    /// Clears only the displayed list; the persisted set is left as is.
+    /// </summary>
+    private Task ClearValue()
+    {
+        Items?.Clear();
+        return Task.CompletedTask;
+    }
+}

@@ -1,0 +1,20 @@
+using Lornetia.MobileApp.Services;
+using Lornetia.MobileApp.ViewModels.AssignRequest;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Input;
+using NorneVex.Controls;
+using NorneVex.Presets;
+
+namespace NorneVex.Views;
+public sealed partial class AssignExcusePage : BasePage
+{
+    /// <summary>
+    /// Code-behind only builds the XAML tree; form state and submission live outside this class.
+    /// </summary>
+    public AssignExcusePage()
+    {
+        // Must run first so named XAML elements exist before anything touches them.
+        this.InitializeComponent();
+    }
+}

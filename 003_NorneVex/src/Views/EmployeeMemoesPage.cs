@@ -1,0 +1,22 @@
+using NorneVex.Controls;
+using NorneVex.ViewModels;
+using Microsoft.UI.Xaml.Navigation;
+
+namespace NorneVex.Views
+{
+	public sealed partial class EmployeeMemoesPage : BasePage
+	{
+		public EmployeeMemoesViewModel ViewModel { get; }
+
+		public EmployeeMemoesPage()
+		{
+			this.InitializeComponent();
+			// Cached page instance is reused on back navigation, so this view model and its loaded
+			// memos survive.
+			NavigationCacheMode = NavigationCacheMode.Enabled;
+			ViewModel = new EmployeeMemoesViewModel();
+			// Makes plain {Binding} paths resolve against the view model.
+			DataContext = ViewModel;
+		}
+	}
+}

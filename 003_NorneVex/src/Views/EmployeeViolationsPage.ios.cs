@@ -1,0 +1,23 @@
+using global::NorneVex.Controls;
+using global::NorneVex.ViewModels;
+
+namespace NorneVex.Views
+{
+	public sealed partial class EmployeeViolationsPage : global::NorneVex.Controls.BasePage
+	{
+		/// <summary>
+		/// The page's x:Bind paths ViewModel.Violations and ViewModel.IsLoading read through this
+		/// property.
+		/// </summary>
+		public NorneVex.ViewModels.EmployeeViolationsViewModel ViewModel
+		{
+			get;
+		}
+
+		public EmployeeViolationsPage()
+		{
+			// Builds the XAML tree and wires its x:Bind bindings.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,15 @@
+namespace NorneVex.Views
+{
+    public sealed partial class FaceRecognitionAttendancePage : global::NorneVex.Controls.BasePage
+    {
+        public global::NorneVex.ViewModels.FaceRecognitionAttendanceViewModel ViewModel
+        {
+            get;
+        }
+
+        public FaceRecognitionAttendancePage()
+        {
+            InitializeComponent();
+        }
+    }
+}

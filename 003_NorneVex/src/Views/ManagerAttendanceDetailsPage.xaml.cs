@@ -1,0 +1,14 @@
+namespace NorneVex.Views
+{
+    public sealed class ManagerAttendanceDetailsPage : global::NorneVex.Controls.BasePage
+    {
+        /// <summary>
+        /// Getter-only property, so only the constructor can assign it.
+        /// </summary>
+        public NorneVex.ViewModels.ManagerAttendanceDetailsViewModel ViewModel { get; }
+
+        public ManagerAttendanceDetailsPage()
+        {
+        }
+    }
+}

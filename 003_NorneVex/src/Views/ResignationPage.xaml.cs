@@ -1,0 +1,21 @@
+using NorneVex.ViewModels;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Input;
+using Microsoft.UI.Xaml.Media;
+using Windows.UI;
+
+namespace NorneVex.Views;
+
+public sealed partial class ResignationPage : Controls.BasePage
+{
+    public ResignationViewModel ViewModel { get; }
+
+    public ResignationPage()
+    {
+        // The view model is created before InitializeComponent so that bindings resolving during
+        // XAML load find ViewModel set.
+        ViewModel = new ResignationViewModel(this);
+        this.InitializeComponent();
+    }
+}

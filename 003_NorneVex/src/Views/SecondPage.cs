@@ -1,0 +1,17 @@
+namespace NorneVex.Views
+{
+    public sealed partial class SecondPage : global::NorneVex.Controls.BasePage
+    {
+        public SecondPage()
+        {
+            // InitializeComponent builds the tree from SecondPage.xaml, which wires the button's
+            // Click to OnGoBackButtonClicked.
+            InitializeComponent();
+        }
+
+		void OnGoBackButtonClicked(object sender, global::Microsoft.UI.Xaml.RoutedEventArgs e)
+        {
+            Application.NavigateToTabs();
+        }
+    }
+}

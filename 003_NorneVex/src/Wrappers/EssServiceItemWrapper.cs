@@ -1,0 +1,12 @@
+using NorneVex.Models;
+
+namespace NorneVex.Wrappers;
+
+/// <summary>
+/// A service tile; UseFontAwsome chooses the font icon.
+/// </summary>
+public class EssServiceItemWrapper : WrapperBase<EssServiceItem>
+{
+    public string FontAwsomeIconName { set => SetProperty(value); }
+    public bool UseFontAwsome { set => SetProperty(value); }
+}

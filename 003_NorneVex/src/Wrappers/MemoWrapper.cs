@@ -1,0 +1,13 @@
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Models;
+using System.Collections.ObjectModel;
+
+namespace NorneVex.Wrappers;
+
+/// <summary>
+/// A memo with its display items.
+/// </summary>
+public class MemoWrapper : WrapperBase<MemoModel>
+{
+    public ObservableCollection<RequestItemModel> Items { set => SetProperty(value); }
+}

@@ -1,0 +1,14 @@
+using Lornetia.MobileApp.Shared.Enumerations;
+using Lornetia.MobileApp.Shared.Models;
+
+namespace NorneVex.Wrappers;
+
+/// <summary>
+/// One clock-in record with its employee and display icon.
+/// </summary>
+public class PunchRecordWrapper : WrapperBase<AttendanceRecordModel>
+{
+    public EmployeeWrapper Employee { set => SetProperty(value); }
+    public string IconGlyph { set => SetProperty(value); }
+    public string IconName { set => SetProperty(value); }
+}

@@ -1,0 +1,11 @@
+using Lornetia.MobileApp.Shared.Models;
+
+namespace NorneVex.Wrappers;
+
+/// <summary>
+/// One work shift together with its employee.
+/// </summary>
+public class WorkshiftWrapper : WrapperBase<EmployeeShiftModel>
+{
+    public EmployeeWrapper Employee { set => SetProperty(value); }    
+}

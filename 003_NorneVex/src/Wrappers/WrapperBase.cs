@@ -1,0 +1,31 @@
+using NorneVex.Controls;
+using NorneVex.Helpers;
+
+namespace NorneVex.Wrappers;
+
+/// <summary>
+/// Model is fixed at construction for outside callers; only subclasses may replace it, and
+/// replacing it raises no change notification.
+/// </summary>
+public class WrapperBase<TModel> : BindableObjectBase
+{
+    private TModel model;
+    private ElementFlowDirection _flowDirection;
+    public ElementFlowDirection FlowDirection { get => _flowDirection; set => SetProperty(ref _flowDirection, value); }
+
+    public TModel Model { get => model; protected set => model = value; }
+
+    public WrapperBase(TModel model)
+    {
+        Model = model;
+    }
+
+    /// <summary>
+    /// Subclasses can override this to raise notifications for each wrapped property when the model
+    /// changes.
+    /// </summary>
+    protected virtual void RaiseOnAllPropertiesChanged()
+    {
+        OnPropertyChanged();
+    }
+}

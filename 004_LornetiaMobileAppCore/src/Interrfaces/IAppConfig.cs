@@ -1,0 +1,21 @@
+namespace Lornetia.MobileApp.Core.Interrfaces
+{
+    public interface IAppConfig
+    {
+        #region properties
+        string BaseUrl { get; set; }
+
+        string AppVersion { get; set; }
+
+        string AppBuild { get; set; }
+        /// <summary>
+        /// No unit is shown for this value.
+        /// </summary>
+        double ConnectionTimeout { get; set; }
+
+        string OpeartingSystemName { get; set; }
+
+        #endregion properties       
+
+    }
+}

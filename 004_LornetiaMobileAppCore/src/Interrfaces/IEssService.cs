@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+
+namespace Lornetia.MobileApp.Core.Interrfaces
+{
+    /// <summary>
+    /// Contract for the self-service calls: reference lists, balances and HR request submissions.
+    /// Each Request method takes the filled model and returns a model of the same type.
+    /// </summary>
+    public interface IEssService
+    {
+        /// <summary>
+        /// The NoInlining attribute on interface members has no effect on callers; any effect would
+        /// come from implementations carrying their own attributes.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<SearchResultModel<AirportModel[]>> SearchAirports(SearchModel search);
+
+        /// <summary>
+        /// The employee id defaults to an empty string rather than null, so implementations must
+        /// treat empty as the "no id given" case.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<BenefitModel[]> GetBenefits(string employeeId = "");
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<List<SelfServiceModel>> GetAvailableSercvices();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<CountryModel[]> GetCountries();
+
+        /// <summary>
+        /// Same empty-string default for the employee id as GetBenefits.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<DependantModel[]> GetDependants(string employeeId = "");
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<ExcuseTypeModel[]> GetExcuseTypes();
+
+        /// <summary>
+        /// Balance is asked for one excuse type id as of a given date, so the same id can give
+        /// different results for different dates.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<ExcuseBalanceModel> GetExcuseBalance(string id, DateTime date);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<BenefitDisbursementModel> RequestBenefitDisbursement(BenefitDisbursementModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<ExcuseModel> RequestExcuse(ExcuseModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<LoanModel> RequestLoan(LoanModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<MissingPunchModel> RequestMissingPunch(MissingPunchModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<OvertimeModel> RequestOverTime(OvertimeModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<PerdiemModel> RequestPerdiem(PerdiemModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<ResignationModel> RequestResignation(ResignationModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<TravelTicketModel> RequestTravelTicket(TravelTicketModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<GrievanceModel> RequestGrievance(GrievanceModel model);
+
+        /// <summary>
+        /// The attachment is optional and defaults to null, so a purchase can be filed without
+        /// media.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<PurchaseModel> RequestPurchase(PurchaseModel model, MediaModel attachment = null);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<CourseModel> RequestCourse(CourseModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<ChangeLeaveRequestModel> RequestChangeOffDay(ChangeLeaveRequestModel model);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model);
+
+        /// <summary>
+        /// Returns GrievanceDepartmentModel items, the same element type as GetAllDepartments and
+        /// GetAllCompanies.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<GrievanceDepartmentModel[]> GetGrievanceDepartments();
+
+        /// <summary>
+        /// The type id defaults to an empty string, not null.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<DynamicFormDto> GetDynamicRequest(string dynamicRequestTypeId = "");
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<GrievanceDepartmentModel[]> GetAllDepartments();
+
+        /// <summary>
+        /// Companies come back typed as GrievanceDepartmentModel, so callers read them through that
+        /// model's members.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<GrievanceDepartmentModel[]> GetAllCompanies();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Task<DynamicRequestSubmitDto> SubmitDynamicRequest(DynamicRequestSubmitDto model);
+    }
+}

@@ -1,0 +1,261 @@
+using Lornetia.MobileApp.Core.Services.Common;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using Microsoft.Extensions.Logging;
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace Lornetia.MobileApp.Core.Services
+{
+    public class AttendanceService : BaseService, Interrfaces.IAttendanceService
+    {
+        private readonly ILogger _logger;
+
+        public async Task<ChangeWorkshiftModel> ChangeWorkshiftAsync(ChangeWorkshiftModel model)
+        {
+            if (model == null)
+                throw new ArgumentNullException(nameof(model));
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl($"attendance/change-workshift"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(model.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<ChangeWorkshiftModel>();
+        }
+
+        public async Task<AttendanceRecordModel> FaceRecognitionAsync(FaceRecoginitionModel model)
+        {
+            if (model == null)
+                throw new ArgumentNullException(nameof(model));
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl($"attendance/face-recognition"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(model.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<AttendanceRecordModel>();
+        }
+
+        public async Task<EmployeeAttendanceModel> GetByDateAsync(string employeeId, DateTime date)
+        {
+            if (string.IsNullOrEmpty(employeeId))
+                throw new ArgumentNullException(nameof(employeeId));
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/{employeeId}?date={date.ToString("yyyy-MM-dd")}"));
+            SetAuthHeaders(request, accessToken);
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<EmployeeAttendanceModel>();
+        }
+
+        public async Task<LocationModel[]> GetLocationsAsync()
+        {
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/location"));
+            SetAuthHeaders(request, accessToken);
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<LocationModel[]>();
+        }
+
+        public async Task<TrackingConfigModel> GetTrackingConfigAsync()
+        {
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/tracking-config"));
+            SetAuthHeaders(request, accessToken);
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<TrackingConfigModel>();
+        }
+
+        public async Task<AttendanceRecordModel> PunchAsync(PunchModel model)
+        {
+            if (model == null)
+                throw new ArgumentNullException(nameof(model));
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl($"attendance/punch"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(model.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<AttendanceRecordModel>();
+        }
+
+        public async Task<SearchResultModel<EmployeeAttendanceModel[]>> SearchEmployeeAttendanceAsync(EmployeeAttendanceSearchModel search)
+        {
+            search = search ?? new EmployeeAttendanceSearchModel();
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl("attendance/search"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(search.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<SearchResultModel<EmployeeAttendanceModel[]>>();
+        }
+
+        public async Task<SearchResultModel<EmployeeShiftModel[]>> SearchEmployeeWorkshiftAsync(EmployeeWorkshiftSearchModel search)
+        {
+            search = search ?? new EmployeeWorkshiftSearchModel();
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl("attendance/search-employee-shift"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(search.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<SearchResultModel<EmployeeShiftModel[]>>();
+        }
+
+        public async Task<SearchResultModel<AttendanceRecordModel[]>> SearchFingerprintAttendanceAsync(FingerprintsSearchModel search)
+        {
+            search = search ?? new FingerprintsSearchModel();
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl("attendance/search-fingerprint"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(search.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<SearchResultModel<AttendanceRecordModel[]>>();
+        }
+
+        public async Task<SearchResultModel<WorkShiftTypeModel[]>> SearchWorkshiftTypeAsync(SearchModel search)
+        {
+            search = search ?? new SearchModel();
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl("workshift-type/search"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(search.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<SearchResultModel<WorkShiftTypeModel[]>>();
+        }
+
+        public async Task<HeartbeatResultModel> SendHeartbeatAsync(LocationHeartbeatModel model)
+        {
+            if (model == null)
+                throw new ArgumentNullException(nameof(model));
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetApiUrl($"attendance/heartbeat"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(model.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<HeartbeatResultModel>();
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Lornetia.MobileApp.Core.Extensions;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using Microsoft.Extensions.Logging;
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace Lornetia.MobileApp.Core.Services
+{
+    /// <summary>
+    /// Request endpoints. Both Get variants hit the same "Get" path, one by GET with a query and
+    /// one by POST with a body.
+    /// </summary>
+    public class RequestService : BaseService, IRequestService
+    {
+        private ILogger _logger;
+
+        async Task<RequestModel> IRequestService.Process(string id, string type)
+        {
+            // Despite the name Process, this only fetches. The id and type go unencoded into the
+            // query.
+            var url = $"{EndpointName}/Get?id={id}&type={type}";
+            var response = await this.HttpClient.GetAsync(url);
+           
+            var content = await response.Content.ReadAsAsync<RequestModel>();
+
+            return content;
+        }
+
+        async Task<RequestModel> IRequestService.Get(RequestTriggerModel model)
+        {
+            var url = $"{EndpointName}/Get";
+            // The trigger model is posted to the same path that Process reads with GET.
+            var response = await this.HttpClient.PostAsync(url, models: model);           
+            var content = await response.Content.ReadAsAsync<RequestModel>();
+
+            return content;
+        }
+    }
+}
