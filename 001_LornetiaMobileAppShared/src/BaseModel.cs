@@ -9,5 +9,10 @@ namespace Lornetia.MobileApp.Shared
     {
 
     }
+
+    protected void SetValue<T>(T value, ref T field)
+    {
+      field = value;
+    }
   }
 }

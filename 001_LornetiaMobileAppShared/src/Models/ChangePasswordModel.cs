@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Lornetia.MobileApp.Shared.Resx;
-using Lornetia.MobileApp.Shared.Settings;
 using Newtonsoft.Json;
 
 // ReSharper disable NotResolvedInText

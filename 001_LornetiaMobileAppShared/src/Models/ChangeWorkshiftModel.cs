@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using Lornetia.MobileApp.Shared.Resx;
-using Lornetia.MobileApp.Shared.Settings;
 using Newtonsoft.Json;
 
 // ReSharper disable NotResolvedInText

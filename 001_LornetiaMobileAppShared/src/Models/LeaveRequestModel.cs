@@ -15,7 +15,7 @@ namespace Lornetia.MobileApp.Shared.Models
         /// </summary>
         [Required(ErrorMessageResourceName = nameof(Resx.AppResources.Validation_Required), ErrorMessageResourceType = typeof(Resx.AppResources))]
         [Display(Name = nameof(Resx.AppResources.LeaveType), ResourceType = typeof(Resx.AppResources))]
-        public string LeaveTypeId { set; private get; }
+        public string LeaveTypeId { set; get; }
 
         /// <summary>
         /// Nullable so that Required can fail while no date has been picked. A non-nullable
@@ -23,37 +23,37 @@ namespace Lornetia.MobileApp.Shared.Models
         /// </summary>
         [Required(ErrorMessageResourceName = nameof(Resx.AppResources.Validation_Required), ErrorMessageResourceType = typeof(Resx.AppResources))]
         [Display(Name = nameof(Resx.AppResources.From), ResourceType = typeof(Resx.AppResources))]
-        public DateTime? StartDate { set; private get; }
+        public DateTime? StartDate { set; get; }
 
         [Required(ErrorMessageResourceName = nameof(Resx.AppResources.Validation_Required), ErrorMessageResourceType = typeof(Resx.AppResources))]
         [Display(Name = nameof(Resx.AppResources.To), ResourceType = typeof(Resx.AppResources))]
-        public DateTime? EndDate { set; private get; }
+        public DateTime? EndDate { set; get; }
 
         /// <summary>
         /// Plain bool with no Required, so an unset value means false.
         /// </summary>
         [Display(Name = nameof(Resx.AppResources.IsRequestAdvancedSalary), ResourceType = typeof(Resx.AppResources))]
-        public bool IsRequestAdvancedSalary { set; private get; }
+        public bool IsRequestAdvancedSalary { set; get; }
 
         [Display(Name = nameof(Resx.AppResources.ExitAndReturnVisa), ResourceType = typeof(Resx.AppResources))]
-        public bool ExitAndReturnVisa { set; private get; }
+        public bool ExitAndReturnVisa { set; get; }
 
         [Display(Name = nameof(Resx.AppResources.Notes), ResourceType = typeof(Resx.AppResources))]
-        public string Note { set; private get; }
+        public string Note { set; get; }
 
         /// <summary>
         /// No Required. An unset enum holds its zero value and passes validation.
         /// </summary>
         [Display(Name = nameof(Resx.AppResources.ExitEntryVisa_Type), ResourceType = typeof(Resx.AppResources))]
-        public ExitEntryVisaType ExitEntryVisaType { set; private get; }
+        public ExitEntryVisaType ExitEntryVisaType { set; get; }
 
         [Display(Name = nameof(Resx.AppResources.ExitEntryVisa_Duration), ResourceType = typeof(Resx.AppResources))]
-        public ExitEntryVisaDuration ExitEntryVisaDuration { set; private get; }
+        public ExitEntryVisaDuration ExitEntryVisaDuration { set; get; }
 
         [Display(Name = nameof(Resx.AppResources.NameReplacementEmployee), ResourceType = typeof(Resx.AppResources))]
-        public string ReplacementEmployeeId { set; private get; }
+        public string ReplacementEmployeeId { set; get; }
 
         [Display(Name = nameof(Resx.AppResources.Employee), ResourceType = typeof(Resx.AppResources))]
-        public string EmployeeId { set; private get; }
+        public string EmployeeId { set; get; }
     }
 }

@@ -5,16 +5,16 @@ namespace Lornetia.MobileApp.Shared.Models
     /// </summary>
     public class LeaveTypeModel
     {
-        public string Id { set; private get; }
+        public string Id { set; get; }
         /// <summary>
         /// LocaleString carries the name in more than one language.
         /// </summary>
-        public LocaleString Name { set; private get; }
-        public bool IsAllowAdvanceSalary { set; private get; }
-        public bool IsRequireAttachment { set; private get; }
-        public bool IsRequireReplacement { set; private get; }
-        public int HolidayLeaveDaysCount { set; private get; }
-        public bool HideBalance { set; private get; }
-        public bool CanApplyForTravelTicket { set; private get; }
+        public LocaleString Name { set; get; }
+        public bool IsAllowAdvanceSalary { set; get; }
+        public bool IsRequireAttachment { set; get; }
+        public bool IsRequireReplacement { set; get; }
+        public int HolidayLeaveDaysCount { set; get; }
+        public bool HideBalance { set; get; }
+        public bool CanApplyForTravelTicket { set; get; }
     }
 }

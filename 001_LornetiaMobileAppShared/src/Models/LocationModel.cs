@@ -5,12 +5,12 @@ namespace Lornetia.MobileApp.Shared.Models
     /// </summary>
     public class LocationModel : BaseModel
     {
-        public LocaleString Name { set; private get; }
-        public double Longitude { set; private get; }
-        public double Latitude { set; private get; }
+        public LocaleString Name { set; get; }
+        public double Longitude { set; get; }
+        public double Latitude { set; get; }
         /// <summary>
         /// Largest allowed distance from this point for a check-in.
         /// </summary>
-        public double CheckInMaxDistance { set; private get; }
+        public double CheckInMaxDistance { set; get; }
     }
 }

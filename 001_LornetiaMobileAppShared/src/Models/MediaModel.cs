@@ -5,12 +5,12 @@ namespace Lornetia.MobileApp.Shared.Models
     /// </summary>
     public class MediaModel : BaseModel
     {
-        public byte[] FileBytes { set; private get; }
+        public byte[] FileBytes { set; get; }
 
-        public string FullFileName { set; private get; }
+        public string FullFileName { set; get; }
 
-        public string ContentType { set; private get; }
+        public string ContentType { set; get; }
 
-        public string Extension { set; private get; }
+        public string Extension { set; get; }
     }
 }

@@ -8,21 +8,21 @@ namespace Lornetia.MobileApp.Shared.Models
     /// </summary>
     public class MemoModel
     {
-        public string Id { set; private get; }
-        public string EmployeeId { set; private get; }
-        public LocaleString Title { set; private get; }
-        public LocaleString Body { set; private get; }
+        public string Id { set; get; }
+        public string EmployeeId { set; get; }
+        public LocaleString Title { set; get; }
+        public LocaleString Body { set; get; }
         /// <summary>
         /// Marks memos the employee is expected to read.
         /// </summary>
-        public bool IsForceRead { set; private get; }
-        public NotificationModelType NotificationType { set; private get; }
-        public bool IsRead { set; private get; }
-        public DateTime Date { set; private get; }
-        public string AttachmentUrl { set; private get; }
+        public bool IsForceRead { set; get; }
+        public NotificationModelType NotificationType { set; get; }
+        public bool IsRead { set; get; }
+        public DateTime Date { set; get; }
+        public string AttachmentUrl { set; get; }
         /// <summary>
         /// Extra key/value pairs. May be null when none are sent.
         /// </summary>
-        public Dictionary<string, string> Items { set; private get; }
+        public Dictionary<string, string> Items { set; get; }
     }
 }

@@ -8,27 +8,27 @@ namespace Lornetia.MobileApp.Shared.Models
     /// </summary>
     public class NotificationModel
     {
-        public string Id { set; private get; }
-        public DateTime CreatedDate { set; private get; }
+        public string Id { set; get; }
+        public DateTime CreatedDate { set; get; }
         /// <summary>
         /// ItemId and ItemType together identify what the notification refers to.
         /// </summary>
-        public string ItemId { set; private get; }
-        public NotificationItemTypeModel ItemType { set; private get; }
-        public LocaleString Title { set; private get; }
-        public LocaleString Description { set; private get; }
-        public DateTime? ReadDate { set; private get; }
-        public bool IsRead { set; private get; }
-        public bool IsDismissed { set; private get; }
+        public string ItemId { set; get; }
+        public NotificationItemTypeModel ItemType { set; get; }
+        public LocaleString Title { set; get; }
+        public LocaleString Description { set; get; }
+        public DateTime? ReadDate { set; get; }
+        public bool IsRead { set; get; }
+        public bool IsDismissed { set; get; }
         /// <summary>
         /// Get-only, with no setter or constructor assigning it, so it keeps its default value.
         /// </summary>
         public bool CanDismiss { get; }
-        public string Url { set; private get; }
-        public LocaleString TimeAgoText { set; private get; }
+        public string Url { set; get; }
+        public LocaleString TimeAgoText { set; get; }
         /// <summary>
         /// Free-form values, typed as object.
         /// </summary>
-        public Dictionary<string, object> Data { set; private get; }
+        public Dictionary<string, object> Data { set; get; }
     }
 }
