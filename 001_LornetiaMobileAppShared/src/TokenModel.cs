@@ -15,6 +15,7 @@ namespace Lornetia.MobileApp.Shared
     bool isEmailVerificationRequired;
     bool isSmsVerificationRequired;
     string otpId;
+    TokenPropertiesModel properties;
 
     public DateTime ExpireDate
     {
@@ -52,6 +53,11 @@ namespace Lornetia.MobileApp.Shared
       get => otpId; set => otpId = value;
     }
 
+    public TokenPropertiesModel Properties
+    {
+      get => properties; set => properties = value;
+    }
+
     /// <summary>
     /// Leaves ExpireDate at DateTime.MinValue, so IsExpired is true until it is set.
     /// </summary>
@@ -65,6 +71,24 @@ namespace Lornetia.MobileApp.Shared
       this.token = token;
       this.userId = userId;
       this.expireDate = expireDate;
+    }
+  }
+
+  /// <summary>
+  /// The signed-in user's name and role (TokenProvider.MANAGER for a manager).
+  /// </summary>
+  public class TokenPropertiesModel
+  {
+    string name;
+    string role;
+
+    public string Name
+    {
+      get => name; set => name = value;
+    }
+    public string Role
+    {
+      get => role; set => role = value;
     }
   }
 

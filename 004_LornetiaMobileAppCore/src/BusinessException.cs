@@ -15,9 +15,9 @@ namespace Lornetia.MobileApp.Core
     {
         public BusinessException() : base() { }
         public BusinessException(string message) : base(message) { }
-        public BusinessException(ErrorModel error) : base(error.Message) 
+        public BusinessException(ErrorModel error) : base(error.Title) 
         {
-            Errors = error.ValidationErrors;
+            Errors = error.Errors;
         }
         /// <summary>
         /// Leaves Message at the framework default; only the field errors are kept.

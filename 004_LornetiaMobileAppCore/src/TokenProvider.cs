@@ -25,13 +25,13 @@ namespace Lornetia.MobileApp.Core
             _storageService = storageService;
         }
 
-        public async Task CheckTokenAsync()
+        public async Task Load()
         {
             try
             {
                 // The stored token is loaded only once; later checks reuse the cached model.
                 if (_tokenModel == null)
-                    _tokenModel = await _storageService.GetTokenAsync();
+                    _tokenModel = await _storageService.GetToken();
 
                 if (_tokenModel == null)
                 {
@@ -56,23 +56,25 @@ namespace Lornetia.MobileApp.Core
                 {
                     _tokenModel.Token = null;
                     _tokenModel.ExpireDate = DateTime.MinValue;
-                    await _storageService.SaveTokenAsync(_tokenModel);
+                    await _storageService.SaveToken(_tokenModel);
                 }
             }
             catch (Exception ex)
             {
-                // On any failure, such as missing Properties, an empty model is stored and checked
-                // again; that second pass hits the same null Properties.
+                // On any failure, such as missing Properties, an empty model is stored and no user
+                // is held.
                 _tokenModel = new TokenModel();
-                await _storageService.SaveTokenAsync(_tokenModel);
-                await CheckTokenAsync();
+                await _storageService.SaveToken(_tokenModel);
+                IsValid = false;
+                Value = String.Empty;
+                User = new GenericPrincipal(new GenericIdentity(String.Empty), new string[0]);
             }
         }
 
         /// <summary>
         /// Validates the model first; when save is false, only the in-memory copy is replaced.
         /// </summary>
-        public async Task SaveTokenAsync(TokenModel tokenModel, bool save = false)
+        public async Task UpdateToken(TokenModel tokenModel, bool save = true)
         {
             try
             {
@@ -89,11 +91,11 @@ namespace Lornetia.MobileApp.Core
                     throw new ArgumentNullException("TokenModel.Properties", $"{nameof(TokenModel)} cannot be empty.");
 
                 if (save)
-                    await _storageService.SaveTokenAsync(tokenModel);
+                    await _storageService.SaveToken(tokenModel);
 
                 _tokenModel = tokenModel;
 
-                await CheckTokenAsync();
+                await Load();
             }
             catch (Exception ex)
             {
@@ -101,5 +103,16 @@ namespace Lornetia.MobileApp.Core
                 _tokenModel = new TokenModel();
             }
         }
+
+        public async Task ClearToken()
+        {
+            _tokenModel = null;
+            await _storageService.ClearToken();
+            await Load();
+        }
+
+        public Task Save() => _storageService.SaveToken(_tokenModel);
+
+        public bool IsUserManager() => User?.IsInRole(MANAGER) == true;
     }
 }

@@ -15,6 +15,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
 
         string OpeartingSystemName { get; set; }
 
+        /// <summary>
+        /// Read only by BaseService.SetHeaders, which no service calls; a config need not set it.
+        /// </summary>
+        string ApiVersion => null;
+
         #endregion properties       
 
     }

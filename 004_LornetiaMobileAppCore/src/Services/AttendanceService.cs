@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Core.Extensions;
 using Lornetia.MobileApp.Core.Services.Common;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -13,7 +14,11 @@ namespace Lornetia.MobileApp.Core.Services
     {
         private readonly ILogger _logger;
 
-        public async Task<ChangeWorkshiftModel> ChangeWorkshiftAsync(ChangeWorkshiftModel model)
+        public AttendanceService(Interrfaces.IAppConfig config, Interrfaces.ITokenProvider token) : base(config, token)
+        {
+        }
+
+        public async Task<ChangeWorkshiftModel> ChangeEmployeeWorkshift(ChangeWorkshiftModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
@@ -37,7 +42,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<ChangeWorkshiftModel>();
         }
 
-        public async Task<AttendanceRecordModel> FaceRecognitionAsync(FaceRecoginitionModel model)
+        public async Task<AttendanceRecordModel> FaceAttendance(FaceRecoginitionModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
@@ -61,7 +66,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<AttendanceRecordModel>();
         }
 
-        public async Task<EmployeeAttendanceModel> GetByDateAsync(string employeeId, DateTime date)
+        public async Task<EmployeeAttendanceModel> GetById(string employeeId, DateTime date)
         {
             if (string.IsNullOrEmpty(employeeId))
                 throw new ArgumentNullException(nameof(employeeId));
@@ -82,7 +87,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<EmployeeAttendanceModel>();
         }
 
-        public async Task<LocationModel[]> GetLocationsAsync()
+        public async Task<LocationModel[]> GetLocations()
         {
             // Get access token
             string accessToken = await GetAccessTokenAsync();
@@ -100,7 +105,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<LocationModel[]>();
         }
 
-        public async Task<TrackingConfigModel> GetTrackingConfigAsync()
+        public async Task<TrackingConfigModel> GetTrackingConfig()
         {
             // Get access token
             string accessToken = await GetAccessTokenAsync();
@@ -118,7 +123,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<TrackingConfigModel>();
         }
 
-        public async Task<AttendanceRecordModel> PunchAsync(PunchModel model)
+        public async Task<AttendanceRecordModel> Punch(PunchModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
@@ -142,7 +147,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<AttendanceRecordModel>();
         }
 
-        public async Task<SearchResultModel<EmployeeAttendanceModel[]>> SearchEmployeeAttendanceAsync(EmployeeAttendanceSearchModel search)
+        public async Task<SearchResultModel<EmployeeAttendanceModel[]>> SearchAttendance(EmployeeAttendanceSearchModel search)
         {
             search = search ?? new EmployeeAttendanceSearchModel();
 
@@ -165,7 +170,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<EmployeeAttendanceModel[]>>();
         }
 
-        public async Task<SearchResultModel<EmployeeShiftModel[]>> SearchEmployeeWorkshiftAsync(EmployeeWorkshiftSearchModel search)
+        public async Task<SearchResultModel<EmployeeShiftModel[]>> SearchEmployeeWorkshifts(EmployeeWorkshiftSearchModel search)
         {
             search = search ?? new EmployeeWorkshiftSearchModel();
 
@@ -188,7 +193,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<EmployeeShiftModel[]>>();
         }
 
-        public async Task<SearchResultModel<AttendanceRecordModel[]>> SearchFingerprintAttendanceAsync(FingerprintsSearchModel search)
+        public async Task<SearchResultModel<AttendanceRecordModel[]>> SearchFingerprints(FingerprintsSearchModel search)
         {
             search = search ?? new FingerprintsSearchModel();
 
@@ -211,7 +216,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<AttendanceRecordModel[]>>();
         }
 
-        public async Task<SearchResultModel<WorkShiftTypeModel[]>> SearchWorkshiftTypeAsync(SearchModel search)
+        public async Task<SearchResultModel<WorkShiftTypeModel[]>> SearchWorkshifts(SearchModel search)
         {
             search = search ?? new SearchModel();
 
@@ -234,7 +239,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<WorkShiftTypeModel[]>>();
         }
 
-        public async Task<HeartbeatResultModel> SendHeartbeatAsync(LocationHeartbeatModel model)
+        public async Task<HeartbeatResultModel> SendHeartbeat(LocationHeartbeatModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));

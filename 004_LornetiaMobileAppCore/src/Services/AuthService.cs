@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Core.Extensions;
 using Lornetia.MobileApp.Core.Services.Common;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -14,7 +15,11 @@ namespace Lornetia.MobileApp.Core.Services
     {
         private readonly ILogger _logger;
 
-        public async Task<ChangePasswordModel> ChangePasswordAsync(ChangePasswordModel model)
+        public AuthService(Interrfaces.IAppConfig config, Interrfaces.ITokenProvider token) : base(config, token)
+        {
+        }
+
+        public async Task<ChangePasswordModel> ChangePassword(ChangePasswordModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
@@ -38,7 +43,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<ChangePasswordModel>();
         }
 
-        public async Task<CheckForUpdateModel> CheckForUpdateAsync()
+        public async Task<CheckForUpdateModel> CheckForUpdate()
         {
             string deviceId = Settings.DeviceId;
             string mobileUdid = Settings.MobileIdentifier;
@@ -54,6 +59,11 @@ namespace Lornetia.MobileApp.Core.Services
             string resultJson = await response.Content.ReadAsStringAsync();
             return resultJson.ParseJson<CheckForUpdateModel>();
         }
+
+        /// <summary>
+        /// The current user: the one the last login in this run answered for.
+        /// </summary>
+        public Task<EmployeeModel> GetEmployee() => GetEmployeeByIdAsync(Settings.Token?.UserId);
 
         public async Task<EmployeeModel> GetEmployeeByIdAsync(string id)
         {
@@ -76,7 +86,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<EmployeeModel>();
         }
 
-        public async Task<TokenModel> LoginAsync(string email, string password)
+        public async Task<TokenModel> Login(string email, string password)
         {
             string deviceToken = Settings.DeviceToken;
             string deviceId = Settings.DeviceId;
@@ -110,7 +120,7 @@ namespace Lornetia.MobileApp.Core.Services
             return token;
         }
 
-        public async Task<TokenModel> LoginWithFingerprintAsync(string email, string password)
+        public async Task<TokenModel> LoginExternalOnly(string email, string password)
         {
             string deviceToken = Settings.DeviceToken;
             string deviceId = Settings.DeviceId;
@@ -142,7 +152,7 @@ namespace Lornetia.MobileApp.Core.Services
             return token;
         }
 
-        public async Task<TokenModel> RegisterAsync(MediaModel image)
+        public async Task<TokenModel> LoginWithFaceId(MediaModel image)
         {
             if (image == null)
                 throw new ArgumentNullException("image is null");
@@ -166,7 +176,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<TokenModel>();
         }
 
-        public async Task RegisterDeviceAsync(DeviceModel device)
+        public async Task<DeviceModel> RegisterDevice(DeviceModel device)
         {
             if (device == null)
                 throw new ArgumentNullException("device is null");
@@ -180,9 +190,33 @@ namespace Lornetia.MobileApp.Core.Services
             // Send the request
             HttpResponseMessage response = await HttpClient.SendAsync(request);
             EnsureSuccessStatusCode(response);
+
+            // Return the result
+            string resultJson = await response.Content.ReadAsStringAsync();
+            return resultJson.ParseJson<DeviceModel>();
         }
 
-        public async Task<TokenModel> RegisterFingerprintAsync(DeviceModel device)
+        public async Task Logout(DeviceModel device)
+        {
+            if (device == null)
+                throw new ArgumentNullException("device is null");
+
+            // Get access token
+            string accessToken = await GetAccessTokenAsync();
+
+            // Create the request
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetAuthUrl($"logout"));
+            SetAuthHeaders(request, accessToken);
+
+            StringContent httpContent = new StringContent(device.ToJson(), Encoding.UTF8, "application/json");
+            request.Content = httpContent;
+
+            // Send the request
+            HttpResponseMessage response = await HttpClient.SendAsync(request);
+            EnsureSuccessStatusCode(response);
+        }
+
+        public async Task<TokenModel> RefreshToken(DeviceModel device)
         {
             if (device == null)
                 throw new ArgumentNullException("device is null");
@@ -222,7 +256,7 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<DeviceModel>();
         }
 
-        public async Task SendResetPasswordAsync(ForgetPasswordModel model)
+        public async Task ResetPassword(ForgetPasswordModel model)
         {
             if (model == null)
                 throw new ArgumentNullException("model is null");
@@ -238,7 +272,7 @@ namespace Lornetia.MobileApp.Core.Services
             EnsureSuccessStatusCode(response);
         }
 
-        public async Task UpdateEmployeeDeviceTokenAsync(string deviceId, string token)
+        public async Task UpdatePushNotificationToken(string deviceId, string token)
         {
             if (deviceId == null)
                 throw new ArgumentNullException("device is null");
@@ -262,7 +296,7 @@ namespace Lornetia.MobileApp.Core.Services
             EnsureSuccessStatusCode(response);
         }
 
-        public async Task<TokenModel> VerifyRegisterCodeAsync(string id, string code)
+        public async Task<TokenModel> VerifyOtp(string id, string code)
         {
             // Create the request
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, GetAuthUrl($"verify-register-code"));

@@ -6,6 +6,7 @@ using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Lornetia.MobileApp.Core.Services
@@ -29,6 +30,72 @@ namespace Lornetia.MobileApp.Core.Services
         }
 
         /// <summary>
+        /// The one client of all service styles (also named _httpClient and Http), built on first use.
+        /// Its BaseAddress is "{BaseUrl}/"; its handler adds the bearer token and maps failures (see
+        /// ErrorMappingHandler).
+        /// </summary>
+        protected HttpClient HttpClient => _client ??= new HttpClient(new ErrorMappingHandler(this)) { BaseAddress = new Uri(_config.BaseUrl + "/") };
+        protected HttpClient _httpClient => HttpClient;
+        protected HttpClient Http => HttpClient;
+
+        /// <summary>
+        /// First path segment of the Leave, Memo and Request endpoints.
+        /// </summary>
+        protected string EndpointName { get; set; }
+
+        protected string GetAuthUrl(string path) => $"{_config.BaseUrl}/auth/{path}";
+
+        protected string GetApiUrl(string path) => $"{_config.BaseUrl}/api/{path}";
+
+        protected Task<string> GetAccessTokenAsync() => Task.FromResult(_token.Value);
+
+        protected void SetAuthHeaders(HttpRequestMessage request, string token)
+        {
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+        }
+
+        /// <summary>
+        /// A failed reply has already been mapped by ErrorMappingHandler, so this framework check
+        /// passes for every reply that reaches it.
+        /// </summary>
+        protected void EnsureSuccessStatusCode(HttpResponseMessage response) => response.EnsureSuccessStatusCode();
+
+        /// <summary>
+        /// Throws for a failed reply as ParseResponse does; a success passes.
+        /// </summary>
+        protected async Task HandleResponse(HttpResponseMessage response)
+        {
+            if (!response.IsSuccessStatusCode)
+                await ParseResponse<object>(response);
+        }
+
+        /// <summary>
+        /// Every request of every service goes through here: the held token is sent as bearer
+        /// (unless the request set its own), a transport failure becomes ConnectionException, a 401
+        /// UnAuthorizedException and any other non-2xx a BusinessException with the server's
+        /// ErrorModel.
+        /// </summary>
+        private class ErrorMappingHandler : DelegatingHandler
+        {
+            private readonly BaseService _service;
+
+            public ErrorMappingHandler(BaseService service) : base(new HttpClientHandler())
+            {
+                _service = service;
+            }
+
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                if (request.Headers.Authorization == null && !String.IsNullOrEmpty(_service._token.Value))
+                    _service.SetAuthHeaders(request, _service._token.Value);
+
+                var response = await _service.SendRequest(base.SendAsync(request, cancellationToken));
+                await _service.HandleResponse(response);
+                return response;
+            }
+        }
+
+        /// <summary>
         /// Builds a new client on every call, so the message id is fresh per call; must run before
         /// GetResponse or PostResponse.
         /// </summary>
@@ -46,7 +113,7 @@ namespace Lornetia.MobileApp.Core.Services
 
         private void SetToken()
         {
-            // Relies on CheckTokenAsync having set User.
+            // Relies on Load having set User.
             if (_token.User.Identity.IsAuthenticated)
                 _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", _token.Value);
         }
@@ -67,7 +134,7 @@ namespace Lornetia.MobileApp.Core.Services
             // A 401 turns into UnAuthorizedException; every other failure becomes a
             // BusinessException with validation errors.
             if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
-                throw new UnAuthorizedException((await ParseErrorMessage(response)).Message);
+                throw new UnAuthorizedException((await ParseErrorMessage(response)).Title);
 
             throw new BusinessException(await ParseErrorMessage(response));
         }
@@ -77,7 +144,7 @@ namespace Lornetia.MobileApp.Core.Services
             var jsonString = await response.Content.ReadAsStringAsync();
             // Falls back to a fixed general error message when the body is empty.
             if (response.IsSuccessStatusCode || String.IsNullOrWhiteSpace(jsonString))
-                return new ErrorModel() { Message = "Genel bir hata oluştu, lütfen daha sonra tekrar deneyin." };
+                return new ErrorModel() { Title = "Genel bir hata oluştu, lütfen daha sonra tekrar deneyin." };
 
             return JsonConvert.DeserializeObject<ErrorModel>(jsonString);
         }

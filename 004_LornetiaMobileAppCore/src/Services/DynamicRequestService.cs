@@ -1,5 +1,3 @@
-using Lornetia.MobileApp.Core.Enums;
-using Lornetia.MobileApp.Core.Helpers;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -22,6 +20,11 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         private readonly ILogger _logger;
 
+        public DynamicRequestService(IAppConfig config, ITokenProvider token, ILogger<DynamicRequestService> logger) : base(config, token)
+        {
+            _logger = logger;
+        }
+
         /// <summary>
         /// Apply dynamic request
         /// </summary>
@@ -32,9 +35,9 @@ namespace Lornetia.MobileApp.Core.Services
             try
             {
                 // The model is posted as a UTF-8 JSON body to the relative "request" path.
-                var response = await _httpClient.PostAsync($"request", new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, RequestContentType.ApplicationJSON));
+                var response = await _httpClient.PostAsync($"request", new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, JSON_MEDIA_TYPE));
 
-                return await Result<ApplyDynamicRequestModel>(response);
+                return await ParseResponse<ApplyDynamicRequestModel>(response);
             }
             catch (Exception e)
             {
@@ -50,14 +53,14 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         /// <param name="id">Request ID</param>
         /// <returns>Request data</returns>
-        public async Task<RequestTypeDynamicModel> GetById(string id)
+        public async Task<RequestTypeDynamicModel> GetRequestTypeById(string id)
         {
             try
             {
                 // The id is placed in the path as given.
                 var response = await _httpClient.GetAsync($"request/{id}");
 
-                return await Result<RequestTypeDynamicModel>(response);
+                return await ParseResponse<RequestTypeDynamicModel>(response);
             }
             catch (Exception e)
             {
@@ -67,20 +70,41 @@ namespace Lornetia.MobileApp.Core.Services
         }
 
         /// <summary>
+        /// Get company suggest
+        /// </summary>
+        /// <param name="search">Search model</param>
+        /// <returns>Result</returns>
+        public async Task<SearchResultModel<DepartmentModel[]>> SearchCompanies(SearchModel search)
+        {
+            try
+            {
+                // Same query rules as the department lookup below.
+                var response = await _httpClient.GetAsync($"request/suggest-companies?input={Uri.EscapeDataString(search.Keyword ?? string.Empty)}&pageIndex={search.PageNumber}&pageSize={search.PageSize}");
+
+                return await ParseResponse<SearchResultModel<DepartmentModel[]>>(response);
+            }
+            catch (Exception e)
+            {
+                _logger.LogError(0, e, "Error when triggering workflow");
+                throw;
+            }
+        }
+
+        /// <summary>
         /// Get department suggest
         /// </summary>
         /// <param name="search">Search model</param>
         /// <returns>Result</returns>
-        public async Task<SearchResultModel<DepartmentModel[]>> GetDepartmentSuggest(SearchModel search)
+        public async Task<SearchResultModel<DepartmentModel[]>> SearchDepartments(SearchModel search)
         {
             try
             {
-                // A null InputValue is sent as an empty input value, because Uri.EscapeDataString
+                // A null Keyword is sent as an empty input value, because Uri.EscapeDataString
                 // throws on null. Escaping keeps typed characters from breaking the query string:
                 // "R&D" is sent as "R%26D", not as a new parameter.
-                var response = await _httpClient.GetAsync($"request/suggest-departments?input={Uri.EscapeDataString(search.InputValue ?? string.Empty)}&pageIndex={search.PageIndex}&pageSize={search.PageSize}");
+                var response = await _httpClient.GetAsync($"request/suggest-departments?input={Uri.EscapeDataString(search.Keyword ?? string.Empty)}&pageIndex={search.PageNumber}&pageSize={search.PageSize}");
 
-                return await Result<SearchResultModel<DepartmentModel[]>>(response);
+                return await ParseResponse<SearchResultModel<DepartmentModel[]>>(response);
             }
             catch (Exception e)
             {
@@ -94,15 +118,15 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         /// <param name="search">Search model</param>
         /// <returns>Result</returns>
-        public async Task<SearchResultModel<EmployeeModel[]>> GetEmployeeSuggest(SearchModel search)
+        public async Task<SearchResultModel<EmployeeModel[]>> SearchEmployees(SearchModel search)
         {
             try
             {
                 // The employee lookup uses the same query rules as the department lookup: null
                 // input becomes an empty input value, and the typed text is percent-encoded.
-                var response = await _httpClient.GetAsync($"request/suggest-employees?input={Uri.EscapeDataString(search.InputValue ?? string.Empty)}&pageIndex={search.PageIndex}&pageSize={search.PageSize}");
+                var response = await _httpClient.GetAsync($"request/suggest-employees?input={Uri.EscapeDataString(search.Keyword ?? string.Empty)}&pageIndex={search.PageNumber}&pageSize={search.PageSize}");
 
-                return await Result<SearchResultModel<EmployeeModel[]>>(response);
+                return await ParseResponse<SearchResultModel<EmployeeModel[]>>(response);
             }
             catch (Exception e)
             {

@@ -2,9 +2,9 @@ using System;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Lornetia.MobileApp.Core.Extensions;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
-using Lornetia.MobileApp.Shared.Interfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
@@ -21,6 +21,10 @@ namespace Lornetia.MobileApp.Core.Services
     {
         private readonly ILogger _logger;
 
+        public EmployeeService(IAppConfig config, ITokenProvider token) : base(config, token)
+        {
+        }
+
         public async Task<EmployeeModel> GetEmployeeInfoAsync(EmployeeModel model)
         {
             // The passed model is not sent. Which employee comes back depends only on the request
@@ -34,11 +38,11 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<EmployeeModel>();
         }
 
-        public async Task<EmployeeModel> FaceAttendance(FaceAttendanceModel model)
+        public async Task<EmployeeModel> AddFaceAttendance(FaceAttendanceModel model)
         {
             // The attendance payload travels as a JSON body. The server replies with the updated
             // employee record.
-            var response = await _httpClient.PostAsync($"Employee/FaceAttend", model.ToJsonHttpContent());
+            var response = await _httpClient.PostAsync($"Employee/FaceAttend", BuildBody(model));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -62,7 +66,7 @@ namespace Lornetia.MobileApp.Core.Services
             await response.Content.ReadAsAsync<object>();
         }
 
-        public async Task<PendingOperationBadgeModel> GetPendingOperationBadgeAsync()
+        public async Task<PendingOperationBadgeModel> GetPendingOperations()
         {
             var response = await _httpClient.GetAsync($"Employee/GetPendingOperationBadge");
             if (response.IsSuccessStatusCode == false)
@@ -74,7 +78,7 @@ namespace Lornetia.MobileApp.Core.Services
         /// <summary>
         /// Returns the whole list in one response, with no paging, unlike the Query methods below.
         /// </summary>
-        public async Task<EmployeeModel[]> GetEmployeeList()
+        public async Task<EmployeeModel[]> GetAllEmployees()
         {
             var response = await _httpClient.GetAsync($"Employee/GetEmployeeList");
             if (response.IsSuccessStatusCode == false)
@@ -83,7 +87,7 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<EmployeeModel[]>();
         }
 
-        public async Task<EmployeeModel[]> GetSchoolEmployeeList()
+        public async Task<EmployeeModel[]> GetAllEmployeesWithNoFaceId()
         {
             var response = await _httpClient.GetAsync($"Employee/GetSchoolEmployeeList");
             if (response.IsSuccessStatusCode == false)
@@ -92,23 +96,41 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<EmployeeModel[]>();
         }
 
+        public async Task<EmployeeModel[]> GetAllEmployeesWithFaceId()
+        {
+            var response = await _httpClient.GetAsync($"Employee/GetAllEmployeesWithFaceId");
+            if (response.IsSuccessStatusCode == false)
+                await HandleResponse(response);
+
+            return await response.Content.ReadAsAsync<EmployeeModel[]>();
+        }
+
+        public async Task<EmployeeModel> AddEmployeeFaceRecognition(EmployeeModel model)
+        {
+            var response = await _httpClient.PostAsync($"Employee/AddFaceRecognition", BuildBody(model));
+            if (response.IsSuccessStatusCode == false)
+                await HandleResponse(response);
+
+            return await response.Content.ReadAsAsync<EmployeeModel>();
+        }
+
         /// <summary>
         /// The paging methods post the same SearchModel as JSON to different endpoints. The server
         /// applies the search and page settings and returns one page wrapped in SearchResultModel.
         /// </summary>
-        public async Task<SearchResultModel<EmployeeModel[]>> EmployeePagableQuery(SearchModel search)
+        public async Task<SearchResultModel<EmployeeModel[]>> Search(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/Query", search.ToJsonHttpContent());
+            var response = await _httpClient.PostAsync("Employee/Query", BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
             return await response.Content.ReadAsAsync<SearchResultModel<EmployeeModel[]>>();
         }
 
-        public async Task<SearchResultModel<DecisionModel[]>> DecisionPagableQuery(SearchModel search)
+        public async Task<SearchResultModel<DecisionModel[]>> SearchPendingDecisions(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/DecisionPagableQuery",
-                search.ToJsonHttpContent());
+                BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -119,47 +141,47 @@ namespace Lornetia.MobileApp.Core.Services
         /// The CurrentUser variants leave the user unspecified in the request. The server decides
         /// whose records to return.
         /// </summary>
-        public async Task<SearchResultModel<EmployeeModel[]>> EmployeePagableQueryCurrentUser(SearchModel search)
+        public async Task<SearchResultModel<EmployeeModel[]>> SearchForLeaveReplacement(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/QueryCurrentUser", search.ToJsonHttpContent());
+            var response = await _httpClient.PostAsync("Employee/QueryCurrentUser", BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
             return await response.Content.ReadAsAsync<SearchResultModel<EmployeeModel[]>>();
         }
 
-        public async Task<SearchResultModel<LeaveModel[]>> LeavePagableQuery(SearchModel search)
+        public async Task<SearchResultModel<LeaveModel[]>> SearchLeaves(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/LeavePagableQuery",
-                search.ToJsonHttpContent());
+                BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
             return await response.Content.ReadAsAsync<SearchResultModel<LeaveModel[]>>();
         }
 
-        public async Task<SearchResultModel<PayslipModel[]>> PayslipPagableQuery(SearchModel search)
+        public async Task<SearchResultModel<PayslipModel[]>> SearchPayslips(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/PayslipPagableQuery",
-                search.ToJsonHttpContent());
+                BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
             return await response.Content.ReadAsAsync<SearchResultModel<PayslipModel[]>>();
         }
 
-        public async Task<SearchResultModel<DecisionModel[]>> DecisionPagableQueryCurrentUser(SearchModel search)
+        public async Task<SearchResultModel<DecisionModel[]>> SearchDecisions(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/QueryDecisionCurrentUser", search.ToJsonHttpContent());
+            var response = await _httpClient.PostAsync("Employee/QueryDecisionCurrentUser", BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
             return await response.Content.ReadAsAsync<SearchResultModel<DecisionModel[]>>();
         }
 
-        public async Task<SearchResultModel<RequestModel[]>> RequestPagableQueryCurrentUser(SearchModel search)
+        public async Task<SearchResultModel<RequestModel[]>> SearchRequests(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/QueryRequestCurrentUser", search.ToJsonHttpContent());
+            var response = await _httpClient.PostAsync("Employee/QueryRequestCurrentUser", BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -170,21 +192,21 @@ namespace Lornetia.MobileApp.Core.Services
         /// The AllAssociatedUsers variants use the same request shape. They differ only by endpoint
         /// path.
         /// </summary>
-        public async Task<SearchResultModel<RequestModel[]>> RequestPagableQueryAllAssociatedUsers(SearchModel search)
+        public async Task<SearchResultModel<RequestModel[]>> SearchPendingRequests(SearchModel search)
         {
             var response =
-                await _httpClient.PostAsync("Employee/QueryRequestAllAssociatedUsers", search.ToJsonHttpContent());
+                await _httpClient.PostAsync("Employee/QueryRequestAllAssociatedUsers", BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
             return await response.Content.ReadAsAsync<SearchResultModel<RequestModel[]>>();
         }
 
-        public async Task<SearchResultModel<ViolationModel[]>> ViolationPagableQueryAllAssociatedUsers(
+        public async Task<SearchResultModel<ViolationModel[]>> SearchViolations(
             SearchModel search)
         {
             var response =
-                await _httpClient.PostAsync("Employee/QueryViolationAllAssociatedUser", search.ToJsonHttpContent());
+                await _httpClient.PostAsync("Employee/QueryViolationAllAssociatedUser", BuildBody(search));
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Core.Extensions;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -10,14 +11,23 @@ using System.Threading.Tasks;
 namespace Lornetia.MobileApp.Core.Services
 {
     /// <summary>
-    /// Client for the self-service endpoints. Every method follows one rule: a success status
-    /// returns the deserialized body, and any other status returns null without reading the body,
-    /// so callers must treat null as a server refusal or error. Transport failures from Http are
-    /// not caught here and surface to the caller as exceptions.
+    /// Client for the self-service endpoints. A success status returns the deserialized body; a
+    /// failed reply or a transport failure is thrown by Http's handler (see BaseService) before the
+    /// status check here, so the null branches are not reached.
     /// </summary>
     public class EssService : BaseService, IEssService
     {
         private readonly ILogger _logger;
+
+        public EssService(IAppConfig config, ITokenProvider token) : base(config, token)
+        {
+        }
+
+        public Task<GrievanceDepartmentModel[]> GetAllDepartments() => GetMyOrganisationAsync(true);
+
+        public Task<GrievanceDepartmentModel[]> GetAllCompanies() => GetMyOrganisationAsync(false);
+
+        public Task<GrievanceDepartmentModel[]> GetGrievanceDepartments() => GetDepartmentsAsync(String.Empty);
 
         public async Task<GrievanceDepartmentModel[]> GetMyOrganisationAsync(bool getAll)
         {
@@ -26,7 +36,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/GetMyOrganisation/{getAll}");
             if (res.IsSuccessStatusCode)
             {
-                var business = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
+                var business = await res.Content.ReadAsAsync<GrievanceDepartmentModel[]>();
                 return business;
             }
             return null;
@@ -42,18 +52,18 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/Grievance/departments?" + query);
             if (res.IsSuccessStatusCode)
             {
-                var departments = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
+                var departments = await res.Content.ReadAsAsync<GrievanceDepartmentModel[]>();
                 return departments;
             }
             return null;
         }
 
-        public async Task<List<SelfServiceModel>> GetSelfServicesAsync()
+        public async Task<List<SelfServiceModel>> GetAvailableSercvices()
         {
             var res = await Http.GetAsync($"/mobile/dropdown/Self/Services");
             if (res.IsSuccessStatusCode)
             {
-                var serices = await res.Content.ReadAsJsonAsync<List<SelfServiceModel>>();
+                var serices = await res.Content.ReadAsAsync<List<SelfServiceModel>>();
                 return serices;
             }
             return null;
@@ -63,12 +73,12 @@ namespace Lornetia.MobileApp.Core.Services
         /// The employeeId parameter is not part of the request. The server decides whose benefits
         /// to return, presumably from the authenticated session.
         /// </summary>
-        public async Task<BenefitModel[]> GetBenefitsAsync(string employeeId)
+        public async Task<BenefitModel[]> GetBenefits(string employeeId)
         {
             var res = await Http.GetAsync($"/self/requests/org/benefits");
             if (res.IsSuccessStatusCode)
             {
-                var benefits = await res.Content.ReadAsJsonAsync<BenefitModel[]>();
+                var benefits = await res.Content.ReadAsAsync<BenefitModel[]>();
                 return benefits;
             }
             return null;
@@ -78,12 +88,12 @@ namespace Lornetia.MobileApp.Core.Services
         /// This returns countries from the countries-and-cities endpoint. How the cities are nested
         /// depends on CountryModel.
         /// </summary>
-        public async Task<CountryModel[]> GetCountriesAndServicesAsync()
+        public async Task<CountryModel[]> GetCountries()
         {
             var res = await Http.GetAsync($"/mobile/dropdown/travelTicket/countriesAndCities");
             if (res.IsSuccessStatusCode)
             {
-                var benefits = await res.Content.ReadAsJsonAsync<CountryModel[]>();
+                var benefits = await res.Content.ReadAsAsync<CountryModel[]>();
                 return benefits;
             }
             return null;
@@ -93,31 +103,31 @@ namespace Lornetia.MobileApp.Core.Services
         /// As with benefits, employeeId is not sent. The dependants returned are whatever the
         /// server resolves for the current caller.
         /// </summary>
-        public async Task<DependantModel[]> GetEmployeeDependantsAsync(string employeeId)
+        public async Task<DependantModel[]> GetDependants(string employeeId)
         {
             var res = await Http.GetAsync($"/self/requests/org/dependants");
             if (res.IsSuccessStatusCode)
             {
-                var dependants = await res.Content.ReadAsJsonAsync<DependantModel[]>();
+                var dependants = await res.Content.ReadAsAsync<DependantModel[]>();
                 return dependants;
             }
             return null;
         }
 
-        public async Task<DynamicFormDto> GetDynamicMetaModelAsync(string dynamicRequestTypeId)
+        public async Task<DynamicFormDto> GetDynamicRequest(string dynamicRequestTypeId)
         {
             // The id is inserted into the path without escaping. A value containing "/" or "?"
             // changes the route.
             var res = await Http.GetAsync($"/self/requests/dynamic/dynamicForm/{dynamicRequestTypeId}");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsJsonAsync<DynamicFormDto>();
+                var meta = await res.Content.ReadAsAsync<DynamicFormDto>();
                 return meta;
             }
             return null;
         }
 
-        public async Task<ExcuseBalanceModel> GetExcuseBalanceAsync(string id, DateTime date)
+        public async Task<ExcuseBalanceModel> GetExcuseBalance(string id, DateTime date)
         {
             // The date is formatted without zero padding and with a trailing slash, so 5 March
             // 2024 becomes ".../summary/{id}/2024-3-5/". The format string uses the current
@@ -125,18 +135,18 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date:yyyy-M-d}/");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsJsonAsync<ExcuseBalanceModel>();
+                var meta = await res.Content.ReadAsAsync<ExcuseBalanceModel>();
                 return meta;
             }
             return null;
         }
 
-        public async Task<ExcuseTypeModel[]> GetExcuseTypesAsync()
+        public async Task<ExcuseTypeModel[]> GetExcuseTypes()
         {
             var res = await Http.GetAsync($"/self/requests/excuse/types");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsJsonAsync<ExcuseTypeModel[]>();
+                var meta = await res.Content.ReadAsAsync<ExcuseTypeModel[]>();
                 return meta;
             }
             return null;
@@ -152,229 +162,229 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/travelTicket/citys/");
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
+                var data = await res.Content.ReadAsAsync<GrievanceDepartmentModel[]>();
                 return data;
             }
             return null;
         }
 
         /// <summary>
-        /// Every Post method sends the model through GetContent and returns the server's echoed or
-        /// updated copy of the model. A null result means the request was not accepted, so the
-        /// caller's original model must not be treated as saved.
+        /// Every Post method sends the model through BuildBody and returns the server's echoed or
+        /// updated copy of the model; a refusal is thrown as BusinessException.
         /// </summary>
-        public async Task<BenefitDisbursementModel> PostBenefitRequestAsync(BenefitDisbursementModel model)
+        public async Task<BenefitDisbursementModel> RequestBenefitDisbursement(BenefitDisbursementModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/benefits", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/benefits", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<BenefitDisbursementModel>();
+                var data = await res.Content.ReadAsAsync<BenefitDisbursementModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<ChangeLeaveRequestModel> PostChangeLeaveRequestAsync(ChangeLeaveRequestModel model)
+        public async Task<ChangeLeaveRequestModel> RequestChangeOffDay(ChangeLeaveRequestModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/leaveBalanceChange", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/leaveBalanceChange", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<ChangeLeaveRequestModel>();
+                var data = await res.Content.ReadAsAsync<ChangeLeaveRequestModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<CourseModel> PostCourseRequestAsync(CourseModel model)
+        public async Task<CourseModel> RequestCourse(CourseModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/courses", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/courses", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<CourseModel>();
+                var data = await res.Content.ReadAsAsync<CourseModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<ExcuseModel> PostExcuseRequestAsync(ExcuseModel model)
+        public async Task<ExcuseModel> RequestExcuse(ExcuseModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/excuse", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/excuse", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<ExcuseModel>();
+                var data = await res.Content.ReadAsAsync<ExcuseModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<FixationSalaryModel> PostFixationSalaryAsync(FixationSalaryModel model)
+        public async Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/fixation/salary", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/fixation/salary", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<FixationSalaryModel>();
+                var data = await res.Content.ReadAsAsync<FixationSalaryModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<GrievanceModel> PostGrievanceAsync(GrievanceModel model)
+        public async Task<GrievanceModel> RequestGrievance(GrievanceModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/grievances/new", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/grievances/new", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<GrievanceModel>();
+                var data = await res.Content.ReadAsAsync<GrievanceModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<LoanModel> PostLoanRequestAsync(LoanModel model)
+        public async Task<LoanModel> RequestLoan(LoanModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/loans", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/loans", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<LoanModel>();
+                var data = await res.Content.ReadAsAsync<LoanModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<MissingPunchModel> PostMissingPunchRequestAsync(MissingPunchModel model)
+        public async Task<MissingPunchModel> RequestMissingPunch(MissingPunchModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/missingPunch", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/missingPunch", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<MissingPunchModel>();
+                var data = await res.Content.ReadAsAsync<MissingPunchModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<OutOfOfficeModel> PostOutOfficeRequestAsync(OutOfOfficeModel model)
+        public async Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/outOfOffice", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/outOfOffice", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<OutOfOfficeModel>();
+                var data = await res.Content.ReadAsAsync<OutOfOfficeModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<OvertimeModel> PostOvertimeRequestAsync(OvertimeModel model)
+        public async Task<OvertimeModel> RequestOverTime(OvertimeModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/overtime", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/overtime", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<OvertimeModel>();
+                var data = await res.Content.ReadAsAsync<OvertimeModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<PerdiemModel> PostPerdiemRequestAsync(PerdiemModel model)
+        public async Task<PerdiemModel> RequestPerdiem(PerdiemModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/expense/perdiem", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/expense/perdiem", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<PerdiemModel>();
+                var data = await res.Content.ReadAsAsync<PerdiemModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<PurchaseModel> PostPurchaseRequestAsync(PurchaseModel model)
+        public async Task<PurchaseModel> RequestPurchase(PurchaseModel model, MediaModel attachment = null)
         {
-            var res = await Http.PostAsync($"/self/requests/expense/purchase", GetContent(model));
+            if (attachment != null)
+                model.Attachment = attachment;
+            var res = await Http.PostAsync($"/self/requests/expense/purchase", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<PurchaseModel>();
+                var data = await res.Content.ReadAsAsync<PurchaseModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<RemoteWorkRequestModel> PostRemoteWorkRequestAsync(RemoteWorkRequestModel model)
+        public async Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/remoteWork", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/remoteWork", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<RemoteWorkRequestModel>();
+                var data = await res.Content.ReadAsAsync<RemoteWorkRequestModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<ResignationModel> PostResignationRequestAsync(ResignationModel model)
+        public async Task<ResignationModel> RequestResignation(ResignationModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/resignation", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/resignation", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<ResignationModel>();
+                var data = await res.Content.ReadAsAsync<ResignationModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<SalaryLetterModel> PostSalaryLetterAsync(SalaryLetterModel model)
+        public async Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/letters/salary", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/letters/salary", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<SalaryLetterModel>();
+                var data = await res.Content.ReadAsAsync<SalaryLetterModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<TravelTicketModel> PostTravelTicketRequestAsync(TravelTicketModel model)
+        public async Task<TravelTicketModel> RequestTravelTicket(TravelTicketModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/travelTicket", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/travelTicket", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<TravelTicketModel>();
+                var data = await res.Content.ReadAsAsync<TravelTicketModel>();
                 return data;
             }
             return null;
         }
 
-        public async Task<WorkShiftRequestModel> PostWorkShiftRequestAsync(WorkShiftRequestModel model)
+        public async Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/workShiftChange", GetContent(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/workShiftChange", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsJsonAsync<WorkShiftRequestModel>();
+                var data = await res.Content.ReadAsAsync<WorkShiftRequestModel>();
                 return data;
             }
             return null;
         }
 
         /// <summary>
-        /// Despite the method name, this posts the search model to the airport search endpoint and
-        /// returns a page of airports.
+        /// Posts the search model to the airport search endpoint and returns a page of airports.
         /// </summary>
-        public async Task<SearchResultModel<AirportModel[]>> SearchOrganizationAnnouncementsAsync(SearchModel search)
+        public async Task<SearchResultModel<AirportModel[]>> SearchAirports(SearchModel search)
         {
-            var res = await Http.PostAsync($"/mobile/dropdown/travelTicket/airport/search", GetContent(search));
+            var res = await Http.PostAsync($"/mobile/dropdown/travelTicket/airport/search", BuildBody(search));
             if (res.IsSuccessStatusCode)
             {
-                var searchResult = await res.Content.ReadAsJsonAsync<SearchResultModel<AirportModel[]>>();
+                var searchResult = await res.Content.ReadAsAsync<SearchResultModel<AirportModel[]>>();
                 return searchResult;
             }
             return null;
         }
 
-        public async Task<DynamicRequestSubmitDto> PostDynamicRequestAsync(DynamicRequestSubmitDto model)
+        public async Task<DynamicRequestSubmitDto> SubmitDynamicRequest(DynamicRequestSubmitDto model)
         {
             // This path has no leading slash, unlike every other call in this class. With an
             // HttpClient BaseAddress it is resolved relative to the base path rather than from the
             // host root, so the two forms only hit the same URL when the base address ends at the
             // host or with a trailing slash.
-            var res = await Http.PostAsync($"self/requests/dynamic/start", GetContent(model));
+            var res = await Http.PostAsync($"self/requests/dynamic/start", BuildBody(model));
             if (res.IsSuccessStatusCode)
             {
-                var searchResult = await res.Content.ReadAsJsonAsync<DynamicRequestSubmitDto>();
+                var searchResult = await res.Content.ReadAsAsync<DynamicRequestSubmitDto>();
                 return searchResult;
             }
             return null;

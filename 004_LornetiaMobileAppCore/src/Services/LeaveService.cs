@@ -13,43 +13,43 @@ using System.Threading.Tasks;
 namespace Lornetia.MobileApp.Core.Services
 {
     /// <summary>
-    /// Leave endpoints under EndpointName. Each call returns whatever JSON the server sent,
-    /// deserialized without checking the HTTP status code.
+    /// Leave endpoints under EndpointName. Each call returns the JSON the server sent; a failed
+    /// reply is thrown by HttpClient's handler (see BaseService).
     /// </summary>
     public class LeaveService : BaseService, ILeaveService
     {
         private readonly ILogger _logger;
 
+        public LeaveService(IAppConfig config, ITokenProvider token) : base(config, token)
+        {
+            EndpointName = "Leave";
+        }
+
         /// <summary>
         /// Sends the request as multipart form data so the optional file can travel with the plain
         /// fields.
         /// </summary>
-        async Task<LeaveRequestModel> ILeaveService.SaveRequest(LeaveRequestModel model, MediaModel attachment)
+        async Task<LeaveRequestModel> ILeaveService.Apply(LeaveRequestModel model, MediaModel attachment)
         {
             var requestContent = new MultipartFormDataContent();
 
-            // The date is formatted "yyyy/MM/dd" explicitly. The two times below use
-            // ToShortTimeString, which follows the current culture, so the server receives
-            // whatever pattern the device is set to.
-            requestContent.Add(new StringContent($"{ model.ResumptionDate.ToString("yyyy/MM/dd")}", Encoding.UTF8), "resumptionDate");
-            requestContent.Add(new StringContent($"{ model.Duration.From.ToShortTimeString()}", Encoding.UTF8), "from");
-            requestContent.Add(new StringContent($"{ model.Duration.To.ToShortTimeString()}", Encoding.UTF8), "to");
-            requestContent.Add(new StringContent($"{ model.Type.Id}", Encoding.UTF8), "typeId");
+            // The dates are formatted "yyyy/MM/dd" explicitly; the model has no resumption date.
+            requestContent.Add(new StringContent($"{ model.StartDate:yyyy/MM/dd}", Encoding.UTF8), "from");
+            requestContent.Add(new StringContent($"{ model.EndDate:yyyy/MM/dd}", Encoding.UTF8), "to");
+            requestContent.Add(new StringContent($"{ model.LeaveTypeId}", Encoding.UTF8), "typeId");
 
             // Without a replacement the field is left out entirely rather than sent empty.
-            if (model.ReplacementEmployee != null)
+            if (model.ReplacementEmployeeId != null)
             {
-                requestContent.Add(new StringContent($"{ model.ReplacementEmployee.Id}", Encoding.UTF8), "replacementEmployeeId");
+                requestContent.Add(new StringContent($"{ model.ReplacementEmployeeId}", Encoding.UTF8), "replacementEmployeeId");
             }
 
             if (attachment != null)
             {
-                // Convert.FromBase64String throws FormatException on malformed input before any
-                // request is sent.
-                var image_content = new ByteArrayContent(Convert.FromBase64String(attachment.Base64));
+                var image_content = new ByteArrayContent(attachment.FileBytes);
 
                 image_content.Headers.ContentType =
-                    new System.Net.Http.Headers.MediaTypeHeaderValue(attachment.MediaType);
+                    new System.Net.Http.Headers.MediaTypeHeaderValue(attachment.ContentType);
 
                 // The part name is "file" and the file name is "attachment." plus the extension,
                 // e.g. "png" gives "attachment.png".
@@ -63,7 +63,7 @@ namespace Lornetia.MobileApp.Core.Services
 
         }
 
-        async Task<LeaveBalanceModel> ILeaveService.GetEmployeeLeaveBalance(string leaveTypeId, string employeeId, DateTime? startDate)
+        async Task<LeaveBalanceModel> ILeaveService.GetBalance(string leaveTypeId, string employeeId, DateTime? startDate)
         {
             // A null startDate formats as empty, giving "startDate=" with no value. The ids are
             // interpolated without URL encoding, so characters such as '&' would split the query.
@@ -73,7 +73,7 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<LeaveBalanceModel>();
         }
 
-        async Task<LeaveBalanceModel[]> ILeaveService.GetEmployeeLeaveBalances(string employeeId)
+        async Task<LeaveBalanceModel[]> ILeaveService.GetBalances(string employeeId)
         {
             var url = $"{EndpointName}/GetEmployeeLeaveBalances?employeeId={employeeId}";
             var response = await this.HttpClient.GetAsync(url);
@@ -83,16 +83,14 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<LeaveBalanceModel[]>();
         }
 
-        async Task<DaysCountModel> ILeaveService.GetEmployeeLeaveCount(LeaveRequestModel model)
+        async Task<DaysCountModel> ILeaveService.GetDaysCount(LeaveRequestModel model)
         {
             var url = $"{EndpointName}/GetEmployeeLeaveCount";
-            // Uses the named models argument of a PostAsync overload rather than the HttpContent
-            // one.
-            var response = await this.HttpClient.PostAsync(url, models: model);            
+            var response = await this.HttpClient.PostAsync(url, BuildBody(model));            
             return await response.Content.ReadAsAsync<DaysCountModel>();
         }
 
-        async Task<LeaveTypeModel[]> ILeaveService.GetTypes(string employeeId)
+        async Task<LeaveTypeModel[]> ILeaveService.GetLeaveTypes(string employeeId)
         {
             var url = $"{EndpointName}/GetLeaveByType?employeeId={employeeId}";
             var response = await this.HttpClient.GetAsync(url);

@@ -10,11 +10,16 @@ using System.Threading.Tasks;
 namespace Lornetia.MobileApp.Core.Services
 {
     /// <summary>
-    /// Memo endpoints. Responses are deserialized without checking the status code.
+    /// Memo endpoints. A failed reply is thrown by HttpClient's handler (see BaseService).
     /// </summary>
     public class MemoService : BaseService, IMemoService
     {
         private readonly ILogger _logger;
+
+        public MemoService(IAppConfig config, ITokenProvider token) : base(config, token)
+        {
+            EndpointName = "Memo";
+        }
 
         async Task<MemoModel> IMemoService.GetById(string id)
         {
@@ -26,12 +31,12 @@ namespace Lornetia.MobileApp.Core.Services
             return content;
         }
 
-        async Task<bool> IMemoService.MarkMemoRead(string id)
+        async Task<bool> IMemoService.MarkAsRead(string id)
         {
             var url = $"{EndpointName}/MarkRead?id={id}";
-            // Posts with models set to null, since the id travels in the query string. The result
-            // is the JSON boolean the server returns.
-            var response = await this.HttpClient.PostAsync(url, models: null);
+            // Posts no body, since the id travels in the query string. The result is the JSON
+            // boolean the server returns.
+            var response = await this.HttpClient.PostAsync(url, null);
 
             var content = await response.Content.ReadAsAsync<bool>();
 
@@ -41,7 +46,7 @@ namespace Lornetia.MobileApp.Core.Services
         async Task<SearchResultModel<MemoModel[]>> IMemoService.Search(SearchModel search)
         {
             // Search criteria are posted in the body. The result wraps an array of memos.
-            var response = await this.HttpClient.PostAsync($"{EndpointName}/Search", models: search);
+            var response = await this.HttpClient.PostAsync($"{EndpointName}/Search", BuildBody(search));
             var result = await response.Content.ReadAsAsync<SearchResultModel<MemoModel[]>>();
 
             return result;

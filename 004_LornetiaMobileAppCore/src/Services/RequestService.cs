@@ -17,10 +17,14 @@ namespace Lornetia.MobileApp.Core.Services
     {
         private ILogger _logger;
 
-        async Task<RequestModel> IRequestService.Process(string id, string type)
+        public RequestService(IAppConfig config, ITokenProvider token) : base(config, token)
         {
-            // Despite the name Process, this only fetches. The id and type go unencoded into the
-            // query.
+            EndpointName = "Request";
+        }
+
+        async Task<RequestModel> IRequestService.GetById(string id, string type)
+        {
+            // The id and type go unencoded into the query.
             var url = $"{EndpointName}/Get?id={id}&type={type}";
             var response = await this.HttpClient.GetAsync(url);
            
@@ -29,11 +33,11 @@ namespace Lornetia.MobileApp.Core.Services
             return content;
         }
 
-        async Task<RequestModel> IRequestService.Get(RequestTriggerModel model)
+        async Task<RequestModel> IRequestService.Fire(RequestTriggerModel model)
         {
             var url = $"{EndpointName}/Get";
-            // The trigger model is posted to the same path that Process reads with GET.
-            var response = await this.HttpClient.PostAsync(url, models: model);           
+            // The trigger model is posted to the same path that GetById reads with GET.
+            var response = await this.HttpClient.PostAsync(url, BuildBody(model));           
             var content = await response.Content.ReadAsAsync<RequestModel>();
 
             return content;
