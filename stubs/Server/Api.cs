@@ -150,7 +150,7 @@ public static partial class Api
             s.Devices[d.Id] = d;
             return Json(s.Issue(Me(c)));
         });
-        auth.MapPost("request-device-info", async (HttpContext c) =>
+        auth.MapPost("request-device-info", async Task<IResult> (HttpContext c) =>
             Json(s.Devices.GetValueOrDefault((await Device(c)).Id) ?? throw new ApiError("This device is not registered", "Id", 404)));
         auth.MapPost("sendresetpasswordcode", async (HttpContext c) =>
         {

@@ -13,7 +13,7 @@ public static partial class Api
         api.MapGet("attendance/tracking-config", () => Json(s.Tracking));
         api.MapGet("attendance/{employeeId}", (HttpContext c, string employeeId, string date) =>
             Json(s.Attendance(s.Visible(Me(c), employeeId), Store.ParseDate(date) ?? throw new ApiError("The date is required", "date"))));
-        api.MapPost("attendance/punch", async (HttpContext c) => Json(s.PunchAt(Me(c), await Body<PunchModel>(c))));
+        api.MapPost("attendance/punch", async Task<IResult> (HttpContext c) => Json(s.PunchAt(Me(c), await Body<PunchModel>(c))));
         api.MapPost("attendance/face-recognition", async (HttpContext c) =>
         {
             var m = await Body<FaceRecoginitionModel>(c);

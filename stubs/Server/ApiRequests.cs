@@ -10,8 +10,8 @@ public static partial class Api
     static void MapRequests(WebApplication app, Store s)
     {
         app.MapGet("/Request/Get", (HttpContext c, string id) => Json(s.View(Me(c), s.Request(id))));
-        app.MapPost("/Request/Get", async (HttpContext c) => Json(s.Act(Me(c), await Body<RequestTriggerModel>(c))));
-        app.MapPost("/decision/trigger", async (HttpContext c) => Json(s.Act(Me(c), await Body<WorkflowTriggerModel>(c))));
+        app.MapPost("/Request/Get", async Task<IResult> (HttpContext c) => Json(s.Act(Me(c), await Body<RequestTriggerModel>(c))));
+        app.MapPost("/decision/trigger", async Task<IResult> (HttpContext c) => Json(s.Act(Me(c), await Body<WorkflowTriggerModel>(c))));
         app.MapGet("/decision/trigger/{id}/type/{type}", (HttpContext c, string id, string type) =>
         {
             var d = s.Decision(Me(c), id);
