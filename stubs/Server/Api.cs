@@ -55,6 +55,10 @@ public static partial class Api
             {
                 await Error("The request body is not valid: " + e.Message, "body").ExecuteAsync(c);
             }
+            catch (Exception e) when (!c.Response.HasStarted)
+            {
+                await Error(e.Message, null, 500).ExecuteAsync(c);
+            }
             finally
             {
                 Gate.Release();
@@ -141,6 +145,12 @@ public static partial class Api
         {
             var d = await Device(c);
             s.Devices[d.Id] = d;
+            return Json(d);
+        });
+        auth.MapPost("logout", async (HttpContext c) =>
+        {
+            s.Tokens.Remove(c.Request.Headers.Authorization.ToString()[7..]);
+            s.Devices.Remove((await Body<DeviceModel>(c)).Id ?? "");
             return Results.Ok();
         });
         auth.MapPost("register-fingerprint", async (HttpContext c) =>
@@ -196,6 +206,14 @@ public static partial class Api
         }));
         e.MapGet("GetEmployeeList", () => Json(s.Accounts.Select(a => a.Employee)));
         e.MapGet("GetSchoolEmployeeList", () => Json(s.Accounts.Where(a => a.Face == null).Select(a => a.Employee)));
+        e.MapGet("GetAllEmployeesWithFaceId", () => Json(s.Accounts.Where(a => a.Face != null).Select(a => a.Employee)));
+        e.MapPost("AddFaceRecognition", async (HttpContext c) =>
+        {
+            var m = await Body<EmployeeModel>(c);
+            var a = s.Visible(Me(c), m.Id);
+            a.Face = m.Attachment?.FileBytes is { Length: > 0 } bytes ? bytes : throw new ApiError("The face image is required", nameof(m.Attachment));
+            return Json(a.Employee);
+        });
         e.MapPost("Query", async (HttpContext c) =>
         {
             var q = await Body<SearchModel>(c);

@@ -31,6 +31,8 @@ public static partial class Api
         {
             Id = d.Id, Name = d.Name, Company = s.Companies.FirstOrDefault(x => x.Id == d.CompanyId)?.CompanyName, Manager = s.Accounts.FirstOrDefault(a => a.Id == d.ManagerId)?.Employee,
         }), new SearchModel { PageNumber = pageIndex, PageSize = pageSize })));
+        app.MapGet("/request/suggest-companies", (string input, int pageIndex, int pageSize) => Json(Page(s.Companies.Where(x => Matches(input, x.CompanyName))
+            .Select(x => new DepartmentModel { Id = x.Id, Name = x.CompanyName, Company = x.CompanyName }), new SearchModel { PageNumber = pageIndex, PageSize = pageSize })));
         app.MapGet("/request/suggest-employees", (string input, int pageIndex, int pageSize) =>
             Json(Page(Employees(s.Accounts, input), new SearchModel { PageNumber = pageIndex, PageSize = pageSize })));
         app.MapGet("/self/requests/dynamic/dynamicForm/{typeId}", (string typeId) =>

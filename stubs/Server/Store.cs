@@ -86,6 +86,8 @@ public class Store
         var store = JsonConvert.DeserializeObject<Store>(System.IO.File.ReadAllText(path));
         foreach (var d in store.Decisions)
             d.Employee = store.Account(d.Employee.Id).Employee;
+        foreach (var form in store.Forms)
+            form.Fields.ForEach(f => f.Step = form.Steps?.FirstOrDefault(step => step.Id == f.Step?.Id));
         return store;
     }
 
