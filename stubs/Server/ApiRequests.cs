@@ -95,7 +95,9 @@ public static partial class Api
         memo.MapGet("GetById", (HttpContext c, string id) => Json(s.MemosOf(Me(c)).FirstOrDefault(m => m.Id == id) ?? throw new ApiError("No memo has this id", "id", 404)));
         memo.MapPost("MarkRead", (HttpContext c, string id) =>
         {
-            var found = s.MemosOf(Me(c)).Any(m => m.Id == id) && s.MemosRead.Add($"{Me(c).Id}|{id}");
+            var found = s.MemosOf(Me(c)).Any(m => m.Id == id);
+            if (found)
+                s.MemosRead.Add($"{Me(c).Id}|{id}");
             s.Dismiss(Me(c), id);
             return Json(found);
         });

@@ -215,7 +215,9 @@ public class Store
             if (!IsEmpty(p.Value) && Known(p.Name) is { } ids && !ids.Contains(p.Value.ToString()))
                 throw new ApiError($"{p.Name} names nothing known", p.Name);
         var items = body.Properties().Where(p => !IsEmpty(p.Value) && p.Value.Type != JTokenType.Object && p.Name != "EmployeeId")
-            .ToDictionary(p => p.Name, p => p.Value is JArray a ? string.Join(", ", a) : p.Value.ToString());
+            .ToDictionary(p => p.Name, p => p.Value is JArray a ? string.Join(", ", a)
+                : p.Value.Type == JTokenType.Date ? ((DateTime)p.Value).ToString(((DateTime)p.Value).TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm")
+                : p.Value.ToString());
         return File(Visible(me, body.Value<string>("EmployeeId")), type, name, body, items);
     }
 
