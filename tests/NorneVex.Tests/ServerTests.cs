@@ -66,6 +66,26 @@ public class ServerTests
     }
 
     [Fact]
+    public async Task The_hub_sends_the_manager_the_unread_request_notice_on_connect_and_removes_it_once_acted_on()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
+        await employee.Ess.RequestRemoteWork(new RemoteWorkRequestModel { Date = new DateTime(2027, 1, 4) });
+        var initial = new TaskCompletionSource<NotificationModel[]>();
+        var removed = new TaskCompletionSource<string>();
+        await using var hub = new HubConnectionBuilder()
+            .WithUrl(server.BaseUrl + "/hubs/notifications", o => o.AccessTokenProvider = () => Task.FromResult(manager.Token.Value)).Build();
+        hub.On<NotificationModel[]>("SendInitNotofications", n => initial.TrySetResult(n));
+        hub.On<string>("RemoveNotification", id => removed.TrySetResult(id));
+        await hub.StartAsync();
+
+        var notice = Assert.Single(await initial.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        await manager.Requests.Fire(new RequestTriggerModel { RequestId = notice.ItemId, Type = RequestModelTriggerType.Reject });
+        Assert.Equal(notice.Id, await removed.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+    }
+
+    [Fact]
     public async Task An_employee_cannot_approve_their_own_request_but_can_cancel_it()
     {
         await using var server = await StandInServer.StartAsync(0);
