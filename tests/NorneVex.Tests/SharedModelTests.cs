@@ -48,6 +48,11 @@ public class SharedModelTests
         var course2 = JsonConvert.DeserializeObject<CourseModel>(JsonConvert.SerializeObject(course));
         Assert.Equal("Safety", course2.Title);
         Assert.Equal("SA", course2.CountryId);
+
+        var request = JsonConvert.DeserializeObject<RequestModel>("{\"Triggers\":[{}],\"Comments\":[{},{}]}");
+        Assert.Single(request.Triggers);
+        Assert.Equal(2, request.Comments.Count);
+        Assert.Single(JsonConvert.DeserializeObject<DecisionModel>("{\"Triggers\":[{}]}").Triggers);
     }
 
     [Fact]

@@ -118,9 +118,10 @@ namespace Lornetia.MobileApp.Shared.Models
         }
 
         /// <summary>
-        /// The setter is private, so only code inside this class can assign Triggers. It is not
-        /// initialized here and is null until assigned.
+        /// The setter is private, so only this class and Json.NET (from the server's reply) assign
+        /// Triggers. It is not initialized here and is null until assigned.
         /// </summary>
+        [JsonProperty]
         public ICollection<WorkflowTriggerModel> Triggers { get; private set; }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace Lornetia.MobileApp.Shared.Models
 {
@@ -22,10 +23,12 @@ namespace Lornetia.MobileApp.Shared.Models
 
         public Dictionary<string, string> Items { get; set; }
         /// <summary>
-        /// Triggers and Comments have private setters and no initializer, so they stay null unless
-        /// a serializer that can reach private setters fills them; callers cannot assign them.
+        /// Triggers and Comments have private setters and no initializer; Json.NET fills them from
+        /// the server's reply, callers cannot assign them.
         /// </summary>
+        [JsonProperty]
         public ICollection<RequestTriggerModel> Triggers { get; private set; }
+        [JsonProperty]
         public ICollection<RequestCommentModel> Comments { get; private set; }
     }
 }
