@@ -1,9 +1,4 @@
 using NorneVex.Controls;
-using NorneVex.Converter;
-using NorneVex.Converters.DataTemplateSelectors;
-using NorneVex.Extensions;
-using NorneVex.Helpers.Converter;
-using NorneVex.Views.Accounts;
 
 namespace NorneVex;
 
@@ -14,6 +9,11 @@ public partial class App : Application
         // Null whenever the window content is not a Frame.
         get => Window.Current.Content as Frame;
     }
+
+    /// <summary>
+    /// Resolves a service registered in OnLaunched.
+    /// </summary>
+    public static T GetService<T>() where T : notnull => ((App)Current).Host!.Services.GetRequiredService<T>();
 
     public static Uri BaseUri
     {

@@ -20,4 +20,14 @@ public class NavigationRoute
             _pageRoute.Add(new PageRoute(pageType, route));
         }
     }
+
+    /// <summary>
+    /// The page type registered for the route, or null.
+    /// </summary>
+    public static Type GetPageType(string route) => _pageRoute.FirstOrDefault(r => r.Route == route)?.PageTyp;
+
+    /// <summary>
+    /// The route registered for the page type, or null.
+    /// </summary>
+    public static string GetRoute(Type pageType) => _pageRoute.FirstOrDefault(r => r.PageTyp == pageType)?.Route;
 }

@@ -6,8 +6,6 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using NorneVex.Controls;
 using Microsoft.Extensions.DependencyInjection;
-using NorneVex.Extensions;
-using NorneVex.Services.Navigations;
 
 namespace NorneVex;
 
@@ -17,27 +15,22 @@ namespace NorneVex;
 /// </summary>
 public class NavigationService : INavigationService
 {
-    private readonly Shell _shell;
-    private readonly LornetiaNavigationView _controller;
     private readonly IServiceProvider _services;
-    private RouteBuilder _routeBuilder;
     private List<PageRoute> _stack;
     private string _currentRoute;
     public string CurrentRoute => _currentRoute;
-    /// <summary>
-    /// The shell must already exist when the service is first resolved, because the navigation view
-    /// is taken from it here once and never refreshed.
-    /// </summary>
     public NavigationService(IServiceProvider services)
     {
         _services = services;
-        _shell = ShellExtension.GetShell(true);
-        _controller = _shell.GetNavigationView();
-
-        // RouteBuilder must be registered in the container, or construction throws.
-        _routeBuilder = services.GetRequiredService<RouteBuilder>();
         _stack = new List<PageRoute>();
     }
+
+    private Window Window => _services.GetRequiredService<Window>();
+
+    /// <summary>
+    /// The shell in the window; the splash and login pages stand in the window without one.
+    /// </summary>
+    private Shell _shell => Window.Content as Shell ?? throw new InvalidOperationException("No shell is shown.");
    
     /// <summary>
     /// Closes the current modal without a result.
@@ -46,67 +39,76 @@ public class NavigationService : INavigationService
     {
         CloseModal(null);
     }
-    public async Task AlertResult(bool isModal)
+    /// <summary>
+    /// Goes back one page in the shell; with isModal the open modal closes instead.
+    /// </summary>
+    public Task GoBack(bool isModal = false)
     {
-        await _controller.AlertResult(isModal);
-    }
-    public async Task GoBackAsync(object data = null, List<Task> viewModelTasks = null, List<PageRoute> pages = null)
-    {
-        // Only the last entry of pages is used; with pages null or empty nothing happens.
-        if (pages != null && (pages.Count > 1 || (pages.Count == 1)))
+        if (isModal)
+            _shell.CloseModal();
+        else if (_stack.Count > 1)
         {
-            // This calls back into NavigateToAsync without pages, which reaches GoBackAsync with
-            // pages null and so returns without recursing further.
-            await NavigateToAsync(pages.Last().Route);
+            _stack.RemoveAt(_stack.Count - 1);
+            return NavigateTo(_stack[^1].Route);
         }
+        return Task.CompletedTask;
     }
+
     /// <summary>
-    /// Route, data and viewModelTasks are not used here; the call ends in GoBackAsync with pages
-    /// null.
+    /// Shows the page registered for the route. The splash and the sign-in pages fill the window;
+    /// every other page opens in the shell's navigation view, created on first use.
     /// </summary>
-    public async Task NavigateToAsync(string route, object data = null, List<Task> viewModelTasks = null)
+    public Task NavigateTo(string route, object data = null)
     {
-        await GoBackAsync(data, viewModelTasks);
+        var pageType = NavigationRoute.GetPageType(route) ?? throw new ArgumentException($"No page is registered for {route}.", nameof(route));
+        var page = (Page)_services.GetRequiredService(pageType);
+        _currentRoute = route;
+        if (route == PageUrls.SPLASH || route.StartsWith(PageUrls.LOGIN))
+        {
+            _stack.Clear();
+            Window.Content = page;
+        }
+        else
+        {
+            if (Window.Content is not Shell)
+                Window.Content = new Shell();
+            _stack.RemoveAll(r => r.Route == route);
+            _stack.Add(new PageRoute(pageType, route));
+            _shell.Controller.InsertPage((BasePage)page);
+        }
+        return Task.CompletedTask;
     }
-    
-    public async Task AlertMessageBoxAsync(string title, string body, AlertType type)
-    {
-        await _controller.AlertMessageBox(title, body, type);
-    }
-    public async Task AlertInfoMessageBoxAsync(string title, AlertType type)
-    {
-        await _controller.AlertInfoMessageBoxAsync(title, type);
-    }
-    public async Task AlertInfoMessageBoxAsync(string title, string body, AlertType type)
-    {
-        await _controller.AlertInfoMessageBoxAsync(title, body, type);
-    }
+
+    public Task ShowAlertAndWait(string title, string body, AlertType type) => ShowDialogAsync(title, body, null);
+
+    public Task ShowAlert(string title, AlertType type) => ShowDialogAsync(title, null, null);
+
+    public Task ShowAlert(string title, string body, AlertType type) => ShowDialogAsync(title, body, null);
+
     /// <summary>
-    /// Returns what the confirm modal completes with; the modal is shown with isModal false.
+    /// True when the user chose yes.
     /// </summary>
-    public async Task<bool> AlertConfirmMessageBox(string title, string body)
+    public async Task<bool> ShowConfirm(string title, string body)
     {
-        ConfirmModal modal = new ConfirmModal(title, body);
-        // The modal is shown before awaiting ModalClosed, so the result task is awaited only once
-        // the dialog is on screen.
-        await NavigateToModal(modal, false);
-        return await modal.ModalClosed;
+        return await ShowDialogAsync(title, body, "Yes") == ContentDialogResult.Primary;
     }
-    /// <summary>
-    /// Shows a pick-list and returns whatever the picker closes with.
-    /// </summary>
-    public async Task<object> NavigateToAsync<T>(IList<T> items, object selectedItem = null)
+
+    public async Task<object> ShowPicker<T>(IList<T> items, object selectedItem = null)
     {
-        var modal = new PickerView(items, selectedItem);
-        await NavigateToModal(modal);
-        var selected = await modal.ModalClosed;
-        // ModalClosed yields a task-like value whose Task is read with Result; this blocks if that
-        // inner task has not finished.
-        return selected.Task.Result;
+        var picker = new ListView { ItemsSource = items, SelectedItem = selectedItem };
+        var dialog = new ContentDialog { Content = picker, PrimaryButtonText = "OK", CloseButtonText = "Cancel", XamlRoot = Window.Content.XamlRoot };
+        return await dialog.ShowAsync() == ContentDialogResult.Primary ? picker.SelectedItem : selectedItem;
     }
-    public async Task NavigateToModal(Control modal, bool isModal = true)
+
+    public async Task ShowModal(Control modal)
     {
-        await _controller.NavigateToModal(modal, isModal);
+        await _shell.ShowModal(modal);
+    }
+
+    private async Task<ContentDialogResult> ShowDialogAsync(string title, string body, string primaryText)
+    {
+        var dialog = new ContentDialog { Title = title, Content = body, PrimaryButtonText = primaryText ?? string.Empty, CloseButtonText = primaryText is null ? "OK" : "No", XamlRoot = Window.Content.XamlRoot };
+        return await dialog.ShowAsync();
     }
 
     /// <summary>
@@ -115,6 +117,6 @@ public class NavigationService : INavigationService
     /// </summary>
     public void CloseModal(object data)
     {
-        _controller.QueueModalClose(data);
+        _shell.CloseModal();
     }
 }

@@ -1,5 +1,6 @@
 using NorneVex.Controls;
 using NorneVex.Helpers;
+using NorneVex.Interfaces;
 using NorneVex.ViewModels;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -18,6 +19,7 @@ public sealed partial class Shell : Page
 {
     public Shell()
     {
+        DataContext = App.GetService<ShellViewModel>();
         this.InitializeComponent();
     }
 
@@ -71,19 +73,18 @@ public sealed partial class Shell : Page
 
         // Each menu item's Tag holds a page type bound from the view model, and that type is used
         // to look up the route.
-        var viewRoute = Service.Host.GetRouteByType(clickedItem!.Tag as Type);
+        var viewRoute = NavigationRoute.GetRoute(clickedItem!.Tag as Type);
 
-        var cancelHandle = new CancellationToken();
-        await Service.Host.NavigateToRouteAsync(viewRoute, cancelHandle);
+        await App.GetService<INavigationService>().NavigateTo(viewRoute);
     }
 
     private void OnLanguageChanged(object sender, AppLanguage e)
     {
         if (sender is ILanguageService languageService)
         {
-            switch (languageService.CurrentFlow.TextDirection)
+            switch (languageService.CurrentLanguage)
             {
-                case TextDirection.RightToLeft:
+                case AppLanguage.Arabic:
                     // Right-to-left layouts use a narrower open pane (250 against 300) and a lower
                     // compact threshold (180 against 220).
                     _navigationControl.OpenPaneLength = 250;
@@ -108,27 +109,5 @@ public sealed partial class Shell : Page
     public async Task ShowSheet(UIElement control)
     {
         _sheetDialog.ShowDialog(control);
-    }
-
-    public async Task ShowToast(Control element, bool dismissOnClick)
-    {
-        // Toasts are added to a shared panel found by name in the popup root, and the cast fails
-        // if that element is not a StackPanel.
-        var toastContainer = (StackPanel)VisualTreeExtension.FindControlInPopupRoot(Uno.UI.Helpers.WindowHelper.WindowContent, "ToastViewContainer");
-        toastContainer.Children.Add(element);
-
-        // Only toasts that dismiss on click are handed to ToastView; other toasts stay in the
-        // container.
-        if (dismissOnClick)
-            await ToastView.ShowToast(toastContainer, element);
-    }
-
-    public async Task ShowDialog(Control element, bool dismissOnClick)
-    {
-        var toastContainer = (StackPanel)VisualTreeExtension.FindControlInPopupRoot(Uno.UI.Helpers.WindowHelper.WindowContent, "ToastViewContainer");
-        toastContainer.Children.Add(element);
-
-        if (dismissOnClick)
-            await ModalDialog.ShowDialog(toastContainer, element);
     }
 }

@@ -27,39 +27,15 @@ using Plugin.Firebase.CloudMessaging.EventArgs;
 
 namespace NorneVex.Activations;
 /// <summary>
-/// Sets up push notification handling and device settings when constructed. On activation it makes
-/// sure a Shell is the window content and asks for storage and location access.
+/// Push notifications (Firebase), device settings and the storage/location access prompts; not yet
+/// in the build: the push package is not served and the location and device services have no
+/// desktop implementation. The constructor is to call SetDeviceInformation() and RegisterFirebase(),
+/// and Activate() CheckAccessAsync().
 /// </summary>
-public class ActivationHandler : IActivationHandler
+public partial class ActivationHandler
 {
-    private readonly IAuthService _authService;
-    private readonly IServiceProvider _services;
-    private readonly INavigationService _navServcie;
-    private readonly ITokenProvider _token;
-    private readonly Window _mainWindow;
-    private readonly IFileStorageService _storageService;
     private readonly ILocationService _locationService;
-    private readonly ILogger<ActivationHandler> _logger;
     private readonly IDeviceService _deviceService;
-
-    public ActivationHandler(IServiceProvider services, ITokenProvider token, IFileStorageService storageService, ILocationService locationService, IAuthService authService, ILogger<ActivationHandler> logger, IDeviceService deviceService)
-    {
-        _services = services;
-        _token = token;
-        _storageService = storageService;
-        _locationService = locationService;
-        _authService = authService;
-        _logger = logger;
-        _deviceService = deviceService;
-        // Window and INavigationService come from the provider, so both must be registered or
-        // GetRequiredService throws.
-        _mainWindow = services.GetRequiredService<Window>();
-        _navServcie = services.GetRequiredService<INavigationService>();
-        // Neither call is awaited, so the constructor returns before either finishes.
-        // RegisterFirebase catches its own exceptions.
-        SetDeviceInformation();
-        RegisterFirebase();
-    }
 
     private async Task RegisterFirebase()
     {
@@ -160,22 +136,8 @@ public class ActivationHandler : IActivationHandler
 
     }
 
-    public async Task ActivateAsync(object activatedEventArgs)
+    private async Task CheckAccessAsync()
     {
-        _logger.LogInformation($"ActivationHandler: Starting firbase registration.");
-        // Anything other than a Shell in the window is replaced by a new Shell, which is then
-        // bound to mainShell.
-        if (_mainWindow.Content is not Shell mainShell)
-        {
-            _mainWindow.Content = mainShell = new Shell();
-        }
-
-        // Skipped only while the Shell is already showing the SplashPage.
-        if (mainShell!.Content is not SplashPage)
-        {
-            ActivateMainShell();
-        }
-
         var alertService = _services.GetService<IAlertService>();
 
         // Prompts appear only when an IAlertService is registered and the core window has not been
@@ -220,27 +182,6 @@ public class ActivationHandler : IActivationHandler
                 });
             }
         }
-    }
-
-    /// <summary>
-    /// Leaves a new SplashPage as the window content, then activates the window.
-    /// </summary>
-    private void ActivateMainShell()
-    {
-        _mainWindow.Content = null;
-
-        // If the MainShell is not already loaded
-        // Save a copy of the SplashPage because it doesn't derive from it
-        var splashPage = _mainWindow.Content;
-
-        _mainWindow.Content = new SplashPage();
-        if (splashPage is not null)
-        {
-            _mainWindow.Content = splashPage;
-        }
-
-        // Ensure the current window is active
-        _mainWindow.Activate();
     }
 
     /// <summary>

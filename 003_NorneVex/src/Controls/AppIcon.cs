@@ -64,7 +64,7 @@ namespace NorneVex.Controls
             var glyph = (bool)GetValue(OutlinedProperty) ? (string)GetValue(IconProperty) + "Outline" : (string)GetValue(IconProperty);
             if (UseImageFallback)
                 Glyph = $"ms-appx:///Assets/Icons/{glyph}.svg";
-            else if (!Enum.TryParse<PackIconMaterialDesignIconsKind>(glyph, ignoreCase: true, out var icon))
+            else
                 Glyph = glyph;
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using NorneVex.Extensions;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
@@ -17,20 +16,17 @@ using Microsoft.UI.Xaml.Markup;
 using System;
 using System.Linq;
 using System.Windows.Input;
-using NorneVex.Navigation;
 using NorneVex.ViewModels;
 using Microsoft.Extensions.Logging;
 using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
-using Uno.Toolkit.WinUI.Material;
 using Microsoft.UI.Xaml.Data;
 
 #pragma warning disable 105
 namespace NorneVex.Controls
 {
-    [global::Foundation.Register]
     public partial class BasePage : Page
     {
         /// <summary>
@@ -105,6 +101,7 @@ namespace NorneVex.Controls
         public static readonly DependencyProperty PageAnimationProperty = DependencyProperty.Register(nameof(PageAnimation), typeof(PageTransitionAnimation), typeof(BasePage), new PropertyMetadata(default(PageTransitionAnimation), (s, e) => ((BasePage)s)?.OnNotifyPropertyChanged(nameof(PageAnimation))));
         public PageTransitionAnimation PageAnimation
         {
+            get => (PageTransitionAnimation)GetValue(PageAnimationProperty);
             set
             {
                 this.SetValue(BasePage.PageAnimationProperty, value);
@@ -289,9 +286,15 @@ namespace NorneVex.Controls
 
         }
 
+        /// <summary>
+        /// A shown page fades in; its view models load when that ends.
+        /// </summary>
         private void OnPageLoaded(object sender, RoutedEventArgs e)
         {
-
+            // Uno applies no template to a Page, so the template's storyboard may be missing; the
+            // fade-in animates the page itself and needs only a storyboard.
+            _storyBorad ??= new Storyboard();
+            SetEntranceAnimation(true);
         }
 
         /// <summary>
@@ -311,7 +314,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = 0,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -333,7 +336,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = 0,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -356,7 +359,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = 0,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -380,7 +383,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = 0,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -404,7 +407,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = this.ActualWidth,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -427,7 +430,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = -this.ActualWidth,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -450,7 +453,7 @@ namespace NorneVex.Controls
             DoubleAnimation animation = new DoubleAnimation
             {
                 To = 0,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -464,7 +467,7 @@ namespace NorneVex.Controls
 
         public void FadeIn()
         {
-            if (_transform == null || _storyBorad == null)
+            if (_storyBorad == null)
                 return;
             // These assignments also write Opacity directly, so the page's local value is 1 by the
             // time Begin is called. The animation itself still runs explicitly from 0 to 1.
@@ -472,7 +475,7 @@ namespace NorneVex.Controls
             {
                 From = this.Opacity=0,
                 To = this.Opacity=1,
-                Duration = new TimeSpan(0, 0, 0, 0, (int)PageTransitionAnimation.Default.Duration),
+                Duration = new TimeSpan(0, 0, 0, 0, AnimationDuration),
                 EasingFunction = new CubicEase() { EasingMode = EasingMode.EaseInOut },
                 EnableDependentAnimation = true,
             };
@@ -491,23 +494,22 @@ namespace NorneVex.Controls
             else
             {
                 // Clear-stack navigation always fades in, whatever PageAnimation is. Otherwise
-                // PageAnimation.Index picks the entrance: 0 from right, 1 from left, 2 from
-                // bottom, 3 from top, 4 fade. Any other index slides from the left.
-                switch (PageAnimation.Index)
+                // PageAnimation picks the entrance; any other value slides from the left.
+                switch (PageAnimation)
                 {
-                    case 0:
+                    case PageTransitionAnimation.SlideFromRight:
                         SlideFromRight();
                         break;
-                    case 1:
+                    case PageTransitionAnimation.SlideFromLeft:
                         SlideFromLeft();
                         break;
-                    case 2:
+                    case PageTransitionAnimation.SlideFromBottom:
                         SlideFromBottom();
                         break;
-                    case 3:
+                    case PageTransitionAnimation.SlideFromTop:
                         SlideFromTop();
                         break;
-                    case 4:
+                    case PageTransitionAnimation.FadeIn:
                         FadeIn();
                         break;
                     default:
@@ -522,8 +524,8 @@ namespace NorneVex.Controls
         /// </summary>
         private void OnToggleMenuClicked(object sender, RoutedEventArgs e)
         {
-            var appPresenter = App.Windows.GetHostLevel();
-            appPresenter.ToggleMenu();
+            var appPresenter = App.GetService<Window>().Content as Shell;
+            appPresenter?.ToggleMenu();
         }
 
         private async void OnLanguageChangeClicked(object sender, RoutedEventArgs e)

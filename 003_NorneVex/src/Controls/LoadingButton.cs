@@ -3,8 +3,6 @@ using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Controls;
-using Uno.Extensions;
-using Uno.Logging;
 
 
 namespace NorneVex.Controls;
@@ -12,7 +10,6 @@ namespace NorneVex.Controls;
 /// <summary>
 /// An extended button with loading animation
 /// </summary>
-[Foundation.Register]
 public sealed class LoadingButton : Button
 {
     public static readonly DependencyProperty IsLoadingProperty = DependencyProperty.Register("IsLoading", typeof(bool), typeof(LoadingButton), new PropertyMetadata(false, OnIsLoadingPropertyChanged));

@@ -4,8 +4,6 @@ using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Controls;
-using Uno.Extensions;
-using Uno.Logging;
 
 
 namespace NorneVex.Controls;
@@ -13,7 +11,6 @@ namespace NorneVex.Controls;
 /// <summary>
 /// <see cref="LoadingSpinner"/> is a control that shows a spinner element.
 /// </summary>
-[Foundation.Register]
 public sealed class LoadingSpinner : Control
 {
     private Storyboard _rotationStoryBoard;
@@ -27,6 +24,13 @@ public sealed class LoadingSpinner : Control
     public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register("IsActive", typeof(bool), typeof(LoadingSpinner), new PropertyMetadata(false, OnIsActiveChanged));
 
     public bool IsActive { get => (bool)GetValue(IsActiveProperty); set => SetValue(IsActiveProperty, value); }
+
+    /// <summary>
+    /// Name of the animation asset to show; no animation files ship yet, so the template draws a plain ring.
+    /// </summary>
+    public static readonly DependencyProperty LoadingSourceProperty = DependencyProperty.Register("LoadingSource", typeof(string), typeof(LoadingSpinner), new PropertyMetadata(null));
+
+    public string LoadingSource { get => (string)GetValue(LoadingSourceProperty); set => SetValue(LoadingSourceProperty, value); }
 
     /// <summary>
     /// Creates a new <see cref="LoadingSpinner"/> instance.

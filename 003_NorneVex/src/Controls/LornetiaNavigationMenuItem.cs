@@ -8,7 +8,6 @@ namespace NorneVex.Controls;
 /// <summary>
 /// A Custom NavigationViewItem
 /// </summary>
-[Foundation.Register]
 public sealed class LornetiaNavigationMenuItem : NavigationViewItem
 {
     // ----------------------------------

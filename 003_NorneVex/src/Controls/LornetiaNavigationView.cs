@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using NorneVex.Interfaces;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media.Animation;
@@ -75,7 +76,7 @@ public sealed partial class LornetiaNavigationView : NavigationView
 
 		// The stack is built only once; later template reapplications keep the existing pages
 		// instead of re-adding the initial page.
-		if (!_stack.NotNullOrEmpty())
+		if (_stack is not { Count: > 0 })
 		{
 			_stack = new List<NavigationBag>();
 
@@ -84,6 +85,22 @@ public sealed partial class LornetiaNavigationView : NavigationView
 			InsertPage(CurrentPage);
 		}
 	}
+
+	/// <summary>
+	/// True while the menu pane is closed.
+	/// </summary>
+	public bool IsHidden
+	{
+		get => !IsPaneOpen;
+		set => IsPaneOpen = !value;
+	}
+
+	/// <summary>
+	/// True while the menu is open over the content, as in the narrow (minimal) layout.
+	/// </summary>
+	public bool IsMobileToggled => DisplayMode == NavigationViewDisplayMode.Minimal && IsPaneOpen;
+
+	public void Hide() => IsPaneOpen = false;
 
 	public void SetSelectedMenuItem(string route)
 	{
@@ -106,9 +123,9 @@ public sealed partial class LornetiaNavigationView : NavigationView
 	/// Each page gets its own presenter in the content grid, so pages underneath stay in the visual
 	/// tree while the new one sits on top.
 	/// </summary>
-	private void InsertPage(BasePage page)
+	public void InsertPage(BasePage page)
 	{
-		if (!_stack.NotNullOrEmpty())
+		if (_stack is not { Count: > 0 })
 		{
 			_stack = new List<NavigationBag>();
 		}

@@ -10,7 +10,6 @@ using Microsoft.UI.Xaml.Media.Animation;
 
 namespace NorneVex.Controls;
 
-[Foundation.Register]
 public sealed partial class ModalDialog : ContentControl
 {
     public event EventHandler OnModalClosed;
@@ -30,6 +29,7 @@ public sealed partial class ModalDialog : ContentControl
     public ModalDialog()
     {
         this.DefaultStyleKey = typeof(ModalDialog);
+        Visibility = Visibility.Collapsed;
     }
 
     protected override void OnApplyTemplate()
@@ -71,7 +71,7 @@ public sealed partial class ModalDialog : ContentControl
 
                 // Focuses the first focusable FrameworkElement in the earliest item that has one,
                 // then stops. If no item has one, focus is left unchanged.
-                if (FocusManager.TryFindFirstFocusableElement((DependencyObject)item) is FrameworkElement focusableChild)
+                if (FocusManager.FindFirstFocusableElement((DependencyObject)item) is FrameworkElement focusableChild)
                 {
                     focusableChild.Focus(FocusState.Programmatic);
                     return;
@@ -83,10 +83,35 @@ public sealed partial class ModalDialog : ContentControl
 
 
     /// <summary>
+    /// Shows the control in the dialog.
+    /// </summary>
+    public void ShowDialog(UIElement control)
+    {
+        Content = control;
+        IsOpen = true;
+    }
+
+    /// <summary>
+    /// Hides the dialog and raises OnModalClosed.
+    /// </summary>
+    public void CloseDialog()
+    {
+        IsOpen = false;
+        Content = null;
+        OnModalClosed?.Invoke(this, EventArgs.Empty);
+    }
+
+    private void OnBackdropClicked()
+    {
+        if (DismissOnBackground)
+            CloseDialog();
+    }
+
+    /// <summary>
     /// Handles the property changed event of IsOpen
     /// </summary>
     private static void OnIsOpenPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-
+        ((ModalDialog)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
     }
 }

@@ -1,4 +1,3 @@
-using Foundation;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using System.Threading.Tasks;
@@ -9,7 +8,6 @@ using System.Windows.Input;
 
 namespace NorneVex.Controls;
 
-[Register(nameof(SheetDialog))]
 public sealed partial class SheetDialog : ContentControl
 {
 	/// <summary>
@@ -33,14 +31,21 @@ public sealed partial class SheetDialog : ContentControl
 	public ElementFlowDirection Flow { set => SetValue(FlowProperty, value); }
 
 	/// <summary>
-	/// Applies the theme first, then starts with empty sheet content.
+	/// Starts closed, with empty sheet content.
 	/// </summary>
 	public SheetDialog()
 	{
-		this.UpdateFluentTheme();
-
+		Visibility = Visibility.Collapsed;
 		SetSheetContent(null);
 	}
+
+	public void ShowDialog(UIElement control)
+	{
+		SetSheetContent(control);
+		IsOpen = true;
+	}
+
+	public void CloseDialog() => Close();
 
 	public void Close()
 	{
@@ -50,13 +55,13 @@ public sealed partial class SheetDialog : ContentControl
 
 	private void SetSheetContent(UIElement control)
 	{
-
+		Content = control;
 	}
 
 	#region IsOpen Dependency Property Methods
 	private static void OnIsOpenPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 	{
-		
+		((SheetDialog)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
 	}
 	#endregion
 

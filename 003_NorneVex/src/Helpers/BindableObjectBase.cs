@@ -25,4 +25,18 @@ public class BindableObjectBase : INotifyPropertyChanged
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
+    /// <summary>
+    /// Stores the value and raises PropertyChanged; returns false, raising nothing, when the value is unchanged.
+    /// </summary>
+    protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = "")
+    {
+        if (EqualityComparer<T>.Default.Equals(field, value)) return false;
+        field = value;
+        OnPropertyChanged(propertyName);
+        return true;
+    }
+
+    protected bool SetValue<T>(ref T field, T value, [CallerMemberName] string propertyName = "")
+        => SetProperty(ref field, value, propertyName);
+
 }

@@ -21,4 +21,16 @@ public interface IAppService
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     string GetFullVersion();
+
+    /// <summary>
+    /// Switches between English and Arabic.
+    /// </summary>
+    Task SwitchLanguage();
+
+    Task<string> GetCurrentCultureName();
+
+    /// <summary>
+    /// The font for text in the current language.
+    /// </summary>
+    Task<Microsoft.UI.Xaml.Media.FontFamily> GetFontFamilyAsync(string? text);
 }

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared;
 using Windows.Storage;
 
 namespace NorneVex.Interfaces;
@@ -12,4 +13,12 @@ public interface IFaceCaptureService
 	/// Each captured file is handed to onCaptured, whose feedback steers the session.
 	/// </summary>
 	Task RunFaceSessionAsync(Func<StorageFile, Task<FaceCaptureFeedback>> onCaptured, CancellationToken cancellationToken = default);
+	/// <summary>
+	/// Signs in with a captured face; null when no face matched.
+	/// </summary>
+	Task<TokenModel?> TryLoginWithFaceAsync();
+	/// <summary>
+	/// Keeps an image of the signed-in user for later face sign-in.
+	/// </summary>
+	Task LoginAndSaveUserImageAsync();
 }

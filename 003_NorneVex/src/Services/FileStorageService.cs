@@ -3,6 +3,7 @@ using Lornetia.MobileApp.Shared;
 using NorneVex.Interfaces;
 using NorneVex.Models;
 using Microsoft.Extensions.Logging;
+using Windows.Storage;
 
 namespace NorneVex.Services;
 
@@ -18,11 +19,11 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
     }
 
     /* -------------------------- Token Crud ------------------------- */
-    public async Task<TokenModel?> ReadTokenAsync()
+    public async Task<TokenModel?> GetToken()
     {
         try
         {
-            var storageDirectory = FileSystem.Current.AppDataDirectory;
+            var storageDirectory = ApplicationData.Current.LocalFolder.Path;
             if (!Directory.Exists(storageDirectory)) return null;
 
             var filePath = storageDirectory + "/" + TOKEN_FILENAME;
@@ -32,21 +33,6 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
             // Returns the decrypted token; any decryption or parse failure is caught below and
             // yields null.
             var token = Crypto.Decrypt<TokenModel>(fileText);
-
-            // Avoid the ApplyMetaData function by copying the meta data directly
-            if (token?.Meta is not null)
-            {
-                // Copies each metadata field onto the shared app metadata, so a stored token
-                // restores device and build details.
-                AppMetaData.Current.SystemId = token.Meta.SystemId;
-                AppMetaData.Current.AppVersion = token.Meta.AppVersion;
-                AppMetaData.Current.BuildNumber = token.Meta.BuildNumber;
-                AppMetaData.Current.BundleId = token.Meta.BundleId;
-                AppMetaData.Current.IsTestFlightBuild = token.Meta.IsTestFlightBuild;
-                AppMetaData.Current.Platform = token.Meta.Platform;
-                AppMetaData.Current.VersionTag = token.Meta.VersionTag;
-                AppMetaData.Current.DeviceName = token.Meta.DeviceName;
-            }
 
             _logger.LogDebug("Token file was read successfully");
             return token;
@@ -62,11 +48,11 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
         return null;
     }
 
-    public async Task WriteAsync(TokenModel token)
+    public async Task SaveToken(TokenModel token)
     {
         try
         {
-            var storageDirectory = FileSystem.Current.AppDataDirectory;
+            var storageDirectory = ApplicationData.Current.LocalFolder.Path;
             // Creates the app data directory on first write so the write does not fail on a fresh
             // install.
             if (!Directory.Exists(storageDirectory))
@@ -84,11 +70,11 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
         }
     }
 
-    public Task DeleteAsync()
+    public Task ClearToken()
     {
         try
         {
-            var storageDirectory = FileSystem.Current.AppDataDirectory;
+            var storageDirectory = ApplicationData.Current.LocalFolder.Path;
             var filePath = storageDirectory + "/" + TOKEN_FILENAME;
             // Deleting a missing file is a no-op rather than an error.
             if (File.Exists(filePath))
@@ -111,7 +97,7 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
     /// </summary>
     public async Task<bool> ExistsAsync()
     {
-        var storageDirectory = FileSystem.Current.AppDataDirectory;
+        var storageDirectory = ApplicationData.Current.LocalFolder.Path;
 
         if (!Directory.Exists(storageDirectory))
         {
@@ -131,11 +117,11 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
     }
 
     /* ----------------------- UserSettings crud ----------------------- */
-    public async Task<UserSettings?> ReadUserSettingsAsync()
+    public async Task<UserSettings?> GetUserSettings()
     {
         try
         {
-            var storageDirectory = FileSystem.Current.AppDataDirectory;
+            var storageDirectory = ApplicationData.Current.LocalFolder.Path;
             if (!Directory.Exists(storageDirectory)) return null;
 
             var filePath = storageDirectory + "/" + USER_SETTINGS_FILENAME;
@@ -167,11 +153,11 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
         return null;
     }
 
-    public async Task WriteUserSettingsAsync(UserSettings model)
+    public async Task Save(UserSettings model)
     {
         try
         {
-            var storageDirectory = FileSystem.Current.AppDataDirectory;
+            var storageDirectory = ApplicationData.Current.LocalFolder.Path;
             if (!Directory.Exists(storageDirectory))
                 Directory.CreateDirectory(storageDirectory);
 
@@ -192,7 +178,7 @@ public class FileStorageService : ITokenStorageService, IFileStorageService
     {
         try
         {
-            var storageDirectory = FileSystem.Current.AppDataDirectory;
+            var storageDirectory = ApplicationData.Current.LocalFolder.Path;
             var filePath = storageDirectory + "/" + USER_SETTINGS_FILENAME;
             if (File.Exists(filePath))
             {

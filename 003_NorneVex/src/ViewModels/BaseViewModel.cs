@@ -1,10 +1,9 @@
 namespace NorneVex.ViewModels;
 
 using System.ComponentModel.DataAnnotations;
-    using NorneVex.Services;
-    using Lornetia.MobileApp.Core;
+using System.Runtime.CompilerServices;
+using CommunityToolkit.Mvvm.Messaging;
     using NorneVex.Helpers;
-using NorneVex.Interfaces;
 
 
     
@@ -12,6 +11,10 @@ using NorneVex.Interfaces;
     public partial class BaseViewModel : BindableObjectBase
     {
         private bool _isBusy;
+        private string _busyMessage;
+        private string? _errorMessage;
+        private readonly Dictionary<string, string> _errors = new();
+        private readonly SynchronizationContext _uiContext = SynchronizationContext.Current;
         private ValidationContext _validationContext;
         protected Lazy<INavigationService> _navService;
         public bool IsBusy
@@ -44,7 +47,7 @@ using NorneVex.Interfaces;
             {
                 _navService = new Lazy<INavigationService>(() =>
                 {
-                    return Uno.Extensions.DependencyInjection.GetService<INavigationService>();
+                    return App.GetService<INavigationService>();
                 });
             }
             return _navService.Value;
@@ -60,6 +63,122 @@ using NorneVex.Interfaces;
         {
             ValidateObject();
         }
+
+        public INavigationService NavigationService => NavService;
+
+        protected IMessenger Messenger => WeakReferenceMessenger.Default;
+
+        public string BusyMessage
+        {
+            get => _busyMessage;
+            set => SetProperty(ref _busyMessage, value);
+        }
+
+        /// <summary>
+        /// The first validation error or the message of the last failed ProcessAndDoSafeAsync.
+        /// </summary>
+        public string ErrorMessage
+        {
+            get => _errorMessage;
+            set
+            {
+                if (SetProperty(ref _errorMessage, value)) OnPropertyChanged(nameof(HasErrorMessage));
+            }
+        }
+
+        public bool HasErrorMessage => !string.IsNullOrEmpty(ErrorMessage);
+
+        public bool IsValid => _errors.Count == 0;
+
+        /// <summary>
+        /// Whether the last ProcessAndDoSafeAsync ran to its end without an exception.
+        /// </summary>
+        public bool IsSuccess { get; private set; }
+
+        public System.Windows.Input.ICommand DismissErrorCommand => new RelayCommand(() => ErrorMessage = null);
+
+        /// <summary>
+        /// Runs the action on the UI thread of the view model's creation (at once when it has none).
+        /// </summary>
+        protected void Dispatch(Action action)
+        {
+            if (_uiContext is null) action();
+            else _uiContext.Post(_ => action(), null);
+        }
+
+        protected virtual void OnBusyChanged()
+        {
+        }
+
+        /// <summary>
+        /// Called once the page showing this view model has loaded.
+        /// </summary>
+        public virtual Task OnLoadedAsync() => Task.CompletedTask;
+
+        /// <summary>
+        /// Like SetProperty; with validate true the property's validation attributes are checked too.
+        /// </summary>
+        protected bool SetProperty<T>(ref T field, T value, bool validate, [CallerMemberName] string propertyName = "")
+        {
+            var changed = SetProperty(ref field, value, propertyName);
+            if (validate) ValidateProperty(value, propertyName);
+            return changed;
+        }
+
+        /// <summary>
+        /// Checks every property with validation attributes; IsValid and ErrorMessage tell the result.
+        /// </summary>
+        protected void ValidateModel()
+        {
+            Validate();
+            ErrorMessage = _errors.Values.FirstOrDefault();
+        }
+
+        private void ValidateObject()
+        {
+            _errors.Clear();
+            var results = new List<ValidationResult>();
+            Validator.TryValidateObject(this, _validationContext ??= new ValidationContext(this), results, true);
+            foreach (var result in results)
+                foreach (var member in result.MemberNames)
+                    _errors.TryAdd(member, result.ErrorMessage);
+            OnPropertyChanged(nameof(IsValid));
+        }
+
+        private void ValidateProperty(object value, string propertyName)
+        {
+            var results = new List<ValidationResult>();
+            if (Validator.TryValidateProperty(value, new ValidationContext(this) { MemberName = propertyName }, results))
+                _errors.Remove(propertyName);
+            else
+                _errors[propertyName] = results[0].ErrorMessage;
+            OnPropertyChanged(nameof(IsValid));
+        }
+
+        /// <summary>
+        /// Runs the action while busy; an exception becomes ErrorMessage and leaves IsSuccess false.
+        /// </summary>
+        protected async Task ProcessAndDoSafeAsync(Func<Task> action)
+        {
+            IsSuccess = false;
+            ErrorMessage = null;
+            IsBusy = true;
+            try
+            {
+                await action();
+                IsSuccess = true;
+            }
+            catch (Exception ex)
+            {
+                ErrorMessage = ex.Message;
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+        }
+
+        protected Task ProcessAndDoSafeAsync<T>(Func<Task<T>> action) => ProcessAndDoSafeAsync(async () => { await action(); });
 
     
 }

@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 using NorneVex.Controls;
-using NorneVex.Services.Requests.Queries;
-using Lornetia.MobileApp.Shared;
-using Lornetia.MobileApp.Shared.Enums;
+using NorneVex.Interfaces;
 
 namespace NorneVex.ViewModels;
 /// <summary>
@@ -14,13 +12,13 @@ public class HeaderViewModel : BaseViewModel
     public ElementFlowDirection FlowDirection { get => _flowDirection; [MethodImpl(MethodImplOptions.NoInlining)] set => _flowDirection = value; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public HeaderViewModel() : base() => Settings.Notify(OnLanguageChanged);
+    public HeaderViewModel() : base() => App.GetService<ILanguageService>().LanguageChanged += OnLanguageChanged;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnLanguageChanged(object? sender, AppLanguage e)
     {
         // English gives left-to-right; every other language gives right-to-left.
-        _flowDirection = e == AppLanguage.En ? ElementFlowDirection.LRT : ElementFlowDirection.RTL;
+        _flowDirection = e == AppLanguage.English ? ElementFlowDirection.LeftToRight : ElementFlowDirection.RightToLeft;
         // The property is set on the UI thread because the change event may arrive from another
         // thread.
         Dispatch(() =>

@@ -2,7 +2,8 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using NorneVex.Interfaces;
 using Microsoft.Extensions.Logging;
 using Microsoft.UI.Xaml.Controls;
@@ -43,7 +44,10 @@ public class LoginViewModel : BaseViewModel
     public ICommand LoginWithFaceIdCommand => _loginWithFaceIdCommand;
     public ICommand SwitchLanguageCommand => _switchLanguageCommand;
     public ICommand ForgetPasswordCommand => _forgetPasswordCommand;
-    [Display(Name = nameof(AppResources.Login_Email), ResourceType = typeof(AppResources))]
+    // Bound by the sign-in page; the app has no sign-up or wallet page, so neither is set.
+    public ICommand SignupCommand { get; }
+    public ICommand ConnectBatCommand { get; }
+    [Display(Name = nameof(AppResources.Email), ResourceType = typeof(AppResources))]
 
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required),
                 ErrorMessageResourceType = typeof(AppResources))]
@@ -59,7 +63,7 @@ public class LoginViewModel : BaseViewModel
 
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required)
             , ErrorMessageResourceType = typeof(AppResources))]
-    [Display(Name = nameof(AppResources.Login_Password), ResourceType = typeof(AppResources))]
+    [Display(Name = nameof(AppResources.Password), ResourceType = typeof(AppResources))]
     public string Password
     {
         get => _password;
@@ -81,7 +85,7 @@ public class LoginViewModel : BaseViewModel
 
 	#endregion
 
-	public LoginViewModel(IAuthService service, IAppService appService, ILogger<LoginViewModel> logger, IFaceCaptureService faceCaptureService)
+	public LoginViewModel(IAuthService service, IAppService appService, ILogger<LoginViewModel> logger, IFaceCaptureService faceCaptureService = null)
 	{
 		this._service = service;
 		this._appService = appService;
@@ -141,21 +145,13 @@ public class LoginViewModel : BaseViewModel
         await ProcessAndDoSafeAsync(async () =>
         {
 
-            var authResult = await _service.AuthenticateAsync(Email, Password, false);
-            // ErrorMessageKey is checked before ErrorMessage, so when both are set the key is what
-            // gets reported. Throwing inside ProcessAndDoSafeAsync is how a failure reaches the
-            // user and leaves IsSuccess false.
-            if (!string.IsNullOrEmpty(authResult.ErrorMessageKey))
-                throw new Exception(authResult.ErrorMessageKey);
-            
-			else if (!string.IsNullOrEmpty(authResult.ErrorMessage))
+            var authResult = await _service.Login(Email, Password);
+            // Throwing inside ProcessAndDoSafeAsync is how a failure reaches the user and leaves
+            // IsSuccess false.
+            if (!string.IsNullOrEmpty(authResult.ErrorMessage))
 				throw new Exception(authResult.ErrorMessage);
 
 			_logger.LogInformation($"TokenResult = : {(authResult == null ? "Null" : "NotNull") }");
-
-			// A passed result with no Content still counts as a failed login.
-			if (!authResult.Result.Passed || authResult.Content == null)
-                throw new Exception(authResult.Result.Message);
         });
         // IsSuccess reflects the ProcessAndDoSafeAsync call just above; navigation happens only
         // when it succeeded.
@@ -166,7 +162,7 @@ public class LoginViewModel : BaseViewModel
         // The user image is saved in the background, not awaited, so navigation does not wait for
         // it.
         Task.Run(async () => await _faceCaptureService.LoginAndSaveUserImageAsync());
-		await NavigationService.NavigateHomeAsync();
+		await NavigationService.NavigateTo(PageUrls.HOME);
 
 
     }
@@ -180,7 +176,7 @@ public class LoginViewModel : BaseViewModel
 
 			// A null result from the face service means no match and becomes a localized error.
 			return await _faceCaptureService.TryLoginWithFaceAsync()
-				?? throw new Exception(AppResources.Login_InvalidFaceId);
+				?? throw new Exception(AppResources.FaceCapture_NoFace);
 
 		});
 
@@ -189,7 +185,7 @@ public class LoginViewModel : BaseViewModel
 
 
 		_logger.LogInformation("Login, NavigateToHome");
-		await NavigationService.NavigateHomeAsync();
+		await NavigationService.NavigateTo(PageUrls.HOME);
 
 	}
 
@@ -199,7 +195,7 @@ public class LoginViewModel : BaseViewModel
     {
         try
         {
-            NavigationService.NavigateToForgetPassword();
+            NavigationService.NavigateTo($"{PageUrls.LOGIN}/{PageUrls.FORGET_PASSWORD}");
         }
         catch (Exception ex)
         {
@@ -217,7 +213,7 @@ public class LoginViewModel : BaseViewModel
 
         // The label and font are refreshed only after a successful switch, so they show the new
         // culture.
-        LanguageText = $"{AppResources.Switch_Language} {await _appService.GetCurrentCultureName()}";
+        LanguageText = $"{AppResources.Language} {await _appService.GetCurrentCultureName()}";
         LanguageTextFont = await _appService.GetFontFamilyAsync(null);
 
 

@@ -1,40 +1,18 @@
 using System.Runtime.CompilerServices;
-using NorneVex.Wrappers;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
-using Lornetia.MobileApp.Shared.Enums;
+using Lornetia.MobileApp.Shared.Resx;
 
 namespace NorneVex.ViewModels;
 /// <summary>
-/// Opens the notification modal for each notification the manager raises.
+/// The menu of the shell; each item's page type comes from the route table.
 /// </summary>
-public class ShellViewModel : BaseViewModel
+public partial class ShellViewModel : BaseViewModel
 {
-    private NotificationManager _notificationManager;
-    public NotificationManager Notification { get => _notificationManager; [MethodImpl(MethodImplOptions.NoInlining)] set => _notificationManager = value; }
-
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    public ShellViewModel() : base()
-    {
-        _notificationManager = Strings.Request(Strings.ShellViewModelField);
-        // The handler returns at its first await, so the two-second delay after it holds back
-        // neither the caller nor the modal.
-        _notificationManager.NotificationItemChanged += async (sender, notification) =>
-        {
-            // Navigation is queued through the dispatcher because the event can arrive off the UI
-            // thread.
-            _ = Task.Factory.StartNew(() =>
-            {
-                Dispatch(() =>
-                {
-                    var queryObj = new NotificationQueryObject { Data = notification };
-                    // Each notification opens its own pop-up modal with the notification passed as
-                    // query data.
-                    NavigationHost.Current.Navigator?.Next(PageKind.NotificationModal, queryObj, popUpModal: true);                  
-                });
-            });
-
-           await Task.Delay(2000);
-        };
-    }
+    public string HomeTitle => AppResources.Home;
+    public Type HomePageType => NavigationRoute.GetPageType(PageUrls.HOME);
+    public string NotificationsTitle => AppResources.Notifications;
+    public Type NotificationsPageType => NavigationRoute.GetPageType(PageUrls.NOTIFICATIONS);
+    public string SettingsTitle => AppResources.Settings;
+    public Type SettingsPageType => NavigationRoute.GetPageType(PageUrls.SETTINGS);
 }

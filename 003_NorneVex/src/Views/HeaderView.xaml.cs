@@ -3,7 +3,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
 using NorneVex;
 using NorneVex.ViewModels;
-using NorneVex.Models;
+using NorneVex.Interfaces;
 namespace NorneVex.Views
 {
 	public sealed partial class HeaderView : global::Microsoft.UI.Xaml.Controls.UserControl
@@ -28,7 +28,7 @@ namespace NorneVex.Views
 		{
 			// Subscribes to a static event before the visual tree is built; nothing shown here
 			// unsubscribes, so the event keeps this view reachable.
-			AppLanguageService.LanguageChanged += OnLangChanged;
+			App.GetService<ILanguageService>().LanguageChanged += OnLangChanged;
 			InitializeComponent();
 		}
 		private void OnLangChanged(object sender, AppLanguage e)

@@ -1,0 +1,50 @@
+using System.Diagnostics;
+using Lornetia.MobileApp.Core.Interrfaces;
+using NorneVex.Interfaces;
+using Microsoft.Extensions.Logging;
+
+namespace NorneVex.Activations;
+/// <summary>
+/// On activation it shows the splash page in the window. Push notification handling, device
+/// settings and the access prompts are in ActivationHandler.Push.cs, not yet in the build.
+/// </summary>
+public partial class ActivationHandler : IActivationHandler
+{
+    private readonly IAuthService _authService;
+    private readonly IServiceProvider _services;
+    private readonly INavigationService _navServcie;
+    private readonly ITokenProvider _token;
+    private readonly Window _mainWindow;
+    private readonly IFileStorageService _storageService;
+    private readonly ILogger<ActivationHandler> _logger;
+
+    public ActivationHandler(IServiceProvider services, ITokenProvider token, IFileStorageService storageService, IAuthService authService, ILogger<ActivationHandler> logger)
+    {
+        _services = services;
+        _token = token;
+        _storageService = storageService;
+        _authService = authService;
+        _logger = logger;
+        // Window and INavigationService come from the provider, so both must be registered or
+        // GetRequiredService throws.
+        _mainWindow = services.GetRequiredService<Window>();
+        _navServcie = services.GetRequiredService<INavigationService>();
+    }
+
+    public async Task Activate()
+    {
+        _logger.LogInformation($"ActivationHandler: Showing the splash page.");
+        ActivateMainShell();
+    }
+
+    /// <summary>
+    /// Leaves the SplashPage as the window content, then activates the window.
+    /// </summary>
+    private void ActivateMainShell()
+    {
+        _navServcie.NavigateTo(PageUrls.SPLASH);
+
+        // Ensure the current window is active
+        _mainWindow.Activate();
+    }
+}

@@ -1,0 +1,14 @@
+using Uno.UI.Hosting;
+
+namespace NorneVex;
+
+public static class Program
+{
+    [STAThread]
+    public static void Main(string[] args) =>
+        UnoPlatformHostBuilder.Create()
+            .App(() => new App())
+            .UseX11()
+            .Build()
+            .Run();
+}
