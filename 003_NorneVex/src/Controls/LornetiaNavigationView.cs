@@ -72,7 +72,9 @@ public sealed partial class LornetiaNavigationView : NavigationView
 	{
 		base.OnApplyTemplate();
 
-		_contentRoot = GetTemplateChild("ContentRootGrid") as Grid;
+		// The default NavigationView template has no ContentRootGrid; the pages then stack in a grid
+		// that is the view's content.
+		_contentRoot = GetTemplateChild("ContentRootGrid") as Grid ?? (Grid)(Content ??= new Grid());
 
 		// The stack is built only once; later template reapplications keep the existing pages
 		// instead of re-adding the initial page.
@@ -125,6 +127,14 @@ public sealed partial class LornetiaNavigationView : NavigationView
 	/// </summary>
 	public void InsertPage(BasePage page)
 	{
+		// Before the template is applied there is no grid yet; OnApplyTemplate then inserts the
+		// current page.
+		if (_contentRoot is null)
+		{
+			CurrentPage = page;
+			return;
+		}
+
 		if (_stack is not { Count: > 0 })
 		{
 			_stack = new List<NavigationBag>();

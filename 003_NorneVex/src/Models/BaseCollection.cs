@@ -1,8 +1,8 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using NorneVex.Contracts.Services;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml.Data;
+using System.Runtime.InteropServices.WindowsRuntime;
 using Windows.Foundation;
 
 namespace NorneVex.Models;
@@ -34,27 +34,31 @@ public abstract partial class BaseCollection<TModel> : ObservableCollection<TMod
 
     public string ErrorMessage
     {
-        set { }
+        get => _errorMessage;
+        set => SetProperty(ref _errorMessage, value, ErrorMessageProperty);
     }
 
     private static readonly PropertyChangedEventArgs IsEmptyProperty = new PropertyChangedEventArgs(nameof(IsEmpty));
     public bool IsEmpty
     {
-        set { }
+        get => _IsEmpty;
+        set => SetProperty(ref _IsEmpty, value, IsEmptyProperty);
     }
 
     private static readonly PropertyChangedEventArgs IsBusyProperty = new PropertyChangedEventArgs(nameof(IsBusy));
 
     public bool IsBusy
     {
-        set { }
+        get => _isBusy;
+        set => SetProperty(ref _isBusy, value, IsBusyProperty);
     }
 
     private static readonly PropertyChangedEventArgs HasErrorProperpty = new PropertyChangedEventArgs(nameof(HasError));
 
     public bool HasError
     {
-        set { }
+        get => _hasError;
+        set => SetProperty(ref _hasError, value, HasErrorProperpty);
     }
 
     bool hasMoreItems;
@@ -65,18 +69,45 @@ public abstract partial class BaseCollection<TModel> : ObservableCollection<TMod
     {
         get => hasMoreItems;
         // The setter is protected so only the collection decides when loading stops.
-        protected set => SetProperty(ref hasMoreItems, value, nameof(HasMoreItems));
+        protected set => SetProperty(ref hasMoreItems, value, new PropertyChangedEventArgs(nameof(HasMoreItems)));
     }
 
     int _totalCount;
     public int TotalCount
     {
-        set { }
+        get => _totalCount;
+        set => SetProperty(ref _totalCount, value, TotalCountProperty);
     }
 
     #endregion
 
     #region Methods
+
+    /// <summary>
+    /// Stores the value and raises PropertyChanged with the given arguments when it changed.
+    /// </summary>
+    protected void SetProperty<T>(ref T field, T value, PropertyChangedEventArgs args)
+    {
+        if (EqualityComparer<T>.Default.Equals(field, value)) return;
+        field = value;
+        OnPropertyChanged(args);
+    }
+
+    /// <summary>
+    /// Part of ISupportIncrementalLoading: loads the next items and reports how many were added.
+    /// </summary>
+    public IAsyncOperation<LoadMoreItemsResult> LoadMoreItemsAsync(uint count)
+        => AsyncInfo.Run(async _ =>
+        {
+            var before = Count;
+            await LoadMoreAsync();
+            return new LoadMoreItemsResult { Count = (uint)Math.Max(0, Count - before) };
+        });
+
+    /// <summary>
+    /// Adds the next page of items; sets HasMoreItems false after the last one.
+    /// </summary>
+    protected abstract Task LoadMoreAsync();
 
     /// <summary>
     /// Adds one item at a time, so each item raises its own collection-changed event.

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using NorneVex.Domain;
 using NorneVex.Wrappers;
 using Microsoft.UI.Xaml.Data;
 using Windows.Foundation;
