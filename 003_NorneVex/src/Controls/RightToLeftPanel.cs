@@ -1,3 +1,5 @@
+using Windows.Foundation;
+
 namespace NorneVex.Controls;
 
 /// <summary>
