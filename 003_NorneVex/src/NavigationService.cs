@@ -6,12 +6,13 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using NorneVex.Controls;
 using Microsoft.Extensions.DependencyInjection;
+using Lornetia.MobileApp.Shared.Resx;
 
 namespace NorneVex;
 
 /// <summary>
-/// Registered as a singleton, so one instance holds the shell, the navigation view and the route
-/// stack for the app's lifetime.
+/// Registered as a singleton, so one instance holds the route stack for the app's lifetime; the
+/// shell is the window's content.
 /// </summary>
 public class NavigationService : INavigationService
 {
@@ -90,13 +91,13 @@ public class NavigationService : INavigationService
     /// </summary>
     public async Task<bool> ShowConfirm(string title, string body)
     {
-        return await ShowDialogAsync(title, body, "Yes") == ContentDialogResult.Primary;
+        return await ShowDialogAsync(title, body, AppResources.Yes) == ContentDialogResult.Primary;
     }
 
     public async Task<object> ShowPicker<T>(IList<T> items, object selectedItem = null)
     {
         var picker = new ListView { ItemsSource = items, SelectedItem = selectedItem };
-        var dialog = new ContentDialog { Content = picker, PrimaryButtonText = "OK", CloseButtonText = "Cancel", XamlRoot = Window.Content.XamlRoot };
+        var dialog = new ContentDialog { Content = picker, PrimaryButtonText = AppResources.OK, CloseButtonText = AppResources.Close, XamlRoot = Window.Content.XamlRoot };
         return await dialog.ShowAsync() == ContentDialogResult.Primary ? picker.SelectedItem : selectedItem;
     }
 
@@ -107,7 +108,7 @@ public class NavigationService : INavigationService
 
     private async Task<ContentDialogResult> ShowDialogAsync(string title, string body, string primaryText)
     {
-        var dialog = new ContentDialog { Title = title, Content = body, PrimaryButtonText = primaryText ?? string.Empty, CloseButtonText = primaryText is null ? "OK" : "No", XamlRoot = Window.Content.XamlRoot };
+        var dialog = new ContentDialog { Title = title, Content = body, PrimaryButtonText = primaryText ?? string.Empty, CloseButtonText = primaryText is null ? AppResources.OK : AppResources.No, XamlRoot = Window.Content.XamlRoot };
         return await dialog.ShowAsync();
     }
 
