@@ -63,6 +63,8 @@ public class NavigationService : INavigationService
     {
         var pageType = NavigationRoute.GetPageType(route) ?? throw new ArgumentException($"No page is registered for {route}.", nameof(route));
         var page = (Page)_services.GetRequiredService(pageType);
+        // the data goes to the view models the page loads
+        (page as BasePage)?.ViewModels.ForEach(m => m.NavigationData = data);
         _currentRoute = route;
         if (route == PageUrls.SPLASH || route.StartsWith(PageUrls.LOGIN))
         {

@@ -111,6 +111,11 @@ using CommunityToolkit.Mvvm.Messaging;
         }
 
         /// <summary>
+        /// The data the page showing this view model was navigated to with.
+        /// </summary>
+        public object NavigationData { get; set; }
+
+        /// <summary>
         /// Called once the page showing this view model has loaded.
         /// </summary>
         public virtual Task OnLoadedAsync() => Task.CompletedTask;
