@@ -8,7 +8,7 @@ namespace NorneVex;
 public static class StorageFileExtensions
 {
     /// <summary>
-    /// Reads the whole file into memory. A null file or a null stream gives null. ContentType is
+    /// Reads the whole file into memory. A null file or a null stream gives null. Extension is
     /// the extension without its dot: "photo.JPG" gives "JPG".
     /// </summary>
     public static async Task<MediaModel?> ConvertIntoMediaModelAsync(this Windows.Storage.StorageFile? file)
@@ -24,11 +24,13 @@ public static class StorageFileExtensions
 
             var buffer2 = await stream.ReadAsync(buffer, (uint)stream.Size, Windows.Storage.Streams.InputStreamOptions.None);
 
-            return new MediaModel(
-                    Filename: file.Name,
-                    ContentType: Path.GetExtension(file.Name).TrimStart('.'),
-                    Data: buffer2.ToArray()
-                );
+            return new MediaModel
+                {
+                    FullFileName = file.Name,
+                    Extension = Path.GetExtension(file.Name).TrimStart('.'),
+                    ContentType = "application/octet-stream",
+                    FileBytes = buffer2.ToArray()
+                };
 
         }
         return null;

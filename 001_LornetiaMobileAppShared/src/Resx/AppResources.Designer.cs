@@ -2932,6 +2932,15 @@ namespace Lornetia.MobileApp.Shared.Resx {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to To must be later than From.
+        /// </summary>
+        public static string Validation_TimeSpanGreaterThanFrom {
+            get {
+                return ResourceManager.GetString("Validation_TimeSpanGreaterThanFrom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Verification Code.
         /// </summary>
         public static string VerificationCode {

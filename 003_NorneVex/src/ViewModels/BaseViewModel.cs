@@ -2,8 +2,11 @@ namespace NorneVex.ViewModels;
 
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
+using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
+    using NorneVex.Controls;
     using NorneVex.Helpers;
+    using Lornetia.MobileApp.Shared.Resx;
 
 
     
@@ -150,7 +153,7 @@ using CommunityToolkit.Mvvm.Messaging;
             OnPropertyChanged(nameof(IsValid));
         }
 
-        private void ValidateProperty(object value, string propertyName)
+        protected void ValidateProperty(object value, [CallerArgumentExpression(nameof(value))] string propertyName = "")
         {
             var results = new List<ValidationResult>();
             if (Validator.TryValidateProperty(value, new ValidationContext(this) { MemberName = propertyName }, results))
@@ -184,6 +187,88 @@ using CommunityToolkit.Mvvm.Messaging;
         }
 
         protected Task ProcessAndDoSafeAsync<T>(Func<Task<T>> action) => ProcessAndDoSafeAsync(async () => { await action(); });
+
+        public bool HasErrors => !IsValid;
+
+        /// <summary>
+        /// Checks every property with validation attributes, whatever Validate is overridden to do.
+        /// </summary>
+        protected void ValidateAllProperties()
+        {
+            ValidateObject();
+            ErrorMessage = _errors.Values.FirstOrDefault();
+        }
+
+        protected void ResetErrors()
+        {
+            _errors.Clear();
+            ErrorMessage = null;
+            OnPropertyChanged(nameof(IsValid));
+        }
+
+        /// <summary>
+        /// Checks the value against the rules; the first failing rule's message becomes ErrorMessage.
+        /// </summary>
+        protected (bool, string) Validate(TimeSpan? value, TimeSpanComparisonValidation[] validations)
+        {
+            var failed = validations.FirstOrDefault(v => !v.IsValid(value));
+            ErrorMessage = failed?.Message;
+            return (failed is null, failed?.Message);
+        }
+
+        protected Task<bool> ValidateAsync()
+        {
+            ValidateModel();
+            return Task.FromResult(IsValid);
+        }
+
+        protected Task SetPropertyAndNotifyOnCompletion<T>(ref T field, T value, [CallerMemberName] string propertyName = "")
+        {
+            SetProperty(ref field, value, propertyName);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Like SetProperty; onChanged runs after a change.
+        /// </summary>
+        protected bool SetProperty<T>(ref T field, T value, Action onChanged, [CallerMemberName] string propertyName = "")
+        {
+            if (!SetProperty(ref field, value, propertyName)) return false;
+            onChanged();
+            return true;
+        }
+
+        protected IAsyncRelayCommand AsyncCommand(Func<Task> execute) => new AsyncRelayCommand(execute);
+
+        protected IAsyncRelayCommand<T> AsyncCommand<T>(Func<T, Task> execute) => new AsyncRelayCommand<T>(execute);
+
+        /// <summary>
+        /// Shows the busy state with its message while the action runs; EndWork ends it.
+        /// </summary>
+        protected async Task StartWorkAsync(string message, Func<Task> action)
+        {
+            BusyMessage = message;
+            IsBusy = true;
+            await action();
+        }
+
+        protected Task StartWorkAsync(string message, Action action) => StartWorkAsync(message, () => Task.Run(action));
+
+        protected void EndWork() => IsBusy = false;
+
+        protected Task NotifyAsync(string message) => NavService.ShowAlert(message, AlertType.Brand);
+
+        protected Task BackAsync() => NavService.GoBack();
+
+        /// <summary>
+        /// Sends a validated form: the outcome is shown, and a sent form closes.
+        /// </summary>
+        protected async Task SendAsync(Func<Task> send)
+        {
+            await ProcessAndDoSafeAsync(send);
+            await NotifyAsync(IsSuccess ? AppResources.OperationSuccess : ErrorMessage);
+            if (IsSuccess) await BackAsync();
+        }
 
     
 }

@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 namespace NorneVex.ViewModels;
 
@@ -22,16 +22,13 @@ public class FixationSalaryViewModel : BaseViewModel
         _service = service;
         SubmitCommand = new AsyncRelayCommand(async () =>
         {
-            // The request carries the whole cached user and the current local time as its
-            // timestamp.
+            if (!await ValidateAsync())
+                return;
             var req = new FixationSalaryModel
             {
                 Notes = Notes,
-                User = await _service.GetCachedLoggedInUserAsync(),
-                DateTime = DateTime.Now,
-                IsDeferralVacationCumulativeHours = true
             };
-            var res = await service.AddFixationSalaryReqeustAsync(req);
+            await SendAsync(() => service.RequestFixationSalary(req));
         });
     }
 }

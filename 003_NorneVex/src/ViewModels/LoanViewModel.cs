@@ -1,7 +1,7 @@
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using System.ComponentModel.DataAnnotations;
 
 namespace NorneVex.ViewModels;
@@ -68,7 +68,7 @@ public class LoanViewModel : BaseViewModel
     #region Method
     private async Task OnSubmitCommand()
     {
-        // Validation must come first, because the StartDate cast below throws when the date is
+        // Validation must come first, because the StartDate read below throws when the date is
         // null.
         ValidateAllProperties();
 
@@ -76,19 +76,16 @@ public class LoanViewModel : BaseViewModel
         {
             var model = new LoanModel
             {
-                StartDate = (DateTimeOffset)StartDate,
-                NumberOfMonths = NumberOfMonths,
-                Amount = Amount,
-                Notes = Note,
+                StartDate = StartDate.Value.DateTime,
+                NumberOfMonths = NumberOfMonths.Value,
+                Amount = Amount.Value,
+                Note = Note,
             };
 
-            var apiResult = await _service.SendLoanAsync(model);
-            await DialogManager.ShowDialogAsync(apiResult.Message,
-                title: apiResult.Code is 0 ? AppResources.Success : AppResources.Error);
+            await SendAsync(() => _service.RequestLoan(model));
 
-            // A Code of 0 means success; on failure the entered values stay so the user can
-            // correct them and resend.
-            if (apiResult.Code is 0)
+            // On failure the entered values stay so the user can correct them and resend.
+            if (IsSuccess)
             {
                 ResetLoanData();
             }

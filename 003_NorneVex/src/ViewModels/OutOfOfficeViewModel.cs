@@ -8,7 +8,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 
 namespace NorneVex.ViewModels;
@@ -105,28 +105,25 @@ public class OutOfOfficeViewModel : BaseViewModel
             // The delayed action is awaited before the try block, so the request is sent only
             // after the loading phase completes.
             await StartWorkAsync(
-                message: "Loading",
+                message: AppResources.FaceCapture_Submitting,
                 action: async () => await Task.Delay(1000)
             );
 
             try
             {
-                // Ids are left as Guid.Empty; the model carries only the form values. TotalTime is
-                // not sent.
+                // The model carries only the form values. TotalTime is not sent.
                 var addOvertime = new OutOfOfficeModel()
                 {
-                    Id = Guid.Empty,
-                    Date = Date,
+                    Date = Date.Value.DateTime,
                     From = From,
                     To = To,
-                    NetworkId = Guid.Empty,
                     Description = Description
                 };
 
 
-                await _service.AddOutOfOfficeAsync(addOvertime);
+                await _service.RequestOutOfOffice(addOvertime);
 
-                await NotifyAsync("Out of Office Request was successfully submitted.");
+                await NotifyAsync(AppResources.OperationSuccess);
 
                 // Navigation back happens only after the service call succeeds; any exception
                 // keeps the user on the form with a retry message.
@@ -135,7 +132,7 @@ public class OutOfOfficeViewModel : BaseViewModel
             catch (Exception e)
             {
 
-                await NotifyAsync("Please try again later");
+                await NotifyAsync(AppResources.GeneralError);
             }
             finally
             {

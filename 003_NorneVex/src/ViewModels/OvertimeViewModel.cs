@@ -8,7 +8,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 using System.Windows.Input;
 
@@ -165,7 +165,7 @@ public class OvertimeViewModel : BaseViewModel
                 return;
 
             await StartWorkAsync(
-                message: AppResources.Loading,
+                message: AppResources.FaceCapture_Submitting,
                 action: async () => await Task.Delay(1000)
             );
 
@@ -174,19 +174,17 @@ public class OvertimeViewModel : BaseViewModel
                 // Duration is cut down to whole minutes: 1:30:45 is sent as 1:30:00.
                 var addOvertime = new OvertimeModel()
                 {
-                    Id = Guid.Empty,
-                    Date = Date,
+                    Date = Date.Value.DateTime,
                     From = From,
                     To = To,
-                    NetworkId = Guid.Empty,
                     Description = Description,
-                    Duration = TimeSpan.FromTicks((TotalTime.Ticks / TimeSpan.TicksPerMinute) * TimeSpan.TicksPerMinute)
+                    TotalHours = TimeSpan.FromTicks((TotalTime.Ticks / TimeSpan.TicksPerMinute) * TimeSpan.TicksPerMinute)
                 };
 
 
-                await _service.AddOvertimeAsync(addOvertime);
+                await _service.RequestOverTime(addOvertime);
 
-                await NotifyAsync("Overtime Request was successfully submitted.");
+                await NotifyAsync(AppResources.OperationSuccess);
 
                 await BackAsync();
             }
@@ -195,7 +193,7 @@ public class OvertimeViewModel : BaseViewModel
 
                 // Any failure, including a network error, shows the same generic message and keeps
                 // the form open.
-                await NotifyAsync(AppResources.PleaseTryAgainLater);
+                await NotifyAsync(AppResources.GeneralError);
             }
             finally
             {

@@ -9,7 +9,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 using Windows.Storage.Pickers;
 using Windows.Storage.Streams;
@@ -21,8 +21,7 @@ using Windows.Storage;
 namespace NorneVex.ViewModels;
 
 /// <summary>
-/// Purchase form; an optional invoice file is uploaded first and the returned media id is attached
-/// to the request.
+/// Purchase form; an optional invoice file is sent with the request.
 /// </summary>
 public class PurchaseViewModel : BaseViewModel
 {
@@ -105,7 +104,7 @@ public class PurchaseViewModel : BaseViewModel
                 return;
 
             await StartWorkAsync(
-                message: AppResources.Loading,
+                message: AppResources.FaceCapture_Submitting,
                 action: async () => await Task.Delay(800)
             );
 
@@ -113,54 +112,26 @@ public class PurchaseViewModel : BaseViewModel
             {
                 var model = new PurchaseModel()
                 {
-                    Id = Guid.Empty,
-                    Date = Date,
-                    Reason = PurchaseReason,
+                    Date = Date?.DateTime,
+                    PurchaseReason = PurchaseReason,
                     Amount = Amount,
-                    NetworkId = Guid.Empty,
                 };
 
-                // Declared outside the inner try so the finally block can dispose it even when the
-                // upload throws.
-                Stream? stream = null;
-                try
-                {
-                    if (Attachment is not null)
-                        stream = await Attachment.OpenStreamForReadAsync();
+                // Without an attachment the request is sent with none.
+                var media = await Attachment.ConvertIntoMediaModelAsync();
 
-                    // Without an attachment no upload happens and AttachmentId stays null.
-                    var media = stream is null
-                        ? null
-                        : await _service.UploadMediaAsync(
-                            bytes: stream,
-                            fileName: Attachment!.Name
-                        );
-
-                    // A null upload result also leaves AttachmentId null; the request is still
-                    // sent.
-                    model.AttachmentId = media?.Id;
-
-                }
-                finally
-                {
-                    // The stream is closed before AddPurchaseAsync, so it is never held open
-                    // during the second call.
-                    if (stream is not null)
-                        await stream.DisposeAsync();
-                }
-
-                // This runs only after the upload finishes; a failed upload skips it and shows the
+                // This runs only after the file is read; a failed read skips it and shows the
                 // retry message.
-                await _service.AddPurchaseAsync(model);
+                await _service.RequestPurchase(model, media);
 
-                await NotifyAsync("Purchase request was successfully submitted.");
+                await NotifyAsync(AppResources.OperationSuccess);
 
                 await BackAsync();
             }
             catch (Exception e)
             {
 
-                await NotifyAsync(AppResources.PleaseTryAgainLater);
+                await NotifyAsync(AppResources.GeneralError);
             }
             finally
             {

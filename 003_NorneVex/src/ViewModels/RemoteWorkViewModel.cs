@@ -8,7 +8,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 
 namespace NorneVex.ViewModels;
@@ -76,7 +76,7 @@ public class RemoteWorkViewModel : BaseViewModel
             // Wait is passed as a synchronous delegate, so the 1.5 second delay blocks the thread
             // that runs the action rather than being awaited.
             await StartWorkAsync(
-                message: AppResources.Loading,
+                message: AppResources.FaceCapture_Submitting,
                 action: Task.Delay(1500).Wait
             );
 
@@ -84,23 +84,21 @@ public class RemoteWorkViewModel : BaseViewModel
             {
                 var model = new RemoteWorkRequestModel()
                 {
-                    Id = Guid.Empty,
-                    NetworkId = Guid.Empty,
-                    Date = Date ?? DateTimeOffset.UtcNow,
+                    Date = (Date ?? DateTimeOffset.UtcNow).DateTime,
                     Note = Note
                 };
 
 
-                await _service.AddRemoteWorkAsync(model);
+                await _service.RequestRemoteWork(model);
 
-                await NotifyAsync(AppResources.RemoteWork_Requested);
+                await NotifyAsync(AppResources.OperationSuccess);
 
                 await BackAsync();
             }
             catch (Exception e)
             {
 
-                await NotifyAsync(AppResources.PleaseTryAgainLater);
+                await NotifyAsync(AppResources.GeneralError);
             }
             finally
             {

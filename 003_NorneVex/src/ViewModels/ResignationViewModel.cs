@@ -1,4 +1,8 @@
 using System.ComponentModel.DataAnnotations;
+using CommunityToolkit.Mvvm.Input;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Shared.Resx;
 
 namespace NorneVex.ViewModels;
 
@@ -10,9 +14,9 @@ public class ResignationViewModel(IEssService service) : BaseViewModel
 {
     private readonly IEssService _service = service;
 
-    private readonly IAsyncRelayCommand _submitCommand;
+    private IAsyncRelayCommand _submitCommand;
 
-    public IAsyncRelayCommand SubmitCommand => _submitCommand;
+    public IAsyncRelayCommand SubmitCommand => _submitCommand ??= new AsyncRelayCommand(SubmitAsync);
 
     private DateTimeOffset? _date;
 
@@ -26,7 +30,8 @@ public class ResignationViewModel(IEssService service) : BaseViewModel
         ErrorMessageResourceType = typeof(AppResources))]
     public DateTimeOffset? Date
     {
-        set => Set(ref _date, value);
+        get => _date;
+        set => SetProperty(ref _date, value);
     }
 
     private string? _note;
@@ -37,6 +42,14 @@ public class ResignationViewModel(IEssService service) : BaseViewModel
 
     public string? Note
     {
-        set => Set(ref _note, value);
+        get => _note;
+        set => SetProperty(ref _note, value);
+    }
+
+    private async Task SubmitAsync()
+    {
+        if (!await ValidateAsync())
+            return;
+        await SendAsync(() => _service.RequestResignation(new ResignationModel { Date = _date.Value.DateTime, Note = _note }));
     }
 }

@@ -1,4 +1,8 @@
 using System.ComponentModel.DataAnnotations;
+using CommunityToolkit.Mvvm.Input;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Shared.Resx;
 
 namespace NorneVex.ViewModels;
 
@@ -9,9 +13,9 @@ public class SalaryLetterViewModel(IEssService service, IServiceProvider provide
     : BaseViewModel
 {
     private readonly IEssService _service = service;
-    private readonly IAsyncRelayCommand _submitCommand;
+    private IAsyncRelayCommand _submitCommand;
 
-    public IAsyncRelayCommand SubmitCommand => _submitCommand;
+    public IAsyncRelayCommand SubmitCommand => _submitCommand ??= new AsyncRelayCommand(SubmitAsync);
 
 
 
@@ -25,7 +29,8 @@ public class SalaryLetterViewModel(IEssService service, IServiceProvider provide
     [Display(Name = nameof(AppResources.DirectedTo), ResourceType = typeof(AppResources))]
     public string? ToArabic
     {
-        set => Set(ref _toArabic, value);
+        get => _toArabic;
+        set => SetProperty(ref _toArabic, value);
     }
 
     private string? _toEnglish;
@@ -34,7 +39,8 @@ public class SalaryLetterViewModel(IEssService service, IServiceProvider provide
     [Display(Name = nameof(AppResources.DirectedToEnglish), ResourceType = typeof(AppResources))]
     public string? ToEnglish
     {
-        set => Set(ref _toEnglish, value);
+        get => _toEnglish;
+        set => SetProperty(ref _toEnglish, value);
     }
 
 
@@ -46,14 +52,16 @@ public class SalaryLetterViewModel(IEssService service, IServiceProvider provide
     [Display(Name = nameof(AppResources.InArabic), ResourceType = typeof(AppResources))]
     public bool InArabic
     {
-        set => Set(ref _inArabic, value);
+        get => _inArabic;
+        set => SetProperty(ref _inArabic, value);
     }
 
     private bool _inEnglish;
     [Display(Name = nameof(AppResources.InEnglish), ResourceType = typeof(AppResources))]
     public bool InEnglish
     {
-        set => Set(ref _inEnglish, value);
+        get => _inEnglish;
+        set => SetProperty(ref _inEnglish, value);
     }
 
     private string _justification;
@@ -62,6 +70,21 @@ public class SalaryLetterViewModel(IEssService service, IServiceProvider provide
         ErrorMessageResourceType = typeof(AppResources))]
     public string Justiciation
     {
-        set => Set(ref _justification, value);
+        get => _justification;
+        set => SetProperty(ref _justification, value);
+    }
+
+    private async Task SubmitAsync()
+    {
+        if (!await ValidateAsync())
+            return;
+        await SendAsync(() => _service.RequestSalaryLetter(new SalaryLetterModel
+        {
+            DirectedTo = _toArabic,
+            DirectedToEnglish = _toEnglish,
+            IsInArabic = _inArabic,
+            IsInEnglish = _inEnglish,
+            Justification = _justification,
+        }));
     }
 }
