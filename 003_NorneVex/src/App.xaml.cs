@@ -119,10 +119,20 @@ public partial class App : Application
                 services.AddTransient<ShellViewModel>();
                 services.AddTransient<SplashViewModel>();
                 services.AddTransient<LoginViewModel>();
+                services.AddTransient<ConfirmLoginViewModel>();
+                services.AddTransient<ForgetPasswordViewModel>();
+                services.AddTransient<SettingsViewModel>();
                 services.AddTransient<SplashPage>();
                 services.AddTransient<LoginPage>();
+                services.AddTransient<ConfirmLoginPage>();
+                services.AddTransient<ForgetPasswordPage>();
+                services.AddTransient<SettingsPage>();
+                services.AddMemoryCache();
                 NavigationRoute.Register(PageUrls.SPLASH, typeof(SplashPage));
                 NavigationRoute.Register(PageUrls.LOGIN, typeof(LoginPage));
+                NavigationRoute.Register(PageUrls.CONFIRM_LOGIN, typeof(ConfirmLoginPage));
+                NavigationRoute.Register($"{PageUrls.LOGIN}/{PageUrls.FORGET_PASSWORD}", typeof(ForgetPasswordPage));
+                NavigationRoute.Register(PageUrls.SETTINGS, typeof(SettingsPage));
             }).Build();
 
         await Host!.StartAsync();

@@ -30,10 +30,11 @@ public class SplashTests
     public class NavigationRecorder : DispatchProxy
     {
         public List<string> Routes { get; } = new();
+        public List<object> Data { get; } = new();
 
         protected override object Invoke(MethodInfo method, object[] args)
         {
-            if (method.Name == nameof(INavigationService.NavigateTo)) Routes.Add((string)args[0]);
+            if (method.Name == nameof(INavigationService.NavigateTo)) { Routes.Add((string)args[0]); Data.Add(args[1]); }
             return Task.CompletedTask;
         }
     }

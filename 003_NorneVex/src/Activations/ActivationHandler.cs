@@ -34,6 +34,8 @@ public partial class ActivationHandler : IActivationHandler
     public async Task Activate()
     {
         _logger.LogInformation($"ActivationHandler: Showing the splash page.");
+        // The theme chosen in the settings is kept across restarts.
+        NorneVex.Managers.ThemeManager.Instance.IsDark = (await _storageService.GetUserSettings())?.IsDarkMode == true;
         ActivateMainShell();
     }
 

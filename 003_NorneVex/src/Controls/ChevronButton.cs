@@ -1,5 +1,3 @@
-using NorneVex.Mobile.Contracts;
-
 namespace NorneVex.Controls;
 
 /// <summary>

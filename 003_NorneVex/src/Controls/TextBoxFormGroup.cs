@@ -11,4 +11,19 @@ public class TextBoxFormGroup : TextBox
     /// What the field holds, such as "Email".
     /// </summary>
     public string Type { get; set; }
+
+    /// <summary>
+    /// The label above the field.
+    /// </summary>
+    public string LabelText { get => Header as string; set => Header = value; }
+
+    /// <summary>
+    /// The message for the field left empty.
+    /// </summary>
+    public string RequiredText { get; set; }
+
+    /// <summary>
+    /// Whether the field holds a secret, such as a code.
+    /// </summary>
+    public bool IsPasswordTextBox { get; set; }
 }

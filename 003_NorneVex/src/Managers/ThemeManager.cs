@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Lornetia.MobileApp.Core.Models.Managers;
-using Lornetia.MobileApp.Shared.AppLang;
 using NorneVex.Helpers;
+using NorneVex.Interfaces;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
@@ -13,31 +12,14 @@ using Microsoft.UI.Xaml.Media.Animation;
 namespace NorneVex.Managers;
 
 /// <summary>
-/// Swaps the RTL style dictionary and the light or dark theme on the running application's
-/// resources.
+/// Sets the layout direction of the window's content and the light or dark theme of the running
+/// application.
 /// </summary>
 public class ThemeManager : BindableObjectBase
 {
-    const string RTL_SOURCE = "ms-appx:///Styles/RtlStyle.xaml";
-
     // Singleton
     static readonly ThemeManager _instance = new();
     public static ThemeManager Instance => _instance;
-
-    /// <summary>
-    /// Created lazily because Application.Current resources are not ready when the static instance
-    /// is built; matches by source prefix so a dictionary whose source has a query or suffix still
-    /// matches.
-    /// </summary>
-    private Lazy<IList<ResourceDictionary>> _resource = new(() =>
-            Application.Current.Resources.MergedDictionaries
-                                          .Where((ResourceDictionary? md) => md.Source switch
-                                          {
-                                              null => false,
-                                              var src => src.OriginalString.StartsWith("ms-appx:///Styles/RtlStyle.xaml")
-                                          })
-                                          .ToList()
-        );
 
     private bool _isDark = false;
     /// <summary>
@@ -79,96 +61,28 @@ public class ThemeManager : BindableObjectBase
     public Brush OutlineColor => (Brush)Application.Current.Resources["OutlineColor"];
 
     /// <summary>
-    /// Does nothing unless the current language has a dictionary source in the settings.
+    /// Lays the window's content out right to left.
     /// </summary>
-    public void ChangeLayoutToRtl()
-    {
-        var langRes = SettingsManager.Instance.CurrentInfo.Dictionaries.FirstOrDefault(x => x.Lang == AppLangManager.Instance.CurrentLang)?.Source;
-        if (!string.IsNullOrEmpty(langRes))
-        {
-            var merged = Application.Current.Resources.MergedDictionaries;
-            var res = _resource.Value.FirstOrDefault();
-            var dic = new ResourceDictionary
-            {
-                Source = new Uri(langRes)
-            };
-            // Replaces the tracked dictionary in place so its position in the merge order, and so
-            // its precedence, is kept; otherwise it is appended and takes precedence over earlier
-            // dictionaries.
-            if (res is not null)
-            {
-                if (merged.Contains(res))
-                {
-                    var index = merged.IndexOf(res);
-                    merged[index] = dic;
-                    // The cache is refreshed by exact source equality, unlike the prefix match
-                    // used at first, so a language dictionary with a different source is not
-                    // tracked after this.
-                    _resource = new(
-                        Application.Current.Resources
-                                                     .MergedDictionaries
-                                                     .Where((md) => md.Source == new Uri(RTL_SOURCE))
-                                                     .ToList()
-                    );
-                    return;
-                }
-                else
-                {
-                    merged.Add(dic);
-                    _resource = new(
-                        Application.Current.Resources
-                                                     .MergedDictionaries
-                                                     .Where((md) => md.Source == new Uri(RTL_SOURCE))
-                                                     .ToList()
-                    );
-                    return;
-                }
-            }
-            else
-            {
-                merged.Add(dic);
-                _resource = new(
-                    Application.Current.Resources
-                                                 .MergedDictionaries
-                                                 .Where((md) => md.Source == new Uri(RTL_SOURCE))
-                                                 .ToList()
-                );
-                return;
-            }
-        }
-    }
+    public void ChangeLayoutToRtl() => SetFlowDirection(FlowDirection.RightToLeft);
+
+    public void ChangeLayoutToLtr() => SetFlowDirection(FlowDirection.LeftToRight);
 
     /// <summary>
-    /// Only removes the tracked dictionary; no LTR dictionary is added.
+    /// Lays the window's content out in the current language's direction: Arabic right to left.
+    /// Called whenever the language changes or the window shows new content.
     /// </summary>
-    public void ChangeLayoutToLtr()
+    public void UpdateLayoutDirection()
     {
-        var langRes = new
-        {
-            Lang = Lornetia.MobileApp.Core.Enums.Lang.En,
-            Dictionaries = new List<DictionaryModel>()
-            {
-                new()
-                {
-                    Lang = Lornetia.MobileApp.Core.Enums.Lang.En
-                }
-            }
-        };
-        if (!string.IsNullOrEmpty(langRes.Dictionaries.FirstOrDefault()?.Source))
-        {
-            var merged = Application.Current.Resources.MergedDictionaries;
-            var res = _resource.Value.FirstOrDefault();
-            if (res is not null)
-            {
-                merged.Remove(res);
-                _resource = new(
-                    Application.Current.Resources
-                                     .MergedDictionaries
-                                     .Where((md) => md.Source == new Uri(RTL_SOURCE))
-                                     .ToList()
-                );
-            }
-        }
+        if (App.GetService<ILanguageService>().CurrentLanguage == AppLanguage.Arabic)
+            ChangeLayoutToRtl();
+        else
+            ChangeLayoutToLtr();
+    }
+
+    private static void SetFlowDirection(FlowDirection direction)
+    {
+        if (App.GetService<Window>().Content is FrameworkElement root)
+            root.FlowDirection = direction;
     }
 
     /// <summary>
@@ -177,7 +91,7 @@ public class ThemeManager : BindableObjectBase
     /// </summary>
     private async void ReloadThemeAsync(bool isDark)
     {
-        Page? tempPage = MainWindow.Instance.RootFrame.Content as Page;
+        Page? tempPage = App.GetService<Window>().Content as Page;
         var content = tempPage?.Content;
         if (content is not null)
         {

@@ -10,4 +10,6 @@ public class UserSettings
     public AppLanguage PreferLanguage { get; set; }
 
     public bool IsDarkMode { get; set; }
+
+    public bool ReadErrorLog { get; set; }
 }

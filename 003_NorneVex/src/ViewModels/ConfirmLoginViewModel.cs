@@ -1,10 +1,8 @@
 using System.ComponentModel.DataAnnotations;
-using Lornetia.MobileApp.Core.Services;
 using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Helpers.Commands;
-using NorneVex.Helpers;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Resx;
+using Lornetia.MobileApp.Shared;
 
 namespace NorneVex.ViewModels;
 
@@ -27,42 +25,35 @@ public class ConfirmLoginViewModel : BaseViewModel
     }
 
     public System.Windows.Input.ICommand LoginCommand { get; }
-    public ConfirmLoginViewModel(IAuthService service)
+    public ConfirmLoginViewModel(IAuthService service, ITokenProvider token, INavigationService navigation)
     {
         _service = service;
+        _navService = new(() => navigation);
 
         LoginCommand = new AsyncRelayCommand(async () =>
         {
-            string errorMessage = null;
-            try
+            ValidateModel();
+            if (!IsValid) return;
+
+            await ProcessAndDoSafeAsync(async () =>
             {
-                var oldAuth = LoggedInUser.AuthModel;
-                // The new token reply does not carry the refresh token, so the one from the
-                // earlier sign-in step is copied onto it.
-                var auth = await _service.GetToken(_otpId, Code);
-                auth.RefreshToken = oldAuth.RefreshToken;
-                // The null-forgiving operator hides a null summary rather than failing here.
-                LoggedInUser.EssUserSummaryModel = auth.UserSummaryModel!;
-                LoggedInUser.AuthModel = auth;
-                // OTP listening stops only after the token and user are stored; on failure it
-                // keeps listening for another try.
-                OtpProvider.StopListening();
+                // The code answers the sign-in step that sent it; the token it yields is kept.
+                var auth = await _service.VerifyOtp(_otpId, Code);
+                await token.UpdateToken(auth);
+            });
 
-                // Only an explicit false opens user settings; a missing setting or a null flag
-                // skips it.
-                if (auth.UserSetting?.IsVerified == false)
-                    await BaseMainWindow.GetLornetiaSharedForm(LornetiaAction.UserSetting, auth.UserSetting);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-            }
-
-            // The error is shown outside the catch, after every sign-in step has ended.
-            if (errorMessage is not null)
-                App.MainWindow.ShowError(errorMessage);
-
-
+            // Home opens only once the verified token is held; on failure the error stays shown.
+            if (IsSuccess && token.IsValid)
+                await NavigationService.NavigateTo(PageUrls.HOME);
         });
+    }
+
+    /// <summary>
+    /// The sign-in answer that asked for the code carries the id the code is checked against.
+    /// </summary>
+    public override Task OnLoadedAsync()
+    {
+        _otpId = (NavigationData as TokenModel)?.OtpId;
+        return Task.CompletedTask;
     }
 }

@@ -1,10 +1,8 @@
 using System.ComponentModel.DataAnnotations;
-using Lornetia.MobileApp.Core.Services;
 using NorneVex.Helpers.Commands;
-using NorneVex.Helpers;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Resx;
+using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.ViewModels;
 
@@ -28,67 +26,27 @@ public class ForgetPasswordViewModel : BaseViewModel
         set => SetProperty(ref field, value);
     }
 
-    public System.Windows.Input.ICommand ResetPasswordCommand { get; }
-    public ForgetPasswordViewModel(IAuthService service)
+    public System.Windows.Input.ICommand ContinueCommand { get; }
+    public ForgetPasswordViewModel(IAuthService service, INavigationService navigation)
     {
         _service = service;
+        _navService = new(() => navigation);
 
-        ResetPasswordCommand = new AsyncRelayCommand(async () =>
+        ContinueCommand = new AsyncRelayCommand(async () =>
         {
-            string errorMessage = null;
+            ValidateModel();
+            if (!IsValid) return;
 
-            // The dialog is asked to generate a password; the typed Email is used unchanged and is
-            // not validated here.
-            var passwords =
-                        await App.MainWindow.ShowPasswordDialog(
-                    string.Empty,
-                            Strings.PleaseEnterYourPassword,
-                            Strings.Cancel,
-                            Strings.Submit,
-                            GeneratePassword: true);
-
-            string? newPass = passwords.Password;
-            string? confPass = passwords.Confirmation;
-
-            // A null password or confirmation means the dialog was cancelled, so nothing is shown.
-            if (newPass is null || confPass is null)
-                return;
-            // The match check runs before the length check, so mismatched short passwords report
-            // the mismatch.
-            if (newPass != confPass)
-            {
-                App.MainWindow.ShowError(Strings.PasswordDontMatch);
-                return;
-            }
-
-            // Eight characters is the minimum accepted; "abcdefgh" passes and "abcdefg" is
-            // rejected without calling the server.
-            if (newPass.Length < 8)
-            {
-                App.MainWindow.ShowError(Strings.PasswordLength);
-                return;
-            }
-
-            try
-            {
-                await _service.ResetPassword(Email, newPass);
-            }
-            catch (Exception ex)
-            {
-                errorMessage = ex.Message;
-            }
+            // The server sends the reset link to the email; the user then signs in again.
+            await ProcessAndDoSafeAsync(() => _service.ResetPassword(new ForgetPasswordModel(Email)));
 
             // Login opens only after a successful reset; on failure the user stays here with the
             // server message.
-            if (errorMessage is not null)
-                App.MainWindow.ShowError(errorMessage);
-            else
-                await BaseMainWindow.GoToLogin();
-
-
+            if (IsSuccess)
+            {
+                await NavigationService.ShowAlert(AppResources.ResetPasswordSent, Controls.AlertType.Success);
+                await NavigationService.NavigateTo(PageUrls.LOGIN);
+            }
         });
-    }
-    public override void OnLoad()
-    {
     }
 }

@@ -18,6 +18,7 @@ namespace NorneVex.ViewModels;
 public class LoginViewModel : BaseViewModel
 {
     private readonly IAuthService _service;
+    private readonly ITokenProvider _token;
     private readonly IAppService _appService;
     private readonly ILogger _logger;
 	private readonly IFaceCaptureService _faceCaptureService;
@@ -85,9 +86,11 @@ public class LoginViewModel : BaseViewModel
 
 	#endregion
 
-	public LoginViewModel(IAuthService service, IAppService appService, ILogger<LoginViewModel> logger, IFaceCaptureService faceCaptureService = null)
+	public LoginViewModel(IAuthService service, ITokenProvider token, INavigationService navigation, IAppService appService, ILogger<LoginViewModel> logger, IFaceCaptureService faceCaptureService = null)
 	{
 		this._service = service;
+		this._token = token;
+		this._navService = new(() => navigation);
 		this._appService = appService;
 		this._logger = logger;
 		this._faceCaptureService = faceCaptureService;
@@ -152,10 +155,15 @@ public class LoginViewModel : BaseViewModel
 				throw new Exception(authResult.ErrorMessage);
 
 			_logger.LogInformation($"TokenResult = : {(authResult == null ? "Null" : "NotNull") }");
+            // An account with SMS verification gets its token only once the code is confirmed.
+            if (authResult.IsSmsVerificationRequired)
+                await NavigationService.NavigateTo(PageUrls.CONFIRM_LOGIN, authResult);
+            else
+                await _token.UpdateToken(authResult);
         });
         // IsSuccess reflects the ProcessAndDoSafeAsync call just above; navigation happens only
         // when it succeeded.
-        if (!IsSuccess) return;
+        if (!IsSuccess || !_token.IsValid) return;
 
 
         _logger.LogInformation("Login, NavigateToHome");

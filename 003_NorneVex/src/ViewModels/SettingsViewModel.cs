@@ -1,38 +1,45 @@
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
-using System.Text.Json;
 using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Helpers.Commands;
 using NorneVex.Interfaces;
 using NorneVex.Models;
-using NorneVex.Services.Clients.Queries;
+using NorneVex.Managers;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Core.Services.Common;
 using Microsoft.Extensions.Caching.Memory;
-using Windows.Storage;
 
 namespace NorneVex.ViewModels;
 
 public partial class SettingsViewModel : BaseViewModel
 {
     private readonly ITokenProvider _token;
+    private readonly IAuthService _authService;
     private readonly IFileStorageService _storageService;
     private readonly IMemoryCache _cache;
     private readonly IAppService _appService;
-    private readonly NotificationManager _notificationManager;
 
     private string _version;
     private bool _isDark;
+    private bool _readErrorLog;
+    private string _language;
 
-    public bool IsDark { get => _isDark; [MethodImpl(MethodImplOptions.NoInlining)] set => _isDark = value; }
-    public string Version { get => _version; [MethodImpl(MethodImplOptions.NoInlining)] set => _version = value; }
+    public bool IsDark { get => _isDark; [MethodImpl(MethodImplOptions.NoInlining)] set => SetProperty(ref _isDark, value); }
+    public bool ReadErrorLog { get => _readErrorLog; private set => SetProperty(ref _readErrorLog, value); }
+    public string Version { get => _version; [MethodImpl(MethodImplOptions.NoInlining)] set => SetProperty(ref _version, value); }
+    public string Language { get => _language; private set => SetProperty(ref _language, value); }
     public IAsyncRelayCommand LogoutCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public IAsyncRelayCommand ChangeLanguageCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public IAsyncRelayCommand ErrorLogCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
     public ObservableCollection<string> Languages { get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public SettingsViewModel(ITokenProvider token, IFileStorageService storageService, IMemoryCache cache, IAppService appService) : base()
+    public SettingsViewModel(ITokenProvider token, IAuthService authService, INavigationService navigation, IFileStorageService storageService, IMemoryCache cache, IAppService appService) : base()
     {
         _token = token;
+        _authService = authService;
+        _navService = new(() => navigation);
         _storageService = storageService;
         _cache = cache;
         _appService = appService;
@@ -40,49 +47,65 @@ public partial class SettingsViewModel : BaseViewModel
         LogoutCommand = new AsyncRelayCommand(LogoutAsync);
         ChangeLanguageCommand = new AsyncRelayCommand(ChangeLanguageAsync);
         ErrorLogCommand = new AsyncRelayCommand(Errorlog);
-
-        _ = PopulateDataAsync();
     }
 
     /// <summary>
-    /// The modal gets the other language as its reference value; nothing changes when the modal is
-    /// dismissed or returns the current language.
+    /// Shows the kept choices: theme, error log reading, language and the app's version.
+    /// </summary>
+    public override async Task OnLoadedAsync()
+    {
+        var settings = await _storageService.GetUserSettings() ?? new UserSettings();
+        IsDark = settings.IsDarkMode;
+        ReadErrorLog = settings.ReadErrorLog;
+        Version = _appService.GetFullVersion();
+        Language = await _appService.GetCurrentCultureName();
+    }
+
+    /// <summary>
+    /// Switches between English and Arabic; Arabic lays the app out right to left.
     /// </summary>
     private async Task ChangeLanguageAsync()
     {
-        AppLanguage value = Settings.CurrentLanguage;
-        var reference = value == AppLanguage.En ? Localization.Arabic : Localization.English;
+        await _appService.SwitchLanguage();
+        ThemeManager.Instance.UpdateLayoutDirection();
+        Language = await _appService.GetCurrentCultureName();
+    }
 
-        var result = await InvokeModalAsync(ModalType.SelectLanguage, reference);
-        if (result is not AppLanguage language || value == language) return;
-
-        Settings.CurrentLanguage = language;
-        // The new language takes effect only after a restart.
-        await RestartApplication();
+    /// <summary>
+    /// Turns the theme the toggle shows on and keeps the choice.
+    /// </summary>
+    public async Task SwitchThemeAsync()
+    {
+        ThemeManager.Instance.IsDark = IsDark;
+        await SaveAsync(s => s.IsDarkMode = IsDark);
     }
 
     private async Task LogoutAsync()
     {
-        // A failed logout query returns early and leaves the session and stored data in place.
-        var result = await Mediator.Send(new LogoutQuery());
-        if (!result.IsSuccess) return;
+        // A failed logout returns early and leaves the session and stored data in place.
+        await ProcessAndDoSafeAsync(() => _authService.Logout(new DeviceModel { Id = Settings.DeviceId }));
+        if (!IsSuccess) return;
 
-        // Session and stored data are cleared in parallel; both must finish before navigation.
-        await Task.WhenAll(_token.ClearSessionAsync().AsTask(), _storageService.ClearDataAsync());
+        await _token.ClearToken();
 
-        // Waits two seconds before navigating to login, which runs off the calling thread.
-        await Task.Delay(2000);
-        _ = Task.Run(NavigateToAppLogin);
+        await NavigationService.NavigateTo(PageUrls.LOGIN);
     }
 
     /// <summary>
     /// Toggles error-log reading and returns the new value.
     /// </summary>
-    private static async Task<bool> Errorlog()
+    private async Task<bool> Errorlog()
     {
-        bool value = Settings.ReadErrorLog;
-        Settings.ReadErrorLog = !value;
+        ReadErrorLog = !ReadErrorLog;
+        await SaveAsync(s => s.ReadErrorLog = ReadErrorLog);
 
-        return await Task.FromResult(!value);
+        return ReadErrorLog;
+    }
+
+    private async Task SaveAsync(Action<UserSettings> change)
+    {
+        var settings = await _storageService.GetUserSettings() ?? new UserSettings();
+        change(settings);
+        await _storageService.Save(settings);
     }
 }

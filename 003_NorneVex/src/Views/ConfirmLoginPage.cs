@@ -8,9 +8,11 @@ namespace NorneVex.Views
 		/// </summary>
 		public global::NorneVex.ViewModels.ConfirmLoginViewModel ViewModel { get; }
 
-		public ConfirmLoginPage()
+		public ConfirmLoginPage(global::NorneVex.ViewModels.ConfirmLoginViewModel viewModel)
 		{
+			ViewModel = viewModel;
 			this.InitializeComponent();
+			ViewModels.Add(ViewModel);
 		}
 	}
 }

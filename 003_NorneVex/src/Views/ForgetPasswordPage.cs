@@ -2,14 +2,11 @@ namespace NorneVex.Views
 {
 	public sealed partial class ForgetPasswordPage : global::NorneVex.Controls.BasePage
 	{
-		/// <summary>
-		/// x:Bind compiles against this declared type, so BaseViewModel must expose
-		/// ContinueCommand.
-		/// </summary>
-		public global::NorneVex.ViewModels.BaseViewModel ViewModel { get; }
+		public global::NorneVex.ViewModels.ForgetPasswordViewModel ViewModel { get; }
 
-		public ForgetPasswordPage()
+		public ForgetPasswordPage(global::NorneVex.ViewModels.ForgetPasswordViewModel viewModel)
 		{
+			ViewModel = viewModel;
 			this.InitializeComponent();
 		}
 	}

@@ -10,9 +10,11 @@ namespace NorneVex.Views
 		{
 			get;
 		}
-		public SettingsPage() : base()
+		public SettingsPage(SettingsViewModel viewModel) : base()
 		{
+			ViewModel = viewModel;
 			InitializeComponent();
+			ViewModels.Add(ViewModel);
 		}
 		/// <summary>
 		/// Raised by the ToggleSwitch's Toggled event in SettingsPage.xaml, so any flip of the
