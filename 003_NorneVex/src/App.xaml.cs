@@ -133,6 +133,13 @@ public partial class App : Application
                 NavigationRoute.Register(PageUrls.CONFIRM_LOGIN, typeof(ConfirmLoginPage));
                 NavigationRoute.Register($"{PageUrls.LOGIN}/{PageUrls.FORGET_PASSWORD}", typeof(ForgetPasswordPage));
                 NavigationRoute.Register(PageUrls.SETTINGS, typeof(SettingsPage));
+
+                // my records: requests, payslips, leaves, decisions, violations, memos
+                services.AddTransient<RequestDetailsViewModel>();
+                services.AddTransient<EmployeeRequestsPage>();
+                services.AddTransient<RequestDetailsPage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE_REQUESTS, typeof(EmployeeRequestsPage));
+                NavigationRoute.Register(PageUrls.REQUEST_DETAILS, typeof(RequestDetailsPage));
             }).Build();
 
         await Host!.StartAsync();

@@ -4,6 +4,10 @@ using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml.Data;
 using System.Runtime.InteropServices.WindowsRuntime;
 using Windows.Foundation;
+using System.Collections.Specialized;
+using System.Windows.Input;
+using Lornetia.MobileApp.Shared;
+using NorneVex.Helpers.Commands;
 
 namespace NorneVex.Models;
 
@@ -79,9 +83,52 @@ public abstract partial class BaseCollection<TModel> : ObservableCollection<TMod
         set => SetProperty(ref _totalCount, value, TotalCountProperty);
     }
 
+    bool _isRefreshing, _isLoadingMore, _hasNoItem;
+    public bool IsRefreshing { get => _isRefreshing; set => SetProperty(ref _isRefreshing, value, new PropertyChangedEventArgs(nameof(IsRefreshing))); }
+    public bool IsLoadingMore { get => _isLoadingMore; set => SetProperty(ref _isLoadingMore, value, new PropertyChangedEventArgs(nameof(IsLoadingMore))); }
+
+    /// <summary>
+    /// True once a load ends with no item: the list shows its empty state.
+    /// </summary>
+    public bool HasNoItem { get => _hasNoItem; set => SetProperty(ref _hasNoItem, value, new PropertyChangedEventArgs(nameof(HasNoItem))); }
+
+    /// <summary>
+    /// The keyword sent with each page request; a refresh applies a new one.
+    /// </summary>
+    public string SearchString { get; set; }
+
+    /// <summary>
+    /// True when a refresh is started by code rather than by the user pulling the list.
+    /// </summary>
+    public bool RefreshFromCode { get; set; }
+
+    public IAsyncRelayCommand RefreshCommand { get; protected set; }
+    public IAsyncRelayCommand LoadMoreItemsCommand { get; protected set; }
+
+    /// <summary>
+    /// Handed to each item; opens the item's details page.
+    /// </summary>
+    public ICommand NotifyGeneratedDetailsPageCommand { get; protected set; }
+
     #endregion
 
     #region Methods
+
+    protected void NotifyPropertyChanged(string propertyName) => OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+
+    /// <summary>
+    /// Tells the view the items changed wholesale (they were changed through Items, which raises nothing).
+    /// </summary>
+    protected void OnCollectionChanged()
+    {
+        OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
+        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+    }
+
+    /// <summary>
+    /// The server gave no answer for this user's session: the list stays empty.
+    /// </summary>
+    protected virtual Task OnRelogin() => Task.CompletedTask;
 
     /// <summary>
     /// Stores the value and raises PropertyChanged with the given arguments when it changed.
@@ -119,4 +166,23 @@ public abstract partial class BaseCollection<TModel> : ObservableCollection<TMod
     }
 
     #endregion
+}
+
+/// <summary>
+/// A collection filled page by page from a server search of TItem; Result holds the last page's paging.
+/// </summary>
+public abstract class BaseCollection<TModel, TItem> : BaseCollection<TModel>
+{
+    SearchResultModel<TItem[]> _result = new();
+    public SearchResultModel<TItem[]> Result
+    {
+        get => _result;
+        protected set
+        {
+            _result = value;
+            HasMoreItems = value.PageNumber < value.PageCount;
+        }
+    }
+
+    protected override Task LoadMoreAsync() => LoadMoreItemsCommand.ExecuteAsync(null);
 }

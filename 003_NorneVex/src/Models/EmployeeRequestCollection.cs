@@ -1,8 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -11,12 +12,15 @@ namespace NorneVex.Models;
 /// Paged list of the employee's requests, newest first by creation time. Each page is appended, and
 /// the search is applied again on the client per page.
 /// </summary>
-public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
+public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestModel>
 {
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
-    public EmployeeRequestCollection(ICommand goToDetailsCommand)
+    private readonly IEmployeeService _service;
+
+    public EmployeeRequestCollection(IEmployeeService service, ICommand goToDetailsCommand)
     {
+        _service = service;
         // These commands drive pull-to-refresh and incremental loading. Both build their request
         // from the current Result paging values.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -34,32 +38,28 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to page 0. TotalPages = 1 makes the load-more guard 0 + 1 < 1,
-            // which is false, until the fetched Result arrives.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
+            // waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // The load-more command's CanExecute is re-evaluated against the reset paging.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are emptied before the fetch because FetchData appends. A refresh would
             // otherwise double the list.
             Items.Clear();
             OnCollectionChanged();
 
-            RequestListPaginationParameters requestPaginationParameters = new()
+            SearchModel requestPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(RequestParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(requestPaginationParameters);
 
@@ -70,24 +70,21 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // Loading continues only while PageIndex + 1 < TotalPages. For example, PageIndex 1 with
-        // TotalPages 2 stops. IsLoadingMore prevents parallel page requests.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
+        // prevents parallel page requests.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The page index moves forward first, so the parameters below request the next page.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            RequestListPaginationParameters requestPaginationParameters = new()
+            SearchModel requestPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(RequestParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(requestPaginationParameters);
 
@@ -98,11 +95,11 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(RequestListPaginationParameters requestPaginationParameters)
+    private async Task FetchData(SearchModel requestPaginationParameters)
     {
         // Null means the session is gone, so relogin is started. Null Data just marks the list
         // empty, and the old Result is kept.
-        var paginatedResult = await RequestService.GetListAsync(requestPaginationParameters);
+        var paginatedResult = await _service.SearchRequests(requestPaginationParameters);
 
         if (paginatedResult == null)
         {
@@ -112,7 +109,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -122,7 +119,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
         // The server's paging values replace the local ones only after both checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new RequestWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new RequestWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,16 +128,14 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper>
             }
             else
             {
-                // A request matches on its destination name or its status text, case-insensitively
-                // through lowercasing. Requests with no destination can match only on status.
-                if ((wrapper.RequestDestination != null && wrapper.RequestDestination.Name.ToLower().Contains(SearchString!.ToLower())) ||
-                    (wrapper.StatusString.ToLower().Contains(SearchString!.ToLower())))
+                // A request matches on its type name or its status text, case-insensitively
+                // through lowercasing. Requests with no type name can match only on status.
+                if ((wrapper.Model.RequestTypeText != null && wrapper.Model.RequestTypeText.English.ToLower().Contains(SearchString!.ToLower())) ||
+                    (wrapper.Model.StatusText?.English ?? "").ToLower().Contains(SearchString!.ToLower()))
                 {
                     Items.Add(wrapper);
                 }
             }
-            // RefreshStatus runs for each fetched request, including filtered-out ones.
-            wrapper.RefreshStatus();
         }
 
         await Task.CompletedTask;

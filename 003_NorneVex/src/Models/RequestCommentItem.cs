@@ -54,5 +54,12 @@ public class RequestCommentItem : BindableObjectBase
     /// </summary>
     public RequestCommentItem(RequestCommentModel model, bool isLast = false)
     {
+        EmployeeName = model.EmployeeName?.English;
+        AvatarUrl = model.AvatarUrl;
+        Initials = model.Slogan;
+        DateText = model.Date?.ToString("yyyy-MM-dd HH:mm");
+        Comment = model.Comment;
+        Transition = model.FromState is null || model.ToState is null ? null : $"{model.FromState.English} → {model.ToState.English}";
+        IsLastItem = isLast;
     }
 }

@@ -23,6 +23,8 @@ public class RequestItemModel : BindableObjectBase
     /// </summary>
     public RequestItemModel(string label, string text, bool isLast = false)
     {
-        
+        Label = label;
+        Text = text;
+        IsLastItem = isLast;
     }
 }

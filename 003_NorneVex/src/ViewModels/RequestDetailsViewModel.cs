@@ -1,3 +1,10 @@
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Controls;
+using NorneVex.Helpers.Commands;
+using NorneVex.Wrappers;
+
 namespace NorneVex.ViewModels;
 /// <summary>
 /// View model for reviewing a single workflow request and submitting it, with or without a note,
@@ -11,15 +18,24 @@ public class RequestDetailsViewModel : BaseViewModel
     private RequestTriggerModel _activeTrigger;
 
     private string? _notes;
-    public string? Notes { set => Set(ref _notes, value); }
+    public string? Notes { get => _notes; set => SetProperty(ref _notes, value); }
 
     private readonly IAsyncRelayCommand _submitCommand;
 
-    public bool IsSubmitting { set => Set(ref _isSubmitting, value); }
+    public bool IsSubmitting { get => _isSubmitting; set => SetProperty(ref _isSubmitting, value); }
+
+    /// <summary>
+    /// Setting it makes the request's first action the active trigger.
+    /// </summary>
     public RequestWrapper? Request
     {
         get => field;
-        set => RefreshBindable(field = value);
+        set
+        {
+            field = value;
+            _activeTrigger = value?.Model.Triggers?.FirstOrDefault();
+            OnPropertyChanged();
+        }
     }
 
     public IAsyncRelayCommand SubmitCommand => _submitCommand;
@@ -30,24 +46,36 @@ public class RequestDetailsViewModel : BaseViewModel
         {
             // An empty or null note takes the plain submit overload, so the service only receives
             // a note when there is text to send.
-            return _notes.IsNullOrEmpty() ? SubmitAsync(ct) : SubmitWithNoteAsync(ct);
+            return string.IsNullOrEmpty(_notes) ? SubmitAsync(ct) : SubmitWithNoteAsync(ct);
         });
 
         _service = service;
     }
+
+    /// <summary>
+    /// Shows the request the list opened, as the server has it now.
+    /// </summary>
+    public override async Task OnLoadedAsync()
+    {
+        if (NavigationData is RequestWrapper opened)
+            await ProcessAndDoSafeAsync(async () => Request = new RequestWrapper(await _service.GetById(opened.Model.Id, opened.Model.RequestType.ToString())));
+    }
+
     private async Task SubmitWithNoteAsync(CancellationToken ct)
     {
-        var result = await _service.SubmitAsync(Request!.Request!, _notes!, _activeTrigger!);
-        // The pop happens only after the service call returns, so a failed submit leaves the user
-        // on this screen and shows no success popup.
-        await this.NavigationService.PopAsync(DataContext!.RootView);
-        Popup.Success(AppResources.Success_RequestSubmitted);
+        _activeTrigger.Note = _notes;
+        await SubmitAsync(ct);
     }
     private async Task SubmitAsync(CancellationToken ct)
     {
-        var result = await _service.SubmitAsync(Request!.Request!, _activeTrigger);
-        await this.NavigationService.PopAsync(DataContext!.RootView);
-        Popup.Success(AppResources.Success_RequestSubmitted);
+        IsSubmitting = true;
+        await ProcessAndDoSafeAsync(() => _service.Fire(_activeTrigger));
+        IsSubmitting = false;
+        // The pop happens only after the service call succeeds, so a failed submit leaves the user
+        // on this screen and shows no success popup.
+        if (!IsSuccess) return;
+        await this.NavigationService.GoBack();
+        await this.NavigationService.ShowAlert(AppResources.OperationSuccess, AlertType.Success);
     }
 
 }

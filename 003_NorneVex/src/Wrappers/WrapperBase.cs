@@ -13,6 +13,11 @@ public class WrapperBase<TModel> : BindableObjectBase
     private ElementFlowDirection _flowDirection;
     public ElementFlowDirection FlowDirection { get => _flowDirection; set => SetProperty(ref _flowDirection, value); }
 
+    /// <summary>
+    /// Opens this item's details page; the list hands it to each item.
+    /// </summary>
+    public System.Windows.Input.ICommand NotifyDetailsPageCommand { get; set; }
+
     public TModel Model { get => model; protected set => model = value; }
 
     public WrapperBase(TModel model)

@@ -1,0 +1,47 @@
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Models;
+using Stubs.Server;
+using Xunit;
+using static NorneVex.Tests.ServerSession;
+
+namespace NorneVex.Tests;
+
+/// <summary>My records (R1-R6) through their collections and view models against the server stand-in.</summary>
+public class RecordsTests
+{
+    static RecordsTests() => LocaleString.IsEnglishFunc = () => true;
+
+    static Task FileLoan(ServerSession who) => who.Ess.RequestLoan(new LoanModel { Amount = 5000, NumberOfMonths = 10, StartDate = new DateTime(2027, 1, 1) });
+
+    [Fact]
+    public async Task A_request_filed_through_ess_appears_in_my_requests_with_its_status()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        await FileLoan(omar);
+
+        var requests = new EmployeeRequestCollection(omar.Employees, null);
+        await requests.RefreshCommand.ExecuteAsync(null);
+
+        Assert.Equal("Pending", Assert.Single(requests).Model.StatusText.English);
+        Assert.False(requests.HasNoItem);
+    }
+
+    [Fact]
+    public async Task My_requests_load_the_next_page_until_the_last()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        for (var i = 0; i < 21; i++) await FileLoan(omar);
+
+        var requests = new EmployeeRequestCollection(omar.Employees, null);
+        await requests.RefreshCommand.ExecuteAsync(null);
+        Assert.Equal(20, requests.Count);
+        Assert.True(requests.HasMoreItems);
+
+        Assert.Equal(1u, (await requests.LoadMoreItemsAsync(20)).Count);
+        Assert.False(requests.HasMoreItems);
+        Assert.Equal(0u, (await requests.LoadMoreItemsAsync(20)).Count);
+    }
+}
