@@ -84,7 +84,8 @@ public partial class App : Application
                             LogLevel.Trace :
                             LogLevel.Information);
             })
-            // appsettings.json beside the app, then NORNEVEX_BASEURL, give AppConfig its BaseUrl
+            // appsettings.json beside the app, then NORNEVEX_* variables (NORNEVEX_BASEURL, NORNEVEX_GPS__STATE, ...),
+            // give AppConfig its BaseUrl and the camera and GPS stand-ins their settings
             .ConfigureAppConfiguration(configBuilder => configBuilder.AddEnvironmentVariables("NORNEVEX_"))
             .ConfigureServices((context, services) =>
             {
@@ -112,6 +113,12 @@ public partial class App : Application
                 services.AddSingleton<AppService>();
                 services.AddSingleton<IAppService>(sp => sp.GetRequiredService<AppService>());
                 services.AddSingleton<ILanguageService>(sp => sp.GetRequiredService<AppService>());
+                services.AddSingleton(context.Configuration.GetSection("Camera").Get<Stubs.Devices.StandInCamera>() ?? new());
+                services.AddSingleton(context.Configuration.GetSection("Gps").Get<Stubs.Devices.StandInGps>() ?? new());
+                services.AddSingleton<ILocationService, LocationService>();
+                services.AddSingleton<ITrackingService, TrackingService>();
+                services.AddSingleton<IDeviceService, DeviceService>();
+                services.AddSingleton<IFaceCaptureService, FaceCaptureService>();
                 services.AddSingleton<Window>(_ => new Window());
                 services.AddSingleton<INavigationService, NavigationService>();
                 services.AddSingleton<IActivationHandler, ActivationHandler>();

@@ -8,7 +8,7 @@ namespace Stubs.Server;
 
 public static partial class Api
 {
-    static readonly string[] Open = ["/auth/login", "/auth/check-for-update", "/auth/register-device", "/auth/request-device-info", "/auth/sendresetpasswordcode", "/auth/verify-register-code"];
+    static readonly string[] Open = ["/auth/login", "/auth/check-for-update", "/auth/register-device", "/auth/request-device-info", "/auth/sendresetpasswordcode", "/auth/verify-register-code", "/auth/register"];
     static readonly SemaphoreSlim Gate = new(1);
 
     class Credentials
@@ -25,15 +25,15 @@ public static partial class Api
         app.Use(async (c, next) =>
         {
             var path = c.Request.Path.Value;
-            if (!Open.Contains(path, StringComparer.OrdinalIgnoreCase))
+            var header = c.Request.Headers.Authorization.ToString();
+            var me = store.Authenticate(header.StartsWith("Bearer ") ? header[7..] : c.Request.Query["access_token"].ToString());
+            if (me == null && !Open.Contains(path, StringComparer.OrdinalIgnoreCase))
             {
-                var header = c.Request.Headers.Authorization.ToString();
-                var me = store.Authenticate(header.StartsWith("Bearer ") ? header[7..] : c.Request.Query["access_token"].ToString());
-                if (me == null)
-                {
-                    c.Response.StatusCode = 401;
-                    return;
-                }
+                c.Response.StatusCode = 401;
+                return;
+            }
+            if (me != null)
+            {
                 c.Items["me"] = me;
                 c.User = new ClaimsPrincipal(new ClaimsIdentity([new Claim(ClaimTypes.NameIdentifier, me.Id)], "Bearer"));
             }
@@ -138,8 +138,11 @@ public static partial class Api
         auth.MapPost("register", async (HttpContext c) =>
         {
             var m = await Body<MediaModel>(c);
-            Me(c).Face = m.FileBytes is { Length: > 0 } ? m.FileBytes : throw new ApiError("The face image is required", nameof(m.FileBytes));
-            return Json(s.Issue(Me(c)));
+            // Without a valid token this is the face sign-in: the employee whose registered face it is.
+            if (c.Items["me"] is not Account me)
+                return Json(s.Issue(s.Recognise(m)));
+            me.Face = m.FileBytes is { Length: > 0 } ? m.FileBytes : throw new ApiError("The face image is required", nameof(m.FileBytes));
+            return Json(s.Issue(me));
         });
         auth.MapPost("register-device", async (HttpContext c) =>
         {

@@ -1,5 +1,3 @@
-using LocalStorage;
-using Lornetia.MobileApp.Core;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
@@ -40,27 +38,33 @@ public class TrackingHeartbeatWorker
     }
 
     /// <summary>
-    /// Minimal IAppConfig for headless tracking context.
+    /// Sends a heartbeat now and then every interval the server answers (kept within the bounds
+    /// above) until cancelled or until the server switches tracking off. A failed heartbeat is
+    /// logged and the next one is tried.
     /// </summary>
-    private class TrackingAppConfig : IAppConfig
+    public async Task RunAsync(int intervalMinutes, CancellationToken cancellationToken)
     {
-        public string BaseUrl { set; get; }
-        public string AppVersion { set; get; }
-        public string AppBuild { set; get; }
-        public double ConnectionTimeout { set; get; }
-        public string OpeartingSystemName { set; get; }
-
-        /// <summary>
-        /// Only the base URL is supplied by the caller; the other values are copied from ConfigUtil
-        /// when the object is built.
-        /// </summary>
-        public TrackingAppConfig(string baseUrl)
+        while (!cancellationToken.IsCancellationRequested)
         {
-            BaseUrl = baseUrl;
-            AppVersion = ConfigUtil.AppVersion;
-            AppBuild = ConfigUtil.AppBuild;
-            ConnectionTimeout = ConfigUtil.ConnectionTimeout;
-            OpeartingSystemName = ConfigUtil.OpeartingSystemName;
+            try
+            {
+                var heartbeat = await _locationProvider(cancellationToken);
+                if (heartbeat != null)
+                {
+                    var result = await _attendanceService.SendHeartbeat(heartbeat);
+                    if (!result.TrackingEnabled)
+                    {
+                        TrackingDisabledByServer?.Invoke(this, EventArgs.Empty);
+                        return;
+                    }
+                    intervalMinutes = result.IntervalMinutes;
+                }
+            }
+            catch (Exception ex) when (ex is not OperationCanceledException)
+            {
+                _logger.LogWarning(ex, "Heartbeat failed");
+            }
+            await Task.Delay(TimeSpan.FromSeconds(Math.Clamp(intervalMinutes * 60, MIN_INTERVAL_SECONDS, MAX_INTERVAL_SECONDS)), cancellationToken);
         }
     }
 }

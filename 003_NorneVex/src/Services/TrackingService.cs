@@ -221,26 +221,3 @@ public class TrackingService : ITrackingService
         }
     }
 }
-
-/// <summary>
-/// Writes the tracking state as JSON to a writable file; a lock keeps concurrent saves apart.
-/// </summary>
-public static class TrackingStateStore
-{
-    private const string FILENAME = "trackingState.json";
-    private static readonly object _lock = new();
-
-    public static void Save(TrackingState state)
-    {
-        lock (_lock)
-        {
-            var path = BackupUtil.FullWritableName(FILENAME);
-            try
-            {
-                var json = System.Text.Json.JsonSerializer.Serialize(state);
-                File.WriteAllText(path, json);
-            }
-            catch { }
-        }
-    }
-}

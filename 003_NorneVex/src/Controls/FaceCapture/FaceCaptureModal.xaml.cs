@@ -55,11 +55,21 @@ namespace NorneVex.Controls.FaceCapture
             this.Unloaded += this.OnUnloaded;
         }
 
+        /// <summary>
+        /// Single-capture mode: the captured portrait, or null when cancelled.
+        /// </summary>
+        public Task<StorageFile> GetResultAsync() => this._tcs.Task;
+
+        /// <summary>
+        /// Continuous mode: completes when the user ends the session.
+        /// </summary>
+        public Task<bool> GetSessionAsync() => this._sessionTcs.Task;
+
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             // The camera controller needs the main window. Without it the modal reports a failure
             // and never starts the camera.
-            var window = (Application.Current as App)?.MainWindow;
+            var window = App.GetService<Window>();
             if (window is null)
             {
                 this.OnFailed("No application window is available for camera access.");
@@ -122,7 +132,7 @@ namespace NorneVex.Controls.FaceCapture
                 {
                     // A rejected verdict shows red and an accepted one green. The null check above
                     // makes the message non-empty here.
-                    this.ShowToast(feedback.Message!, !feedback.Accepted);
+                    this.ShowToast(feedback.Message!, feedback.IsError);
                 }
             }
             catch (Exception e)
