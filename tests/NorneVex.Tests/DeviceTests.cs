@@ -48,9 +48,8 @@ public class DeviceTests
         var faces = new NoScreenFaceCapture(session.Auth, session.Token, new StandInCamera());
         await faces.LoginAndSaveUserImageAsync();
         await session.Token.ClearToken();
-        var login = new LoginViewModel(session.Auth, null, NullLogger<LoginViewModel>.Instance, faces);
         var navigation = DispatchProxy.Create<INavigationService, SplashTests.NavigationRecorder>();
-        typeof(BaseViewModel).GetField("_navService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(login, new Lazy<INavigationService>(navigation));
+        var login = new LoginViewModel(session.Auth, session.Token, navigation, null, NullLogger<LoginViewModel>.Instance, faces);
 
         await ((IAsyncRelayCommand)login.LoginWithFaceIdCommand).ExecuteAsync(null);
 
