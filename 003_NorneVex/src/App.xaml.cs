@@ -135,6 +135,10 @@ public partial class App : Application
                 services.AddTransient<ForgetPasswordPage>();
                 services.AddTransient<SettingsPage>();
                 services.AddMemoryCache();
+                services.AddSingleton<UserManager>();
+                services.AddTransient<HomeViewModel>();
+                services.AddTransient<HomePage>();
+                NavigationRoute.Register(PageUrls.HOME, typeof(HomePage));
                 NavigationRoute.Register(PageUrls.SPLASH, typeof(SplashPage));
                 NavigationRoute.Register(PageUrls.LOGIN, typeof(LoginPage));
                 NavigationRoute.Register(PageUrls.CONFIRM_LOGIN, typeof(ConfirmLoginPage));

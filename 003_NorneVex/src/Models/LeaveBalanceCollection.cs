@@ -1,43 +1,37 @@
-using NorneVex.Domain;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
-using Newtonsoft.Json;
 
 namespace NorneVex.Models;
 
 /// <summary>
-/// Fills itself from secure storage as soon as it is constructed; the load is not awaited, so items
-/// may appear after the view binds.
+/// Fills itself from the balances it is given as soon as it is constructed.
 /// </summary>
 public class LeaveBalanceCollection : BaseCollection<LeaveBalanceWrapper>
 {
-    public LeaveBalanceCollection()
+    private readonly IEnumerable<LeaveBalanceModel> _balances;
+
+    public LeaveBalanceCollection(IEnumerable<LeaveBalanceModel> balances)
     {
+        _balances = balances;
         _ = InitializeAsync();
     }
 
     private async Task InitializeAsync()
     {
-        if (CommandState.InternetConnection)
-        {
-            var firstPage = await _loadMoreItems();
-            foreach (var item in firstPage)
-                Add(item);
-        }
+        var firstPage = await _loadMoreItems();
+        foreach (var item in firstPage)
+            Add(item);
     }
 
     /// <summary>
     /// Returns the current list of leave balances
     /// </summary>
     /// <returns>Returns a list of leave balances</returns>
-    protected override async Task<IEnumerable<LeaveBalanceWrapper>> _loadMoreItems()
-    {
-        var balances = await SecureStorage.Default.GetAsync(nameof(LeaveBalanceWrapper));
-        // A missing storage entry yields an empty list rather than null, so callers can always
-        // enumerate the result.
-        var current = balances == null
-            ? Enumerable.Empty<LeaveBalanceWrapper>()
-            : JsonConvert.DeserializeObject<IEnumerable<LeaveBalanceWrapper>>(balances);
+    protected Task<IEnumerable<LeaveBalanceWrapper>> _loadMoreItems()
+        => Task.FromResult(_balances.Select(b => new LeaveBalanceWrapper(b)));
 
-        return current!;
-    }
+    /// <summary>
+    /// All balances come at construction; there is no next page.
+    /// </summary>
+    protected override Task LoadMoreAsync() => Task.CompletedTask;
 }

@@ -6,9 +6,9 @@ namespace NorneVex.ViewModels;
 /// <summary>
 /// The signed-in employee, as the server knows them.
 /// </summary>
-public class UserManager
+public class UserManager(IAuthService auth)
 {
     public EmployeeModel CurrentUser { get; private set; }
 
-    public async Task ReloadAsync() => CurrentUser = await App.GetService<IAuthService>().GetEmployee();
+    public async Task ReloadAsync() => CurrentUser = await auth.GetEmployee();
 }

@@ -47,14 +47,30 @@ public static partial class AcknowledgedMemoStore
     }
 
     /// <summary>
+    /// The stored IDs, oldest first; none when the file is missing or unreadable.
+    /// </summary>
+    public static List<string> Load()
+    {
+        try
+        {
+            return JsonSerializer.Deserialize<List<string>>(File.ReadAllText(FilePath)) ?? [];
+        }
+        catch
+        {
+            return [];
+        }
+    }
+
+    private static string FilePath => Windows.Storage.ApplicationData.Current.LocalCacheFolder.Path + "/" + FILENAME;
+
+    /// <summary>
     /// Caller must hold the lock; this method does not take it.
     /// </summary>
     private static void SaveUnlocked(List<string> ids)
     {
         try
         {
-            File.WriteAllText(FileSystem.CacheDirectory + "/" + FILENAME,
-                JsonSerializer.Serialize(ids));
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(ids));
         }
         catch
         {

@@ -34,7 +34,7 @@ using CommunityToolkit.Mvvm.Messaging;
     public UserManager User
     {
         get => user;
-        private set
+        protected set
         {
             user = value;
             OnPropertyChanged(nameof(User));

@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Extensions;
-using NorneVex.Helpers;
 using NorneVex.Helpers.Commands;
 using NorneVex.Models;
 using Microsoft.UI;
 using Microsoft.UI.Xaml.Media;
 using Windows.UI;
 using NorneVex.Wrappers;
-using NorneVex.Resx;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Managers;
+using NorneVex.Controls;
 
 using Microsoft.Extensions.Logging;
 using NorneVex.Interfaces;
@@ -34,7 +34,7 @@ public class HomeViewModel : BaseViewModel
     private const int FORCED_MEMO_PAGE_SIZE = 100;
 
     private readonly IAttendanceService _attendanceService;
-    private readonly IDeviceService _deviceService;
+    private readonly ILocationService _deviceService;
     private readonly ILogger _logger;
     private readonly ILeaveService _leaveService;
     private readonly IEmployeeService _employeeService;
@@ -44,20 +44,22 @@ public class HomeViewModel : BaseViewModel
     private string _loadAttendanceErrorMessage;
     private string _firstName;
     private bool _isTrackingActive;
-    public string FirstName { set => SetProperty(ref _firstName, value); }
+    public string FirstName { get => _firstName; set => SetProperty(ref _firstName, value); }
     public NotificationManager NotificationManager { get; }
 
     public string LoadAttendanceErrorMessage
     {
+        get => _loadAttendanceErrorMessage;
         set => SetProperty(ref _loadAttendanceErrorMessage, value);
     }
 
     public bool IsLoadAttendanceError
     {
+        get => _isLoadAttendanceError;
         set => SetProperty(ref _isLoadAttendanceError, value);
     }
-    public bool ShowAttendanceCard { set => SetProperty(ref _showAttendanceCard, value); }
-    public bool IsLoadingAttendance { set => SetProperty(ref _isLoadingAttendance, value); }
+    public bool ShowAttendanceCard { get => _showAttendanceCard; set => SetProperty(ref _showAttendanceCard, value); }
+    public bool IsLoadingAttendance { get => _isLoadingAttendance; set => SetProperty(ref _isLoadingAttendance, value); }
     public IAsyncRelayCommand CheckInCommand { get; }
     public IAsyncRelayCommand CheckOutCommand { get; }
     public IAsyncRelayCommand GoToEssCommand{ get; }
@@ -67,7 +69,7 @@ public class HomeViewModel : BaseViewModel
     public ICommand LoadLeaveBalanceCommand { get; }
     public ICommand GoToAttendanceDetailsCommand{ get; }
     public AttendanceWrapper TodayAttendance { set=>SetProperty(ref field, value); get; }
-    public LeaveBalanceCollection LeaveBalances { get; private set; }
+    public LeaveBalanceCollection LeaveBalances { get; private set => SetProperty(ref field, value); }
 
     public IAsyncRelayCommand ToggleTrackingCommand { get; }
 
@@ -86,12 +88,12 @@ public class HomeViewModel : BaseViewModel
     }
 
     public string TrackingButtonText => IsTrackingActive
-        ? Strings.Location_Tracking_Stop
-        : Strings.Location_Tracking_Start;
+        ? AppResources.StopTracking
+        : AppResources.StartTracking;
 
     public string TrackingStatusText => IsTrackingActive
-        ? Strings.Location_Tracking_Active
-        : Strings.Location_Tracking_Inactive;
+        ? AppResources.TrackingActive
+        : AppResources.TrackingStopped;
 
     public Brush TrackingStatusBrush => IsTrackingActive
             ? TrackingActiveBrush
@@ -99,13 +101,15 @@ public class HomeViewModel : BaseViewModel
 
     public HomeViewModel(
         IAttendanceService attendanceService,
-        IDeviceService deviceService,
+        ILocationService deviceService,
         ILogger<HomeViewModel> logger,
         ILeaveService leaveService,
         IEmployeeService employeeService,
         IMemoService memoService,
-        ITrackingService trackingService)
+        ITrackingService trackingService,
+        UserManager user)
     {
+        User = user;
         _attendanceService = attendanceService;
         _deviceService = deviceService;
         _logger = logger;
@@ -119,7 +123,7 @@ public class HomeViewModel : BaseViewModel
         // The handler is never detached, so the tracking service keeps this instance alive for as
         // long as it lives.
         _trackingService.TrackingStateChanged += OnTrackingStateChanged;
-        NotificationManager = new(_trackingService);
+        NotificationManager = NotificationManager.Instance;
         ShowLogCommand = new AsyncRelayCommand(ShowLog);
         CheckInCommand = new AsyncRelayCommand(OnCheckIn);
         CheckOutCommand = new AsyncRelayCommand(OnCheckOut);
@@ -127,8 +131,22 @@ public class HomeViewModel : BaseViewModel
         GoToPendingOperationsCommand = new AsyncRelayCommand(OnGoToPendingOperations);
         LoadAttendanceCommand = new AsyncRelayCommand(LoadCurrentAttendance);
         LoadLeaveBalanceCommand = new AsyncRelayCommand(LoadLeaveBalance);
-        GoToAttendanceDetailsCommand = new RelayCommand(() => NavigationHelper.Navigate(NavigationPages.AttendanceDetailsPage));
+        GoToAttendanceDetailsCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE_DETAILS, TodayAttendance?.Model));
         ToggleTrackingCommand = new AsyncRelayCommand(OnToggleTracking);
+    }
+
+    /// <summary>
+    /// Reloads the signed-in employee, then today's attendance, the leave balances and the unread
+    /// memos, one after the other.
+    /// </summary>
+    public override async Task OnLoadedAsync()
+    {
+        await ProcessAndDoSafeAsync(User.ReloadAsync);
+        if (!IsSuccess) return;
+        FirstName = User.CurrentUser.FirstName?.English;
+        await LoadCurrentAttendance();
+        await LoadLeaveBalance();
+        await GetUnreadMemos();
     }
 
     /// <summary>
@@ -137,10 +155,10 @@ public class HomeViewModel : BaseViewModel
     /// </summary>
     private void OnTrackingStateChanged(object? sender, bool isTracking)
     {
-        MainThreadHelper.Post(() => IsTrackingActive = isTracking);
+        Dispatch(() => IsTrackingActive = isTracking);
     }
 
-    private async Task ShowLog() => await NotificationManager.ShowLog();
+    private Task ShowLog() => NavService.NavigateTo(PageUrls.LOG);
 
     private async Task GetUnreadMemos()
     {
@@ -154,18 +172,18 @@ public class HomeViewModel : BaseViewModel
         int wantedPages = 1;
         try
         {
-            // The loop always runs once; TotalPage from each response replaces the target, so a
-            // total of 0 or 1 stops after page 1. Example: TotalPage 3 means pages 1, 2 and 3, up
+            // The loop always runs once; PageCount from each response replaces the target, so a
+            // total of 0 or 1 stops after page 1. Example: PageCount 3 means pages 1, 2 and 3, up
             // to 300 memos.
             do
             {
                 var itemModel = await _memoService.Search(new()
                 {
                     PageSize = FORCED_MEMO_PAGE_SIZE,
-                    Page = currentPage,
+                    PageNumber = currentPage,
                 });
-                memos.AddRange(itemModel.Data);
-                wantedPages = itemModel.TotalPage;
+                memos.AddRange(itemModel.Results);
+                wantedPages = itemModel.PageCount;
                 currentPage++;
             } while (currentPage <= wantedPages);
         }
@@ -186,65 +204,45 @@ public class HomeViewModel : BaseViewModel
         // TrackingStateChanged.
         if (IsTrackingActive)
         {
-            await _trackingService.StopAsync();
+            await _trackingService.StopTracking();
             return;
         }
 
-        var result = await _trackingService.StartAsync();
+        var result = await _trackingService.StartTracking();
         // Results not listed here, such as success, show nothing; the state change arrives through
         // the event.
         switch (result)
         {
             case TrackingStartResult.PermissionDenied:
-                App.MainWindow.ShowWarning(Strings.Location_Tracking_Permission_Denied);
+                await NavService.ShowAlert(AppResources.TrackingPermissionDenied, AlertType.Warning);
                 break;
-            case TrackingStartResult.Unavailable:
-                App.MainWindow.ShowError(Strings.Location_Tracking_Unavailable);
+            case TrackingStartResult.DisabledByServer:
+                await NavService.ShowAlert(AppResources.TrackingDisabledBySystem, AlertType.Danger);
                 break;
-            case TrackingStartResult.Error:
-                App.MainWindow.ShowError(Strings.Location_Tracking_Start_Error);
+            case TrackingStartResult.LocationServicesDisabled:
+                await NavService.ShowAlert(AppResources.TrackingLocationServicesDisabled, AlertType.Danger);
                 break;
         }
     }
 
-    private static async Task OnGoToEss()
-    {
-        // The shared list page is set before the form opens so it lands on the request log when
-        // that is allowed.
-        if(LoggedInUser.EssUserSummaryModel.ShowRequestLog)
-        {
-            NotificationHelper.GeneralNotification.SharedListPage = NavigationPages.ShowEssRequestLogPage;
-            NotificationHelper.GeneralNotification.ListPages.Add(NavigationPages.EssRequestLogPage);
-        }
+    private Task OnGoToEss() => NavService.NavigateTo(PageUrls.ESS);
 
-        await BaseMainWindow.GetLornetiaSharedForm(LornetiaAction.ShowRegisteredRequests, new());
-            
-    }
-
-    private static async Task OnGoToPendingOperations()
-    {
-        NotificationHelper.GeneralNotification.SharedListPage = NavigationPages.PendingRequestsPage;
-        // Each call appends to ListPages, so repeated taps add duplicate entries.
-        NotificationHelper.GeneralNotification.ListPages.Add(NavigationPages.PendingRequestsPage);
-        await BaseMainWindow.GetLornetiaSharedForm(LornetiaAction.ShowPendingApplications,new());
-    }
+    private Task OnGoToPendingOperations() => NavService.NavigateTo(PageUrls.PENDING_OPERATIONS);
 
     private Task LoadLeaveBalance()
     {
-        return DoThingsAsync(async () =>
+        return ProcessAndDoSafeAsync(async () =>
         {
-            var leaves = await _leaveService.GetLeaves(LoggedInUser.Employee.Id);
-            // LeaveBalances has no change notification; a bound view sees the new collection only
-            // if it reads the property again.
+            var leaves = await _leaveService.GetBalances(User.CurrentUser.Id);
             LeaveBalances = new(leaves);
         });
     }
 
     private async Task LoadCurrentAttendance()
     {
-        await DoThingsAsync(async () =>
+        await ProcessAndDoSafeAsync(async () =>
         {
-            var d = await _attendanceService.GetTodayInfo(LoggedInUser.Employee.Id, LoggedInUser.Language);
+            var d = await _attendanceService.GetById(User.CurrentUser.Id, DateTime.Today);
             // A null reply clears TodayAttendance, which OnCheckIn reads as not checked in.
             TodayAttendance = d is null ? null : new AttendanceWrapper(d);
         });
@@ -304,18 +302,13 @@ public class HomeViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// The location is read before the record is changed, so a failed location read leaves
-    /// TodayAttendance untouched.
+    /// The location is read before the punch, so a failed location read leaves TodayAttendance
+    /// untouched.
     /// </summary>
     private async Task DoCheckOut()
     {
-        var (lng, alt, date, lat) = await _deviceService.GetLocation();
-        var attendance = TodayAttendance.Model;
-        attendance.CheckOut = date;
-        attendance.LongitudeCheckOut = lng;
-        attendance.LatitudeCheckOut = lat;
-        attendance.AltitudeCheckOut = alt;
-        await _attendanceService.CheckOut(attendance);
+        var (lat, lng, _, _) = await _deviceService.GetLocation();
+        await _attendanceService.Punch(new() { Event = PunchEvent.CheckOut, Longitude = lng, Latitude = lat });
         // Clearing it makes the next tap a check-in.
         TodayAttendance = null;
     }
@@ -325,15 +318,8 @@ public class HomeViewModel : BaseViewModel
     /// </summary>
     private async ValueTask DoCheckIn()
     {
-        var (lng, alt, date, lat) = await _deviceService.GetLocation();
+        var (lat, lng, _, _) = await _deviceService.GetLocation();
 
-        await _attendanceService.CheckIn(new()
-        {
-            EmployeeId = LoggedInUser.Employee.Id,
-            AltitudeCheckIn = alt,
-            LongitudeCheckIn = lng,
-            CheckIn = date,
-            LatitudeCheckIn = lat,
-        });
+        await _attendanceService.Punch(new() { Event = PunchEvent.CheckIn, Longitude = lng, Latitude = lat });
     }
 }

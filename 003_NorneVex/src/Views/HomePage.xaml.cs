@@ -7,11 +7,12 @@ public sealed partial class HomePage : BasePage
 {
     public HomeViewModel ViewModel { get; }
 
-    public HomePage()
+    public HomePage(HomeViewModel viewModel)
     {
         // Assigned before InitializeComponent so layout bindings never see a null view model.
-        ViewModel = new HomeViewModel();
+        ViewModel = viewModel;
         this.InitializeComponent();
+        ViewModels.Add(ViewModel);
         Title = "Home";
     }
 }

@@ -7,11 +7,11 @@ namespace NorneVex.Wrappers;
 /// <summary>
 /// Attendance for one day, with its employee, status badges and date.
 /// </summary>
-public class AttendanceWrapper : WrapperBase<EmployeeAttendanceModel>
+public class AttendanceWrapper(EmployeeAttendanceModel model) : WrapperBase<EmployeeAttendanceModel>(model)
 {
     public EmployeeWrapper Employee { set => SetProperty(value); }
 
-    public ObservableCollection<AttendanceStatusBadgeWrapper> StatusBadges { set => SetProperty(value); }
+    public ObservableCollection<AttendanceStatusBadge> StatusBadges { set => SetProperty(value); }
 
     public DateWrapper DateWrapper { set => SetProperty(value); }
 }

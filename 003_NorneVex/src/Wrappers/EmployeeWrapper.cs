@@ -1,5 +1,4 @@
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Resources;
 using NorneVex.Services;
 using Microsoft.UI.Xaml.Media;
 
@@ -8,7 +7,7 @@ namespace NorneVex.Wrappers;
 /// <summary>
 /// An employee along with the avatar image to show.
 /// </summary>
-public class EmployeeWrapper : WrapperBase<EmployeeModel>
+public class EmployeeWrapper(EmployeeModel model) : WrapperBase<EmployeeModel>(model)
 {
     public ImageSource Avatar { set => SetProperty(value); }
 }

@@ -1,4 +1,5 @@
 using NorneVex.Controls;
+using System.Runtime.CompilerServices;
 using NorneVex.Helpers;
 
 namespace NorneVex.Wrappers;
@@ -20,6 +21,11 @@ public class WrapperBase<TModel> : BindableObjectBase
 
     public TModel Model { get => model; protected set => model = value; }
 
+    /// <summary>
+    /// Values of the wrapper's own properties, by name.
+    /// </summary>
+    private readonly Dictionary<string, object> _values = new();
+
     public WrapperBase(TModel model)
     {
         Model = model;
@@ -29,6 +35,12 @@ public class WrapperBase<TModel> : BindableObjectBase
     /// Subclasses can override this to raise notifications for each wrapped property when the model
     /// changes.
     /// </summary>
+    protected void SetProperty<T>(T value, [CallerMemberName] string propertyName = "")
+    {
+        _values[propertyName] = value;
+        OnPropertyChanged(propertyName);
+    }
+
     protected virtual void RaiseOnAllPropertiesChanged()
     {
         OnPropertyChanged();
