@@ -144,8 +144,9 @@ public static partial class Api
             s.File(Me(c), RequestModelType.ShortLeave, "Excuse", JObject.FromObject(m), "ExcuseTypeId", "Date", "From", "To");
             return Json(m);
         });
+        // The id is the excuse type's (IEssService.GetExcuseBalance); the month's hours are shared by every type.
         app.MapGet("/self/requests/excuse/summary/{id}/{date}", (HttpContext c, string id, string date) =>
-            Json(new ExcuseBalanceModel { Balance = ExcuseLeft(s, s.Visible(Me(c), id), Store.ParseDate(date) ?? throw new ApiError("The date is not valid", "date")) }));
+            Json(new ExcuseBalanceModel { Balance = ExcuseLeft(s, Me(c), Store.ParseDate(date) ?? throw new ApiError("The date is not valid", "date")) }));
         app.MapGet("/self/requests/excuse/types", () => Json(s.ExcuseTypes));
         app.MapGet("/self/requests/org/benefits", () => Json(s.Benefits));
         app.MapGet("/self/requests/org/dependants", (HttpContext c) => Json(Me(c).Dependants));

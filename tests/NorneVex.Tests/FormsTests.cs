@@ -2,6 +2,7 @@ using System.Reflection;
 using CommunityToolkit.Mvvm.Input;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Resx;
+using Microsoft.Extensions.Logging.Abstractions;
 using NorneVex.ViewModels;
 using Stubs.Server;
 using Xunit;
@@ -14,21 +15,45 @@ public class FormsTests
     static readonly SearchModel All = new();
     static readonly DateTimeOffset Day = new(2027, 3, 10, 0, 0, 0, TimeSpan.Zero);
 
-    /// <summary>Each self-service form, filled as its page fills it.</summary>
-    static BaseViewModel Fill(string form, ServerSession s) => form switch
+    /// <summary>Each self-service form, filled as its page fills it: pick lists are loaded, then chosen from.</summary>
+    static Task<BaseViewModel> Fill(string form, ServerSession s) => form switch
     {
-        "Loan" => new LoanViewModel(s.Ess) { StartDate = Day, NumberOfMonths = 10, Amount = 5000, Note = "car" },
-        "SalaryLetter" => new SalaryLetterViewModel(s.Ess, null) { ToArabic = "البنك", ToEnglish = "Bank", InEnglish = true, Justiciation = "loan" },
-        "FixationSalary" => new FixationSalaryViewModel(s.Ess) { Notes = "fix" },
-        "Resignation" => new ResignationViewModel(s.Ess) { Date = Day, Note = "moving" },
-        "OutOfOffice" => new OutOfOfficeViewModel(s.Ess) { Date = Day, From = TimeSpan.FromHours(9), To = TimeSpan.FromHours(11), Description = "bank" },
-        "Overtime" => new OvertimeViewModel(s.Ess) { Date = Day, From = TimeSpan.FromHours(17), To = TimeSpan.FromHours(19), Description = "release" },
-        "Purchase" => new PurchaseViewModel(s.Ess) { Date = Day, PurchaseReason = "toner", Amount = 120 },
-        "RemoteWork" => new RemoteWorkViewModel(s.Ess) { Date = Day, Note = "home" },
+        "Leave" => Pick(new LeaveViewModel(s.Leave, s.Employees) { StartDate = Day, EndDate = Day.AddDays(1), Note = "family" }, vm => vm.SelectedLeaveType = vm.LeaveTypes[0]),
+        "Loan" => Pick(new LoanViewModel(s.Ess) { StartDate = Day, NumberOfMonths = 10, Amount = 5000, Note = "car" }),
+        "SalaryLetter" => Pick(new SalaryLetterViewModel(s.Ess, null) { ToArabic = "البنك", ToEnglish = "Bank", InEnglish = true, Justiciation = "loan" }),
+        "FixationSalary" => Pick(new FixationSalaryViewModel(s.Ess) { Notes = "fix" }),
+        "BenefitDisbursement" => Pick(new BenefitDisbursementViewModel(s.Ess) { Note = "school" }, vm => vm.SelectedBenefit = vm.Benefits[0]),
+        "MissingPunch" => Pick(new MissingPunchViewModel(s.Ess) { Date = Day, Time = TimeSpan.FromHours(8), Note = "forgot" }, vm => vm.SelectedPunchEvent = vm.PunchEventTypes[0]),
+        "OutOfOffice" => Pick(new OutOfOfficeViewModel(s.Ess) { Date = Day, From = TimeSpan.FromHours(9), To = TimeSpan.FromHours(11), Description = "bank" }),
+        "Overtime" => Pick(new OvertimeViewModel(s.Ess) { Date = Day, From = TimeSpan.FromHours(17), To = TimeSpan.FromHours(19), Description = "release" }),
+        "Perdiem" => Pick(new PerdiemViewModel(s.Ess) { From = Day, To = Day.AddDays(3), Note = "fair" }, vm => vm.SelectedCountry = vm.Countries[^1]),
+        "Course" => Pick(new CourseViewModel(s.Ess) { Title = "C#", Justification = "team", Description = "5 days", From = Day, To = Day.AddDays(5) }, vm => vm.CountryWrapper = vm.Countries[0]),
+        "Grievance" => Pick(new GrievanceViewModel(s.Ess) { Subject = "noise", Description = "open office" }, vm => vm.SelectedGrievanceDestination = vm.GrievanceDestinations[0]),
+        "Excuse" => Pick(new ExcuseViewModel(s.Ess, NullLogger<ExcuseViewModel>.Instance) { Date = Day, From = TimeSpan.FromHours(9), To = TimeSpan.FromHours(10), Description = "doctor" }, vm => vm.SelectedExcuseType = vm.ExcuseTypes[1]),
+        "Resignation" => Pick(new ResignationViewModel(s.Ess) { Date = Day, Note = "moving" }),
+        "Purchase" => Pick(new PurchaseViewModel(s.Ess) { Date = Day, PurchaseReason = "toner", Amount = 120 }),
+        "TravelTicket" => Pick(new TravelTicketViewModel(s.Ess) { DepartureDate = Day, DepartureTime = TimeSpan.FromHours(7), Note = "visit", IncludeDependants = true }, async vm =>
+        {
+            await vm.SearchDepartureCommand.ExecuteAsync("riyadh");
+            await vm.SearchArrivalCommand.ExecuteAsync("cairo");
+            (vm.DepartureAirport, vm.ArrivaleAirport) = (Assert.Single(vm.DepartureAirports), Assert.Single(vm.ArrivalAirports));
+        }),
+        "ChangeOffDay" => Pick(new ChangeOffDayViewModel(s.Ess, s.Attendance) { DayOff = Day, WorkDay = Day.AddDays(2), Note = "swap" }, vm => vm.WorkshiftTypeWrapper = vm.WorkShifts[0]),
+        "RemoteWork" => Pick(new RemoteWorkViewModel(s.Ess) { Date = Day, Note = "home" }),
         _ => throw new ArgumentException(form),
     };
 
-    public static TheoryData<string> Forms => ["Loan", "SalaryLetter", "FixationSalary", "Resignation", "OutOfOffice", "Overtime", "Purchase", "RemoteWork"];
+    static Task<BaseViewModel> Pick<T>(T vm, Action<T> choose = null) where T : BaseViewModel => Pick(vm, v => { choose?.Invoke(v); return Task.CompletedTask; });
+
+    static async Task<BaseViewModel> Pick<T>(T vm, Func<T, Task> choose) where T : BaseViewModel
+    {
+        await vm.OnLoadedAsync();
+        await choose(vm);
+        return vm;
+    }
+
+    public static TheoryData<string> Forms => ["Leave", "Loan", "SalaryLetter", "FixationSalary", "BenefitDisbursement", "MissingPunch", "OutOfOffice", "Overtime",
+        "Perdiem", "Course", "Grievance", "Excuse", "Resignation", "Purchase", "TravelTicket", "ChangeOffDay", "RemoteWork"];
 
     [Theory]
     [MemberData(nameof(Forms))]
@@ -36,7 +61,7 @@ public class FormsTests
     {
         await using var server = await StandInServer.StartAsync(0);
         var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
-        var vm = Fill(form, employee);
+        var vm = await Fill(form, employee);
         var alerts = Alerts.Attach(vm);
 
         await Submit(vm);
@@ -52,7 +77,7 @@ public class FormsTests
     {
         await using var server = await StandInServer.StartAsync(0);
         var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
-        var vm = (LoanViewModel)Fill("Loan", employee);
+        var vm = (LoanViewModel)await Fill("Loan", employee);
         vm.Note = "";
         var alerts = Alerts.Attach(vm);
 
@@ -68,13 +93,31 @@ public class FormsTests
     {
         await using var server = await StandInServer.StartAsync(0);
         var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
-        var vm = (OvertimeViewModel)Fill("Overtime", employee);
+        var vm = (OvertimeViewModel)await Fill("Overtime", employee);
         vm.To = TimeSpan.FromHours(16);
         Assert.Equal(AppResources.Validation_TimeSpanGreaterThanFrom, vm.ErrorMessage);
 
         await Submit(vm);
 
         Assert.Null(vm.To);
+        Assert.Empty((await employee.Employees.SearchRequests(All)).Results);
+    }
+
+    [Theory]
+    [InlineData("Leave", "The end date is before the start date")]
+    [InlineData("Excuse", "Only 4 excuse hours are left this month")]
+    public async Task The_servers_refusal_is_shown_and_nothing_is_filed(string form, string refusal)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var vm = await Fill(form, employee);
+        if (vm is LeaveViewModel leave) leave.EndDate = Day.AddDays(-2);
+        if (vm is ExcuseViewModel excuse) excuse.To = TimeSpan.FromHours(14);
+        var alerts = Alerts.Attach(vm);
+
+        await Submit(vm);
+
+        Assert.Equal([refusal], alerts);
         Assert.Empty((await employee.Employees.SearchRequests(All)).Results);
     }
 

@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,12 +11,15 @@ namespace NorneVex.Models;
 /// Paged airport lookup list, newest first by creation. It has no details navigation, so the
 /// command handed to wrappers is null.
 /// </summary>
-public class AirportCollection : BaseCollection<AirportWrapper>
+public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
 {
+    private readonly IEssService _service;
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public AirportCollection()
+    public AirportCollection(IEssService service)
     {
+        _service = service;
         // Both commands take their paging from Result, so the reset in ExecuteRefresh determines
         // what load-more may do next.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -34,31 +38,27 @@ public class AirportCollection : BaseCollection<AirportWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset. TotalPages = 1 keeps the load-more guard (0 + 1 < 1) false until
-            // the fetched Result arrives.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-queries CanExecute against the reset values.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // FetchData only appends, so the list is emptied first to avoid duplicate airports.
             Items.Clear();
             OnCollectionChanged();
 
-            AirportListPaginationParameters airportPaginationParameters = new()
+            SearchModel airportPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(AirportParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(airportPaginationParameters);
 
@@ -70,11 +70,11 @@ public class AirportCollection : BaseCollection<AirportWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(AirportListPaginationParameters airportPaginationParameters)
+    private async Task FetchData(SearchModel airportPaginationParameters)
     {
-        // A null reply is treated as a lost session and leads to relogin. Null Data just marks the
+        // A null reply is treated as a lost session and leads to relogin. Null Results just marks the
         // list empty and leaves Result unchanged.
-        var paginatedResult = await AirportService.GetListAsync(airportPaginationParameters);
+        var paginatedResult = await _service.SearchAirports(airportPaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +83,7 @@ public class AirportCollection : BaseCollection<AirportWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +93,7 @@ public class AirportCollection : BaseCollection<AirportWrapper>
         // Result is replaced with the server's paging only after validation.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new AirportWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new AirportWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -102,11 +102,10 @@ public class AirportCollection : BaseCollection<AirportWrapper>
             }
             else
             {
-                // An airport matches on its name, city or country, each compared
-                // case-insensitively. Null fields are skipped rather than compared.
-                if (((wrapper.Name != null && wrapper.Name.ToLower().Contains(SearchString!.ToLower())) ||
-                     (wrapper.CityName != null && wrapper.CityName.ToLower().Contains(SearchString!.ToLower())) ||
-                     (wrapper.CountryName != null && wrapper.CountryName.ToLower().Contains(SearchString!.ToLower()))))
+                // An airport matches on its name or its code, each compared case-insensitively. Null
+                // fields are skipped rather than compared.
+                if ((wrapper.Model.Name != null && wrapper.Model.Name.ToLower().Contains(SearchString!.ToLower())) ||
+                    (wrapper.Model.Id != null && wrapper.Model.Id.ToLower().Contains(SearchString!.ToLower())))
                 {
                     Items.Add(wrapper);
                 }
@@ -133,24 +132,21 @@ public class AirportCollection : BaseCollection<AirportWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // The next page is fetched while PageIndex + 1 < TotalPages and no load is in flight. For
-        // example, TotalPages 5 allows pages 1 to 4.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageIndex is incremented before the request parameters read it.
-            Result.PageIndex += 1;
+            // PageNumber is incremented before the request parameters read it.
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            AirportListPaginationParameters airportPaginationParameters = new()
+            SearchModel airportPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(AirportParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(airportPaginationParameters);
 

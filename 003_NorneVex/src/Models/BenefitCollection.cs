@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,12 +11,15 @@ namespace NorneVex.Models;
 /// Paged benefit lookup list, newest first by creation. It has no details page, so wrappers receive
 /// a null command.
 /// </summary>
-public class BenefitCollection : BaseCollection<BenefitWrapper>
+public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
 {
+    private readonly IEssService _service;
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public BenefitCollection()
+    public BenefitCollection(IEssService service)
     {
+        _service = service;
         // The refresh and load-more commands both take their request paging from Result.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
         // This null command is copied onto every benefit wrapper, so rows have no details action.
@@ -33,32 +37,28 @@ public class BenefitCollection : BaseCollection<BenefitWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Back to page 0. TotalPages = 1 disables load-more (0 + 1 < 1) until the server reply
-            // updates it.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-evaluated after the reset.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. A refresh would otherwise repeat
             // the benefits.
             Items.Clear();
             OnCollectionChanged();
 
-            BenefitListPaginationParameters benefitPaginationParameters = new()
+            SearchModel benefitPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(BenefitParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(benefitPaginationParameters);
 
@@ -70,11 +70,11 @@ public class BenefitCollection : BaseCollection<BenefitWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(BenefitListPaginationParameters benefitPaginationParameters)
+    private async Task FetchData(SearchModel benefitPaginationParameters)
     {
-        // A null reply starts relogin. Null Data marks the list empty and keeps the previous
+        // A null reply starts relogin. Null Results marks the list empty and keeps the previous
         // Result.
-        var paginatedResult = await BenefitService.GetListAsync(benefitPaginationParameters);
+        var paginatedResult = OnePage(await _service.GetBenefits());
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +83,7 @@ public class BenefitCollection : BaseCollection<BenefitWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +93,7 @@ public class BenefitCollection : BaseCollection<BenefitWrapper>
         // The server's paging values are taken only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new BenefitWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new BenefitWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -102,10 +102,8 @@ public class BenefitCollection : BaseCollection<BenefitWrapper>
             }
             else
             {
-                // A benefit matches on its name or its description, case-insensitively. Null
-                // fields are skipped.
-                if (((wrapper.Name != null && wrapper.Name.ToLower().Contains(SearchString!.ToLower())) ||
-                     (wrapper.Description != null && wrapper.Description.ToLower().Contains(SearchString!.ToLower()))))
+                // A benefit matches on its name, case-insensitively. A null name is skipped.
+                if (wrapper.Name != null && wrapper.Name.ToLower().Contains(SearchString!.ToLower()))
                 {
                     Items.Add(wrapper);
                 }
@@ -132,24 +130,21 @@ public class BenefitCollection : BaseCollection<BenefitWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page is loaded only while PageIndex + 1 < TotalPages and no load is running. For
-        // example, TotalPages 2 allows page 1 only.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index moves forward before the parameters are built from it.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            BenefitListPaginationParameters benefitPaginationParameters = new()
+            SearchModel benefitPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(BenefitParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(benefitPaginationParameters);
 

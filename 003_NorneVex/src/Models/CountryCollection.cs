@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,12 +11,15 @@ namespace NorneVex.Models;
 /// Paged country lookup list, newest first by modification time. It has no details navigation, so
 /// the command handed to wrappers is null.
 /// </summary>
-public class CountryCollection : BaseCollection<CountryWrapper>
+public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
 {
+    private readonly IEssService _service;
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public CountryCollection()
+    public CountryCollection(IEssService service)
     {
+        _service = service;
         // Both commands read their paging from Result, so ExecuteRefresh's reset controls when
         // load-more becomes possible.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -34,31 +38,27 @@ public class CountryCollection : BaseCollection<CountryWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset to page 0. TotalPages = 1 keeps load-more disabled, since 0 + 1 < 1
-            // is false, until the fetch returns.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-checks whether it can run against the reset values.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // The list is emptied first because FetchData only appends.
             Items.Clear();
             OnCollectionChanged();
 
-            CountryListPaginationParameters countryPaginationParameters = new()
+            SearchModel countryPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(CountryParametersOrderBy.Modified),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(countryPaginationParameters);
 
@@ -70,11 +70,11 @@ public class CountryCollection : BaseCollection<CountryWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(CountryListPaginationParameters countryPaginationParameters)
+    private async Task FetchData(SearchModel countryPaginationParameters)
     {
-        // A null reply leads to relogin as a lost session. Null Data marks the list empty and
+        // A null reply leads to relogin as a lost session. Null Results marks the list empty and
         // keeps Result unchanged.
-        var paginatedResult = await CountryService.GetListAsync(countryPaginationParameters);
+        var paginatedResult = OnePage(await _service.GetCountries());
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +83,7 @@ public class CountryCollection : BaseCollection<CountryWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +93,7 @@ public class CountryCollection : BaseCollection<CountryWrapper>
         // Result is replaced only after the reply passes both checks.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new CountryWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new CountryWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -105,7 +105,7 @@ public class CountryCollection : BaseCollection<CountryWrapper>
                 // A country matches on its name or its code, case-insensitively. For example,
                 // searching "sa" matches any code or name containing those letters in either case.
                 if (((wrapper.Name != null && wrapper.Name.ToLower().Contains(SearchString!.ToLower())) ||
-                     (wrapper.Code != null && wrapper.Code.ToLower().Contains(SearchString!.ToLower()))))
+                     (wrapper.Id != null && wrapper.Id.ToLower().Contains(SearchString!.ToLower()))))
                 {
                     Items.Add(wrapper);
                 }
@@ -132,24 +132,21 @@ public class CountryCollection : BaseCollection<CountryWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // More pages are fetched while PageIndex + 1 < TotalPages and no load is in flight. For
-        // example, PageIndex 3 with TotalPages 4 stops.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageIndex is advanced before the request reads it.
-            Result.PageIndex += 1;
+            // PageNumber is advanced before the request reads it.
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            CountryListPaginationParameters countryPaginationParameters = new()
+            SearchModel countryPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(CountryParametersOrderBy.Modified),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(countryPaginationParameters);
 

@@ -1,17 +1,24 @@
-using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
 
 /// <summary>
-/// Reuses the employee list unchanged, including its paging, search and message subscriptions.
+/// The employees who may stand in during a leave, the first page of the server's search by name.
 /// </summary>
-public class EmployeesForLeaveReplacementCollection : EmployeesCollection
+public class EmployeesForLeaveReplacementCollection : BaseCollection<EmployeeWrapper, EmployeeModel>
 {
-    public EmployeesForLeaveReplacementCollection()
+    public EmployeesForLeaveReplacementCollection(IEmployeeService service)
     {
+        RefreshCommand = new AsyncRelayCommand(async () =>
+        {
+            Result = await service.SearchForLeaveReplacement(new SearchModel(SearchString));
+            Clear();
+            foreach (var employee in Result.Results ?? [])
+                Add(new EmployeeWrapper(employee));
+        });
     }
 }

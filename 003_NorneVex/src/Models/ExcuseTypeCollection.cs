@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,12 +11,15 @@ namespace NorneVex.Models;
 /// Paged excuse-type lookup list, newest first by creation. It has no details navigation, so the
 /// command handed to wrappers is null.
 /// </summary>
-public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper>
+public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseTypeModel>
 {
+    private readonly IEssService _service;
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public ExcuseTypeCollection()
+    public ExcuseTypeCollection(IEssService service)
     {
+        _service = service;
         // Refresh and load-more both build their requests from Result's paging values.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
         // Excuse-type rows receive this null command, so they have no details action.
@@ -33,32 +37,28 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset. TotalPages = 1 keeps the load-more guard (0 + 1 < 1) false until
-            // the new Result arrives.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried after the reset.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. Without this, a refresh would
             // duplicate entries.
             Items.Clear();
             OnCollectionChanged();
 
-            ExcuseTypeListPaginationParameters excuseTypePaginationParameters = new()
+            SearchModel excuseTypePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ExcuseTypeParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(excuseTypePaginationParameters);
 
@@ -70,10 +70,10 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(ExcuseTypeListPaginationParameters excuseTypePaginationParameters)
+    private async Task FetchData(SearchModel excuseTypePaginationParameters)
     {
-        // A null reply starts relogin. Null Data marks the list empty and leaves Result as it was.
-        var paginatedResult = await ExcuseTypeService.GetListAsync(excuseTypePaginationParameters);
+        // A null reply starts relogin. Null Results marks the list empty and leaves Result as it was.
+        var paginatedResult = OnePage(await _service.GetExcuseTypes());
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -82,7 +82,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -92,7 +92,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper>
         // The server's paging replaces the local values only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new ExcuseTypeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new ExcuseTypeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -130,24 +130,21 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page loads only while PageIndex + 1 < TotalPages and no load is running. For
-        // example, TotalPages 3 allows pages 1 and 2.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is incremented before the parameters are built from it.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            ExcuseTypeListPaginationParameters excuseTypePaginationParameters = new()
+            SearchModel excuseTypePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ExcuseTypeParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(excuseTypePaginationParameters);
 

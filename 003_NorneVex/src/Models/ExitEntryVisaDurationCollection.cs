@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,7 +10,7 @@ namespace NorneVex.Models;
 /// Paged lookup of exit-entry visa durations, ordered by Id in descending order. It has no details
 /// navigation, so wrappers receive a null command.
 /// </summary>
-public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurationWrapper>
+public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurationWrapper, ExitEntryVisaDuration>
 {
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
@@ -34,31 +34,27 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to page 0. TotalPages = 1 makes 0 + 1 < 1 false, which holds
-            // load-more until the server sets the count.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more's CanExecute is re-evaluated against the reset values.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // FetchData only appends, so Items are emptied first to avoid duplicate durations.
             Items.Clear();
             OnCollectionChanged();
 
-            ExitEntryVisaDurationListPaginationParameters exitEntryVisaDurationPaginationParameters = new()
+            SearchModel exitEntryVisaDurationPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ExitEntryVisaDurationParametersOrderBy.Id),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(exitEntryVisaDurationPaginationParameters);
 
@@ -70,11 +66,11 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(ExitEntryVisaDurationListPaginationParameters exitEntryVisaDurationPaginationParameters)
+    private async Task FetchData(SearchModel exitEntryVisaDurationPaginationParameters)
     {
-        // A null reply is treated as a lost session and starts relogin. Null Data just marks the
+        // A null reply is treated as a lost session and starts relogin. Null Results just marks the
         // list empty and keeps Result.
-        var paginatedResult = await ExitEntryVisaDurationService.GetListAsync(exitEntryVisaDurationPaginationParameters);
+        var paginatedResult = OnePage(Enum.GetValues<ExitEntryVisaDuration>());
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +79,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +89,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
         // Result is replaced with the server's paging only after validation.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new ExitEntryVisaDurationWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new ExitEntryVisaDurationWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,24 +127,21 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // The next page is fetched while PageIndex + 1 < TotalPages and no load is in flight. For
-        // example, TotalPages 1 never loads past page 0.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageIndex is advanced first so that the request targets the following page.
-            Result.PageIndex += 1;
+            // PageNumber is advanced first so that the request targets the following page.
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            ExitEntryVisaDurationListPaginationParameters exitEntryVisaDurationPaginationParameters = new()
+            SearchModel exitEntryVisaDurationPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ExitEntryVisaDurationParametersOrderBy.Id),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(exitEntryVisaDurationPaginationParameters);
 

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,7 +10,7 @@ namespace NorneVex.Models;
 /// Paged lookup of exit-entry visa types, ordered by Id in descending order. It has no details
 /// navigation, so wrappers receive a null command.
 /// </summary>
-public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapper>
+public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapper, ExitEntryVisaType>
 {
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
@@ -33,32 +33,28 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Back to the first page. TotalPages = 1 keeps load-more off (0 + 1 < 1) until the
-            // fetch replaces Result.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried after the reset.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. A refresh would otherwise
             // duplicate visa types.
             Items.Clear();
             OnCollectionChanged();
 
-            ExitEntryVisaTypeListPaginationParameters exitEntryVisaTypePaginationParameters = new()
+            SearchModel exitEntryVisaTypePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ExitEntryVisaTypeParametersOrderBy.Id),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(exitEntryVisaTypePaginationParameters);
 
@@ -70,11 +66,11 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(ExitEntryVisaTypeListPaginationParameters exitEntryVisaTypePaginationParameters)
+    private async Task FetchData(SearchModel exitEntryVisaTypePaginationParameters)
     {
-        // A null reply starts relogin. Null Data marks the list empty and keeps the previous
+        // A null reply starts relogin. Null Results marks the list empty and keeps the previous
         // Result.
-        var paginatedResult = await ExitEntryVisaTypeService.GetListAsync(exitEntryVisaTypePaginationParameters);
+        var paginatedResult = OnePage(Enum.GetValues<ExitEntryVisaType>());
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +79,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +89,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
         // The server's paging values are taken only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new ExitEntryVisaTypeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new ExitEntryVisaTypeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,24 +127,21 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // More pages load while PageIndex + 1 < TotalPages and nothing is loading. For example,
-        // TotalPages 2 allows page 1 only.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is incremented before the parameters read it.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            ExitEntryVisaTypeListPaginationParameters exitEntryVisaTypePaginationParameters = new()
+            SearchModel exitEntryVisaTypePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ExitEntryVisaTypeParametersOrderBy.Id),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(exitEntryVisaTypePaginationParameters);
 

@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,12 +11,15 @@ namespace NorneVex.Models;
 /// Paged lookup of grievance destinations, newest first by creation. It has no details navigation,
 /// so wrappers receive a null command.
 /// </summary>
-public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinationWrapper>
+public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinationWrapper, GrievanceDepartmentModel>
 {
+    private readonly IEssService _service;
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public GrievanceDestinationCollection()
+    public GrievanceDestinationCollection(IEssService service)
     {
+        _service = service;
         // Refresh and load-more both take their request paging from Result.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
         // Destination rows receive this null command and cannot open a details page.
@@ -33,32 +37,28 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset to page 0. TotalPages = 1 makes the load-more guard (0 + 1 < 1)
-            // false until the server reply updates it.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-checks CanExecute against the reset values.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // FetchData only appends, so the list is emptied first to avoid repeating
             // destinations.
             Items.Clear();
             OnCollectionChanged();
 
-            GrievanceDestinationListPaginationParameters grievanceDestinationPaginationParameters = new()
+            SearchModel grievanceDestinationPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(GrievanceDestinationParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(grievanceDestinationPaginationParameters);
 
@@ -70,11 +70,11 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(GrievanceDestinationListPaginationParameters grievanceDestinationPaginationParameters)
+    private async Task FetchData(SearchModel grievanceDestinationPaginationParameters)
     {
-        // A null reply is treated as a lost session and triggers relogin. Null Data only marks the
+        // A null reply is treated as a lost session and triggers relogin. Null Results only marks the
         // list empty, and Result is kept.
-        var paginatedResult = await GrievanceDestinationService.GetListAsync(grievanceDestinationPaginationParameters);
+        var paginatedResult = OnePage(await _service.GetGrievanceDepartments());
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +83,7 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +93,7 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
         // Result is replaced only once the reply is known to be usable.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new GrievanceDestinationWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new GrievanceDestinationWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,24 +131,21 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // The next page is fetched only while PageIndex + 1 < TotalPages and no load is running.
-        // For example, PageIndex 1 with TotalPages 3 loads page 2.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageIndex is advanced before the request parameters are built from it.
-            Result.PageIndex += 1;
+            // PageNumber is advanced before the request parameters are built from it.
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            GrievanceDestinationListPaginationParameters grievanceDestinationPaginationParameters = new()
+            SearchModel grievanceDestinationPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(GrievanceDestinationParametersOrderBy.Created),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(grievanceDestinationPaginationParameters);
 

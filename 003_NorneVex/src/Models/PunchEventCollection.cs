@@ -1,12 +1,11 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
 
-public partial class PunchEventCollection : BaseCollection<PunchEventWrapper>
+public partial class PunchEventCollection : BaseCollection<PunchEventWrapper, PunchEvent>
 {
     /// <summary>
     /// Punch events have no details navigation. Unlike the other lookups, this list starts loading
@@ -32,4 +31,17 @@ public partial class PunchEventCollection : BaseCollection<PunchEventWrapper>
         // Starts the refresh without awaiting it, so the caller continues before any data arrives.
         ExecuteRefresh();
     }
+
+    /// <summary>
+    /// The punch events are the values of PunchEvent, all in one page.
+    /// </summary>
+    private Task ExecuteRefresh()
+    {
+        Clear();
+        foreach (var punchEvent in Enum.GetValues<PunchEvent>())
+            Add(new PunchEventWrapper(punchEvent));
+        return Task.CompletedTask;
+    }
+
+    private Task ExecuteLoadMoreItems() => Task.CompletedTask;
 }

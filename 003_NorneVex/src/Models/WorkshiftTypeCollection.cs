@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -10,12 +11,15 @@ namespace NorneVex.Models;
 /// Paged work-shift type lookup, newest first by creation time. It has no details navigation, so
 /// wrappers receive a null command.
 /// </summary>
-public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper>
+public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, WorkShiftTypeModel>
 {
+    private readonly IAttendanceService _service;
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public WorkshiftTypeCollection()
+    public WorkshiftTypeCollection(IAttendanceService service)
     {
+        _service = service;
         // Both commands build their requests from Result's paging values.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
         // Shift-type rows receive this null command and have no details action.
@@ -33,32 +37,28 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Back to page 0. TotalPages = 1 keeps load-more disabled (0 + 1 < 1) until the
-            // fetched Result arrives.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so
+            // load-more waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried after the reset.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. A refresh would otherwise
             // duplicate shift types.
             Items.Clear();
             OnCollectionChanged();
 
-            WorkshiftTypeListPaginationParameters workshiftTypePaginationParameters = new()
+            SearchModel workshiftTypePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(WorkshiftTypeParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(workshiftTypePaginationParameters);
 
@@ -70,11 +70,11 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(WorkshiftTypeListPaginationParameters workshiftTypePaginationParameters)
+    private async Task FetchData(SearchModel workshiftTypePaginationParameters)
     {
-        // A null reply starts relogin as a lost session. Null Data marks the list empty and keeps
+        // A null reply starts relogin as a lost session. Null Results marks the list empty and keeps
         // Result unchanged.
-        var paginatedResult = await WorkshiftTypeService.GetListAsync(workshiftTypePaginationParameters);
+        var paginatedResult = await _service.SearchWorkshifts(workshiftTypePaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +83,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +93,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper>
         // The server's paging values replace the local ones only after both checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new WorkshiftTypeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new WorkshiftTypeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,24 +131,21 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page is fetched while PageIndex + 1 < TotalPages and no load is in flight. For
-        // example, TotalPages 4 allows pages 1 to 3.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
+        // in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index moves forward before the parameters are built from it.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            WorkshiftTypeListPaginationParameters workshiftTypePaginationParameters = new()
+            SearchModel workshiftTypePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(WorkshiftTypeParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(workshiftTypePaginationParameters);
 

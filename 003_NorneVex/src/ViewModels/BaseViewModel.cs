@@ -121,7 +121,9 @@ using CommunityToolkit.Mvvm.Messaging;
         /// <summary>
         /// Called once the page showing this view model has loaded.
         /// </summary>
-        public virtual Task OnLoadedAsync() => Task.CompletedTask;
+        public virtual Task OnLoadedAsync() => OnLoadedCommand?.ExecuteAsync(null) ?? Task.CompletedTask;
+
+        public IAsyncRelayCommand OnLoadedCommand { get; protected set; }
 
         /// <summary>
         /// Like SetProperty; with validate true the property's validation attributes are checked too.

@@ -1,8 +1,7 @@
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Core.Models;
+using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
-using NorneVex.Helpers.Enums;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using System.ComponentModel.DataAnnotations;
@@ -25,9 +24,9 @@ namespace NorneVex.ViewModels
 		[Required(
 		  ErrorMessageResourceName = nameof(AppResources.Validation_Required),
 		  ErrorMessageResourceType = typeof(AppResources))]
-		public string Note { set => SetProperty(value); }
+		public string Note { get; set => SetProperty(ref field, value); }
 
-		public BenefitCollection Benefits { set => SetProperty(value); }
+		public BenefitCollection Benefits { get; set => SetProperty(ref field, value); }
 
 		/// <summary>
 		/// A benefit must be picked from Benefits; a null selection fails the Required check.
@@ -37,7 +36,7 @@ namespace NorneVex.ViewModels
 		  ErrorMessageResourceType = typeof(AppResources))]
 
 		[Display(Name = nameof(AppResources.Benefits), ResourceType = typeof(AppResources))]
-		public BenefitWrapper SelectedBenefit { set => SetProperty(value); }
+		public BenefitWrapper SelectedBenefit { get; set => SetProperty(ref field, value); }
 
 		#endregion
 		public IAsyncRelayCommand SubmitCommand { get; }
@@ -51,14 +50,23 @@ namespace NorneVex.ViewModels
 		#region Lifecycle
 
 		/// <summary>
-		/// SubmitCommand is created once and runs SubmitAsync, defined in another part of this
-		/// partial class.
+		/// SubmitCommand is created once and runs SubmitAsync.
 		/// </summary>
 		public BenefitDisbursementViewModel(IEssService service)
 		{
 			_service = service;
+			Benefits = new BenefitCollection(service);
 
 			SubmitCommand = new AsyncRelayCommand(SubmitAsync);
+		}
+
+		public override Task OnLoadedAsync() => Benefits.RefreshCommand.ExecuteAsync(null);
+
+		private async Task SubmitAsync()
+		{
+			if (!await ValidateAsync())
+				return;
+			await SendAsync(() => _service.RequestBenefitDisbursement(new BenefitDisbursementModel { BenefitId = SelectedBenefit.Id, Note = Note }));
 		}
 
 		#endregion

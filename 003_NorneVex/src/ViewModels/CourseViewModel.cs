@@ -1,12 +1,11 @@
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Core.ValidationAttributes.EffectiveDate;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Models;
 using NorneVex.Wrappers;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 
 namespace NorneVex.ViewModels;
@@ -32,6 +31,7 @@ public class CourseViewModel : BaseViewModel
     public CourseViewModel(IEssService service)
     {
         _service = service;
+        Countries = new CountryCollection(service);
 
         _searchCountryCommand = new AsyncRelayCommand<string>(SearchCountryAsync);
 
@@ -101,19 +101,18 @@ public class CourseViewModel : BaseViewModel
         base.Validate();
     }
 
+    public override Task OnLoadedAsync() => Countries.RefreshCommand.ExecuteAsync(null);
+
     private async Task SearchCountryAsync(string text)
     {
         // Null, empty or one-character input leaves the previous country list in place rather than
         // clearing it.
         if (string.IsNullOrEmpty(text) || text.Length < 2) { return; }
 
-        // The service call runs on the thread pool, so the assignments after the await are what
-        // update the bound list.
-        var _ = await Task.Run(async () => await _service.SearchCountryAsync(text));
         // A fresh collection replaces the old one on every search, so results from earlier queries
         // never mix with the new ones.
-        Countries = new CountryCollection();
-        foreach (var item in _.Countries) Countries.AddItem(new CountryWrapper(item));
+        Countries = new CountryCollection(_service) { SearchString = text };
+        await Countries.RefreshCommand.ExecuteAsync(null);
         // Raised again after the items are added, so views bound to Countries see the filled list
         // and not only the empty collection assigned above.
         OnPropertyChanged(nameof(Countries));
@@ -121,8 +120,8 @@ public class CourseViewModel : BaseViewModel
 
     private async Task SubmitAsync()
     {
-        // HasErrors reflects the last validation only; Required on From and To is what makes the
-        // null-forgiving Value reads below hold.
+        // Required on From and To is what makes the null-forgiving Value reads below hold.
+        ValidateAllProperties();
         if (!HasErrors)
         {
             var course = new CourseModel()
@@ -135,7 +134,7 @@ public class CourseViewModel : BaseViewModel
                 CountryId = CountryWrapper.Id
             };
 
-            await _service.AddCourseAsync(course);
+            await SendAsync(() => _service.RequestCourse(course));
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Microsoft.Extensions.Logging;
@@ -22,6 +22,7 @@ public class ExcuseViewModel : BaseViewModel
     private DateTimeOffset? _date;
     private int _totalMinutes;
     private double _balance;
+    private double _cachedBalance;
     public IAsyncRelayCommand SubmitCommand { get; }
     public ExcuseTypeCollection ExcuseTypes
     {
@@ -75,7 +76,7 @@ public class ExcuseViewModel : BaseViewModel
             {
                 // This uses the TotalMinutes already computed from From and To, so a date picked
                 // after the times keeps the deduction.
-                Balance = _service.ExcuseCachedBalance - TotalMinutes;
+                Balance = _cachedBalance - TotalMinutes;
             }
         }
     }
@@ -139,7 +140,7 @@ public class ExcuseViewModel : BaseViewModel
         {
             // Validation runs before anything is built. Any failing Required field stops the
             // submit with no request sent.
-            WindowHelper.ValidateModelObjRecursive(this);
+            ValidateAllProperties();
             if (HasErrors)
             {
                 return;
@@ -149,31 +150,21 @@ public class ExcuseViewModel : BaseViewModel
                 var excuse = new ExcuseModel()
                 {
                     Description = Description,
-                    DateTime = Date?.Date ?? DateTime.Now.Date,
-                    Attachment = Attachment == null ? null : new() { FileName = Attachment.Name, File = await Attachment.ToBase64StringAsync() },
-                    Type = new Lornetia.MobileApp.Shared.Models.ExcuseType() { Key = SelectedExcuseType.Key },
-                    EndTime = To.ToString(),
-                    StartTime = From.ToString(),
-                    TotalMinutes = TotalMinutes.ToString(),
-                    User = new()
-                    {
-                        Number = (await _service.GetCachedLoggedInUserAsync()).Number
-                    }
+                    Date = Date?.Date ?? DateTime.Now.Date,
+                    Attachment = await Attachment.ConvertIntoMediaModelAsync(),
+                    ExcuseTypeId = SelectedExcuseType.Key,
+                    To = To,
+                    From = From,
                 };
-                // A failed result throws here. It lands in the catch below, so Balance and Message
-                // keep their previous values.
-                var res = await _service.AddExcuseReqeustAsync(excuse).ExecuteAsync().GetInfoOrThrow();
-                // After a successful submit, Balance takes the figure returned by the service.
-                Balance = res.Balance;
-                Message = res.Message;
-
-                Console.WriteLine(Message);
-                Notify?.Invoke(Message);
+                // The server's answer, such as a refusal beyond the month's balance, is shown.
+                await SendAsync(() => _service.RequestExcuse(excuse));
+                // After a successful submit, Balance is read again from the server.
+                if (IsSuccess)
+                    await OnLoaded();
             }
             catch (Exception ex)
             {
-                // Failures are only logged, not rethrown. The command completes and the user sees
-                // no Notify message.
+                // A file that cannot be read is only logged, not rethrown.
                 _logger.LogError(ex.ToString());
             }
         });
@@ -222,18 +213,9 @@ public class ExcuseViewModel : BaseViewModel
 
     private async Task OnSelectExcuseType()
     {
-        var pd = ContentDialogWindow.GetParentDialog(this);
-        var res = await pd.ShowContentDialog(new ExcuseTypesSelectorDialogControl(_service)
-        {
-            Data = ExcuseTypes,
-            SelectedItem = SelectedExcuseType,
-        }, closeText: AppResources.Close);
-        // The selection changes only when the dialog closes with Ok and an item is chosen. Closing
-        // the dialog any other way keeps the previous type.
-        if (res != null && res.Result.Type == ButtonEvent.Ok && res.DialogContent is ExcuseTypesSelectorDialogControl c && c.SelectedItem != null)
-        {
-            SelectedExcuseType = c.SelectedItem;
-        }
+        // The picker hands back the chosen type, or the previous one when it is closed any other
+        // way than with Ok.
+        SelectedExcuseType = (ExcuseTypeWrapper)await NavService.ShowPicker(ExcuseTypes, SelectedExcuseType);
     }
     private async Task<DateTimeOffset?> DatePickerAsync()
     {
@@ -242,18 +224,13 @@ public class ExcuseViewModel : BaseViewModel
 
     private async Task OnLoaded()
     {
-        // Balance and types are fetched in parallel. Reading .Result below is non-blocking because
-        // WhenAll has already awaited both, and a failure in either throws from WhenAll.
-        var balance = Task.Run(async () => await _service.GetExcuseCachedBalance().ExecuteAsync().GetResultOrThrow());
-        var typesTask = Task.Run(async () => await _service.GetExcuseTypesCachedListAsync().ExecuteAsync().GetResultOrThrow());
-        await Task.WhenAll(balance, typesTask);
-        Balance = balance.Result.Balance;
-        var types = typesTask.Result;
-        // A null type list leaves ExcuseTypes as it was rather than clearing it.
-        if (types != null)
-        {
-            ExcuseTypes = new ExcuseTypeCollection(types.Select(x => new ExcuseTypeWrapper(x)));
-        }
+        // The types come first: the balance is asked for the chosen type, or else the first one.
+        // It is the month's hours left, kept in minutes like TotalMinutes.
+        ExcuseTypes ??= new ExcuseTypeCollection(_service);
+        await ExcuseTypes.RefreshCommand.ExecuteAsync(null);
+        var balance = await _service.GetExcuseBalance((SelectedExcuseType ?? ExcuseTypes.FirstOrDefault())?.Key, (Date ?? DateTimeOffset.Now).DateTime);
+        _cachedBalance = balance.Balance * 60;
+        Balance = _cachedBalance - TotalMinutes;
     }
 
     private void SetTotalMinutes()
@@ -265,6 +242,6 @@ public class ExcuseViewModel : BaseViewModel
         // Balance is always recomputed from the cached balance, never from the current Balance, so
         // repeated time changes do not subtract twice. With a cached 240 and 105 minutes it shows
         // 135.
-        Balance = _service.ExcuseCachedBalance - TotalMinutes;
+        Balance = _cachedBalance - TotalMinutes;
     }
 }

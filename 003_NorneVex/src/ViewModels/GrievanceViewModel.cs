@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Windows.Storage;
@@ -50,27 +50,24 @@ public class GrievanceViewModel : BaseViewModel
     public GrievanceViewModel(IEssService service)
     {
         _service = service;
-        // On load, the destinations call must succeed or throw. Its result is not assigned here,
-        // so GrievanceDestinations is not set by this command.
+        GrievanceDestinations = new GrievanceDestinationCollection(service);
+        // On load, the destinations call must succeed or throw.
         OnLoadedCommand = new AsyncRelayCommand(async () =>
         {
-            await service.GetGrievanceDestinationsAsync().ExecuteAsync().GetInfoOrThrow();
+            await GrievanceDestinations.RefreshCommand.ExecuteAsync(null);
         });
 
         SubmitCommand = new AsyncRelayCommand(async () =>
         {
+            if (!await ValidateAsync())
+                return;
             var grievance = new GrievanceModel()
             {
                 Description = Description,
                 Subject = Subject,
-                DateTime = DateTime.Now,
-                Destination = new() { Key = SelectedGrievanceDestination.SelectedDestination.Key },
-                User = new()
-                {
-                    Number = (await service.GetCachedLoggedInUserAsync()).Number
-                }
+                DepartmentId = SelectedGrievanceDestination.Id,
             };
-            var res = await service.AddGrievanceRequestAsync(grievance);
+            await SendAsync(() => service.RequestGrievance(grievance));
         });
     }
 }

@@ -1,13 +1,9 @@
-using Lornetia.MobileApp.Core.Enums;
+using CommunityToolkit.Mvvm.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Attributes;
-using NorneVex.Helpers.Commands;
-using NorneVex.Helpers.ExitEntryVisaTemplateStrategy;
 using NorneVex.Models;
 using NorneVex.Models.Collections;
-using NorneVex.Services;
 using NorneVex.Wrappers;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
@@ -36,6 +32,10 @@ public partial class LeaveViewModel : BaseViewModel
     bool _showBalance;
     StorageFile _attachment;
     string _note;
+    ExitEntryVisaTypeWrapper _exitEntryVisaTypeWrapper;
+    ExitEntryVisaDurationWrapper _exitEntryVisaDurationWrapper;
+    EmployeeWrapper _employeeWrapper;
+    LeaveTypeWrapper _selectedLeaveType;
     #endregion
 
     #region Properties
@@ -141,7 +141,11 @@ public partial class LeaveViewModel : BaseViewModel
     public LeaveTypeWrapper SelectedLeaveType
     {
         get => _selectedLeaveType;
-        set => _ = SetPropertyAndNotifyOnCompletion(ref _selectedLeaveType, value);
+        set
+        {
+            if (SetProperty(ref _selectedLeaveType, value) && value is not null)
+                _ = OnLeaveTypeSelectedAsync();
+        }
     }
     [Display(Name = nameof(AppResources.Attachment), ResourceType = typeof(AppResources))]
     public StorageFile Attachment
@@ -160,14 +164,18 @@ public partial class LeaveViewModel : BaseViewModel
     #endregion
 
     #region Constructor
-    public LeaveViewModel(ILeaveService service)
+    public LeaveViewModel(ILeaveService service, IEmployeeService employeeService)
     {
         _service = service;
+        LeaveTypes = new LeaveTypeCollection(service);
+        ExitEntryVisaDurations = new ExitEntryVisaDurationCollection();
+        ExitEntryVisaTypes = new ExitEntryVisaTypeCollection();
+        Employees = new EmployeesForLeaveReplacementCollection(employeeService);
         SearchEmployeeCommand = new AsyncRelayCommand<string>(OnSearchEmployeeCommand);
         SubmitCommand = new AsyncRelayCommand(OnSubmitCommand);
 
 
-        StartDateSelectedCommand = new RelayCommand(async selectedData =>
+        StartDateSelectedCommand = new RelayCommand<object>(async selectedData =>
         {
             // The picker passes its value as object; the cast accepts null and throws if the value
             // is anything but a DateTimeOffset.
@@ -182,78 +190,61 @@ public partial class LeaveViewModel : BaseViewModel
             }
             #endregion
         });
-        EndDateSelectedCommand = new RelayCommand(async selectedData =>
+        EndDateSelectedCommand = new RelayCommand<object>(async selectedData =>
         {
             EndDate = (DateTimeOffset?)selectedData;
         });
-        LeaveTypeSelectCommand = new RelayCommand(async text =>
+        LeaveTypeSelectCommand = new RelayCommand<object>(text =>
         {
-            // Reading LeaveTypeId below throws if this is null, so the command must only receive a
-            // selected LeaveTypeWrapper.
             SelectedLeaveType = (LeaveTypeWrapper)text;
-
-            // The flags set here are only ever turned on, never off; switching from one type to
-            // another leaves the earlier type's fields showing until the form is reset.
-            switch (SelectedLeaveType.LeaveTypeId)
-            {
-                case LeaveTypeTypeEnum.MarriageLeave:
-                case LeaveTypeTypeEnum.PaternityLeave:
-                    {
-                        // Days are only recomputed when Marriage or Paternity leave is chosen, and
-                        // only if both dates are already set; choosing dates afterwards does not
-                        // update DaysCount.
-                        UpdateLeaveDays();
-                        break;
-                    }
-                case LeaveTypeTypeEnum.PassportVisa:
-                    {
-                        HasExitEntryVisa = true;
-                        break;
-                    }
-                case LeaveTypeTypeEnum.AdvancedSalary:
-                case LeaveTypeTypeEnum.UnpaidLeave:
-                    {
-                        ShowRequestAdvancedSalary = true;
-                        break;
-                    }
-            }
-
-            // Balance applies only to the listed types; the rest hide it.
-            ShowBalance = SelectedLeaveType.LeaveTypeId is
-            LeaveTypeTypeEnum.AnnualLeave or
-            LeaveTypeTypeEnum.SickLeave or
-            LeaveTypeTypeEnum.MarriageLeave or
-            LeaveTypeTypeEnum.MaternityLeave or
-            LeaveTypeTypeEnum.FamilyCareLeave or
-            LeaveTypeTypeEnum.UnpaidLeave;
         });
-
-        // Both loads are started without awaiting and run at the same time; a failure in either is
-        // not observed here.
-        _ = OnInitialLoadAsync();
-        _ = InitializeDataAsync();
     }
     #endregion
 
     #region Method
+    /// <summary>
+    /// The lists are fetched when the page loads.
+    /// </summary>
+    public override Task OnLoadedAsync() => InitializeDataAsync();
+
+    /// <summary>
+    /// The chosen type tells which fields the form shows; its balance and the days are fetched.
+    /// </summary>
+    private async Task OnLeaveTypeSelectedAsync()
+    {
+        var type = SelectedLeaveType.Model;
+        ShowRequestAdvancedSalary = type.IsAllowAdvanceSalary;
+        RequireAttachment = type.IsRequireAttachment;
+        RequireReplacement = type.IsRequireReplacement;
+        // Balance applies only to the types that show it; the rest hide it.
+        ShowBalance = !type.HideBalance;
+        HolidayLeaveDaysCount = type.HolidayLeaveDaysCount.ToString();
+        try
+        {
+            Balance = await LoadData(type.Id);
+            await UpdateLeaveDays();
+        }
+        catch (Exception ex)
+        {
+            ErrorMessage = ex.Message;
+        }
+    }
+
     private async Task InitializeDataAsync(object arg = null)
     {
-        // Lists are assigned as plain properties with no change notification, so a bound view does
-        // not see the new collections unless it reads them again.
-        LeaveTypes = await _service.GetLeaveTypesAsync();
-        ExitEntryVisaDurations = await _service.GetExitEntryVisaDurationsAsync();
-        ExitEntryVisaTypes = await _service.GetExitEntryVisaTypesAsync();
-        Employees = await _service.GetEmployeesForLeaveReplacementAsync(SearchQuery);
+        await Task.WhenAll(LeaveTypes.RefreshCommand.ExecuteAsync(null), ExitEntryVisaDurations.RefreshCommand.ExecuteAsync(null),
+            ExitEntryVisaTypes.RefreshCommand.ExecuteAsync(null), Employees.RefreshCommand.ExecuteAsync(null));
     }
     private async Task OnSearchEmployeeCommand(string text)
     {
-        Employees = await _service.GetEmployeesForLeaveReplacementAsync(text);
+        Employees.SearchString = text;
+        await Employees.RefreshCommand.ExecuteAsync(null);
     }
     public override void Validate()
     {
-        // Passport and visa requests check every annotated property, including the visa type, visa
-        // duration and replacement employee; other types check only type, dates and note.
-        if (SelectedLeaveType?.LeaveTypeId is LeaveTypeTypeEnum.PassportVisa)
+        // Requests with an exit and return visa check every annotated property, including the visa
+        // type, visa duration and replacement employee; others check only type, dates and note.
+        if (HasExitEntryVisa)
         {
             ValidateAllProperties();
         }
@@ -268,44 +259,20 @@ public partial class LeaveViewModel : BaseViewModel
 
     private async Task OnSubmitCommand()
     {
-        // Validation must come first: ToRequestModel casts StartDate and EndDate to non-null
+        // Validation must come first: ToRequestModel reads StartDate and EndDate as non-null
         // values and throws if either is null.
-        Validate();
+        ValidateModel();
         if (!HasErrors)
         {
             LeaveRequestModel requestModel = ToRequestModel();
-            if (Attachment is not null)
-            {
-                // The attachment is uploaded before the request so its id can go into the model;
-                // if the upload returns null, the request is sent with no attachment id.
-                var media = await _service.SendLeaveAttachmentAsync(Attachment);
-                requestModel.AttachmentId = media?.Id;
-            }
-            // Passport and visa leave goes to its own endpoint; all other types go to the general
-            // leave endpoint.
-            if (SelectedLeaveType.LeaveTypeId is LeaveTypeTypeEnum.PassportVisa)
-            {
-                var apiResult = await _service.SendExitEntryVisaRequestAsync(requestModel);
-                await DialogManager.ShowDialogAsync(apiResult.Message,
-                    apiResult.Code is 0 ? AppResources.Success : AppResources.Error);
+            // The attachment goes with the request; without one nothing is attached.
+            var media = await Attachment.ConvertIntoMediaModelAsync();
+            await SendAsync(() => _service.Apply(requestModel, media));
 
-                // A Code of 0 means success; only then is the form cleared, so a failed request
-                // keeps the user's input.
-                if (apiResult.Code is 0)
-                {
-                    await ResetLeaveRequestDataAsync(null);
-                }
-            }
-            else
+            // Only a sent request clears the form, so a failed request keeps the user's input.
+            if (IsSuccess)
             {
-                var apiResult = await _service.SendLeaveRequestAsync(requestModel);
-                await DialogManager.ShowDialogAsync(apiResult.Message,
-                    apiResult.Code is 0 ? AppResources.Success : AppResources.Error);
-
-                if (apiResult.Code is 0)
-                {
-                    await ResetLeaveRequestDataAsync(null);
-                }
+                await ResetLeaveRequestDataAsync(null);
             }
         }
     }
@@ -345,62 +312,41 @@ public partial class LeaveViewModel : BaseViewModel
 
     private LeaveRequestModel ToRequestModel()
     {
-        // DaysCount for passport and visa leave comes from the template strategy for the selected
-        // type; every other type uses the stored DaysCount.
         var requestModel = new LeaveRequestModel()
         {
             LeaveTypeId = SelectedLeaveType.LeaveTypeId,
-            StartDate = (DateTimeOffset)StartDate,
-            EndDate = (DateTimeOffset)EndDate,
+            StartDate = StartDate.Value.DateTime,
+            EndDate = EndDate.Value.DateTime,
             IsRequestAdvancedSalary = IsRequestAdvancedSalary,
-            HasExitEntryVisa = HasExitEntryVisa,
-            Balance = Balance,
-            DaysCount = SelectedLeaveType.LeaveTypeId is LeaveTypeTypeEnum.PassportVisa
-                ? ExitEntryVisaTemplateFactory.Create(SelectedLeaveType).CalculateDays(this)
-                : DaysCount,
-            HolidayLeaveDaysCount = HolidayLeaveDaysCount,
-            AttachmentId = null,
+            ExitAndReturnVisa = HasExitEntryVisa,
             Note = Note,
-            ExitEntryVisaTypeId = ExitEntryVisaTypeWrapper?.ExitEntryVisaTypeId,
-            ExitEntryVisaDurationId = ExitEntryVisaDurationWrapper?.ExitEntryVisaDurationId,
-            AssignEmployeeId = EmployeeWrapper?.EmployeeId ?? 0,
+            ExitEntryVisaType = ExitEntryVisaTypeWrapper?.ExitEntryVisaTypeId ?? default,
+            ExitEntryVisaDuration = ExitEntryVisaDurationWrapper?.ExitEntryVisaDurationId ?? default,
+            ReplacementEmployeeId = EmployeeWrapper?.EmployeeId,
         };
 
         return requestModel;
     }
 
-    private async Task OnInitialLoadAsync()
+    /// <summary>
+    /// The server counts the work days between the dates, both ends included.
+    /// </summary>
+    private async Task UpdateLeaveDays()
     {
-        // Balance is loaded for annual leave at startup, before any leave type is chosen.
-        Balance = await LoadData(LeaveTypeTypeEnum.AnnualLeave, HolidayLeaveDaysCount);
-    }
-
-
-    private void UpdateLeaveDays()
-    {
-        if (StartDate is null || EndDate is null)
+        if (StartDate is null || EndDate is null || SelectedLeaveType is null)
         {
             return;
         }
 
-        // Both dates are known to be non-null here, so the cast of the nullable difference cannot
-        // fail.
-        TimeSpan span = (TimeSpan)(EndDate - StartDate);
-
-        // Counts both ends: 3 June to 5 June gives 2 days plus 1, so 3 days.
-        int day = span.Days + 1;
-        // When the count equals LeaveValidator.FridayNumber or SaturdayNumber, it is replaced by
-        // WorkDaysInWeek minus that count; any other count is kept as it is.
-        DaysCount = day == LeaveValidator.FridayNumber || day == LeaveValidator.SaturdayNumber
-            ? LeaveValidator.WorkDaysInWeek - day
-            : day;
+        var count = await _service.GetDaysCount(new LeaveRequestModel { LeaveTypeId = SelectedLeaveType.LeaveTypeId, StartDate = StartDate.Value.DateTime, EndDate = EndDate.Value.DateTime });
+        DaysCount = count.ActualDaysCount;
     }
     #endregion
 
     #region Official Holidays
-    private async Task<double> LoadData(LeaveTypeTypeEnum leaveTypeTypeId, string holidayLeaveDaysCount)
+    private async Task<double> LoadData(string leaveTypeId)
     {
-        var result = await _service.GetSelectedLeaveBalanceAsync(leaveTypeTypeId, holidayLeaveDaysCount);
+        var result = await _service.GetBalance(leaveTypeId);
         return result.Balance;
     }
 

@@ -1,7 +1,7 @@
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using System.ComponentModel.DataAnnotations;
@@ -15,6 +15,8 @@ public partial class MissingPunchViewModel : BaseViewModel
     DateTimeOffset? _date;
     TimeSpan? _time;
     string _notes;
+    PunchEventWrapper _selectedPunchEvent;
+    PunchEventCollection _punchEventTypes;
     #endregion
 
     #region Properties
@@ -65,6 +67,7 @@ public partial class MissingPunchViewModel : BaseViewModel
     {
         _service = service;
         SubmitCommand = new AsyncRelayCommand(OnSubmitCommand);
+        PunchEventTypes = new PunchEventCollection();
     }
     #endregion
 
@@ -75,27 +78,23 @@ public partial class MissingPunchViewModel : BaseViewModel
     /// </summary>
     private async Task OnSubmitCommand()
     {
-        // Every property must pass, because the casts below and the SelectedPunchEvent read throw
-        // when a value is null.
+        // Every property must pass, because the Value reads below and the SelectedPunchEvent read
+        // throw when a value is null.
         ValidateAllProperties();
 
         if (!HasErrors)
         {
             MissingPunchModel model = new()
             {
-                Date = (DateTimeOffset)Date,
-                Time = (TimeSpan)Time,
-                PunchEventId = SelectedPunchEvent.PunchEventId,
-                Notes = Note,
+                Date = Date.Value.DateTime,
+                Time = Time.Value,
+                InOutMode = SelectedPunchEvent.PunchEventId,
+                Note = Note,
             };
-            var result = await _service.SendMissingPunchRequestAsync(model);
+            await SendAsync(() => _service.RequestMissingPunch(model));
 
-            await DialogManager.ShowDialogAsync(result.Message,
-                title: result.Code is 0 ? AppResources.Success : AppResources.Error);
-
-            // A Code of 0 means success; only then is the form cleared, and any other code keeps
-            // the input.
-            if (result.Code is 0)
+            // Only a sent request clears the form; a failure keeps the input.
+            if (IsSuccess)
             {
                 ResetMissingPunchData();
             }

@@ -10,7 +10,7 @@ using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 
 
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 
@@ -108,6 +108,7 @@ public class PerdiemViewModel : BaseViewModel
     ) : base()
     {
         _service = service;
+        Countries = new CountryCollection(service);
 
         #region Commands
 
@@ -119,35 +120,31 @@ public class PerdiemViewModel : BaseViewModel
                 return;
 
             await StartWorkAsync(
-                message: AppResources.Loading,
+                message: AppResources.FaceCapture_Submitting,
                 action: async () => await Task.Delay(1000)
             );
 
             try
             {
-                // CountryId is sent as Guid.Empty, so SelectedCountry is required by validation
-                // but its value is not part of the request.
                 var addOvertime = new PerdiemModel()
                 {
-                    Id = Guid.Empty,
-                    Date = From,
-                    Date2 = To,
-                    NetworkId = Guid.Empty,
+                    From = From.Value.DateTime,
+                    To = To.Value.DateTime,
                     Note = Note,
-                    CountryId = Guid.Empty
+                    CountryId = SelectedCountry.Id
                 };
 
 
-                await _service.AddPerdiemAsync(addOvertime);
+                await _service.RequestPerdiem(addOvertime);
 
-                await NotifyAsync("Perdiem Request was successfully submitted.");
+                await NotifyAsync(AppResources.OperationSuccess);
 
                 await BackAsync();
             }
             catch (Exception e)
             {
 
-                await NotifyAsync(AppResources.PleaseTryAgainLater);
+                await NotifyAsync(AppResources.GeneralError);
             }
             finally
             {
@@ -155,30 +152,25 @@ public class PerdiemViewModel : BaseViewModel
             }
         });
 
-        // Searches countries by text and replaces the whole Countries collection with the results.
+        // Searches countries by text and refills the Countries collection with the results.
         SearchCountryCommand ??= AsyncCommand<string>(async text =>
         {
             // A null query clears the list without calling the service or starting the busy state.
             if (text is null)
             {
-                // Countries has no change notification in its setter, so a binding sees a new
-                // collection only if it is refreshed by other means.
-                Countries = [];
+                Countries.Clear();
                 return;
             }
 
             await StartWorkAsync(
-                message: AppResources.Loading,
+                message: AppResources.FaceCapture_Submitting,
                 action: async () => await Task.Delay(0)
             );
 
             try
             {
-                var results = await _service.FilterCountriesAsync(
-                    text
-                );
-
-                Countries = new(results);
+                Countries.SearchString = text;
+                await Countries.RefreshCommand.ExecuteAsync(null);
             }
             catch (Exception e)
             {
@@ -199,6 +191,8 @@ public class PerdiemViewModel : BaseViewModel
     #endregion
 
     #region Methods
+
+    public override Task OnLoadedAsync() => Countries.RefreshCommand.ExecuteAsync(null);
 
     private void OnFromSelected()
     {

@@ -1,10 +1,14 @@
 using System.ComponentModel.DataAnnotations;
+using CommunityToolkit.Mvvm.Input;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Resx;
 
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 
 using NorneVex.Models;
 using NorneVex.Models.Collections;
+using NorneVex.Wrappers;
 
 namespace NorneVex.ViewModels;
 
@@ -22,6 +26,8 @@ public class TravelTicketViewModel : BaseViewModel
         this._searchArrivalCommand = new AsyncRelayCommand<string?>(this.SearchArrivalAsync);
         this._submitCommand = new AsyncRelayCommand(this.SubmitAsync);
         _service = service;
+        ArrivalAirports = new AirportCollection(service);
+        DepartureAirports = new AirportCollection(service);
     }
 
     private readonly IAsyncRelayCommand<string?> _searchDepartureCommand;
@@ -31,11 +37,10 @@ public class TravelTicketViewModel : BaseViewModel
     public IAsyncRelayCommand<string?> SearchArrivalCommand => _searchArrivalCommand;
 
     /// <summary>
-    /// Each list starts empty and keeps its instance; searches append to it rather than replacing
-    /// it.
+    /// Each list starts empty and keeps its instance; a search refills it.
     /// </summary>
-    public AirportCollection ArrivalAirports { get; private set; } = [];
-    public AirportCollection DepartureAirports { get; private set; } = [];
+    public AirportCollection ArrivalAirports { get; private set; }
+    public AirportCollection DepartureAirports { get; private set; }
 
     bool _isBusinessTrip;
     bool _includeDependants;
@@ -56,7 +61,7 @@ public class TravelTicketViewModel : BaseViewModel
     public AirportWrapper? DepartureAirport
     {
         get => field;
-        set => Set(ref field, value);
+        set => SetProperty(ref field, value);
     }
 
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required),
@@ -65,7 +70,7 @@ public class TravelTicketViewModel : BaseViewModel
     public AirportWrapper? ArrivaleAirport
     {
         get => field;
-        set => Set(ref field, value);
+        set => SetProperty(ref field, value);
     }
 
 
@@ -74,7 +79,8 @@ public class TravelTicketViewModel : BaseViewModel
          ErrorMessageResourceType = typeof(AppResources))]
     public DateTimeOffset? DepartureDate
     {
-        set => Set(ref _departureDate, value);
+        get => _departureDate;
+        set => SetProperty(ref _departureDate, value);
     }
 
     [Display(Name = nameof(AppResources.Time), ResourceType = typeof(AppResources))]
@@ -82,23 +88,27 @@ public class TravelTicketViewModel : BaseViewModel
     ErrorMessageResourceType = typeof(AppResources))]
     public TimeSpan? DepartureTime
     {
-        set => Set(ref _departureTime, value);
+        get => _departureTime;
+        set => SetProperty(ref _departureTime, value);
     }
     [Display(Name = nameof(AppResources.ReturnDate), ResourceType = typeof(AppResources))]
     public DateTimeOffset? ReturnDate
     {
-        set => Set(ref _returnDate, value);
+        get => _returnDate;
+        set => SetProperty(ref _returnDate, value);
     }
 
     [Display(Name = nameof(AppResources.ReturnTime), ResourceType = typeof(AppResources))]
     public TimeSpan? ReturnTime
     {
-        set => Set(ref _returnTime, value);
+        get => _returnTime;
+        set => SetProperty(ref _returnTime, value);
     }
 
     public bool IsRoundTrip
     {
-        set => Set(ref _isRoundTrip, value);
+        get => _isRoundTrip;
+        set => SetProperty(ref _isRoundTrip, value);
     }
 
     /// <summary>
@@ -109,7 +119,8 @@ public class TravelTicketViewModel : BaseViewModel
        ErrorMessageResourceType = typeof(AppResources))]
     public bool IncludeDependants
     {
-        set => Set(ref _includeDependants, value);
+        get => _includeDependants;
+        set => SetProperty(ref _includeDependants, value);
     }
 
     private string? _note;
@@ -120,14 +131,16 @@ public class TravelTicketViewModel : BaseViewModel
 
     public string? Note
     {
-        set => Set(ref _note, value);
+        get => _note;
+        set => SetProperty(ref _note, value);
     }
 
 
 
     public bool IsBusinessTrip
     {
-        set => Set(ref _isBusinessTrip, value);
+        get => _isBusinessTrip;
+        set => SetProperty(ref _isBusinessTrip, value);
     }
 
     private readonly IAsyncRelayCommand _submitCommand;
@@ -139,50 +152,37 @@ public class TravelTicketViewModel : BaseViewModel
 
     public DependantCollection? Dependants
     {
-        set => Set(ref _dependants, value);
+        get => _dependants;
+        set => SetProperty(ref _dependants, value);
     }
 
 
 
-    private async Task SearchDepartureAsync(string? text)
+    public override async Task OnLoadedAsync()
     {
-        // The lookup query is the culture letter, a dot, then the typed text; Arabic culture gives
-        // "A.text", otherwise "E.text". The arrival search builds the same shape with the dot
-        // inside the prefix.
-        var prefix = EnvironmentExtensions.IsArabicCulture() ? "A" : "E";
-        var query = new SearchModel
-        {
-            Query = $"{prefix}.{text}",
-            Category = EssRecordCategory.Airport,
-            Relation = EssRelation.AirportLov,
-            Skip = 0,
-            Take = 10
-        };
-
-        var result = await _service.GetChildListAsync(query);
-        // Results are appended, not substituted, so each new search adds its matches after those
-        // of earlier searches.
-        DepartureAirports?.AppendRange(result.Items);
+        Dependants = new DependantCollection();
+        foreach (var dependant in await _service.GetDependants())
+            Dependants.Add(dependant);
     }
 
+    private Task SearchDepartureAsync(string? text) => SearchAsync(DepartureAirports, text);
 
-    private async Task SearchArrivalAsync(string? text)
+    private Task SearchArrivalAsync(string? text) => SearchAsync(ArrivalAirports, text);
+
+    /// <summary>
+    /// The airports whose name or code holds the typed text replace the list's earlier matches.
+    /// </summary>
+    private static Task SearchAsync(AirportCollection airports, string? text)
     {
-        var prefix = EnvironmentExtensions.IsArabicCulture() ? "A." : "E.";
-        var query = new SearchModel
-        {
-            Query = $"{prefix}{text}",
-            Category = EssRecordCategory.Airport,
-            Relation = EssRelation.AirportToLov,
-            Skip = 0,
-            Take = 10
-        };
-        var result = await _service.GetChildListAsync(query);
-        ArrivalAirports?.AppendRange(result.Items);
+        airports.SearchString = text;
+        return airports.RefreshCommand.ExecuteAsync(null);
     }
 
     private async Task SubmitAsync(CancellationToken ct)
     {
+        if (!await ValidateAsync())
+            return;
+
         // Only the calendar date of the picked value is kept, and the picked time is added to it;
         // for example, a date of the 5th plus a time of 14:30 gives 14:30 on the 5th. Both values
         // must be set, or the null-forgiving Value access throws.
@@ -196,20 +196,20 @@ public class TravelTicketViewModel : BaseViewModel
 
         var model = new TravelTicketModel
         {
-            DepartureAirport = DepartureAirport,
-            ArrivaleAirport = ArrivaleAirport,
+            DepartureId = DepartureAirport!.Model.Id,
+            ArrivalId = ArrivaleAirport!.Model.Id,
             DepartureDate = departureDateTime,
-            ReturnDate = returnDateTime,
+            DepartureTime = _departureTime,
+            ReturnDate = _isRoundTrip ? returnDateTime : null,
+            ReturnTime = _returnTime,
+            IsRoundTrip = _isRoundTrip,
             IsBusinessTrip = _isBusinessTrip,
-            Notes = _note,
+            Note = _note,
             IncludeDependants = _includeDependants,
-            Dependants = _dependants?.Where(x => x.IsSelected == true).ToList()
+            SelectedDependants = _dependants?.Where(x => x.IsChecked).Select(x => x.Id).ToArray()
         };
 
-        var result = await _service.SubmitAsync(model);
-        // Navigation and the success popup follow the awaited submit, so an exception from the
-        // service skips both.
-        await this.NavigationService.PopAsync(DataContext!.RootView);
-        Popup.Success(AppResources.Success_SubmittedSuccessfully);
+        // The outcome is shown; a sent request closes the form.
+        await SendAsync(() => _service.RequestTravelTicket(model));
     }
 }

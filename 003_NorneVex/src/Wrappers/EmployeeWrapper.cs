@@ -9,5 +9,9 @@ namespace NorneVex.Wrappers;
 /// </summary>
 public class EmployeeWrapper(EmployeeModel model) : WrapperBase<EmployeeModel>(model)
 {
+    public string EmployeeId => Model.Id;
+
+    public string Name => Model.Name.Text();
+
     public ImageSource Avatar { set => SetProperty(value); }
 }

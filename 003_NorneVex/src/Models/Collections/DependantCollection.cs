@@ -1,15 +1,12 @@
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.AdminPanel;
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Services;
-using NorneVex.Services.IServices;
 
 namespace NorneVex.Models.Collections;
 
 /// <summary>
-/// Collection of DependantModel items; all behaviour comes from BaseCollection.
+/// Collection of DependantModel items, all in one page; all behaviour comes from BaseCollection.
 /// </summary>
-public class DependantCollection : BaseCollection<DependantModel>
+public class DependantCollection : BaseCollection<DependantModel, DependantModel>
 {
     private Lornetia.MobileApp.Core.Interrfaces.IEssService _service;
 

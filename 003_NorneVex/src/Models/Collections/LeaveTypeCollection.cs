@@ -1,41 +1,39 @@
-using NorneVex.Domain;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
-using Newtonsoft.Json;
 
 namespace NorneVex.Models.Collections;
 
 /// <summary>
-/// Fills itself from secure storage as soon as it is constructed; offline, it stays empty.
+/// Fills itself from the server when refreshed; the leave types come in one page.
 /// </summary>
-public class LeaveTypeCollection : BaseCollection<LeaveTypeWrapper>
+public class LeaveTypeCollection : BaseCollection<LeaveTypeWrapper, LeaveTypeModel>
 {
-    public LeaveTypeCollection()
+    private readonly ILeaveService _service;
+
+    public LeaveTypeCollection(ILeaveService service)
     {
-        _ = InitializeAsync();
+        _service = service;
+        RefreshCommand = new AsyncRelayCommand(InitializeAsync);
     }
 
     private async Task InitializeAsync()
     {
-        if (CommandState.InternetConnection)
-        {
-            var firstPage = await _loadMoreItems();
-            foreach (var item in firstPage)
-                Add(item);
-        }
+        var firstPage = await _loadMoreItems();
+        Clear();
+        foreach (var item in firstPage)
+            Add(item);
     }
 
     /// <summary>
     /// Returns the current list of leave types
     /// </summary>
     /// <returns>Returns a list of leave types</returns>
-    protected override async Task<IEnumerable<LeaveTypeWrapper>> _loadMoreItems()
+    protected async Task<IEnumerable<LeaveTypeWrapper>> _loadMoreItems()
     {
-        var types = await SecureStorage.Default.GetAsync(nameof(LeaveTypeWrapper));
-        // A missing storage entry yields an empty list rather than null.
-        var current = types == null
-            ? Enumerable.Empty<LeaveTypeWrapper>()
-            : JsonConvert.DeserializeObject<IEnumerable<LeaveTypeWrapper>>(types);
-
-        return current!;
+        var types = await _service.GetLeaveTypes();
+        // A missing answer yields an empty list rather than null.
+        return types?.Select(x => new LeaveTypeWrapper(x)) ?? [];
     }
 }

@@ -1,0 +1,14 @@
+using Lornetia.MobileApp.Shared.Models;
+
+namespace NorneVex.Wrappers;
+
+public class BenefitWrapper : WrapperBase<BenefitModel>
+{
+    public BenefitWrapper(BenefitModel model) : base(model)
+    {
+    }
+
+    public string Id => Model.Id;
+
+    public string Name => Model.Name.Text();
+}

@@ -1,0 +1,14 @@
+using Lornetia.MobileApp.Shared.Models;
+
+namespace NorneVex.Wrappers;
+
+public class WorkshiftTypeWrapper : WrapperBase<WorkShiftTypeModel>
+{
+    public WorkshiftTypeWrapper(WorkShiftTypeModel model) : base(model)
+    {
+    }
+
+    public string Id => Model.Id;
+
+    public string Name => Model.Name.Text();
+}
