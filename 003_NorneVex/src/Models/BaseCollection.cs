@@ -185,4 +185,13 @@ public abstract class BaseCollection<TModel, TItem> : BaseCollection<TModel>
     }
 
     protected override Task LoadMoreAsync() => LoadMoreItemsCommand.ExecuteAsync(null);
+
+    /// <summary>
+    /// A whole list the server gives at once, as its only page.
+    /// </summary>
+    protected static SearchResultModel<TItem[]> OnePage(IEnumerable<TItem> items)
+    {
+        var all = items?.ToArray();
+        return all is null ? null : new() { PageNumber = 1, PageSize = all.Length, TotalResultsCount = all.Length, Results = all };
+    }
 }
