@@ -151,6 +151,11 @@ public partial class App : Application
                 services.AddTransient<RequestDetailsPage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE_REQUESTS, typeof(EmployeeRequestsPage));
                 NavigationRoute.Register(PageUrls.REQUEST_DETAILS, typeof(RequestDetailsPage));
+                services.AddTransient<PayslipDetailsViewModel>();
+                services.AddTransient<EmployeePayslipsPage>();
+                services.AddTransient<PayslipDetailsPage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE_PAYSLIPS, typeof(EmployeePayslipsPage));
+                NavigationRoute.Register(PageUrls.PAYSLIP_DETAILS, typeof(PayslipDetailsPage));
             }).Build();
 
         await Host!.StartAsync();

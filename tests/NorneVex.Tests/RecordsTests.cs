@@ -1,6 +1,7 @@
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
+using NorneVex.ViewModels;
 using Stubs.Server;
 using Xunit;
 using static NorneVex.Tests.ServerSession;
@@ -43,5 +44,35 @@ public class RecordsTests
         Assert.Equal(1u, (await requests.LoadMoreItemsAsync(20)).Count);
         Assert.False(requests.HasMoreItems);
         Assert.Equal(0u, (await requests.LoadMoreItemsAsync(20)).Count);
+    }
+
+    [Fact]
+    public async Task My_payslips_list_newest_first_and_open_with_their_totals()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+
+        var payslips = new PayslipCollection(omar.Employees, null);
+        await payslips.RefreshCommand.ExecuteAsync(null);
+        Assert.Equal(["November 2026", "October 2026"], payslips.Select(p => p.PayslipDescription));
+
+        var details = new PayslipDetailsViewModel { NavigationData = payslips[0] };
+        await details.OnLoadedAsync();
+        Assert.Equal(9850m, details.Payslip.Model.NetPay);
+        Assert.Equal(2, details.SalaryItems.Count());
+    }
+
+    [Theory]
+    [InlineData("october", false)]
+    [InlineData("march", true)]
+    public async Task A_payslip_search_keeps_the_matching_months_and_no_match_shows_the_empty_state(string search, bool empty)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var payslips = new PayslipCollection((await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees, null) { SearchString = search };
+
+        await payslips.RefreshCommand.ExecuteAsync(null);
+
+        Assert.Equal(empty ? 0 : 1, payslips.Count);
+        Assert.Equal(empty, payslips.HasNoItem);
     }
 }

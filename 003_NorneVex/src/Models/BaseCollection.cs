@@ -126,6 +126,16 @@ public abstract partial class BaseCollection<TModel> : ObservableCollection<TMod
     }
 
     /// <summary>
+    /// The command a list hands its items: it opens the item's details page with the item.
+    /// </summary>
+    public static ICommand OpenDetails(INavigationService navigation, string route) => new RelayCommand<object>(item => navigation.NavigateTo(route, item));
+
+    /// <summary>
+    /// Loads the first page each time the page showing the list is loaded.
+    /// </summary>
+    public void RefreshWhenLoaded(FrameworkElement page) => page.Loaded += (_, _) => RefreshCommand.Execute(null);
+
+    /// <summary>
     /// The server gave no answer for this user's session: the list stays empty.
     /// </summary>
     protected virtual Task OnRelogin() => Task.CompletedTask;

@@ -1,8 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -11,12 +12,15 @@ namespace NorneVex.Models;
 /// Paged payslip list ordered by pay month, newest first. Pages are appended, and the search is
 /// applied again on the client to each page.
 /// </summary>
-public class PayslipCollection : BaseCollection<PayslipWrapper>
+public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
 {
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public PayslipCollection(ICommand detailsCommand)
+    private readonly IEmployeeService _service;
+
+    public PayslipCollection(IEmployeeService service, ICommand detailsCommand)
     {
+        _service = service;
         // The details command is passed in and then handed to each wrapper. Refresh and load-more
         // both read their paging from Result.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -33,32 +37,28 @@ public class PayslipCollection : BaseCollection<PayslipWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to the first page. TotalPages = 1 keeps load-more off (0 + 1 < 1)
-            // until the reply sets the real count.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
+            // waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-checks CanExecute against the reset paging.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared because FetchData only appends. Without this, every refresh would
             // duplicate payslips.
             Items.Clear();
             OnCollectionChanged();
 
-            PayslipListPaginationParameters payslipPaginationParameters = new()
+            SearchModel payslipPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(PayslipParametersOrderBy.PayMonth),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(payslipPaginationParameters);
 
@@ -70,11 +70,11 @@ public class PayslipCollection : BaseCollection<PayslipWrapper>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(PayslipListPaginationParameters payslipPaginationParameters)
+    private async Task FetchData(SearchModel payslipPaginationParameters)
     {
         // A null reply starts relogin as a lost session. Null Data marks the list empty and keeps
         // the previous Result.
-        var paginatedResult = await PayslipService.GetListAsync(payslipPaginationParameters);
+        var paginatedResult = await _service.SearchPayslips(payslipPaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -83,7 +83,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +93,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper>
         // The server's paging replaces the local values only after the reply passes both checks.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new PayslipWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new PayslipWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,24 +131,21 @@ public class PayslipCollection : BaseCollection<PayslipWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // The next page loads only while PageIndex + 1 < TotalPages and nothing is loading. For
-        // example, PageIndex 2 with TotalPages 3 stops.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
+        // prevents parallel page requests.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // PageIndex is advanced first so that the request targets the following page.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            PayslipListPaginationParameters payslipPaginationParameters = new()
+            SearchModel payslipPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(PayslipParametersOrderBy.PayMonth),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(payslipPaginationParameters);
 

@@ -1,4 +1,3 @@
-using Lornetia.MobileApp.Shared.Helpers;
 using NorneVex.Wrappers;
 
 namespace NorneVex.ViewModels
@@ -8,10 +7,30 @@ namespace NorneVex.ViewModels
 		#region Properties
 
 		/// <summary>
-		/// Set by the caller before display; the page only reads it.
+		/// Set from the payslip the list opened; the page only reads it.
 		/// </summary>
-		public PayslipWrapper Payslip { set => SetProperty(value); }
+		public PayslipWrapper Payslip
+		{
+			get => field;
+			set
+			{
+				field = value;
+				// every figure below is read from the payslip
+				OnPropertyChanged(string.Empty);
+			}
+		}
+
+		public IEnumerable<PayslipItemWrapper> SalaryItems => Payslip?.Items;
+		public string TotalAllowances => Payslip?.Model.TotalAdditions.ToString("N2");
+		public string TotalDeductions => Payslip?.Model.TotalDeductions.ToString("N2");
+		public string TakeHomePay => Payslip?.Model.NetPay.ToString("N2");
 
 		#endregion
+
+		public override Task OnLoadedAsync()
+		{
+			Payslip = NavigationData as PayslipWrapper;
+			return Task.CompletedTask;
+		}
 	}
 }

@@ -13,8 +13,8 @@ public sealed partial class EmployeeRequestsPage : BasePage
 
     public EmployeeRequestsPage(IEmployeeService service, INavigationService navigation)
     {
-        Requests = new EmployeeRequestCollection(service, new RelayCommand<object>(item => navigation.NavigateTo(PageUrls.REQUEST_DETAILS, item)));
+        Requests = new EmployeeRequestCollection(service, EmployeeRequestCollection.OpenDetails(navigation, PageUrls.REQUEST_DETAILS));
         this.InitializeComponent();
-        Loaded += (_, _) => Requests.RefreshCommand.Execute(null);
+        Requests.RefreshWhenLoaded(this);
     }
 }

@@ -12,9 +12,11 @@ namespace NorneVex.Views
 		{
 			get;
 		}
-		public PayslipDetailsPage()
+		public PayslipDetailsPage(global::NorneVex.ViewModels.PayslipDetailsViewModel viewModel)
 		{
+			ViewModel = viewModel;
 			this.InitializeComponent();
+			ViewModels.Add(ViewModel);
 		}
 	}
 }

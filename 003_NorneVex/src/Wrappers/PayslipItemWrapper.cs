@@ -7,5 +7,9 @@ namespace NorneVex.Wrappers;
 /// </summary>
 public class PayslipItemWrapper : WrapperBase<PayslipItemModel>
 {
-    public bool IsLastItem { set => SetProperty(value); }
+    public PayslipItemWrapper(PayslipItemModel model) : base(model)
+    {
+    }
+
+    public bool IsLastItem { get; set; }
 }
