@@ -1,42 +1,19 @@
 using System.Diagnostics;
-using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Core.Services.Common;
 using Lornetia.MobileApp.Shared;
-using Lornetia.MobileApp.Shared.AdminPanel;
-using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Animations;
-using NorneVex.Controls;
-using NorneVex.Dialogs;
-using NorneVex.Extensions;
-using NorneVex.Helpers;
-using NorneVex.Interfaces;
 using NorneVex.Models;
-using NorneVex.Services;
-using NorneVex.Services.IServices;
-using NorneVex.ViewModels;
-using NorneVex.ViewModels.Account;
-using NorneVex.Views.Accounts;
-using NorneVex.Views.NewAttendances;
 using Microsoft.Extensions.Logging;
-using Microsoft.UI.Composition;
-using Microsoft.UI.Text;
-using Microsoft.UI.Xaml.Media.Animation;
-using Microsoft.UI.Xaml.Media.Imaging;
-using Newtonsoft.Json;
 using Plugin.Firebase.CloudMessaging;
 using Plugin.Firebase.CloudMessaging.EventArgs;
+using Stubs.Devices;
 
 namespace NorneVex.Activations;
 /// <summary>
-/// Push notifications (Firebase), device settings and the storage/location access prompts; not yet
-/// in the build: the push package is not served and the location and device services have no
-/// desktop implementation. The constructor is to call SetDeviceInformation() and RegisterFirebase(),
-/// and Activate() CheckAccessAsync().
+/// Push notifications (Firebase, a stand-in in stubs/Push) and the notification sound settings; the
+/// constructor calls SetDeviceInformation() and RegisterFirebase().
 /// </summary>
 public partial class ActivationHandler
 {
-    private readonly ILocationService _locationService;
-    private readonly IDeviceService _deviceService;
-
     private async Task RegisterFirebase()
     {
         _logger.LogInformation($"ActivationHandler: Starting firbase registration.");
@@ -74,7 +51,7 @@ public partial class ActivationHandler
         Debug.WriteLine($"FCM Notification Received with Data: {e.Notification.Data}");
         Vibration.Default.Vibrate(TimeSpan.FromMilliseconds(100));
 
-        var settings = await _locationService.GetSettings();
+        var settings = await _storageService.GetUserSettings();
 
         // With no settings there is vibration only, no sound.
         if (settings is null)
@@ -117,92 +94,21 @@ public partial class ActivationHandler
 
         Debug.WriteLine($"FCM Notification Opened");
 
-        var isValidToken = _token.IsValidToken();
+        var isValidToken = _token.IsValid;
 
         if (isValidToken)
         {
-            await _navServcie.NavigateRouteAsync(this, AppRoutes.Home);
+            await _navServcie.NavigateTo(PageUrls.HOME);
         }
         else
         {
-            await _navServcie.NavigateRouteAsync(this, AppRoutes.Login);
-            // The route is shown first, then the view receives the LoginDto. The null-forgiving
-            // operator does not stop GetUserIdentifier from returning null.
-            await _navServcie.NavigateViewAsync<LoginPage>(this, data: new LoginDto
+            // The login page opens with the last signed-in user's email filled in.
+            await _navServcie.NavigateTo(PageUrls.LOGIN, new LoginModel
             {
-                UserName = _token.GetUserIdentifier()!
+                Email = Settings.LastestLoginUser
             });
         }
 
-    }
-
-    private async Task CheckAccessAsync()
-    {
-        var alertService = _services.GetService<IAlertService>();
-
-        // Prompts appear only when an IAlertService is registered and the core window has not been
-        // activated yet.
-        if (alertService is not null && !Uno.WinUI.Helpers.WindowHelpers.IsCoreWindowActivated)
-        {
-            // Each denial shows its own alert with request, settings and skip buttons. Storage and
-            // location are checked independently, so both alerts can appear.
-            if (await _storageService.StorageCheckAndRequestPermissionAsync() is false)
-            {
-                alertService.Show(new AlertType
-                {
-                    Message = _storageService.Description,
-                    Header = "ML_Services_AccessModal_StorageOptions_Header".GetLocalized(),
-                    Title = "",
-                    Orientation = Orientation.Vertical,
-                    Icon = FluentIcons.AppIconInformation24Regular,
-                    Spin = true,
-                    Buttons = [
-                        new AlertButton { Icon = FluentIcons.ArrowRight20Regular  , Content = "ML_Services_AccessModal_StorageOptions_Request".GetLocalized() , Appearance = ControlAppearance.Primary , Command = new AsyncRelayCommand(() => _storageService.RequestStorageReadAndWritePermissionAsync()) , Style = UIHelper.Resource<Style>("TextBlockPrimaryButton") },
-                        new AlertButton { Icon = FluentIcons.Settings20Regular , Content = "ML_Services_AccessModal_StorageOptions_Settings".GetLocalized() , Appearance = ControlAppearance.Primary , Command = new AsyncRelayCommand(() => _storageService.OpenDeviceSettingsAsync()) },
-                        new AlertButton { Content = "ML_Services_AccessModal_StorageOptions_SKIP".GetLocalized() , Command = new AsyncRelayCommand(() => Task.CompletedTask) }
-                    ]
-                });
-            }
-
-            if (await _locationService.LocationCheckAndRequestPermissionAsync() is false)
-            {
-                alertService.Show(new AlertType
-                {
-                    Message = _locationService.Description,
-                    Header = "ML_Services_AccessModal_GpsOptions_Header".GetLocalized(),
-                    Title = "",
-                    Orientation = Orientation.Vertical,
-                    Icon = FluentIcons.AppIconInformation24Regular,
-                    Spin = true,
-                    Buttons = [
-                        new AlertButton { Icon = FluentIcons.ArrowRight20Regular  , Content = "ML_Services_AccessModal_GpsOptions_RequestAccess".GetLocalized() , Appearance = ControlAppearance.Primary , Command = new AsyncRelayCommand(() => _locationService.RequestPermissionsAsync()) , Style = UIHelper.Resource<Style>("TextBlockPrimaryButton") },
-                        new AlertButton { Icon = FluentIcons.Settings20Regular , Content = "ML_Services_AccessModal_GpsOptions_Settings".GetLocalized() , Appearance = ControlAppearance.Primary , Command = new AsyncRelayCommand(() =>  _locationService.OpenDeviceSettingsAsync()) },
-                        new AlertButton { Content = "ML_Services_AccessModal_GpsOptions_SKIP".GetLocalized() , Command = new AsyncRelayCommand(() => Task.CompletedTask) }
-                    ]
-                });
-            }
-        }
-    }
-
-    /// <summary>
-    /// Returns false without showing anything while on the splash, alert or login route, or when
-    /// there is no route. Otherwise it shows the access modal and returns true.
-    /// </summary>
-    private async Task<bool> PermissionChanged(AppPermission? alert = null, bool isLocationChanged = false)
-    {
-        var routeData = Shell.Current.GetNavigation();
-
-        // A missing navigation entry or route counts as the empty route.
-        string? host = routeData?.Route ?? string.Empty;
-
-        if (host is "SplashPage" || host is "AlertController" || host is "LoginPage" || host is "")
-        {
-            return false;
-        }
-
-        await _navServcie.ShowAccessModal(alert, isLocationChanged);
-
-        return true;
     }
 
     /// <summary>
@@ -214,7 +120,7 @@ public partial class ActivationHandler
         _logger.LogInformation($"ActivationHandler: Starting setting device information");
         Task.Run(async () =>
         {
-            var settingsResult = await _deviceService.GetSettings();
+            var settingsResult = await _storageService.GetUserSettings();
 
             if (settingsResult != null)
             {

@@ -5,8 +5,9 @@ using Microsoft.Extensions.Logging;
 
 namespace NorneVex.Activations;
 /// <summary>
-/// On activation it shows the splash page in the window. Push notification handling, device
-/// settings and the access prompts are in ActivationHandler.Push.cs, not yet in the build.
+/// Sets up push notification handling and the notification sound settings when constructed
+/// (ActivationHandler.Push.cs); on activation it shows the splash page in the window. The access
+/// prompts (ActivationHandler.Access.cs) are not in the build.
 /// </summary>
 public partial class ActivationHandler : IActivationHandler
 {
@@ -29,6 +30,10 @@ public partial class ActivationHandler : IActivationHandler
         // GetRequiredService throws.
         _mainWindow = services.GetRequiredService<Window>();
         _navServcie = services.GetRequiredService<INavigationService>();
+        // Neither call is awaited, so the constructor returns before either finishes.
+        // RegisterFirebase catches its own exceptions.
+        SetDeviceInformation();
+        RegisterFirebase();
     }
 
     public async Task Activate()

@@ -12,4 +12,11 @@ public class UserSettings
     public bool IsDarkMode { get; set; }
 
     public bool ReadErrorLog { get; set; }
+
+    public NotificationTypeEnum NotificationType { get; set; }
+
+    /// <summary>
+    /// The sound a Custom notification plays; null when none was chosen.
+    /// </summary>
+    public string? NotificationCustomSound { get; set; }
 }
