@@ -113,6 +113,8 @@ using CommunityToolkit.Mvvm.Messaging;
         {
         }
 
+        public void NotifyPropertyChanged([CallerMemberName] string propertyName = "") => OnPropertyChanged(propertyName);
+
         /// <summary>
         /// The data the page showing this view model was navigated to with.
         /// </summary>

@@ -1,26 +1,16 @@
-using NorneVex.Models;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
-using NorneVex.Services;
 
 namespace NorneVex.Areas.DynamicRequests.Collections;
 
 /// <summary>
-/// Lists the dynamic request departments from the cache and loads them all at once.
+/// Lists the companies a dynamic request can name, page by page from the server.
 /// </summary>
-public class CompanyDynamicRequestCollection : BaseCollection<DepartmentWrapper>
+public class CompanyDynamicRequestCollection : LookupCollection<DepartmentWrapper, DepartmentModel>
 {
-    public CompanyDynamicRequestCollection()   
+    public CompanyDynamicRequestCollection(IDynamicRequestService service) : base(service.SearchCompanies, m => new DepartmentWrapper(m))
     {
-        _ = AppCachingService.GetDynamicRequestDepartment()
-            .ContinueWith(async s =>
-            {
-                // Awaits the finished fetch task on the main thread so the items are added there.
-                var source = await MainThread.InvokeOnMainThreadAsync(s.Result);
-
-                AddItems(source!);
-
-                // The whole list arrives in one call, so paging stops.
-                HasMoreItems = false;
-            });
+        _ = SearchAsync(string.Empty);
     }
 }

@@ -1,29 +1,16 @@
-using NorneVex.Models;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
-using NorneVex.Services;
-using System.Collections.Generic;
-using Lornetia.MobileApp.Shared;
 
 namespace NorneVex.Areas.DynamicRequests.Collections;
 
 /// <summary>
-/// Lists only the children of the first cached department.
+/// Lists the departments a dynamic request can name, page by page from the server.
 /// </summary>
-public class DepartmentDynamicRequestCollection : BaseCollection<DepartmentWrapper>    
+public class DepartmentDynamicRequestCollection : LookupCollection<DepartmentWrapper, DepartmentModel>
 {
-    public DepartmentDynamicRequestCollection()
+    public DepartmentDynamicRequestCollection(IDynamicRequestService service) : base(service.SearchDepartments, m => new DepartmentWrapper(m))
     {
-        _ = AppCachingService.GetDynamicRequestDepartment()
-            .ContinueWith(async s =>
-            {
-                // Childrens must be a List<DepartmentModel>; any other type, or no departments,
-                // gives null here.
-                var source = (await MainThread.InvokeOnMainThreadAsync(s.Result))?.FirstOrDefault()?.Childrens as List<DepartmentModel>;
-
-                AddItems(source!);
-
-                // Everything is loaded in one fetch, so no further pages are requested.
-                HasMoreItems = false;
-            });
+        _ = SearchAsync(string.Empty);
     }
 }

@@ -1,38 +1,17 @@
-using NorneVex.Models;
-using NorneVex.Services;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Areas.DynamicRequests.Collections;
 
 /// <summary>
-/// Loads all members at once; an error or an empty result stops before any items are added.
+/// Lists the employees a dynamic request can name, page by page from the server; an error stops
+/// the loading and shows its message.
 /// </summary>
-public class EmployeeDynamicRequestCollection : BaseCollection<EmployeeWrapper>
+public class EmployeeDynamicRequestCollection : LookupCollection<EmployeeWrapper, EmployeeModel>
 {
-    public EmployeeDynamicRequestCollection()
+    public EmployeeDynamicRequestCollection(IDynamicRequestService service) : base(service.SearchEmployees, m => new EmployeeWrapper(m))
     {
-        _ = MicrosoftInfoService.GetMembers()
-            .ContinueWith(async s =>
-            {
-                var source = await MainThread.InvokeOnMainThreadAsync(s.Result);
-
-                // An error is checked first, so a failed result is never treated as empty.
-                if (source?.Error is not null)
-                {
-                     Error = source.Error;
-                    return;
-                }
-
-                // HasMoreItems stays unchanged on the error and empty paths.
-                if(source!.IsEmpty)
-                {
-                    IsEmpty = true;
-                    return;
-                }
-
-                AddItems(source!);
-
-                HasMoreItems = false;
-            });
+        _ = SearchAsync(string.Empty);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using NorneVex.Areas.DynamicRequests.ViewModels.Fields;
-using NorneVex.Components.Collections;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Areas.DynamicRequests.Collections;

@@ -29,4 +29,23 @@ public class DynamicFieldTemplateSelector : DataTemplateSelector
     public DataTemplate SelectDepartmentTemplate { get; set; } = null!;
     public DataTemplate SelectEmployeeTemplate { get; set; } = null!;
     public DataTemplate SelectCompanyTemplate { get; set; } = null!;
+
+    protected override DataTemplate SelectTemplateCore(object item) => item switch
+    {
+        ShortAnswerViewModel => ShortAnswerTemplate,
+        DateViewModel => DateTemplate,
+        OptionDropdownViewModel => OptionDropdownTemplate,
+        OptionCheckboxViewModel => OptionCheckboxTemplate,
+        ParagraphAreaViewModel => ParagraphAreaTemplate,
+        TimeViewModel => TimeTemplate,
+        DurationViewModel => DurationTemplate,
+        FileInputViewModel => FileTemplate,
+        OptionRadioViewModel => OptionRadioTemplate,
+        SelectDepartmentViewModel => SelectDepartmentTemplate,
+        SelectEmployeeViewModel => SelectEmployeeTemplate,
+        SelectCompanyViewModel => SelectCompanyTemplate,
+        _ => base.SelectTemplateCore(item),
+    };
+
+    protected override DataTemplate SelectTemplateCore(object item, DependencyObject container) => SelectTemplateCore(item);
 }

@@ -1,26 +1,20 @@
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Common;
-using Lornetia.MobileApp.Shared.Extensions;
 using Lornetia.MobileApp.Shared.Models;
-using Microsoft.UI.Xaml;
+using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Areas.DynamicRequests.Collections;
-using NorneVex.Areas.DynamicRequests.Constants;
 using NorneVex.Areas.DynamicRequests.Models;
 using NorneVex.Areas.DynamicRequests.ViewModels.Fields;
-using NorneVex.Common;
 using NorneVex.Controls;
-using NorneVex.Managers;
-using NorneVex.Services;
+using NorneVex.Helpers.Commands;
 using NorneVex.ViewModels;
-using NorneVex.ViewModels.Extensions;
-using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Windows.Storage;
 
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels;
@@ -75,23 +69,12 @@ public class DynamicRequestViewModel : BaseViewModel
             }
 
             // This runs even when the reference did not change, so assigning the same request type
-            // again rebuilds the fields and adds another shortcut.
-            Title = _requestType.Title;
-            // The icon lookup starts here so it can run while the fields are built; its result is
-            // only awaited inside the shortcut task.
-            var iconNameTask = FontAwsome.Instance.GetIconAsync(_requestType.Icon);
+            // again rebuilds the fields.
+            Title = _requestType?.Title?.English;
 
             if (_requestType?.Fields is not null)
             {
                 SetFields();
-
-                // The shortcut is added on a background task that nobody awaits, so an icon lookup
-                // failure never reaches this setter.
-                Task.Factory.StartNew(async () =>
-                {
-                    var iconName = await iconNameTask;
-                    Settings.Instance.Get().Shortcuts.Add(new ShortcutItem() { Icon = iconName, Name = _requestType.Title });
-                }).Unwrap();
             }
         }
     }
@@ -143,6 +126,17 @@ public class DynamicRequestViewModel : BaseViewModel
         SubmitCommand = new AsyncRelayCommand(SubmitAsync);
     }
 
+    /// <summary>
+    /// Loads the form whose id the page was navigated to with.
+    /// </summary>
+    public override async Task OnLoadedAsync()
+    {
+        if (NavigationData is string id)
+            await ProcessAndDoSafeAsync(async () => RequestType = await _service.GetRequestTypeById(id));
+        if (ErrorMessage is not null)
+            await NavigationService.ShowAlert(AppResources.OperationFailed, ErrorMessage, AlertType.Danger);
+    }
+
     // Private methods
     private void SetFields()
     {
@@ -152,144 +146,65 @@ public class DynamicRequestViewModel : BaseViewModel
         if (_requestType?.Fields is not null)
         {
             Fields = [];
-            for (int i = 0; i < _requestType.Fields.Length; i++)
+            for (int i = 0; i < _requestType.Fields.Count; i++)
             {
                 var field = _requestType.Fields[i];
 
                 field.Order = i;
-                // Fields without a dynamic type are skipped, yet they still take up an index, so
+                var options = new ObservableCollection<SelectOption>(field.Options?.OrderBy(o => o.Order).Select(o => new SelectOption(o.Id, o.Name?.English, o.Id)) ?? []);
+                DynamicFieldBaseViewModel element;
+                // A type the app has no view for is skipped, yet it still takes up an index, so
                 // the Order values can have gaps.
-                if (field.FieldDynamicType is null) continue;
-
-                var fieldData = field.Data.TryGetObject<object>();
-                DynamicFieldBaseViewModel element = default;
-                // The null fallback to ShortAnswer never fires, because null types were skipped
-                // above; an unlisted type leaves element null.
-                switch (field.FieldDynamicType?.Type ?? DynamicRequestFieldType.ShortAnswer)
+                switch (field.Type)
                 {
                     case DynamicRequestFieldType.ShortAnswer:
-                        element = new ShortAnswerViewModel();
+                        element = new ShortAnswerViewModel(field);
                         break;
-                    case DynamicRequestFieldType.ParagraphArea:
-                        element = new ParagraphAreaViewModel();
+                    case DynamicRequestFieldType.Paragraph:
+                        element = new ParagraphAreaViewModel(field);
                         break;
                     case DynamicRequestFieldType.Date:
                         element = new DateViewModel();
                         break;
-                    case DynamicRequestFieldType.OptionCheckbox:
-                        var checkbox = new OptionCheckboxViewModel();
-                        if(fieldData is List<object> optionCheckbox)
-                        {
-                            var optionsToAdd = optionCheckbox.Select(o => new SelectOption(o)).ToList();
-                            if(optionsToAdd is not null)
-                                checkbox.Options = new(optionsToAdd);
-                        }
-
-                        // An empty Data string still raises Options changed, so bound lists
-                        // refresh even though no options were set.
-                        if(string.IsNullOrEmpty(field.Data.ToString())) checkbox.NotifyPropertyChanged(nameof(checkbox.Options));
-
-                        element = checkbox;
+                    case DynamicRequestFieldType.Option_Checkbox:
+                        element = new OptionCheckboxViewModel { Options = options };
                         break;
-                    case DynamicRequestFieldType.OptionRadio:
-                        var radio = new OptionRadioViewModel();
-                        if (fieldData is List<object> optionRadio)
-                        {
-                            var optionsToAdd = optionRadio.Select(o => new SelectOption(o)).ToList();
-                            if (optionsToAdd is not null)
-                                radio.Options = new(optionsToAdd);
-                        }
-
-                        if (string.IsNullOrEmpty(field.Data.ToString())) radio.NotifyPropertyChanged(nameof(radio.Options));
-
-                        element = radio;
+                    case DynamicRequestFieldType.Option_Radio:
+                        // One radio group per field
+                        options.ToList().ForEach(o => o.GroupName = field.Id);
+                        element = new OptionRadioViewModel(field) { Options = options };
                         break;
-                    case DynamicRequestFieldType.YesOrNo:
-                        element = new YesOrNoViewModel();
+                    case DynamicRequestFieldType.Option_DropDown:
+                        element = new OptionDropdownViewModel(field) { Options = options };
                         break;
-                    case DynamicRequestFieldType.AddressMap:
-                        element = new AddressMapViewModel();
-                        break;
-                    case DynamicRequestFieldType.FileInput:
-                    case DynamicRequestFieldType.ImageDrop:
+                    case DynamicRequestFieldType.File_General:
+                    case DynamicRequestFieldType.File_Image:
                         element = new FileInputViewModel();
                         break;
                     case DynamicRequestFieldType.Duration:
                         element = new DurationViewModel();
                         break;
                     case DynamicRequestFieldType.Time:
-                        element = new TimeViewModel();
+                        element = new TimeViewModel(field);
                         break;
-                    case DynamicRequestFieldType.Department:
-                        var departmentDropdown = new DropDownViewModel();
-                        if (fieldData is List<object> departments)
-                        {
-                            var optionsToAdd = departments.Select(o => new SelectOption(o)).ToList();
-                            if (optionsToAdd is not null)
-                                departmentDropdown.Options = new(optionsToAdd);
-                        }
-
-                        if (string.IsNullOrEmpty(field.Data.ToString())) departmentDropdown.NotifyPropertyChanged(nameof(departmentDropdown.Options));
-
-                        element = departmentDropdown;
+                    case DynamicRequestFieldType.Predefined_Departments:
+                        element = new SelectDepartmentViewModel(field, _service);
                         break;
-                    case DynamicRequestFieldType.EmployeeSelect:
-                        var employeeDropdown = new DropDownViewModel();
-                        // Workers load asynchronously, so this dropdown is added empty and its
-                        // options arrive later from whichever thread the continuation runs on.
-                        _service.GetWorkers().ContinueWith((task) =>
-                        {
-                            if (task.Status == TaskStatus.RanToCompletion)
-                            {
-                                if(task.Result is object workers && workers is List<object> workersList && (fieldData is List<object> filter))
-                                {
-                                    // A non-empty filter list keeps only the workers whose "id"
-                                    // property appears in it; an empty filter keeps them all.
-                                    if (filter.Count > 0) workersList = workersList.Where(w => filter.Contains((w as IToStringExtensionType).GetPropertyValue<string>("id"))).ToList();
-                                    var optionsToAdd = workersList.Select(o => new SelectOption(o)).ToList();
-                                    if (optionsToAdd is not null)
-                                        employeeDropdown.Options = new(optionsToAdd);
-                                }
-
-                                if (string.IsNullOrEmpty(field.Data.ToString())) employeeDropdown.NotifyPropertyChanged(nameof(employeeDropdown.Options));
-                            }
-                        });
-
-                        element = employeeDropdown;
+                    case DynamicRequestFieldType.Predefined_EmployeeList:
+                        element = new SelectEmployeeViewModel(field, _service);
                         break;
-                    case DynamicRequestFieldType.Company:
-                        var companyDropdown = new DropDownViewModel();
-                        if (fieldData is List<object> companies)
-                        {
-                            var optionsToAdd = companies.Select(o => new SelectOption(o)).ToList();
-                            if (optionsToAdd is not null)
-                                companyDropdown.Options = new(optionsToAdd);
-                        }
-
-                        if (string.IsNullOrEmpty(field.Data.ToString())) companyDropdown.NotifyPropertyChanged(nameof(companyDropdown.Options));
-
-                        element = companyDropdown;
+                    case DynamicRequestFieldType.Predefined_Companies:
+                        element = new SelectCompanyViewModel(field, _service);
                         break;
+                    default:
+                        continue;
                 }
 
-                element.Type = field.FieldDynamicType?.Type ?? DynamicRequestFieldType.ShortAnswer;
-                element.Label = field.Question;
+                element.Type = field.Type;
+                element.Label = field.Name?.English;
                 element.FieldId = field.Id;
                 element.Field = field;
-
-                // For file fields, Data is read as a path or URL string and resolved, and the
-                // result is set back on the captured thread.
-                if (element is FileInputViewModel file)
-                {
-                    var fileData = fieldData.TryGetObject<string>();
-                    if (!string.IsNullOrEmpty(fileData))
-                        LornetiaURL.ResolveImage(fileData)
-                                    .ContinueWith(res =>
-                                    {
-                                        file.Value = res.Result;
-                                        NotifyPropertyChanged(nameof(file.Value));
-                                    }, TaskScheduler.FromCurrentSynchronizationContext());
-                }
+                element.Step = field.Step;
 
                 Fields.Add(element);
             }
@@ -299,372 +214,174 @@ public class DynamicRequestViewModel : BaseViewModel
         }
     }
     /// <summary>
-    /// Gathers every dropdown with a selection, whatever its kind, as an id and label pair.
+    /// Adds one response per answered field of the kind: its answer as text, which is left out
+    /// when it is null or empty.
     /// </summary>
-    private void FillOptionsDropdown(ApplyDynamicRequestModel model)
+    private static void Fill<T>(ApplyDynamicRequestModel entity, IEnumerable<DynamicFieldBaseViewModel>? fields, Func<T, string?> answer)
     {
-        var dropDowns = Fields?.OfType<DropDownViewModel>().ToList();
-        if (dropDowns is not null)
+        foreach (var item in fields?.OfType<T>() ?? [])
         {
-            var options = new List<SelectOption>();
-            var items = dropDowns.FindAll(d => d.SelectedOption is not null);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.SelectedOption.Label
-                });
-            }
-
-            model.OptionDropdownFields = options;
+            if (!string.IsNullOrEmpty(answer(item)))
+                entity.Responses.Add(new FieldResponseDynamicModel(((DynamicFieldBaseViewModel)(object)item!).FieldId) { Value = answer(item) });
         }
     }
     /// <summary>
-    /// Null values are skipped, while empty strings are still sent.
+    /// A dropdown, like a radio field, sends the id of the chosen option.
     /// </summary>
-    private void FillShortAnswers(ApplyDynamicRequestModel entity)
-    {
-        var shortAnswers = Fields?.OfType<ShortAnswerViewModel>().ToList();
-        if (shortAnswers is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = shortAnswers.FindAll(d => d.Value is not null);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.Value
-                });
-            }
-
-            entity.ShortAnswers = options;
-        }
-    }
-    private void FillParagraphArea(ApplyDynamicRequestModel entity)
-    {
-        var paragraphs = Fields?.OfType<ParagraphAreaViewModel>().ToList();
-        if (paragraphs is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = paragraphs.FindAll(d => d.Value is not null);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.Value
-                });
-            }
-
-            entity.ParagraphAreas = options;
-        }
-    }
+    private void FillOptionsDropdown(ApplyDynamicRequestModel model) => Fill<OptionDropdownViewModel>(model, Fields, d => d.SelectedOption?.Value);
+    private void FillShortAnswers(ApplyDynamicRequestModel entity) => Fill<ShortAnswerViewModel>(entity, Fields, d => d.Value);
+    private void FillParagraphArea(ApplyDynamicRequestModel entity) => Fill<ParagraphAreaViewModel>(entity, Fields, d => d.Value);
     /// <summary>
-    /// Label and Raw both hold the DateTimeOffset default ToString, so the text follows the current
-    /// culture.
+    /// Dates are sent as yyyy-MM-dd, whatever the current culture.
     /// </summary>
-    private void FillDate(ApplyDynamicRequestModel entity)
-    {
-        var dates = Fields?.OfType<DateViewModel>().ToList();
-        if (dates is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = dates.FindAll(d => d.Value is not null);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.Value.ToString(),
-                    Raw = item.Value.ToString()
-                });
-            }
-
-            entity.Dates = options;
-        }
-    }
+    private void FillDate(ApplyDynamicRequestModel entity) => Fill<DateViewModel>(entity, Fields, d => d.Value?.ToString("yyyy-MM-dd"));
     /// <summary>
-    /// Every checkbox field is sent, even one with nothing ticked, which gives an empty
-    /// comma-joined label.
+    /// The ticked options' ids, comma-joined; a field with nothing ticked is left out.
     /// </summary>
-    private void FillOptionCheckbox(ApplyDynamicRequestModel entity)
-    {
-        var optionsCheckboxes = Fields?.OfType<OptionCheckboxViewModel>().ToList();
-        if (optionsCheckboxes is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = optionsCheckboxes.FindAll(d => d.Options is not null);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = string.Join(", ", item.Options.Where(o => o.IsSelected).Select(o => o.Value))
-                });
-            }
-
-            entity.OptionsCheckboxFields = options;
-        }
-    }
-    private void FillOptionRadio(ApplyDynamicRequestModel entity)
-    {
-        var optionsRadio = Fields?.OfType<OptionRadioViewModel>().ToList();
-        if (optionsRadio is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = optionsRadio.FindAll(d => d.SelectedOption is not null);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.SelectedOption.Value
-                });
-            }
-
-            entity.OptionsRadioFields = options;
-        }
-    }
+    private void FillOptionCheckbox(ApplyDynamicRequestModel entity) => Fill<OptionCheckboxViewModel>(entity, Fields, d => string.Join(", ", d.SelectedOptions?.Select(o => o.Value) ?? []));
+    private void FillOptionRadio(ApplyDynamicRequestModel entity) => Fill<OptionRadioViewModel>(entity, Fields, d => d.SelectedOption?.Value);
     /// <summary>
-    /// Example: 1 day 2 h 3 min 4 s gives the label "1d 2h 3m 4s", and Raw holds the tick count,
-    /// 937840000000.
+    /// Example: 1 day 2 h 3 min 4 s gives "1d 2h 3m 4s".
     /// </summary>
-    private void FillDuration(ApplyDynamicRequestModel entity)
-    {
-        var durations = Fields?.OfType<DurationViewModel>().ToList();
-        if (durations is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = durations.FindAll(d => d.Value is not null);
-            foreach (var item in items)
-            {
-
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = $"{item.Value.Value.Days}d {item.Value.Value.Hours}h {item.Value.Value.Minutes}m {item.Value.Value.Seconds}s",
-                    Raw = $"{item.Value.Value.Ticks}"
-                });
-            }
-
-            entity.Durations = options;
-        }
-    }
-    private void FillTime(ApplyDynamicRequestModel entity)
-    {
-        var times = Fields?.OfType<TimeViewModel>().ToList();
-        if (times is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = times.FindAll(d => d.Value is not null);
-            foreach (var item in items)
-            {
-
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = $"{item.Value.Value}"
-                });
-            }
-
-            entity.Times = options;
-        }
-    }
+    private void FillDuration(ApplyDynamicRequestModel entity) => Fill<DurationViewModel>(entity, Fields, d => d.Value is { } v ? $"{v.Days}d {v.Hours}h {v.Minutes}m {v.Seconds}s" : null);
+    private void FillTime(ApplyDynamicRequestModel entity) => Fill<TimeViewModel>(entity, Fields, d => d.Value is { } v ? $"{v:hh\\:mm}" : null);
     /// <summary>
-    /// The three dropdown fillers share one list of DropDownViewModel and split it by the constant
-    /// that the field type maps to.
+    /// The department, employee and company pickers send the id of the chosen item.
     /// </summary>
-    private void FillDepartment(ApplyDynamicRequestModel entity)
-    {
-        var dates = Fields?.OfType<DropDownViewModel>().ToList();
-        if (dates is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = dates.FindAll(d => d.SelectedOption is not null && LornetiaConstants.GetFieldType(d.Type) == LornetiaConstants.DEPARTMENT_ITEM);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.SelectedOption.Label
-                });
-            }
-
-            entity.Departments = options;
-        }
-    }
-    private void FillEmployees(ApplyDynamicRequestModel entity)
-    {
-        var employees = Fields?.OfType<DropDownViewModel>().ToList();
-        if (employees is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = employees.FindAll(d => d.SelectedOption is not null && LornetiaConstants.GetFieldType(d.Type) == LornetiaConstants.WORKER);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.SelectedOption.Label
-                });
-            }
-
-            entity.Employees = options;
-        }
-    }
-    private void FillCompany(ApplyDynamicRequestModel entity)
-    {
-        var companies = Fields?.OfType<DropDownViewModel>().ToList();
-        if (companies is not null)
-        {
-            var options = new List<SelectOption>();
-            var items = companies.FindAll(d => d.SelectedOption is not null && LornetiaConstants.GetFieldType(d.Type) == LornetiaConstants.COMPANY_ITEM);
-            foreach (var item in items)
-            {
-                options.Add(new SelectOption()
-                {
-                    Id = item.FieldId,
-                    Label = item.SelectedOption.Label
-                });
-            }
-
-            entity.Companies = options;
-        }
-    }
+    private void FillDepartment(ApplyDynamicRequestModel entity) => Fill<SelectDepartmentViewModel>(entity, Fields, d => d.Departments.SelectedItem?.Model.Id);
+    private void FillEmployees(ApplyDynamicRequestModel entity) => Fill<SelectEmployeeViewModel>(entity, Fields, d => d.Employees.SelectedItem?.Model.Id);
+    private void FillCompany(ApplyDynamicRequestModel entity) => Fill<SelectCompanyViewModel>(entity, Fields, d => d.Companies.SelectedItem?.Model.Id);
     /// <summary>
     /// The busy flag is set on each field as well as the screen, so inputs lock during submit.
     /// </summary>
     private void SetBusy()
     {
-        Fields?.ForEach(f => f.IsBusy = true);
+        foreach (var f in Fields ?? []) f.IsBusy = true;
         IsBusy = true;
     }
     private void SetNotBusy()
     {
-        Fields?.ForEach(f => f.IsBusy = false);
+        foreach (var f in Fields ?? []) f.IsBusy = false;
         IsBusy = false;
     }
     /// <summary>
-    /// The success or error dialog is shown on a background task after the progress dialog hides;
-    /// the returns only leave this method.
+    /// Shows the first failure, with how many there are; false when the form may not be sent.
     /// </summary>
-    private void ValidateFields()
+    private async Task<bool> ValidateFields(ApplyDynamicRequestModel entity)
     {
-        if(IsValid(out var validationResults))
+        string? message = null;
+        if(IsValid(entity, out var validationResults))
         {
-            if(validationResults.HasAny())
+            if(validationResults.Any())
             {
-                var totalResults = validationResults.Count();
-                var message = validationResults.FirstOrDefault().ErrorMessage;
-                
+                var totalResults = validationResults.Count;
+                message = validationResults.First().ErrorMessage;
+
                 if(totalResults > 1)
-                {
-                    Task.Factory.StartNew(async () =>
-                    {
-                        await ProgressDialogService.Instance.HideAsync();
-                        ErrorWindowService.DisplayMessage($"{message} 1/{totalResults}", $"{LornetiaConstants.ERROR_OCCURED_MESSAGE} - {LornetiaConstants.REQUESTS_TITLE}");
-                    });
-                }
-                else
-                {
-                    Task.Factory.StartNew(async () =>
-                    {
-                        await ProgressDialogService.Instance.HideAsync();
-                        ErrorWindowService.DisplayMessage(message, $"{LornetiaConstants.ERROR_OCCURED_MESSAGE} - {LornetiaConstants.REQUESTS_TITLE}");
-                    });
-                }
-                return;
+                    message = $"{message} 1/{totalResults}";
             }
         }
         else
         {
-            Task.Factory.StartNew(async () =>
-            {
-                await ProgressDialogService.Instance.HideAsync();
-                ErrorWindowService.DisplayMessage(LornetiaConstants.ERROR_INCORRECT_MESSAGE, $"{LornetiaConstants.ERROR_OCCURED_MESSAGE} - {LornetiaConstants.REQUESTS_TITLE}");
-            });
-            return;
+            message = AppResources.Validation_Inputs;
         }
+
+        ErrorMessage = message;
+        if (message is not null)
+            await NavigationService.ShowAlert($"{AppResources.OperationFailed} - {AppResources.Requests}", message, AlertType.Danger);
+        return message is null;
     }
     /// <summary>
-    /// Builds one StepFieldCollection for each configured step plus one more, at indexes 0 to
-    /// Steps.Length, and fills each one from the group whose step Order matches.
+    /// Each field's own checks (a required answer), then the field's validation rule on the answer
+    /// it sends; false when there is no form.
+    /// </summary>
+    private bool IsValid(ApplyDynamicRequestModel entity, out List<ValidationResult> results)
+    {
+        results = [];
+        foreach (var field in Fields ?? [])
+        {
+            results.AddRange(field.Validate());
+            var rule = field.Field.Validation;
+            var answer = entity.Responses.FirstOrDefault(r => r.FieldId == field.FieldId)?.Value;
+            if (rule is not null && answer is not null && !Passes(rule, answer))
+                results.Add(new ValidationResult(rule.Message?.English ?? $"{field.Question}: {rule.ValidationMethod}"));
+        }
+        return _requestType is not null && Fields is not null;
+    }
+    /// <summary>
+    /// Whether the answer keeps the rule: numbers, dates, times and durations compare as such, text
+    /// by length or content; a rule on a value that does not read as its type fails.
+    /// </summary>
+    private static bool Passes(FieldValidationDyanmicModel rule, string answer)
+    {
+        IComparable? Read(string? text) => rule.ValidationType switch
+        {
+            FieldValidationType.Number => decimal.TryParse(text, out var n) ? n : null,
+            FieldValidationType.Date => DateTime.TryParse(text, out var d) ? d.Date : null,
+            FieldValidationType.Time or FieldValidationType.Duration => TimeSpan.TryParse(text, out var t) ? t : null,
+            _ => text,
+        };
+        if (rule.ValidationType == FieldValidationType.RegEx)
+            return Regex.IsMatch(answer, rule.Value ?? string.Empty);
+        var (value, first, second) = (Read(answer), Read(rule.Value), Read(rule.SecondValue));
+        int.TryParse(rule.Value, out var count);
+        bool Between() => value?.CompareTo(first) >= 0 && value.CompareTo(second) <= 0;
+        return rule.ValidationMethod switch
+        {
+            FieldValidationMethod.Equals => value?.CompareTo(first) == 0,
+            FieldValidationMethod.NotEqual => value?.CompareTo(first) != 0,
+            FieldValidationMethod.GreaterThan => value?.CompareTo(first) > 0,
+            FieldValidationMethod.LessThan => value?.CompareTo(first) < 0,
+            FieldValidationMethod.GreaterThanOrEqual => value?.CompareTo(first) >= 0,
+            FieldValidationMethod.LessThanOrEqual => value?.CompareTo(first) <= 0,
+            FieldValidationMethod.Between => Between(),
+            FieldValidationMethod.NotBetween => value is not null && !Between(),
+            FieldValidationMethod.Contains => answer.Contains(rule.Value ?? string.Empty, StringComparison.OrdinalIgnoreCase),
+            FieldValidationMethod.NotContain => !answer.Contains(rule.Value ?? string.Empty, StringComparison.OrdinalIgnoreCase),
+            FieldValidationMethod.StartsWith => answer.StartsWith(rule.Value ?? string.Empty, StringComparison.OrdinalIgnoreCase),
+            FieldValidationMethod.EndsWith => answer.EndsWith(rule.Value ?? string.Empty, StringComparison.OrdinalIgnoreCase),
+            FieldValidationMethod.Email => new EmailAddressAttribute().IsValid(answer),
+            FieldValidationMethod.Url => Uri.TryCreate(answer, UriKind.Absolute, out _),
+            FieldValidationMethod.MinChars => answer.Length >= count,
+            FieldValidationMethod.MaxChars => answer.Length <= count,
+            _ => true,
+        };
+    }
+    /// <summary>
+    /// Builds one StepFieldCollection for each step that has fields, in step Order. A field names
+    /// its step by id; a field with no known step goes to the first step.
     /// </summary>
     private void GroupFieldsBySteps()
     {
         if (_fields?.Count > 0)
         {
-            var fields = _fields.OrderBy(f => f.Field.Order).GroupBy(f => f.Step).ToList();
-            FieldsGrouped = new (fields.OrderBy(f => f.Key?.Order));
-            List<StepFieldCollection> list = [];
-            // Reports whether any group exists at or after the given step order; an order of zero
-            // or below, or null, counts as none.
-            bool HasFields(int? order)
-            {
-                bool result = false;
-                if(order > 0)
-                {
-                    var items = FieldsGrouped.SkipWhile((g, i) => g.Key.Order < order).ToList();
-                    result = items.Any(g => g.Any());
-                }
-
-                return result;
-            }
-
-            // Falls back to the step of the first grouped field when no configured step has this
-            // order.
-            StepDynamicModel? GetItem(int? index)
-            {
-                var item = (_requestType?.Steps.FirstOrDefault(s => s.Order == index)!);
-                if(item is null) item = FieldsGrouped.FirstOrDefault().FirstOrDefault().Step as StepDynamicModel;
-                return item;
-            }
-
-            // Sets and group steps by fields
-            for (int i = 0; i < (_requestType?.Steps.Length + 1 ?? 1); i++)
-            {
-                var item = GetItem(i);
-                list.Add(new(item));
-                // The step at index i holds the group whose key Order equals i, so step orders are
-                // assumed to run from 0 without gaps.
-                var group = FieldsGrouped.FirstOrDefault(g => g.Key.Order == i);
-                if (group is not null)
-                {
-                    list[i].StepFields = [.. group];
-                }
-            }
-
-            // Gather all empty, no ordered fields
-            if (HasFields(_requestType?.Steps.LastOrDefault()!.Order)) list.First().StepFields = [.. (FieldsGrouped.SkipWhile((g, i) => g.Key.Order < _requestType?.Steps.LastOrDefault()!.Order).ToList().First())];
-
-            FieldsGroupedBySteps = new(list);
+            var steps = _requestType?.Steps?.OrderBy(s => s.Order).ToList() ?? [];
+            StepDynamicModel? StepOf(DynamicFieldBaseViewModel f) => steps.FirstOrDefault(s => s.Id == f.Step?.Id) ?? steps.FirstOrDefault();
+            var fields = _fields.OrderBy(f => f.Field.Order).GroupBy(StepOf).ToList();
+            FieldsGrouped = new (fields.OrderBy(f => f.Key?.Order)!);
+            FieldsGroupedBySteps = new(FieldsGrouped.Select(g => new StepFieldCollection { Step = new(g.Key), Fields = [.. g] }));
         }
     }
     /// <summary>
-    /// Uploads each file field one at a time, and each response overwrites entity.Files, so only
-    /// the files from the last upload are kept.
+    /// Reads each chosen file into the response of its field, then adds the other answers.
     /// </summary>
     private async Task<ApplyDynamicRequestModel> CollectFieldValues()
     {
         ApplyDynamicRequestModel entity = new ApplyDynamicRequestModel()
         {
-            RequestTypeId = RequestType.Id
+            RequestTypeId = RequestType?.Id,
+            Responses = []
         };
 
-        foreach (var field in Fields)
+        foreach (var field in Fields ?? [])
         {
             switch (field)
             {
-                case FileInputViewModel file:
-                    var response = await _service.ApplyFiles(new ApplyDynamicRequestFilesModel()
+                case FileInputViewModel file when file.Value is not null:
+                    entity.Responses.Add(new FieldResponseDynamicModel(file.FieldId)
                     {
-                        RequestId = RequestType.Id,
-                        Files = new[] { file.Value },
+                        File = await file.Value.ConvertIntoMediaModelAsync(),
                     });
-
-                    entity.Files = [.. response.Files];
                     break;
             }
         }
@@ -679,6 +396,7 @@ public class DynamicRequestViewModel : BaseViewModel
         FillDepartment(entity);
         FillEmployees(entity);
         FillCompany(entity);
+        FillOptionsDropdown(entity);
 
         return entity;
     }
@@ -687,45 +405,23 @@ public class DynamicRequestViewModel : BaseViewModel
     private async Task SubmitAsync()
     {
         SetBusy();
-        await ProgressDialogService.Instance.ShowAsync(LornetiaConstants.CHECKING_FIELDS);
-        // Validation shows its messages but does not stop submission, because the method returns
-        // nothing that is checked here.
-        ValidateFields();
-
-        await ProgressDialogService.Instance.ShowAsync(LornetiaConstants.APPLYING_REQUEST, LornetiaConstants.PLEASE_WAIT_MESSAGE);
-        // File uploads happen inside CollectFieldValues before the request itself is sent.
-        var response = await _service.ApplyRequest(await CollectFieldValues());
-        if(response?.Data is not null)
+        var entity = await CollectFieldValues();
+        // Nothing is sent while a field fails its checks.
+        if (await ValidateFields(entity))
         {
-            Task.Factory.StartNew(async () =>
-            {
-                await ProgressDialogService.Instance.ShowAsync(LornetiaConstants.APPLIED_REQUEST, LornetiaConstants.SUCCESSFULLY_MESSAGE);
-                // The success message stays up for two seconds before the fields reset and the
-                // screen navigates back.
-                await Task.Delay(2000);
+            await SendAsync(() => _service.Apply(entity));
+            if (IsSuccess)
                 ResetFields();
-                await ProgressDialogService.Instance.HideAsync();
-                await Shell.Current.GoBackAsync();
-                SetNotBusy();
-            });
         }
-        else
-        {
-            Task.Factory.StartNew(async () =>
-            {
-                ErrorWindowService.DisplayMessage(response?.Message, $"{LornetiaConstants.ERROR_OCCURED_MESSAGE} - {LornetiaConstants.REQUESTS_TITLE}");
-                await ProgressDialogService.Instance.HideAsync();
-                SetNotBusy();
-            });
-        }
+        SetNotBusy();
     }
 
     /// <summary>
     /// Clears each kind of answer and raises a change for it; time fields are not cleared.
     /// </summary>
-    private async Task ResetFields()
+    private void ResetFields()
     {
-        foreach (var field in Fields)
+        foreach (var field in Fields ?? [])
         {
             switch (field)
             {
@@ -746,14 +442,14 @@ public class DynamicRequestViewModel : BaseViewModel
                     file.NotifyPropertyChanged(nameof(file.Value));
                     break;
                 case OptionCheckboxViewModel optionCheckbox:
-                    optionCheckbox.Options.ForEach(o => o.IsSelected = false);
+                    foreach (var o in optionCheckbox.Options) o.IsSelected = false;
                     optionCheckbox.NotifyPropertyChanged(nameof(optionCheckbox.Options));
                     break;
                 case OptionRadioViewModel optionRadio:
-                    optionRadio.SelectedOption = null;
+                    foreach (var o in optionRadio.Options) o.IsSelected = false;
                     optionRadio.NotifyPropertyChanged(nameof(optionRadio.SelectedOption));
                     break;
-                case DropDownViewModel dropDown:
+                case OptionDropdownViewModel dropDown:
                     dropDown.SelectedOption = null;
                     dropDown.NotifyPropertyChanged(nameof(dropDown.SelectedOption));
                     break;

@@ -24,4 +24,12 @@ public class DateViewModel : DynamicFieldBaseViewModel
     public DateViewModel() : base(null)
     {
     }
+
+    public override IEnumerable<ValidationResult> Validate()
+    {
+        if (IsRequired is true && _value is null)
+        {
+            yield return new ValidationResult($"{Question} is required");
+        }
+    }
 }

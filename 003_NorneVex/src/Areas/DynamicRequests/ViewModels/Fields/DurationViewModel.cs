@@ -25,4 +25,12 @@ public class DurationViewModel : DynamicFieldBaseViewModel
     public DurationViewModel() : base(null)
     {
     }
+
+    public override IEnumerable<ValidationResult> Validate()
+    {
+        if (IsRequired is true && _value is null)
+        {
+            yield return new ValidationResult($"{Question} is required");
+        }
+    }
 }

@@ -95,6 +95,12 @@ public abstract class DynamicFieldBaseViewModel : BaseViewModel, IValidatableObj
         }
     }
 
+    /// <summary>
+    /// From the field's validation; null when it has none, which counts as optional.
+    /// </summary>
+    public bool? IsRequired => Field?.Validation?.IsRequired;
+    public string? Question => Field?.Name?.English;
+
     protected DynamicFieldBaseViewModel(
         FieldDynamicModel fieldType)
     {
@@ -102,9 +108,11 @@ public abstract class DynamicFieldBaseViewModel : BaseViewModel, IValidatableObj
         Field = fieldType;
     }
 
+    public IEnumerable<ValidationResult> Validate(ValidationContext validationContext) => Validate();
+
     /// <summary>
     /// By default a field reports no validation errors; subclasses override this to add their own
     /// rules.
     /// </summary>
-    public virtual IEnumerable<ValidationResult> Validate(ValidationContext validationContext) => [];
+    public new virtual IEnumerable<ValidationResult> Validate() => [];
 }

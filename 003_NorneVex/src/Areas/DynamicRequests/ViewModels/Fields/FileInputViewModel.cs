@@ -1,6 +1,7 @@
-using Microsoft.Extensions.Primitives;
+using NorneVex.Helpers.Commands;
 using System.ComponentModel.DataAnnotations;
 using Windows.Storage;
+using Windows.Storage.Pickers;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
@@ -24,7 +25,35 @@ public class FileInputViewModel : DynamicFieldBaseViewModel
         }
     }
 
+    public IAsyncRelayCommand SelectFileCommand { get; }
+
     public FileInputViewModel() : base(null)
     {
+        SelectFileCommand = new AsyncRelayCommand(SelectFileAsync);
+    }
+
+    public override IEnumerable<ValidationResult> Validate()
+    {
+        if (IsRequired is true && _value is null)
+        {
+            yield return new ValidationResult($"{Question} is required");
+        }
+    }
+
+    /// <summary>
+    /// Opens the system file picker; a cancelled pick keeps the file chosen before.
+    /// </summary>
+    private async Task SelectFileAsync()
+    {
+        try
+        {
+            var picker = new FileOpenPicker();
+            picker.FileTypeFilter.Add("*");
+            Value = await picker.PickSingleFileAsync() ?? Value;
+        }
+        catch (Exception e)
+        {
+            ErrorMessage = e.Message;
+        }
     }
 }

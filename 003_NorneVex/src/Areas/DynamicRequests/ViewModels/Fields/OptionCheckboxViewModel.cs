@@ -36,4 +36,12 @@ public class OptionCheckboxViewModel : DynamicFieldBaseViewModel
     public OptionCheckboxViewModel() : base(null)
     {
     }
+
+    public override IEnumerable<ValidationResult> Validate()
+    {
+        if (IsRequired is true && !(SelectedOptions?.Count > 0))
+        {
+            yield return new ValidationResult($"{Question} is required");
+        }
+    }
 }

@@ -2,25 +2,24 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 
 using NorneVex.Areas.DynamicRequests.Models;
-using NorneVex.Helpers;
+using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
-public class OptionDropdownViewModel(Input input) : DynamicFieldBaseViewModel(input)
+public class OptionDropdownViewModel(FieldDynamicModel input) : DynamicFieldBaseViewModel(input)
 {
     private SelectOption? selectedOption;
     private ObservableCollection<SelectOption> options = [];
-    public SelectOption? SelectedOption { set => SetProperty(ref selectedOption, value); }
+    public SelectOption? SelectedOption { get => selectedOption; set => SetProperty(ref selectedOption, value); }
 
-    public ObservableCollection<SelectOption> Options { set => SetProperty(ref options, value); }
+    public ObservableCollection<SelectOption> Options { get => options; set => SetProperty(ref options, value); }
 
     public override IEnumerable<ValidationResult> Validate()
     {
-        // A null IsRequired counts as optional. The check reads the backing field because
-        // SelectedOption has only a setter.
+        // A null IsRequired counts as optional.
         if (IsRequired is true && selectedOption is null)
         {
-            yield return new ValidationResult($" {Question} is required");
+            yield return new ValidationResult($"{Question} is required");
         }
     }
 }

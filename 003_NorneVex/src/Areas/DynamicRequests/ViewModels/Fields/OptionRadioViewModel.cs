@@ -2,11 +2,11 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 
 using NorneVex.Areas.DynamicRequests.Models;
-using NorneVex.Helpers;
+using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
-public class OptionRadioViewModel(Input input) : DynamicFieldBaseViewModel(input)
+public class OptionRadioViewModel(FieldDynamicModel input) : DynamicFieldBaseViewModel(input)
 {
     private ObservableCollection<SelectOption> options = [];
 
@@ -15,7 +15,7 @@ public class OptionRadioViewModel(Input input) : DynamicFieldBaseViewModel(input
     /// flagged, the first in list order is used.
     /// </summary>
     public SelectOption? SelectedOption => options.FirstOrDefault(option => option.IsSelected);
-    public ObservableCollection<SelectOption> Options { set => SetProperty(ref options, value); }
+    public ObservableCollection<SelectOption> Options { get => options; set => SetProperty(ref options, value); }
 
     public override IEnumerable<ValidationResult> Validate()
     {
@@ -23,7 +23,7 @@ public class OptionRadioViewModel(Input input) : DynamicFieldBaseViewModel(input
         // field.
         if (IsRequired is true && SelectedOption is null)
         {
-            yield return new ValidationResult($" {Question} is required");
+            yield return new ValidationResult($"{Question} is required");
         }
     }
 }

@@ -1,25 +1,23 @@
 using System.ComponentModel.DataAnnotations;
 
 using NorneVex.Areas.DynamicRequests.Collections;
-using NorneVex.Areas.DynamicRequests.Helpers;
-using NorneVex.Areas.DynamicRequests.Models;
-using NorneVex.Exceptions;
-using NorneVex.Helpers;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
-public class SelectCompanyViewModel(Input input) : DynamicFieldBaseViewModel(input)
+public class SelectCompanyViewModel(FieldDynamicModel input, IDynamicRequestService service) : DynamicFieldBaseViewModel(input)
 {
     private readonly IAsyncRelayCommand<string> searchCommand;
 
     /// <summary>
     /// Each instance starts from its own GetCompanies call.
     /// </summary>
-    public CompanyDynamicRequestCollection Companies { get; private set; } = CompanyDynamicRequestCollection.GetCompanies();
+    public CompanyDynamicRequestCollection Companies { get; private set; } = new(service);
 
-    public DepartmentWrapper SelectedCompany { set => OnSelectedCompanyChanged(value); }
+    public DepartmentWrapper? SelectedCompany { get => Companies.SelectedItem; set => OnSelectedCompanyChanged(value); }
     public IAsyncRelayCommand<string> SearchCommand => this.searchCommand;
 
     public override IEnumerable<ValidationResult> Validate()
@@ -34,7 +32,7 @@ public class SelectCompanyViewModel(Input input) : DynamicFieldBaseViewModel(inp
     {
         // A null search text becomes an empty string, so the collection never receives null.
         text ??= string.Empty;
-        await Companies.SearchAsync(text).Try();
+        await Companies.SearchAsync(text);
     }
 
     /// <summary>

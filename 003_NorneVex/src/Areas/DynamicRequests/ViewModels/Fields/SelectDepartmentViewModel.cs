@@ -1,24 +1,22 @@
 using System.ComponentModel.DataAnnotations;
 
 using NorneVex.Areas.DynamicRequests.Collections;
-using NorneVex.Areas.DynamicRequests.Helpers;
-using NorneVex.Areas.DynamicRequests.Models;
-using NorneVex.Exceptions;
-using NorneVex.Helpers;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
-public class SelectDepartmentViewModel(Input input) : DynamicFieldBaseViewModel(input)
+public class SelectDepartmentViewModel(FieldDynamicModel input, IDynamicRequestService service) : DynamicFieldBaseViewModel(input)
 {
     private readonly IAsyncRelayCommand<string> searchCommand;
 
-    public DepartmentDynamicRequestCollection Departments { get; private set; } = DepartmentDynamicRequestCollection.GetDepartments();
+    public DepartmentDynamicRequestCollection Departments { get; private set; } = new(service);
 
     public IAsyncRelayCommand<string> SearchCommand => this.searchCommand;
 
-    public DepartmentWrapper SelectedDepartment { set => OnSelectedChangedChanged(value); }
+    public DepartmentWrapper? SelectedDepartment { get => Departments.SelectedItem; set => OnSelectedChangedChanged(value); }
 
     public override IEnumerable<ValidationResult> Validate()
     {
@@ -32,7 +30,7 @@ public class SelectDepartmentViewModel(Input input) : DynamicFieldBaseViewModel(
     {
         // A null search text becomes an empty string before SearchAsync.
         text ??= string.Empty;
-        await Departments.SearchAsync(text).Try();
+        await Departments.SearchAsync(text);
     }
 
     /// <summary>

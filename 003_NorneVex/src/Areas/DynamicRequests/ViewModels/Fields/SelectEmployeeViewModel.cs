@@ -1,22 +1,20 @@
 using System.ComponentModel.DataAnnotations;
 
 using NorneVex.Areas.DynamicRequests.Collections;
-using NorneVex.Areas.DynamicRequests.Helpers;
-using NorneVex.Areas.DynamicRequests.Models;
-using NorneVex.Exceptions;
-using NorneVex.Helpers;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
-public class SelectEmployeeViewModel(Input input) : DynamicFieldBaseViewModel(input)
+public class SelectEmployeeViewModel(FieldDynamicModel input, IDynamicRequestService service) : DynamicFieldBaseViewModel(input)
 {
     private readonly IAsyncRelayCommand<string> searchCommand;
 
-    public EmployeeDynamicRequestCollection Employees { get; set; }
+    public EmployeeDynamicRequestCollection Employees { get; set; } = new(service);
 
-    public EmployeeWrapper SelectedEmployee { set => OnSelectedEmployeeChanged(value); }
+    public EmployeeWrapper? SelectedEmployee { get => Employees.SelectedItem; set => OnSelectedEmployeeChanged(value); }
     public IAsyncRelayCommand<string> SearchCommand => this.searchCommand;
 
     public override IEnumerable<ValidationResult> Validate()
@@ -31,7 +29,7 @@ public class SelectEmployeeViewModel(Input input) : DynamicFieldBaseViewModel(in
     {
         // A null search text becomes an empty string before SearchAsync.
         text ??= string.Empty;
-        await Employees.SearchAsync(text).Try();
+        await Employees.SearchAsync(text);
     }
 
     /// <summary>

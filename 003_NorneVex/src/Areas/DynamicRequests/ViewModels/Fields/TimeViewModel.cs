@@ -1,13 +1,13 @@
 using System.ComponentModel.DataAnnotations;
 
-using NorneVex.Areas.DynamicRequests.Models;
+using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
-public class TimeViewModel(Input input) : DynamicFieldBaseViewModel(input)
+public class TimeViewModel(FieldDynamicModel input) : DynamicFieldBaseViewModel(input)
 {
     private TimeSpan? value;
-    public TimeSpan? Value { set => SetProperty(ref this.value, value); }
+    public TimeSpan? Value { get => this.value; set => SetProperty(ref this.value, value); }
 
     public override IEnumerable<ValidationResult> Validate()
     {
