@@ -61,9 +61,9 @@ namespace Lornetia.MobileApp.Core.Services
         }
 
         /// <summary>
-        /// The current user: the one the last login in this run answered for.
+        /// The current user: the one the held token stands for.
         /// </summary>
-        public Task<EmployeeModel> GetEmployee() => GetEmployeeByIdAsync(Settings.Token?.UserId);
+        public async Task<EmployeeModel> GetEmployee() => await ParseResponse<EmployeeModel>(await HttpClient.GetAsync("Employee"));
 
         public async Task<EmployeeModel> GetEmployeeByIdAsync(string id)
         {
