@@ -79,7 +79,7 @@ public class NavigationService : INavigationService
             _stack.Add(new PageRoute(pageType, route));
             _shell.Controller.InsertPage((BasePage)page);
         }
-        NorneVex.Managers.ThemeManager.Instance.UpdateLayoutDirection();
+        NorneVex.Managers.ThemeManager.Instance.UpdateContent();
         return Task.CompletedTask;
     }
 

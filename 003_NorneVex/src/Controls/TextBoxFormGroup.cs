@@ -13,9 +13,9 @@ public class TextBoxFormGroup : TextBox
     public string Type { get; set; }
 
     /// <summary>
-    /// The label above the field.
+    /// The label the empty field shows.
     /// </summary>
-    public string LabelText { get => Header as string; set => Header = value; }
+    public string LabelText { get => PlaceholderText; set => PlaceholderText = value; }
 
     /// <summary>
     /// The message for the field left empty.

@@ -68,21 +68,25 @@ public class ThemeManager : BindableObjectBase
     public void ChangeLayoutToLtr() => SetFlowDirection(FlowDirection.LeftToRight);
 
     /// <summary>
-    /// Lays the window's content out in the current language's direction: Arabic right to left.
-    /// Called whenever the language changes or the window shows new content.
+    /// Lays the window's content out in the current language's direction (Arabic right to left)
+    /// and in the chosen theme. Called whenever the language changes or the window shows new content.
     /// </summary>
-    public void UpdateLayoutDirection()
+    public void UpdateContent()
     {
         if (App.GetService<ILanguageService>().CurrentLanguage == AppLanguage.Arabic)
             ChangeLayoutToRtl();
         else
             ChangeLayoutToLtr();
+        if (Content is not null)
+            Content.RequestedTheme = _isDark ? ElementTheme.Dark : ElementTheme.Light;
     }
+
+    private static FrameworkElement? Content => App.GetService<Window>().Content as FrameworkElement;
 
     private static void SetFlowDirection(FlowDirection direction)
     {
-        if (App.GetService<Window>().Content is FrameworkElement root)
-            root.FlowDirection = direction;
+        if (Content is not null)
+            Content.FlowDirection = direction;
     }
 
     /// <summary>
@@ -97,15 +101,12 @@ public class ThemeManager : BindableObjectBase
         {
             tempPage?.Content = null;
         }
-        // The delays give the visual tree time to apply the removal and the theme change; the
-        // theme is only written when it differs from the requested one.
+        // The delays give the visual tree time to apply the removal and the theme change. The
+        // application's theme is fixed once it runs, so the theme goes on the window's content.
         await Task.Delay(20);
 
-        if (Application.Current.RequestedTheme == ApplicationTheme.Dark && !isDark)
-            Application.Current.RequestedTheme = ApplicationTheme.Light;
-        else if (Application.Current.RequestedTheme == ApplicationTheme.Light && isDark)
-            Application.Current.RequestedTheme = ApplicationTheme.Dark;
-        
+        UpdateContent();
+
         await Task.Delay(100);
         if (content is not null)
         {

@@ -67,7 +67,7 @@ public partial class SettingsViewModel : BaseViewModel
     private async Task ChangeLanguageAsync()
     {
         await _appService.SwitchLanguage();
-        ThemeManager.Instance.UpdateLayoutDirection();
+        ThemeManager.Instance.UpdateContent();
         Language = await _appService.GetCurrentCultureName();
     }
 
