@@ -17,11 +17,28 @@ namespace NorneVex.Tests;
 public class DeviceTests
 {
     [Theory]
-    [InlineData(GpsState.NotEnabled, typeof(LocationNotEnabledException))]
-    [InlineData(GpsState.NotPermitted, typeof(LocationNotPermittedException))]
-    public async Task Location_switched_off_or_refused_raises_its_exception(GpsState state, Type expected)
+    [InlineData(GpsState.NotEnabled, typeof(LocationNotEnabledException), TrackingStartResult.LocationServicesDisabled)]
+    [InlineData(GpsState.NotPermitted, typeof(LocationNotPermittedException), TrackingStartResult.PermissionDenied)]
+    public async Task Location_switched_off_or_refused_raises_its_exception_and_tracking_does_not_start(GpsState state, Type expected, TrackingStartResult result)
     {
-        await Assert.ThrowsAsync(expected, () => new LocationService(new StandInGps { State = state }).GetLocation());
+        var location = new LocationService(new StandInGps { State = state });
+        await Assert.ThrowsAsync(expected, () => location.GetLocation());
+
+        var tracking = new TrackingService(null, null, location, NullLogger<TrackingService>.Instance);
+        Assert.Equal(result, await tracking.StartTracking());
+        Assert.False(tracking.IsTracking);
+    }
+
+    [Fact]
+    public async Task Tracking_switched_off_on_the_server_does_not_start()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        server.Store.Tracking.TrackingEnabled = false;
+        var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var tracking = new TrackingService(null, employee.Attendance, new LocationService(new StandInGps()), NullLogger<TrackingService>.Instance);
+
+        Assert.Equal(TrackingStartResult.DisabledByServer, await tracking.StartTracking());
+        Assert.Empty(server.Store.Heartbeats);
     }
 
     [Fact]
