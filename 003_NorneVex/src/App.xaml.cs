@@ -3,6 +3,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Activations;
+using NorneVex.Areas.Logs;
 using NorneVex.Configurations;
 using NorneVex.Interfaces;
 using NorneVex.Services;
@@ -83,6 +84,8 @@ public partial class App : Application
                         context.HostingEnvironment.IsDevelopment() ?
                             LogLevel.Trace :
                             LogLevel.Information);
+                // the in-app log the log page shows
+                logBuilder.AddLornetiaLogger();
             })
             // appsettings.json beside the app, then NORNEVEX_* variables (NORNEVEX_BASEURL, NORNEVEX_GPS__STATE, ...),
             // give AppConfig its BaseUrl and the camera and GPS stand-ins their settings
@@ -139,6 +142,8 @@ public partial class App : Application
                 services.AddTransient<HomeViewModel>();
                 services.AddTransient<HomePage>();
                 NavigationRoute.Register(PageUrls.HOME, typeof(HomePage));
+                services.AddTransient<LogPage>();
+                NavigationRoute.Register(PageUrls.LOG, typeof(LogPage));
                 NavigationRoute.Register(PageUrls.SPLASH, typeof(SplashPage));
                 NavigationRoute.Register(PageUrls.LOGIN, typeof(LoginPage));
                 NavigationRoute.Register(PageUrls.CONFIRM_LOGIN, typeof(ConfirmLoginPage));
@@ -159,6 +164,8 @@ public partial class App : Application
             }).Build();
 
         await Host!.StartAsync();
+
+        LogsManager.Instance.IsEnabled = (await Host.Services.GetRequiredService<IFileStorageService>().GetUserSettings())?.ReadErrorLog == true;
 
         MainWindow = Host!.Services.GetService<Window>()!;
 

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using NorneVex.Areas.Logs;
 using NorneVex.Areas.Logs.Models;
 using NorneVex.Helpers;
 using Microsoft.UI.Xaml.Media;
@@ -6,14 +7,9 @@ using Microsoft.UI.Xaml.Media;
 namespace NorneVex.ViewModels;
 
 /// <summary>
-/// Exposes a setter that forwards a log collection to Reuirements.Logs.
+/// Shows what the app logged, as it stood when the page opened.
 /// </summary>
 public class LogViewModel : BaseViewModel
 {
-    private static ObservableCollection<LogModel> _logs;
-
-    /// <summary>
-    /// Set-only: the value is stored in Reuirements.Logs, not in _logs.
-    /// </summary>
-    public static ObservableCollection<LogModel> Logs { set => Reuirements.Logs = value; }
+    public ObservableCollection<LogModel> Logs { get; } = new(LogsManager.Instance.Logs);
 }

@@ -5,6 +5,7 @@ using NorneVex.Helpers.Commands;
 using NorneVex.Interfaces;
 using NorneVex.Models;
 using NorneVex.Managers;
+using NorneVex.Areas.Logs;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Core.Services.Common;
 using Microsoft.Extensions.Caching.Memory;
@@ -97,6 +98,7 @@ public partial class SettingsViewModel : BaseViewModel
     private async Task<bool> Errorlog()
     {
         ReadErrorLog = !ReadErrorLog;
+        LogsManager.Instance.IsEnabled = ReadErrorLog;
         await SaveAsync(s => s.ReadErrorLog = ReadErrorLog);
 
         return ReadErrorLog;

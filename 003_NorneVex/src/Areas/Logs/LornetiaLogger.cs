@@ -1,5 +1,4 @@
 using System;
-using Lornetia.MobileApp.Core.Managers;
 using Microsoft.Extensions.Logging;
 
 namespace NorneVex.Areas.Logs;
@@ -7,6 +6,13 @@ namespace NorneVex.Areas.Logs;
 public partial class LornetiaLogger(string name) : ILogger
 {
     private readonly string _name = name;
+
+    /// <summary>
+    /// The settings' log toggle turns the in-app log on and off.
+    /// </summary>
+    public bool IsEnabled(LogLevel logLevel) => logLevel != LogLevel.None && LogsManager.Instance.IsEnabled;
+
+    public IDisposable? BeginScope<TState>(TState state) where TState : notnull => null;
 
     public void Log<TState>(
         LogLevel logLevel,

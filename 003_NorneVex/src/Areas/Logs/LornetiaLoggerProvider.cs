@@ -10,6 +10,8 @@ public partial class LornetiaLoggerProvider : ILoggerProvider
     /// </summary>
     private readonly ConcurrentDictionary<string, LornetiaLogger> _loggers = new();
 
+    public ILogger CreateLogger(string categoryName) => _loggers.GetOrAdd(categoryName, name => new LornetiaLogger(name));
+
     public void Dispose()
     {
         _loggers.Clear();

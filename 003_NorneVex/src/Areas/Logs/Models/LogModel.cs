@@ -5,7 +5,7 @@ using Microsoft.UI.Xaml;
 namespace NorneVex.Areas.Logs.Models;
 
 /// <summary>
-/// Values are write-only from outside; only the constructors and setters fill them.
+/// One line of the in-app log.
 /// </summary>
 public class LogModel
 {
@@ -15,11 +15,11 @@ public class LogModel
     LogLevel _logLevel;
     string? _exception;
 
-    public DateTime Date { set => _date = value; }
-    public string? Category { set => _category = value; }
-    public string? Log { set => _log = value; }
-    public LogLevel LogLevel { set => _logLevel = value; }
-    public string? Exception { set => _exception = value; }
+    public DateTime Date { get => _date; set => _date = value; }
+    public string? Category { get => _category; set => _category = value; }
+    public string? Log { get => _log; set => _log = value; }
+    public LogLevel LogLevel { get => _logLevel; set => _logLevel = value; }
+    public string? Exception { get => _exception; set => _exception = value; }
 
     public LogModel()
     {
