@@ -161,6 +161,32 @@ public partial class App : Application
                 services.AddTransient<PayslipDetailsPage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE_PAYSLIPS, typeof(EmployeePayslipsPage));
                 NavigationRoute.Register(PageUrls.PAYSLIP_DETAILS, typeof(PayslipDetailsPage));
+
+                // attendance: punch, face check-in and registration, records, shifts
+                services.AddTransient<PunchViewModel>();
+                services.AddTransient<PunchPage>();
+                NavigationRoute.Register(PageUrls.PUNCH, typeof(PunchPage));
+                services.AddTransient<AttendanceViewModel>();
+                services.AddTransient<AttendancePage>();
+                NavigationRoute.Register(PageUrls.ATTENDANCE, typeof(AttendancePage));
+                services.AddTransient<FaceRecognitionAttendanceViewModel>();
+                services.AddTransient<FaceRecognitionAttendancePage>();
+                NavigationRoute.Register(PageUrls.FACERECOGNITIONATTENDANCE, typeof(FaceRecognitionAttendancePage));
+                services.AddTransient<AttendanceRecordsViewModel>();
+                services.AddTransient<AttendanceRecordsPage>();
+                NavigationRoute.Register(PageUrls.ATTENDANCE_RECORDS, typeof(AttendanceRecordsPage));
+                services.AddTransient<PunchRecordsViewModel>();
+                services.AddTransient<PunchRecordsPage>();
+                NavigationRoute.Register(PageUrls.ATTENDANCE_PUNCHRECORDS, typeof(PunchRecordsPage));
+                services.AddTransient<EmployeeWorkshiftViewModel>();
+                services.AddTransient<EmployeeWorkshiftPage>();
+                NavigationRoute.Register(PageUrls.ATTENDANCE_WORKSHIFTS, typeof(EmployeeWorkshiftPage));
+                services.AddTransient<AttendanceDetailsViewModel>();
+                services.AddTransient<AttendanceDetailsPage>();
+                NavigationRoute.Register(PageUrls.ATTENDANCE_DETAILS, typeof(AttendanceDetailsPage));
+                services.AddTransient<ChangeWorkshiftViewModel>();
+                services.AddTransient<ChangeWorkshift>();
+                NavigationRoute.Register(PageUrls.WORK_SHIFT, typeof(ChangeWorkshift));
             }).Build();
 
         await Host!.StartAsync();

@@ -197,6 +197,37 @@ public abstract class BaseCollection<TModel, TItem> : BaseCollection<TModel>
     protected override Task LoadMoreAsync() => LoadMoreItemsCommand.ExecuteAsync(null);
 
     /// <summary>
+    /// Pages from a server search by page number: refresh loads the first page again, load-more
+    /// the next one. Each item is wrapped; a failure shows as ErrorMessage.
+    /// </summary>
+    protected void PageFrom(Func<int, Task<SearchResultModel<TItem[]>>> search, Func<TItem, TModel> wrap)
+    {
+        RefreshCommand = new AsyncRelayCommand(() => FetchAsync(1));
+        LoadMoreItemsCommand = new AsyncRelayCommand(() => HasMoreItems ? FetchAsync(Result.PageNumber + 1) : Task.CompletedTask);
+
+        async Task FetchAsync(int page)
+        {
+            IsBusy = true;
+            ErrorMessage = null;
+            HasError = false;
+            try
+            {
+                var result = await search(page);
+                if (page == 1) Items.Clear();
+                foreach (var item in result.Results ?? []) Items.Add(wrap(item));
+                Result = result;
+            }
+            catch (Exception ex)
+            {
+                (HasError, ErrorMessage) = (true, ex.Message);
+            }
+            HasNoItem = Items.Count == 0;
+            OnCollectionChanged();
+            IsBusy = false;
+        }
+    }
+
+    /// <summary>
     /// A whole list the server gives at once, as its only page.
     /// </summary>
     protected static SearchResultModel<TItem[]> OnePage(IEnumerable<TItem> items)

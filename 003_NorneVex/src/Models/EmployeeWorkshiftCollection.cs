@@ -1,40 +1,19 @@
-using NorneVex.Services;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
 
 /// <summary>
-/// Loads the first page of work shifts; error and empty results add nothing.
+/// The signed-in employee's work shifts day by day in one month, page by page; an error shows as
+/// ErrorMessage and an empty result as HasNoItem.
 /// </summary>
-public class EmployeeWorkshiftCollection : BaseCollection<WorkshiftWrapper>
+public class EmployeeWorkshiftCollection : BaseCollection<WorkshiftWrapper, EmployeeShiftModel>
 {
-    public EmployeeWorkshiftCollection()
+    public EmployeeWorkshiftCollection(IAttendanceService service, DateTime month)
     {
-        _ = MicrosoftInfoService.GetEmployeeShifts(LoadCount)
-            .ContinueWith(async s =>
-            {
-                var source = await MainThread.InvokeOnMainThreadAsync(s.Result);
-
-                if (source?.Error is not null)
-                {
-                    Error = source.Error;
-                    return;
-                }
-
-                if (source!.IsEmpty)
-                {
-                    IsEmpty = true;
-                    return;
-                }
-
-                // Fewer results than LoadCount means no further page exists.
-                if (source!.Count() < LoadCount)
-                {
-                    HasMoreItems = false;
-                }
-
-                AddItems(source!);
-
-            });
+        var first = new DateTime(month.Year, month.Month, 1);
+        PageFrom(page => service.SearchEmployeeWorkshifts(new(first, first.AddMonths(1).AddDays(-1)) { PageNumber = page }),
+            model => new WorkshiftWrapper(model));
     }    
 }

@@ -1,7 +1,8 @@
 using System;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using System.Windows.Input;
 
 namespace NorneVex.ViewModels;
@@ -21,7 +22,7 @@ public class AttendanceDetailsViewModel : BaseViewModel
     public DateTimeOffset? SelectedDate
     {
         get => _selectedDate;
-        set => this.SetProperty(ref _selectedDate, value);
+        set => this.SetProperty(ref _selectedDate, value, OnSelectedDateChanged);
     }
 
     public AttendanceWrapper Attendance
@@ -47,7 +48,24 @@ public class AttendanceDetailsViewModel : BaseViewModel
         refreshCommand = new AsyncRelayCommand(async () => await LoadDataAsync());
         nextDateCommand = new RelayCommand(NextDate);
         prevDateCommand = new RelayCommand(PrevDate);
+        // The day the page was opened with: its employee and date.
+        OnLoadedCommand = new AsyncRelayCommand(async () =>
+        {
+            if (NavigationData is not EmployeeAttendanceModel day) return;
+            EmployeeId = day.Employee.Id;
+            SelectedDate = day.Date;
+            await Task.CompletedTask;
+        });
     }
+
+    /// <summary>
+    /// The selected day's attendance of the employee; a failure shows as ErrorMessage.
+    /// </summary>
+    private Task LoadDataAsync() => ProcessAndDoSafeAsync(async () =>
+    {
+        if (EmployeeId is null || SelectedDate is null) return;
+        Attendance = new AttendanceWrapper(await _service.GetById(EmployeeId, SelectedDate.Value.Date));
+    });
 
     /// <summary>
     /// When no date is selected, SelectedDate stays null and the command does nothing visible.

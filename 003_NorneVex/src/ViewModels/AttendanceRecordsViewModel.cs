@@ -1,8 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using NorneVex.Helpers.Commands;
 using NorneVex.Models;
-using NorneVex.Services;
+using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
 
 namespace NorneVex.ViewModels;
@@ -12,22 +11,23 @@ public class AttendanceRecordsViewModel:ListBaseViewModel
 
     public EmployeeAttendanceCollection Items { get; private set; }
 
-    public AttendanceRecordsViewModel()
+    public AttendanceRecordsViewModel(IAttendanceService service)
     {
-        // Set before the load starts so the view shows its loading state from construction onward.
-        IsLoading = true;
-        _=LoadDataAsync();
+        // An item opens its day's details.
+        Items = new EmployeeAttendanceCollection(service, new RelayCommand<AttendanceWrapper>(item => NavService.NavigateTo(PageUrls.ATTENDANCE_DETAILS, item.Model)));
+        // The load starts once the page showing the list has loaded.
+        OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(LoadDataAsync);
     }
 
 
     /// <summary>
-    /// Holds IsLoading true for about one second, then clears it. No items are fetched here.
+    /// Holds IsLoading true while the first page of the month's attendance is fetched.
     /// </summary>
-    public override async Task LoadDataAsync()
+    public async Task LoadDataAsync()
     {
         IsLoading = true;
 
-        await Task.Delay(1000);
+        await Items.RefreshCommand.ExecuteAsync(null);
 
         IsLoading = false;
     }
@@ -36,18 +36,13 @@ public class AttendanceRecordsViewModel:ListBaseViewModel
     {
         IsLoading = true;
 
-        await Task.Delay(1000);
+        await Items.LoadMoreItemsCommand.ExecuteAsync(null);
 
         IsLoading = false;
     }
 
 
-    public async Task ReloadDataAsync()
-    {
-        IsLoading = true;
+    public Task ReloadDataAsync() => LoadDataAsync();
 
-        await Task.Delay(1000);
-
-        IsLoading = false;
-    }
+    protected override Task LoadItems() => Items.RefreshCommand.ExecuteAsync(null);
 }

@@ -1,13 +1,9 @@
 using System.Runtime.CompilerServices;
-using Windows.Media.Capture;
+using CommunityToolkit.Mvvm.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Constants;
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Constants;
-using NorneVex.Helpers;
-using NorneVex.Helpers.Commands;
+using NorneVex.Controls;
 using NorneVex.Interfaces;
-using Windows.Storage;
 
 namespace NorneVex.ViewModels
 {
@@ -28,29 +24,34 @@ namespace NorneVex.ViewModels
         #region Pages
 
         //Records
-        private readonly IAsyncRelayCommand _checkInCommand = new AsyncRelayCommand(async (o, arg) => await Shell.Current.GoToAsync($"{Routes.AttendanceRecords}"));
+        private readonly IAsyncRelayCommand _checkInCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.PUNCH, PunchEvent.CheckIn));
         public IAsyncRelayCommand CheckInCommand => _checkInCommand;
-        private readonly IAsyncRelayCommand _checkOutCommand = new AsyncRelayCommand(async (o, arg) => await Shell.Current.GoToAsync($"{Routes.AttendanceRecords}"));
+        private readonly IAsyncRelayCommand _checkOutCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.PUNCH, PunchEvent.CheckOut));
         public IAsyncRelayCommand CheckOutCommand => _checkOutCommand;
 
         //Records
-        private readonly IAsyncRelayCommand _goToAttendanceRecordsCommand = new AsyncRelayCommand(async (o, arg) => await Shell.Current.GoToAsync($"{Routes.AttendanceRecords}"));
+        private readonly IAsyncRelayCommand _goToAttendanceRecordsCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ATTENDANCE_RECORDS));
         public IAsyncRelayCommand GoToAttendanceRecordsCommand => _goToAttendanceRecordsCommand;
 
         //Workshift
-        private readonly IAsyncRelayCommand _goToWorkshiftsCommand = new AsyncRelayCommand(async (o, arg) => await Shell.Current.GoToAsync($"{Routes.EmployeeWorkshifts}"));
+        private readonly IAsyncRelayCommand _goToWorkshiftsCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ATTENDANCE_WORKSHIFTS));
         public IAsyncRelayCommand GoToWorkshiftsCommand => _goToWorkshiftsCommand;
 
         //Punch Records
-        private readonly IAsyncRelayCommand _goToPunchRecordsCommand = new AsyncRelayCommand(async (o, arg) => await Shell.Current.GoToAsync($"{Routes.AttendancePunchRecord}"));
+        private readonly IAsyncRelayCommand _goToPunchRecordsCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ATTENDANCE_PUNCHRECORDS));
         public IAsyncRelayCommand GoToPunchRecordsCommand => _goToPunchRecordsCommand;
+
+        /// <summary>
+        /// The field initializers above cannot reach the instance's NavService.
+        /// </summary>
+        private static INavigationService Navigation => App.GetService<INavigationService>();
 
         #endregion
 
         #region Methods
 
         // Face Attendance
-        private readonly IAsyncRelayCommand _addEmpFaceAttendanceCommand = new AsyncRelayCommand(async (o, arg) => await Shell.Current.GoToAsync($"{Routes.EmployeeAttendanceFace}"));
+        private readonly IAsyncRelayCommand _addEmpFaceAttendanceCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ADDEMPFACE));
         public IAsyncRelayCommand AddEmpFaceAttendanceCommand => _addEmpFaceAttendanceCommand;
 
         /// <summary>
@@ -77,14 +78,17 @@ namespace NorneVex.ViewModels
 
         private readonly IEmployeeService _employeeService;
         private readonly IFaceCaptureService _faceCaptureService;
+        private readonly IAttendanceService _attendanceService;
+        private readonly ILocationService _locationService;
 
         private bool _showFaceAttendance = false;
         public bool ShowFaceAttendance
         {
+            get => _showFaceAttendance;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                _showFaceAttendance = value;
+                SetProperty(ref _showFaceAttendance, value);
             }
         }
 
@@ -95,15 +99,21 @@ namespace NorneVex.ViewModels
         /// </summary>
         public new async Task UserInteractionAsync()
         {
-            await _deviceService.WaitingAsync();
+            var employee = await GetEmployeeAsync();
 
-            var user = UserHelper.GetUser(_tokenProvider);
-            var employee = await _employeeService.GetAsync(user.Id);
-
-            // Admins see face attendance even with no employee record; everyone else needs a
-            // verified employee.
-            ShowFaceAttendance = (employee != null && employee.IsVerified) || user.IsAdmin;
+            // Managers see face attendance even with no face registered; everyone else needs a
+            // registered face.
+            ShowFaceAttendance = (employee != null && await HasFaceAsync(employee)) || _tokenProvider.IsUserManager();
         }
+
+        private async Task<EmployeeModel> GetEmployeeAsync()
+        {
+            await User.ReloadAsync();
+            return User.CurrentUser;
+        }
+
+        private async Task<bool> HasFaceAsync(EmployeeModel employee) =>
+            (await _employeeService.GetAllEmployeesWithFaceId()).Any(e => e.Id == employee.Id);
 
         #endregion
 
@@ -113,17 +123,21 @@ namespace NorneVex.ViewModels
 
         #region Construct
 
-        public AttendanceViewModel(ITokenProvider tokenProvider, IEmployeeService employeeService, IFaceCaptureService faceCaptureService)
-            : base(tokenProvider)
+        public AttendanceViewModel(ITokenProvider tokenProvider, IEmployeeService employeeService, IFaceCaptureService faceCaptureService,
+            IAttendanceService attendanceService, ILocationService locationService, UserManager user)
         {
             _tokenProvider = tokenProvider;
+            User = user;
 
             _faceCaptureService = faceCaptureService;
             _employeeService = employeeService;
+            _attendanceService = attendanceService;
+            _locationService = locationService;
 
-            _addMyFaceCommand = new AsyncRelayCommand(async (o, arg) => await AddMyFaceAsync());
-            _faceCheckInCommand = new AsyncRelayCommand(async (o, arg) => await FaceCheckInAsync());
-            _faceCheckOutCommand = new AsyncRelayCommand(async (o, arg) => await FaceCheckOutAsync());
+            _addMyFaceCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.ADDMYFACE));
+            _faceCheckInCommand = new AsyncRelayCommand(() => FaceAttendanceAsync(PunchEvent.CheckIn));
+            _faceCheckOutCommand = new AsyncRelayCommand(() => FaceAttendanceAsync(PunchEvent.CheckOut));
+            OnLoadedCommand = new AsyncRelayCommand(() => ProcessAndDoSafeAsync(UserInteractionAsync));
         }
 
         #endregion
@@ -131,222 +145,74 @@ namespace NorneVex.ViewModels
         #region Face
 
         /// <summary>
-        /// Compares a fresh scan with the stored face and reports the score; nothing is saved. Each
-        /// early failure navigates back to the attendance page with a "Status" message instead of
-        /// raising an alert.
+        /// Order matters: employee, stored face, capture, accuracy, premises range, then the
+        /// server's face check. The first failing step alerts and stops, so later steps never run.
         /// </summary>
-        private async Task AddMyFaceAsync()
+        private async Task FaceAttendanceAsync(PunchEvent punchEvent)
         {
-            var user = UserHelper.GetUser(_tokenProvider);
-            var employee = await _employeeService.GetAsync(user.Id);
-            if (employee == null)
+            await ProcessAndDoSafeAsync(async () =>
             {
-                KeyValuePair<string, string> val = new("Status", $"Something wrong with user snapshot or employee no longer exist. let's try restart the app.");
-                DataTransferModel dataTransfer = new([val]);
-                await Shell.Current.GoToAsync($"{Routes.EmployeeAttendance}?{Attrs.Data}={dataTransfer.Serialize()}");
-                return;
-            }
+                var employee = await GetEmployeeAsync();
 
-            // The scan runs before the stored face is checked, so an employee with nothing
-            // enrolled still goes through the camera first.
-            var result = await _faceCaptureService.CaptureFaceScanAsync();
+                if (employee == null)
+                {
+                    await NavService.ShowAlert($"Something wrong with user snapshot or employee no longer exist. let's try restart the app.", AlertType.Danger);
+                    return;
+                }
+                // Checked before capturing, so a user with no registered face is never asked for a photo.
+                if (!await HasFaceAsync(employee))
+                {
+                    await NavService.ShowAlert($"Employee have never register his/her face.", AlertType.Danger);
+                    return;
+                }
 
-            if (!result.Success)
-            {
-                KeyValuePair<string, string> val = new("Status", $"Please make sure you're facing straight and the light is in optimal condition.");
-                DataTransferModel dataTransfer = new([val]);
-                await Shell.Current.GoToAsync($"{Routes.EmployeeAttendance}?{Attrs.Data}={dataTransfer.Serialize()}");
-                return;
-            }
+                var result = await _faceCaptureService.CaptureFaceAsync();
+                if (result == null)
+                {
+                    await NavService.ShowAlert($"Please make sure you're facing straight and the light is in optimal condition.", AlertType.Danger);
+                    return;
+                }
 
-            if (employee.FaceEmbedding == null)
-            {
-                KeyValuePair<string, string> val = new("Status", $"Employee have never register his/her face.");
-                DataTransferModel dataTransfer = new([val]);
-                await Shell.Current.GoToAsync($"{Routes.EmployeeAttendance}?{Attrs.Data}={dataTransfer.Serialize()}");
-                return;
-            }
+                var locations = await _attendanceService.GetLocations();
+                var currentLocation = await _locationService.GetLocation();
 
-            // The flag is true when the embedding is not exactly 128 floats, and that case is
-            // rejected.
-            var isValid = result.Embedding!.Length != 128;
-            if (isValid)
-            {
-                KeyValuePair<string, string> val = new("Status", $"Please make sure you're facing straight and the light is in optimal condition.");
-                DataTransferModel dataTransfer = new([val]);
-                await Shell.Current.GoToAsync($"{Routes.EmployeeAttendance}?{Attrs.Data}={dataTransfer.Serialize()}");
-                return;
-            }
+                // A fix with no accuracy value counts as 0, which passes the 120 limit and gives the
+                // range check no slack.
+                var currentLocationAccuracy = currentLocation.AccuracyMeters ?? 0;
+                // Accuracy is in metres; 120.0 still passes, 120.1 fails.
+                if (currentLocationAccuracy > 120)
+                {
+                    await NavService.ShowAlert($"Low Accuracy Level! We are getting imprecise GPS signal because you're using low level or broken devices. Act fast to move into open space and keep your device stable on a higher place.", AlertType.Warning);
+                    return;
+                }
 
-            var stored = employee.FaceEmbedding.DeserializeFloatArray();
-            var score = _faceCaptureService.GetCosineSimilarity(result.Embedding, stored);
-            // Uses a strict 0.65 cut-off, while check in and check out accept 0.6 and above. For
-            // example, a score of 0.62 fails here but passes at check in.
-            var verified = score > 0.65;
-            var message = $"Verified: {verified}\nScore: {score:F4}";
-            var t = verified ? "Success" : "Error";
+                // The accuracy is passed along as a tolerance for the distance to the premises.
+                var hasWithinRange = LocationIsWithinTargetMeters(currentLocation, locations, currentLocationAccuracy);
+                if (!hasWithinRange)
+                {
+                    await NavService.ShowAlert($"Sorry, you're not in the premise range. Please moovvee closer to your work area and make sure your GPS strength is precise. error 4", AlertType.Warning);
+                    return;
+                }
 
-            await _deviceService.ToastAsync(message);
-            await _deviceService.AlertAsync(message, t, "Ok");
+                // The server compares the photo with the registered face and records the punch.
+                await _attendanceService.FaceAttendance(new FaceRecoginitionModel { Event = punchEvent, ImageData = await result.ConvertIntoMediaModelAsync() });
+                await NotifyAsync($"Your {punchEvent} was recorded.");
+            });
+            if (!IsSuccess) await NavService.ShowAlert(ErrorMessage, AlertType.Danger);
         }
 
         /// <summary>
-        /// Order matters: employee, stored face, live scan, mocked location, accuracy, premises
-        /// range, then similarity. The first failing step alerts and stops, so later steps never
-        /// run.
+        /// Whether the position lies within a location's check-in distance, widened by the tolerance.
         /// </summary>
-        private async Task FaceCheckInAsync()
+        private static bool LocationIsWithinTargetMeters(DeviceLocation position, LocationModel[] locations, double toleranceMeters)
         {
-            await _deviceService.WaitingAsync();
-
-            var user = UserHelper.GetUser(_tokenProvider);
-            var employee = await _employeeService.GetAsync(user.Id);
-
-            if (employee == null)
+            static double Rad(double degrees) => degrees * Math.PI / 180;
+            return locations.Any(l =>
             {
-                await _deviceService.AlertAsync($"Something wrong with user snapshot or employee no longer exist. let's try restart the app.", "Error", "OK");
-                return;
-            }
-            // Checked before scanning, so a user with no enrolled face is never asked for a scan.
-            if (employee.FaceEmbedding == null)
-            {
-                await _deviceService.AlertAsync($"Employee have never register his/her face.", "Error", "OK");
-                return;
-            }
-
-            var result = await _faceCaptureService.CaptureFaceScanAsync();
-            if (result == null)
-            {
-                await _deviceService.AlertAsync($"Please make sure you're facing straight and the light is in optimal condition.", "Error", "OK");
-                return;
-            }
-            if (result.Embedding == null)
-            {
-                await _deviceService.AlertAsync($"Please make sure you're facing straight and the light is in optimal condition.", "Error", "OK");
-                return;
-            }
-            // The comparison expects 128-float vectors; any other length is treated as a bad scan.
-            if (result.Embedding!.Length != 128)
-            {
-                await _deviceService.AlertAsync($"Please make sure you're facing straight and the light is in optimal condition.", "Error", "OK");
-                return;
-            }
-
-            var locations = await _locationService.GetLocationsAsync();
-            var currentLocation = await _deviceService.GetCurrentLocationAsync();
-
-            // Either mock flag is enough to reject the fix.
-            var isMockLocation = currentLocation.IsMocked || currentLocation.IsFromMockProvider;
-            if (isMockLocation)
-            {
-                await _deviceService.AlertAsync($"Your Location Service is marked as unreliable. Which mean your location is not getting from Satellite. Please make sure you are using your Device original manufactured Operating System and Turn off your GPS Plugins.", t: "Warning", "Ok");
-                return;
-            }
-
-            // A fix with no accuracy value counts as 0, which passes the 120 limit and gives the
-            // range check no slack.
-            var currentLocationAccuracy = !currentLocation.Accuracy.HasValue ? 0 : currentLocation.Accuracy.Value;
-            // Accuracy is in metres; 120.0 still passes, 120.1 fails.
-            if (currentLocationAccuracy > 120)
-            {
-                await _deviceService.AlertAsync($"Low Accuracy Level! We are getting imprecise GPS signal because you're using low level or broken devices. Act fast to move into open space and keep your device stable on a higher place.", "Obsolete", "Ok");
-                return;
-            }
-
-            // The accuracy is passed along as a tolerance for the distance to the premises.
-            var hasWithinRange = _locationService.LocationIsWithinTargetMeters(currentLocation, locations, currentLocationAccuracy);
-            if (!hasWithinRange)
-            {
-                await _deviceService.AlertAsync($"Sorry, you're not in the premise range. Please moovvee closer to your work area and make sure your GPS strength is precise. error 4", "Warning", "Ok");
-                return;
-            }
-
-            var stored = employee.FaceEmbedding.DeserializeFloatArray();
-            var score = _faceCaptureService.GetCosineSimilarity(result.Embedding, stored);
-
-            // Inclusive threshold: exactly 0.6 counts as verified.
-            var verified = score >= 0.6;
-            var message = $"Verified: {verified}\nScore: {score:F4}";
-            var t = verified ? "Success" : "Error";
-
-            await _deviceService.ToastAsync(message);
-            await _deviceService.AlertAsync(message, t, "Ok");
-        }
-
-        /// <summary>
-        /// Same steps and limits as check in, in the same order; only the mock-location text
-        /// differs. Change both together.
-        /// </summary>
-        private async Task FaceCheckOutAsync()
-        {
-            await _deviceService.WaitingAsync();
-
-            var user = UserHelper.GetUser(_tokenProvider);
-            var employee = await _employeeService.GetAsync(user.Id);
-
-            if (employee == null)
-            {
-                await _deviceService.AlertAsync($"Something wrong with user snapshot or employee no longer exist. let's try restart the app.", "Error", "OK");
-                return;
-            }
-            if (employee.FaceEmbedding == null)
-            {
-                await _deviceService.AlertAsync($"Employee have never register his/her face.", "Error", "OK");
-                return;
-            }
-
-            var result = await _faceCaptureService.CaptureFaceScanAsync();
-            if (result == null)
-            {
-                await _deviceService.AlertAsync($"Please make sure you're facing straight and the light is in optimal condition.", "Error", "OK");
-                return;
-            }
-            if (result.Embedding == null)
-            {
-                await _deviceService.AlertAsync($"Please make sure you're facing straight and the light is in optimal condition.", "Error", "OK");
-                return;
-            }
-            if (result.Embedding!.Length != 128)
-            {
-                await _deviceService.AlertAsync($"Please make sure you're facing straight and the light is in optimal condition.", "Error", "OK");
-                return;
-            }
-
-            var locations = await _locationService.GetLocationsAsync();
-            var currentLocation = await _deviceService.GetCurrentLocationAsync();
-
-            var isMockLocation = currentLocation.IsMocked || currentLocation.IsFromMockProvider;
-            if (isMockLocation)
-            {
-                await _deviceService.AlertAsync($"Warning, your Location Service is marked as unreliable. Which mean your location is not getting from Satellite. Please make sure you are using your Device original manufactured Operating System and Turn off your GPS Plugins.", t: "Warning", "Ok");
-                return;
-            }
-
-            var currentLocationAccuracy = !currentLocation.Accuracy.HasValue ? 0 : currentLocation.Accuracy.Value;
-            if (currentLocationAccuracy > 120)
-            {
-                await _deviceService.AlertAsync($"Low Accuracy Level! We are getting imprecise GPS signal because you're using low level or broken devices. Act fast to move into open space and keep your device stable on a higher place.", "Obsolete", "Ok");
-                return;
-            }
-
-            var hasWithinRange = _locationService.LocationIsWithinTargetMeters(currentLocation, locations, currentLocationAccuracy);
-            if (!hasWithinRange)
-            {
-                await _deviceService.AlertAsync($"Sorry, you're not in the premise range. Please moovvee closer to your work area and make sure your GPS strength is precise. error 4", "Warning", "Ok");
-                return;
-            }
-
-
-            // The stored embedding is only read after every location check has passed.
-            var stored = employee.FaceEmbedding.DeserializeFloatArray();
-            var score = _faceCaptureService.GetCosineSimilarity(result.Embedding, stored);
-
-            var verified = score >= 0.6;
-            var message = $"Verified: {verified}\nScore: {score:F4}";
-            var t = verified ? "Success" : "Error";
-
-            await _deviceService.ToastAsync(message);
-            await _deviceService.AlertAsync(message, t, "Ok");
+                var h = Math.Pow(Math.Sin(Rad(l.Latitude - position.Latitude) / 2), 2)
+                    + Math.Cos(Rad(position.Latitude)) * Math.Cos(Rad(l.Latitude)) * Math.Pow(Math.Sin(Rad(l.Longitude - position.Longitude) / 2), 2);
+                return 2 * 6371000 * Math.Asin(Math.Sqrt(h)) <= l.CheckInMaxDistance + toleranceMeters;
+            });
         }
 
         #endregion

@@ -6,8 +6,7 @@ using Lornetia.MobileApp.Core.Extensions;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Helpers;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 
@@ -17,9 +16,9 @@ namespace NorneVex.ViewModels;
 /// View model for requesting a work-shift change; From, To and SelectedWorkshfit are required
 /// before submission.
 /// </summary>
-public class ChangeWorkshiftViewModel(IEssService service) : BaseViewModel
+public class ChangeWorkshiftViewModel : BaseViewModel
 {
-    private readonly IEssService _service = service;
+    private readonly IEssService _service;
     private readonly IAsyncRelayCommand _submitCommand;
     private DateTimeOffset? _from;
     private DateTimeOffset? _to;
@@ -30,7 +29,7 @@ public class ChangeWorkshiftViewModel(IEssService service) : BaseViewModel
     [Display(Name = nameof(AppResources.FromDate), ResourceType = typeof(AppResources))]
     public DateTimeOffset? From
     {
-        private get => _from;
+        get => _from;
         set => SetProperty(ref _from, value);
     }
 
@@ -38,17 +37,27 @@ public class ChangeWorkshiftViewModel(IEssService service) : BaseViewModel
     [Display(Name = nameof(AppResources.ToDate), ResourceType = typeof(AppResources))]
     public DateTimeOffset? To
     {
-        private get => _to;
+        get => _to;
         set => SetProperty(ref _to, value);
     }
 
     public WorkshiftTypeCollection WorkshiftTypes { get; private set; }
 
+    public ChangeWorkshiftViewModel(IEssService service, IAttendanceService attendanceService)
+    {
+        _service = service;
+        WorkshiftTypes = new WorkshiftTypeCollection(attendanceService);
+        _submitCommand = new AsyncRelayCommand(SubmitAsync);
+        _searchWorkshiftCommand = new AsyncRelayCommand<string>(SearchWorkshiftAsync);
+        // The shift types are listed once the page has loaded.
+        OnLoadedCommand = new AsyncRelayCommand(() => SearchWorkshiftAsync());
+    }
+
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
     [Display(Name = nameof(AppResources.WorkShift), ResourceType = typeof(AppResources))]
     public WorkshiftTypeWrapper SelectedWorkshfit
     {
-        private get;
+        get;
         set => SetProperty(ref field, value);
     }
 
@@ -59,81 +68,33 @@ public class ChangeWorkshiftViewModel(IEssService service) : BaseViewModel
     public override void Validate()
     {
         base.Validate();
-        // The selected shift wrapper validates itself, and its errors are copied under this
-        // property's key so HasErrors reflects them.
-        this.SelectedWorkshfit.Validate();
-        this.ErrorsCollection[nameof(this.SelectedWorkshfit)].AddRange(this.SelectedWorkshfit.Errors);
     }
 
     /// <summary>
-    /// Null or unrecognised args do nothing.
+    /// The search text restarts paging from the first page.
     /// </summary>
     private async Task SearchWorkshiftAsync(string args = null)
     {
-        if (args != null)
-        {
-            if (args == ControlConstants.SEARCH_CLICK || args == ControlConstants.SEARCH_TEXTBOX_TEXT_CHANGED)
-            {
-                // A new search or changed text restarts paging from the first page.
-                this.WorkshiftTypes.CurrentPage = 0;
+        this.WorkshiftTypes.SearchString = args;
 
-                await this.WorkshiftTypes.LoadData();
-            }
-            else if (args == ControlConstants.SEARCH_LOAD_MORE)
-            {
-                // After a failed load, load-more retries the same page even if HasMore is false.
-                if (this.WorkshiftTypes.HasError)
-                {
-                    await this.WorkshiftTypes.LoadData();
-                    return;
-                }
-
-                if (this.WorkshiftTypes.HasMore)
-                    await this.WorkshiftTypes.LoadData();
-            }
-        }
+        await this.WorkshiftTypes.RefreshCommand.ExecuteAsync(null);
     }
 
     private async Task SubmitAsync()
     {
-        this.Validate();
+        this.ValidateModel();
 
         if (!this.HasErrors)
         {
-            this.IsBusy = true;
-
             var request = new WorkShiftRequestModel
             {
-                FromDate = this.From.GetValueOrDefault().DateTime,
-                ToDate = this.To.GetValueOrDefault().DateTime,
-                WorkShiftTypeId = this.SelectedWorkshfit.ShiftTypeId
+                From = this.From.GetValueOrDefault().DateTime,
+                To = this.To.GetValueOrDefault().DateTime,
+                WorkShiftId = this.SelectedWorkshfit.Id
             };
 
-            var response = await this._service.SubmitWorkshiftChange(request, CancellationToken.None);
-
-            // Data is the success flag; on failure the exception is turned into a user-facing
-            // message.
-            if (response.Data)
-            {
-                this.ShowMessage(
-                    AppResources.RequestSubmittedSuccessfully,
-                    false,
-                    AppResources.Ok,
-                    new AsyncCommand(async () =>
-                    {
-                        // Pops two pages, returning past the form once the user confirms the
-                        // message.
-                        await Shell.Current.GoToAsync("../..");
-                    }));
-            }
-            else
-            {
-                this.ShowMessage(ExceptionHelpers.GetAppException(response.Exception), false);
-            }
-
-            // Reached on both outcomes, so the busy state is always cleared after a submission
-            // attempt.
-            this.IsBusy = false;
+            // The outcome is shown; a stored request closes the form.
+            await SendAsync(() => this._service.RequestWorkShift(request));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Constants;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
 
@@ -14,6 +13,7 @@ namespace NorneVex.ViewModels
         #region Vars
 
         private readonly ITokenProvider _tokenProvider;
+        private readonly IAttendanceService _service;
         private DateTime _selectedMonth = DateTime.Now;
 
         /// <summary>
@@ -27,6 +27,7 @@ namespace NorneVex.ViewModels
             {
                 _selectedMonth = value;
                 OnPropertyChanged();
+                _ = RefreshCommand.ExecuteAsync(null);
             }
             get => _selectedMonth;
         }
@@ -40,10 +41,11 @@ namespace NorneVex.ViewModels
         /// </summary>
         public EmployeeWorkshiftCollection Items
         {
+            get => field;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                _itemsCollection = value;
+                field = value;
                 OnPropertyChanged();
             }
         }
@@ -54,9 +56,20 @@ namespace NorneVex.ViewModels
 
         #region Construct
 
-        public EmployeeWorkshiftViewModel(ITokenProvider tokenProvider)
+        public EmployeeWorkshiftViewModel(ITokenProvider tokenProvider, IAttendanceService service)
         {
             _tokenProvider = tokenProvider;
+            _service = service;
+            OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(() => RefreshCommand.ExecuteAsync(null));
+        }
+
+        /// <summary>
+        /// The selected month's shifts, in a new collection.
+        /// </summary>
+        protected override Task LoadItems()
+        {
+            Items = new EmployeeWorkshiftCollection(_service, SelectedMonth);
+            return Items.RefreshCommand.ExecuteAsync(null);
         }
 
         #endregion

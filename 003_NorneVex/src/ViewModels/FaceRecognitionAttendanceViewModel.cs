@@ -1,11 +1,11 @@
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 
 namespace NorneVex.ViewModels;
 
 /// <summary>
-/// Hub page for face-recognition attendance; each command opens one view by its AppViews name and
-/// is enabled only while the navigation service allows that target.
+/// Hub page for face-recognition attendance; each command opens one page by its route and is
+/// enabled only while that route is registered.
 /// </summary>
 public class FaceRecognitionAttendanceViewModel : BaseViewModel
 {
@@ -24,21 +24,21 @@ public class FaceRecognitionAttendanceViewModel : BaseViewModel
     public FaceRecognitionAttendanceViewModel()
     {
         _addEmpFaceAttendanceCommand = new AsyncRelayCommand(() =>
-                NavigationService.NavigateAsync(nameof(Models.Enums.AppViews.AddFaceAttendanceView)),
-            () => NavigationService.CanNavigateTo(nameof(Models.Enums.AppViews.AddFaceAttendanceView)));
-        // Checking out goes to the recognition view itself, not to the view used to add an
-        // attendance face.
+                NavigationService.NavigateTo(PageUrls.ADDEMPFACE),
+            () => NavigationRoute.GetPageType(PageUrls.ADDEMPFACE) != null);
+        // Checking out goes to the attendance page, where face check in and check out are, not to
+        // the page used to add an attendance face.
         _checkOutCommand = new AsyncRelayCommand(() =>
-                NavigationService.NavigateAsync(nameof(Models.Enums.AppViews.FaceRecognitionView)),
-            () => NavigationService.CanNavigateTo(nameof(Models.Enums.AppViews.FaceRecognitionView)));
+                NavigationService.NavigateTo(PageUrls.ATTENDANCE),
+            () => NavigationRoute.GetPageType(PageUrls.ATTENDANCE) != null);
         _goToAttendanceRecordsCommand = new AsyncRelayCommand(() =>
-                NavigationService.NavigateAsync(nameof(Models.Enums.AppViews.AttendanceRecordsView)),
-            () => NavigationService.CanNavigateTo(nameof(Models.Enums.AppViews.AttendanceRecordsView)));
+                NavigationService.NavigateTo(PageUrls.ATTENDANCE_RECORDS),
+            () => NavigationRoute.GetPageType(PageUrls.ATTENDANCE_RECORDS) != null);
         _goToWorkshiftsCommand = new AsyncRelayCommand(() =>
-                NavigationService.NavigateAsync(nameof(Models.Enums.AppViews.EmployeeWorkshiftsView)),
-            () => NavigationService.CanNavigateTo(nameof(Models.Enums.AppViews.EmployeeWorkshiftsView)));
+                NavigationService.NavigateTo(PageUrls.ATTENDANCE_WORKSHIFTS),
+            () => NavigationRoute.GetPageType(PageUrls.ATTENDANCE_WORKSHIFTS) != null);
         _goToPunchRecordsCommand = new AsyncRelayCommand(() =>
-                NavigationService.NavigateAsync(nameof(Models.Enums.AppViews.PunchRecordsView)),
-            () => NavigationService.CanNavigateTo(nameof(Models.Enums.AppViews.PunchRecordsView)));
+                NavigationService.NavigateTo(PageUrls.ATTENDANCE_PUNCHRECORDS),
+            () => NavigationRoute.GetPageType(PageUrls.ATTENDANCE_PUNCHRECORDS) != null);
     }
 }

@@ -15,23 +15,32 @@ public abstract class ListBaseViewModel : BaseViewModel
 
     public bool IsLoading
     {
+        get => _isLoading;
         // Enabled is derived from the loading flag, so its change is announced whenever IsLoading
         // changes.
         set { SetProperty(ref _isLoading, value, () => { OnPropertyChanged(nameof(Enabled)); }); }
     }
 
+    /// <summary>
+    /// The list's commands are enabled while it is not loading.
+    /// </summary>
+    public bool Enabled => !_isLoading;
+
     public bool HasError
     {
+        get => _hasError;
         set { SetProperty(ref _hasError, value); }
     }
 
     public bool IsEmpty
     {
+        get => _isEmpty;
         set { SetProperty(ref _isEmpty, value); }
     }
 
-    public string ErrorMessage
+    public new string ErrorMessage
     {
+        get => _errorMessage;
         set { SetProperty(ref _errorMessage, value); }
     }
 

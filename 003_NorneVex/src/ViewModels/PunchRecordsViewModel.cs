@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Constants;
-using NorneVex.Helpers;
 using NorneVex.Models;
 
 namespace NorneVex.ViewModels
@@ -24,10 +22,11 @@ namespace NorneVex.ViewModels
         /// </summary>
         public PunchRecordsCollection Items
         {
+            get => field;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                _itemsCollection = value;
+                field = value;
                 OnPropertyChanged();
             }
         }
@@ -38,10 +37,14 @@ namespace NorneVex.ViewModels
 
         #region Construct
 
-        public PunchRecordsViewModel(ITokenProvider tokenProvider)
+        public PunchRecordsViewModel(ITokenProvider tokenProvider, IAttendanceService service)
         {
             _tokenProvider = tokenProvider;
+            Items = new PunchRecordsCollection(service);
+            OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(() => RefreshCommand.ExecuteAsync(null));
         }
+
+        protected override Task LoadItems() => Items.RefreshCommand.ExecuteAsync(null);
 
         #endregion
 

@@ -1,10 +1,8 @@
 using System.Runtime.CompilerServices;
+using CommunityToolkit.Mvvm.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Constants;
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Constants;
-using NorneVex.Helpers;
-using NorneVex.Helpers.Commands;
+using NorneVex.Controls;
 using NorneVex.Interfaces;
 
 namespace NorneVex.ViewModels
@@ -40,6 +38,7 @@ namespace NorneVex.ViewModels
         }
         public string Title
         {
+            get => _title;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -66,10 +65,13 @@ namespace NorneVex.ViewModels
             _locationService = locationService;
             _deviceService = deviceService;
 
-            _submitCommand = new AsyncRelayCommand(async (o, arg) => await SubmitActionAsync(o));
-            // Started without awaiting, so locations may still be empty when the page first shows.
-            // Any exception from it is not observed here.
-            GetCompanyLocationsAsync();
+            _submitCommand = new AsyncRelayCommand(SubmitActionAsync);
+            // The locations and the punch event are read once the page has loaded.
+            OnLoadedCommand = new AsyncRelayCommand(async () =>
+            {
+                await ProcessAndDoSafeAsync(GetCompanyLocationsAsync);
+                await UserInteractionAsync();
+            });
         }
 
         #endregion
@@ -78,80 +80,36 @@ namespace NorneVex.ViewModels
 
         public async Task UserInteractionAsync()
         {
-            // Defaults to check out when no argument arrives or no enum name matches the passed
-            // value.
-            var punchEvent = PunchEvent.CheckedOut;
-            if (Arg != null)
-            {
-                var jsonArg = Arg as string;
-                var dataTransfer = jsonArg?.Deserialize<DataTransferModel>();
-                var data = dataTransfer?.Filled[Attrs.Data];
-                var punchEvents = Enum.GetValues(typeof(PunchEvent)).Cast<PunchEvent>();
-                // Matches the enum name exactly and is case sensitive. When nothing matches, the
-                // default from above is kept only if the out value is left unchanged.
-                _ = punchEvents.TryGetFirst(f => f.ToString() == data, out punchEvent);
-            }
+            // Defaults to check out when the page is opened without a punch event.
+            var punchEvent = NavigationData as PunchEvent? ?? PunchEvent.CheckOut;
             _punchEvent = punchEvent;
             Title = $"{_punchEvent.ToString()}";
-            await DelayerAsync();
+            await Task.CompletedTask;
         }
 
-        private async Task SubmitActionAsync(object data)
+        private async Task SubmitActionAsync()
         {
             if (_punchEvent == null)
             {
-                await _deviceService.AlertAsync($"Invalid Punch Event, Please go back and tap Check In / Check Out.", "404");
+                await NavService.ShowAlert($"Invalid Punch Event, Please go back and tap Check In / Check Out.", AlertType.Warning);
                 return;
             }
-            // Mock rejection happens inside the guarded block, so it alerts and returns without
-            // submitting anything.
-            await ExceptionService.ResultFromExceptionAsync(_service, CancelToken, async () =>
+            // Location switched off or refused, and a position out of the work locations' range
+            // (the server refuses it), each show their message; a failed punch keeps the user on
+            // the page.
+            await SendAsync(async () =>
             {
-                await _deviceService.WaitingAsync();
-                var currentLocation = await _deviceService.GetCurrentLocationAsync();
+                var currentLocation = await _locationService.GetLocation();
 
-                var isMockLocation = currentLocation.IsMocked || currentLocation.IsFromMockProvider;
-                if (isMockLocation)
+                var attendance = new PunchModel()
                 {
-                    await _deviceService.AlertAsync($"Location Service status unreliable. Make sure you are using original manufactured Operating System and Turn off your GPS Plugins.", t: "Warning");
-                    return;
-                }
-
-                var currentDateTime = DateTime.Now;
-                // Takes the base offset, which ignores daylight saving; for UTC+5:30 it sends
-                // "5.5".
-                var currentDeviceUTC = TimeZoneInfo.Local.BaseUtcOffset;
-
-                var attendance = new AttendanceRecordModel()
-                {
-                    DeviceName = _deviceService.GetDeviceName(),
+                    DeviceName = _deviceService.GetDeviceInfo().Name,
+                    DeviceId = _deviceService.GetDeviceId(),
                     Latitude = currentLocation.Latitude,
                     Longitude = currentLocation.Longitude,
-                    PunchEvent = _punchEvent.Value,
-                    Date = currentDateTime.Date,
-                    UTC = $"{currentDeviceUTC.TotalHours}",
-                    CC = _deviceService.CountryCode(),
+                    Event = _punchEvent.Value,
                 };
-                // Every event other than CheckedIn is sent as a check out.
-                switch (_punchEvent.Value)
-                {
-                    case PunchEvent.CheckedIn:
-                        _ = await _service.CheckInAsync(attendance);
-                        break;
-                    default:
-                        _ = await _service.CheckOutAsync(attendance);
-                        break;
-                }
-
-
-                await _deviceService.ToastAsync($"Your {_punchEvent.Value} was recorded.");
-                // Only reached after the service call returns, so a failed submit keeps the user
-                // on the page.
-                await _deviceService.GoBackAsync();
-
-            }, e =>
-            {
-                _ = _deviceService.AlertAsync($"{e.Message}", "Error");
+                _ = await _service.Punch(attendance);
             });
         }
 
@@ -160,7 +118,7 @@ namespace NorneVex.ViewModels
         /// </summary>
         private async Task GetCompanyLocationsAsync()
         {
-            LocationModel[] locations = await _locationService.GetLocationsAsync();
+            LocationModel[] locations = await _service.GetLocations();
             if (locations.Length != 0)
             {
                 CompanyLocations = [.. locations];
@@ -168,7 +126,7 @@ namespace NorneVex.ViewModels
             else
             {
                 var message = "Operation Premises are not found.";
-                _deviceService.ToastAsync(message);
+                await NotifyAsync(message);
             }
         }
 

@@ -9,10 +9,12 @@ namespace NorneVex.Views
         /// </summary>
         public AttendanceDetailsViewModel ViewModel { get; }
 
-        public AttendanceDetailsPage()
+        public AttendanceDetailsPage(AttendanceDetailsViewModel viewModel)
         {
-            // Builds the XAML tree; named elements like Loader1 stay null until this runs.
+            ViewModel = viewModel;
+            // Builds the XAML tree.
             this.InitializeComponent();
+            ViewModels.Add(ViewModel);
         }
     }
 }

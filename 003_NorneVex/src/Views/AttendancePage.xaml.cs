@@ -1,14 +1,10 @@
-using Lornetia.MobileApp.Shared.Core.Flags;
 using Microsoft.UI;
 using Microsoft.UI.Text;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Media.Animation;
-using Lornetia.MobileApp.Shared.UIComm;
 using NorneVex.Controls;
-using NorneVex.Core.Models;
 using NorneVex.Services;
-using NorneVex.Services.Interfaces;
 using NorneVex.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
@@ -20,12 +16,9 @@ using Windows.Foundation.Collections;
 using Windows.Storage.Pickers;
 using Windows.Storage;
 using System.Collections.Concurrent;
-using Lornetia.MobileApp.Shared.Core.Enums;
 using Microsoft.UI.Xaml.Data;
 using Microsoft.Extensions.Hosting;
-using NorneVex.Controls.Dialog;
 using Microsoft.UI.Dispatching;
-using NorneVex.Areas.Attendances.Models;
 using Microsoft.UI.Xaml.Navigation;
 
 
@@ -42,12 +35,13 @@ namespace NorneVex.Views
 
         public AttendancePage()
         {
-            this.InitializeComponent();
-            var host = App.Current.Services;
+            var host = App.GetService<IServiceProvider>();
 
             // GetRequiredService throws if AttendanceViewModel is not registered in the container,
             // so the page fails at construction rather than binding to null.
             ViewModel = host.GetRequiredService<AttendanceViewModel>();
+            this.InitializeComponent();
+            ViewModels.Add(ViewModel);
 
             // XAML bindings on this page resolve against DataContext, so the toolbar buttons,
             // status text and loading indicator only show view model values once this assignment

@@ -17,10 +17,12 @@ namespace NorneVex.Views
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public AttendanceRecordsPage()
+        public AttendanceRecordsPage(AttendanceRecordsViewModel viewModel)
         {
+            ViewModel = viewModel;
             // Builds the visual tree and the x:Bind bindings declared in the XAML.
             this.InitializeComponent();
+            ViewModels.Add(ViewModel);
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace NorneVex.Views;
 
 using NorneVex.Controls;
+using NorneVex.ViewModels;
 
 /// <summary>
 /// Represents the Change Workshift page, allowing employees to request a change to their
@@ -8,10 +9,14 @@ using NorneVex.Controls;
 /// </summary>
 public sealed partial class ChangeWorkshift : BasePage
 {
-    public ChangeWorkshift()
+    public ChangeWorkshiftViewModel ViewModel { get; }
+
+    public ChangeWorkshift(ChangeWorkshiftViewModel viewModel)
     {
+        ViewModel = viewModel;
         // Builds the controls declared in ChangeWorkshift.xaml; none of them exist before this
         // call.
         this.InitializeComponent();
+        ViewModels.Add(ViewModel);
     }
 }

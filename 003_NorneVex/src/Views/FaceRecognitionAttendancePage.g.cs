@@ -7,8 +7,9 @@ namespace NorneVex.Views
             get;
         }
 
-        public FaceRecognitionAttendancePage()
+        public FaceRecognitionAttendancePage(global::NorneVex.ViewModels.FaceRecognitionAttendanceViewModel viewModel)
         {
+            ViewModel = viewModel;
             InitializeComponent();
         }
     }

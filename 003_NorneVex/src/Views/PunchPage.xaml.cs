@@ -59,16 +59,19 @@ public sealed partial class PunchPage : BasePage
 
     private MemoryLayer _locationsLayer;
     
-    public PunchPage()
+    public PunchPage(PunchViewModel viewModel, ILocationService locationService)
     {
+        DataContext = viewModel;
+        _locationService = locationService;
         InitializeComponent();
+        ViewModels.Add(viewModel);
 
         // Configure Map Layers
         ConfigureMap();
         
         // Show on time of punch card using timer
         _clockTimer = new PeriodicTimer(TimeSpan.FromSeconds(1));
-        InitializeCurrentLocation();
+        FindMyLocationClicked(this, null);
     }
 
     private void ConfigureMap()
@@ -113,7 +116,7 @@ public sealed partial class PunchPage : BasePage
         {
             // This call runs from an async void handler, so any exception must be caught here or
             // it would go unobserved and can crash the app.
-            var location = await _locationService.GetCurrentLocationAsync();
+            var location = await _locationService.GetLocation();
             
             // A null fix leaves the map and marker unchanged and gives the user no feedback.
             if (location == null) return;

@@ -1,7 +1,4 @@
-using Lornetia.MobileApp.Shared.Services;
-using NorneVex.Backend.Services;
 using NorneVex.Controls;
-using NorneVex.Localizations;
 using NorneVex.Services;
 using NorneVex.ViewModels;
 using Microsoft.Extensions.Hosting;
@@ -24,9 +21,11 @@ public sealed partial class PunchRecordsPage : BasePage
     /// </summary>
     public PunchRecordsViewModel ViewModel { get; }
 
-    public PunchRecordsPage()
+    public PunchRecordsPage(PunchRecordsViewModel viewModel)
     {
         _logger = null;
+        ViewModel = viewModel;
+        ViewModels.Add(ViewModel);
         // Builds the XAML tree and its x:Bind connections from ViewModel.
         InitializeComponent();
     }

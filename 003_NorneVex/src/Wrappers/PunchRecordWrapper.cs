@@ -1,4 +1,3 @@
-using Lornetia.MobileApp.Shared.Enumerations;
 using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.Wrappers;
@@ -6,7 +5,7 @@ namespace NorneVex.Wrappers;
 /// <summary>
 /// One clock-in record with its employee and display icon.
 /// </summary>
-public class PunchRecordWrapper : WrapperBase<AttendanceRecordModel>
+public class PunchRecordWrapper(AttendanceRecordModel model) : WrapperBase<AttendanceRecordModel>(model)
 {
     public EmployeeWrapper Employee { set => SetProperty(value); }
     public string IconGlyph { set => SetProperty(value); }

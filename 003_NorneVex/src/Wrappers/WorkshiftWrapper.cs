@@ -5,7 +5,7 @@ namespace NorneVex.Wrappers;
 /// <summary>
 /// One work shift together with its employee.
 /// </summary>
-public class WorkshiftWrapper : WrapperBase<EmployeeShiftModel>
+public class WorkshiftWrapper(EmployeeShiftModel model) : WrapperBase<EmployeeShiftModel>(model)
 {
     public EmployeeWrapper Employee { set => SetProperty(value); }    
 }

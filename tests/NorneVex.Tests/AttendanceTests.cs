@@ -1,0 +1,151 @@
+using CommunityToolkit.Mvvm.Input;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Interfaces;
+using NorneVex.Services;
+using NorneVex.ViewModels;
+using Stubs.Devices;
+using Stubs.Server;
+using Windows.Storage;
+using Xunit;
+using static NorneVex.Tests.ServerSession;
+
+namespace NorneVex.Tests;
+
+public class AttendanceTests
+{
+    static readonly StandInGps Office = new() { Latitude = 24.7136, Longitude = 46.6753, AccuracyMeters = 10 };
+
+    static async Task<List<string>> Punch(ServerSession s, PunchEvent e, StandInGps gps)
+    {
+        var vm = new PunchViewModel(s.Attendance, new LocationService(gps), new DeviceService()) { NavigationData = e };
+        var alerts = FormsTests.Alerts.Attach(vm);
+        await vm.OnLoadedAsync();
+        await vm.SubmitCommand.ExecuteAsync(null);
+        return alerts;
+    }
+
+    [Fact]
+    public async Task A_punch_in_and_out_at_the_office_shows_in_my_punch_records_and_attendance_records()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var punches = new PunchRecordsViewModel(s.Token, s.Attendance);
+        await punches.OnLoadedAsync();
+        Assert.True(punches.Items.HasNoItem);
+
+        Assert.Equal([AppResources.OperationSuccess], await Punch(s, PunchEvent.CheckIn, Office));
+        Assert.Equal([AppResources.OperationSuccess], await Punch(s, PunchEvent.CheckOut, Office));
+
+        await punches.OnLoadedAsync();
+        Assert.Equal([PunchEvent.CheckOut, PunchEvent.CheckIn], punches.Items.Select(p => p.Model.Event));
+        var records = new AttendanceRecordsViewModel(s.Attendance);
+        await records.OnLoadedAsync();
+        var today = Assert.Single(records.Items, d => d.Model.Date == DateTime.Today).Model;
+        Assert.NotNull(today.FirstCheckIn);
+        Assert.NotNull(today.LastCheckOut);
+    }
+
+    [Theory]
+    [InlineData(GpsState.Enabled, "You are 9625 m from the nearest work location")]
+    [InlineData(GpsState.NotEnabled, null)]
+    [InlineData(GpsState.NotPermitted, null)]
+    public async Task Out_of_range_location_off_or_not_permitted_shows_its_message_and_stores_no_punch(GpsState state, string message)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+
+        var alerts = await Punch(s, PunchEvent.CheckIn, new StandInGps { State = state, Latitude = 24.63, Longitude = 46.7 });
+
+        Assert.Equal([message ?? (state == GpsState.NotEnabled ? AppResources.Location_FeatureNotEnable : AppResources.Location_Permission)], alerts);
+        Assert.Empty(server.Store.Punches);
+    }
+
+    /// <summary>The capture modal needs a screen: the camera's photo is the face captured.</summary>
+    class Camera : IFaceCaptureService
+    {
+        public async Task<StorageFile> CaptureFaceAsync(CancellationToken cancellationToken = default) =>
+            await StorageFile.GetFileFromPathAsync(Path.GetFullPath(new StandInCamera().TakePhoto()));
+        public Task RunFaceSessionAsync(Func<StorageFile, Task<FaceCaptureFeedback>> onCaptured, CancellationToken cancellationToken = default) => throw new NotSupportedException();
+        public Task<TokenModel> TryLoginWithFaceAsync() => throw new NotSupportedException();
+        public Task LoginAndSaveUserImageAsync() => throw new NotSupportedException();
+    }
+
+    static AttendanceViewModel Attendance(ServerSession s) =>
+        new(s.Token, s.Employees, new Camera(), s.Attendance, new LocationService(Office), new UserManager(s.Auth));
+
+    [Fact]
+    public async Task Face_check_in_sends_my_photo_and_the_server_records_the_punch()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        await s.Auth.LoginWithFaceId(new MediaModel { FileBytes = File.ReadAllBytes(new StandInCamera().TakePhoto()) });
+        var vm = Attendance(s);
+        var alerts = FormsTests.Alerts.Attach(vm);
+
+        await vm.OnLoadedAsync();
+        await vm.FaceCheckInCommand.ExecuteAsync(null);
+
+        Assert.True(vm.ShowFaceAttendance);
+        Assert.Equal(["Your CheckIn was recorded."], alerts);
+        Assert.Equal(PunchEvent.CheckIn, Assert.Single(server.Store.Punches).Event);
+    }
+
+    [Fact]
+    public async Task Face_check_in_without_a_registered_face_is_refused()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var vm = Attendance(await SignIn(server.BaseUrl, Employee, EmployeePassword));
+        var alerts = FormsTests.Alerts.Attach(vm);
+
+        await vm.FaceCheckInCommand.ExecuteAsync(null);
+
+        Assert.Equal(["Employee have never register his/her face."], alerts);
+        Assert.Empty(server.Store.Punches);
+    }
+
+    [Fact]
+    public async Task A_days_details_come_from_the_server_and_move_with_the_date()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var vm = new AttendanceDetailsViewModel(s.Attendance) { NavigationData = new EmployeeAttendanceModel { Employee = new() { Id = "emp-2" }, Date = DateTime.Today } };
+
+        await vm.OnLoadedAsync();
+        vm.PrevDateCommand.Execute(null);
+        for (var i = 0; i < 50 && vm.Attendance?.Model.Date != DateTime.Today.AddDays(-1); i++) await Task.Delay(50);
+
+        Assert.Equal(("emp-2", DateTime.Today.AddDays(-1)), (vm.Attendance.Model.Employee.Id, vm.Attendance.Model.Date));
+    }
+
+    [Fact]
+    public async Task My_work_shifts_list_each_day_of_the_chosen_month()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var vm = new EmployeeWorkshiftViewModel(null, (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Attendance) { SelectedMonth = new DateTime(2027, 2, 10) };
+
+        await vm.OnLoadedAsync();
+        while (vm.Items.HasMoreItems) await vm.Items.LoadMoreItemsCommand.ExecuteAsync(null);
+
+        Assert.Equal(Enumerable.Range(1, 28).Select(d => new DateTime(2027, 2, d)), vm.Items.Select(d => d.Model.Date));
+    }
+
+    [Fact]
+    public async Task A_shift_change_request_is_stored_and_one_without_a_shift_is_refused()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var vm = new ChangeWorkshiftViewModel(s.Ess, s.Attendance) { From = new DateTimeOffset(2027, 3, 1, 0, 0, 0, TimeSpan.Zero), To = new DateTimeOffset(2027, 3, 5, 0, 0, 0, TimeSpan.Zero) };
+        var alerts = FormsTests.Alerts.Attach(vm);
+        await vm.OnLoadedAsync();
+
+        await vm.SubmitCommand.ExecuteAsync(null);
+        Assert.Equal(AppResources.Validation_Required, vm.ErrorMessage);
+        vm.SelectedWorkshfit = vm.WorkshiftTypes[0];
+        await vm.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Equal([AppResources.OperationSuccess], alerts);
+        Assert.Single((await s.Employees.SearchRequests(new())).Results);
+    }
+}
