@@ -187,6 +187,9 @@ public partial class App : Application
                 services.AddTransient<ChangeWorkshiftViewModel>();
                 services.AddTransient<ChangeWorkshift>();
                 NavigationRoute.Register(PageUrls.WORK_SHIFT, typeof(ChangeWorkshift));
+                services.AddTransient<EmployeeLeaveViewModel>();
+                services.AddTransient<EmployeeLeavePage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE_LEAVES, typeof(EmployeeLeavePage));
             }).Build();
 
         await Host!.StartAsync();

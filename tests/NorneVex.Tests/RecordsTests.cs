@@ -75,4 +75,18 @@ public class RecordsTests
         Assert.Equal(empty ? 0 : 1, payslips.Count);
         Assert.Equal(empty, payslips.HasNoItem);
     }
+
+    [Fact]
+    public async Task A_leave_applied_for_shows_in_my_leave_history_with_its_status()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        await omar.Leave.Apply(new LeaveRequestModel { LeaveTypeId = "annual", StartDate = new DateTime(2027, 3, 1), EndDate = new DateTime(2027, 3, 7) });
+
+        var history = new EmployeeLeaveViewModel(omar.Employees);
+        await history.OnLoadedAsync();
+
+        var leave = Assert.Single(history.Leaves).Model;
+        Assert.Equal(("Annual leave", LeaveStatus.Pending), (leave.LeaveType.English, leave.Status));
+    }
 }

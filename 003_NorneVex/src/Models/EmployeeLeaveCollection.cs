@@ -1,21 +1,25 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
-using NorneVex.Extensions;
 using NorneVex.Wrappers;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 namespace NorneVex.Models;
 
 /// <summary>
 /// Paged list of the employee's leaves, newest first by creation time. Each page is appended to
 /// Items, and the text search is applied again on the client to each page as it arrives.
 /// </summary>
-public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
+public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
 {
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
-    public EmployeeLeaveCollection(ICommand goToDetailsCommand)
+    private readonly IEmployeeService _service;
+
+    public EmployeeLeaveCollection(IEmployeeService service, ICommand goToDetailsCommand)
     {
+        _service = service;
         // Both commands are created before any binding can run them. Each page request reads the
         // current Result.PageIndex and Result.PageSize.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -33,11 +37,10 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset to the first page. TotalPages = 1 makes the load-more guard (0 + 1 <
-            // 1) false until the server reply replaces Result.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
+            // waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -45,21 +48,18 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
 
             // Bound controls re-query CanExecute here, so load-more reflects the reset paging
             // straight away.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared before the fetch. FetchData only appends, so without this a
             // refresh would duplicate rows.
             Items.Clear();
             OnCollectionChanged();
 
-            LeaveListPaginationParameters leavePaginationParameters = new()
+            SearchModel leavePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(LeaveParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
 
             await FetchData(leavePaginationParameters);
@@ -71,26 +71,22 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // A next page exists only while PageIndex + 1 < TotalPages. For example, with TotalPages 3
-        // this loads pages 1 and 2, then stops. IsLoadingMore keeps scroll events from sending
-        // overlapping requests.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
+        // prevents parallel page requests.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // PageIndex is advanced before the request because the parameters are built from
             // Result. On success, the server's reply then replaces Result.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            LeaveListPaginationParameters leavePaginationParameters = new()
+            SearchModel leavePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(LeaveParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
 
             await FetchData(leavePaginationParameters);
@@ -101,11 +97,11 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
 
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(LeaveListPaginationParameters leavePaginationParameters)
+    private async Task FetchData(SearchModel leavePaginationParameters)
     {
         // A null reply is treated as a lost session and triggers relogin. A reply with null Data
         // only marks the list empty and keeps the previous Result.
-        var paginatedResult = await LeaveService.GetListAsync(leavePaginationParameters);
+        var paginatedResult = await _service.SearchLeaves(leavePaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -114,7 +110,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -125,7 +121,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
         // earlier paging values in place.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new LeaveWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new LeaveWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -137,16 +133,12 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper>
                 // The match is case-insensitive because both sides are lowercased. It checks the
                 // leave type name or the status text. A page with no matches adds nothing, but
                 // paging still moves on.
-                if ((wrapper.LeaveType != null && wrapper.LeaveType.Name.ToLower().Contains(SearchString!.ToLower())) ||
-                    (wrapper.StatusString.ToLower().Contains(SearchString!.ToLower())))
+                if ((wrapper.Model.LeaveType != null && wrapper.Model.LeaveType.English.ToLower().Contains(SearchString!.ToLower())) ||
+                    (wrapper.Model.StatusText?.English ?? "").ToLower().Contains(SearchString!.ToLower()))
                 {
                     Items.Add(wrapper);
                 }
             }
-
-            // RefreshStatus runs for every fetched wrapper, including ones the search filtered
-            // out.
-            wrapper.RefreshStatus();
         }
 
         await Task.CompletedTask;

@@ -8,9 +8,11 @@ namespace NorneVex.Views
 		/// </summary>
 		public global::NorneVex.ViewModels.EmployeeLeaveViewModel ViewModel => DataContext as global::NorneVex.ViewModels.EmployeeLeaveViewModel;
 
-		public EmployeeLeavePage()
+		public EmployeeLeavePage(global::NorneVex.ViewModels.EmployeeLeaveViewModel viewModel)
 		{
+			DataContext = viewModel;
 			this.InitializeComponent();
+			ViewModels.Add(viewModel);
 		}
 	}
 }
