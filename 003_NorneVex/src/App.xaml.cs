@@ -190,6 +190,11 @@ public partial class App : Application
                 services.AddTransient<EmployeeLeaveViewModel>();
                 services.AddTransient<EmployeeLeavePage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE_LEAVES, typeof(EmployeeLeavePage));
+                services.AddTransient<DecisionDetailsViewModel>();
+                services.AddTransient<EmployeeDecisionPage>();
+                services.AddTransient<DecisionDetailsPage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE_DECISIONS, typeof(EmployeeDecisionPage));
+                NavigationRoute.Register(PageUrls.DECISION_DETAILS, typeof(DecisionDetailsPage));
             }).Build();
 
         await Host!.StartAsync();

@@ -1,6 +1,7 @@
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
+using NorneVex.Models.Collections;
 using NorneVex.ViewModels;
 using Stubs.Server;
 using Xunit;
@@ -88,5 +89,22 @@ public class RecordsTests
 
         var leave = Assert.Single(history.Leaves).Model;
         Assert.Equal(("Annual leave", LeaveStatus.Pending), (leave.LeaveType.English, leave.Status));
+    }
+
+    [Fact]
+    public async Task Decisions_about_me_list_newest_first_and_open_by_id_and_type()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+
+        var decisions = new EmployeeDecisionCollection(omar.Employees, null);
+        await decisions.RefreshCommand.ExecuteAsync(null);
+        Assert.Equal(["D-0001", "D-0002"], decisions.Select(d => d.Model.Number));
+
+        var details = new DecisionDetailsViewModel(omar.Decisions) { NavigationData = decisions[1] };
+        await details.OnLoadedAsync();
+        Assert.True(details.IsSuccess);
+        Assert.Equal("Human resources", details.Item.Items.Single(i => i.Label == "To").Text);
+        Assert.False(details.Item.HasTriggers);
     }
 }

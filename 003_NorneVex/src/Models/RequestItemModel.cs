@@ -1,5 +1,6 @@
 using NorneVex.Controls;
 using NorneVex.Helpers;
+using System.Collections.ObjectModel;
 
 namespace NorneVex.Models;
 
@@ -26,5 +27,15 @@ public class RequestItemModel : BindableObjectBase
         Label = label;
         Text = text;
         IsLastItem = isLast;
+    }
+
+    /// <summary>
+    /// One row per field of a request, decision, violation or memo, in the order the server sent
+    /// them; the last row is flagged.
+    /// </summary>
+    public static ObservableCollection<RequestItemModel> From(IDictionary<string, string> items)
+    {
+        items ??= new Dictionary<string, string>();
+        return [.. items.Select((item, i) => new RequestItemModel(item.Key, item.Value, i == items.Count - 1))];
     }
 }

@@ -1,10 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Constants;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
@@ -41,8 +39,7 @@ namespace NorneVex.ViewModels
         }
 
         /// <summary>
-        /// Setting this also copies the active trigger and notes from the model, so the model and
-        /// its trigger must be non-null.
+        /// Setting this makes the decision's first action the active trigger.
         /// </summary>
         public DecisionWrapper Item
         {
@@ -53,13 +50,13 @@ namespace NorneVex.ViewModels
                 field = value;
                 OnPropertyChanged();
 
-                _activeTrigger = value.Model!.ActiveTrigger!;
-                Note = value.Model!.TriggerNotes!;
+                _activeTrigger = value?.Model.Triggers?.FirstOrDefault();
             }
         }
 
         public bool IsSubmitting
         {
+            get => _isSubmitting;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -73,36 +70,18 @@ namespace NorneVex.ViewModels
         #region Commands
 
         /// <summary>
-        /// Static-style lambda: it gets the view model through the command parameter and does
-        /// nothing unless that parameter is this type with an Item set.
+        /// Sends the reviewer's note with the active action; does nothing while no decision is shown.
         /// </summary>
-        private readonly IAsyncRelayCommand _submitCommand = new AsyncRelayCommand(async (o, arg) =>
-        {
-            if (o == null) return;
-            if (o is not DecisionDetailsViewModel vm) return;
-            if (vm.Item == null) return;
-            await vm._deviceService.WaitingAsync();
+        private readonly IAsyncRelayCommand _submitCommand;
 
-            DecisionModel model = new()
-            {
-                Id = vm.Item!.Model!.Id,
-                Trigger = vm._activeTrigger,
-                Notes = vm.Note,
-            };
-            // The submit runs with no cancellation token; the mail composer opens only after
-            // SubmitAsync succeeds.
-            await vm.ExceptionService.ResultFromExceptionAsync(vm._service, default,
-                async () =>
-                {
-                    await vm._service.SubmitAsync(model);
-                    await vm._deviceService.EmailComposeAsync(to: ["approver.one@company.example", "approver.two@company.example"]);
-                },
-                e =>
-                {
-                    // Not awaited; the toast is fire-and-forget.
-                    vm._deviceService.ToastAsync($"{e.Message}");
-                });
-        });
+        private async Task SubmitAsync()
+        {
+            if (Item == null || _activeTrigger == null) return;
+            _activeTrigger.Note = Note;
+            IsSubmitting = true;
+            await ProcessAndDoSafeAsync(async () => Item = new(await _service.Fire(_activeTrigger)));
+            IsSubmitting = false;
+        }
         public IAsyncRelayCommand SubmitCommand { get => _submitCommand; }
         #endregion
 
@@ -113,6 +92,7 @@ namespace NorneVex.ViewModels
         public DecisionDetailsViewModel(IDecisionService service)
         {
             _service = service;
+            _submitCommand = new AsyncRelayCommand(SubmitAsync);
         }
 
         #endregion
@@ -120,32 +100,16 @@ namespace NorneVex.ViewModels
         #region Class
 
         /// <summary>
-        /// Expects a serialized transfer model with a "WorkflowApprovalId" entry; a missing key
-        /// throws.
+        /// Shows the decision the list opened, as the server has it now.
         /// </summary>
-        public async Task UserInteractionAsync()
+        public override async Task OnLoadedAsync()
         {
-            if (Arg != null)
+            if (NavigationData is DecisionWrapper opened)
             {
-                var jsonArg = Arg as string;
-                var dataTransfer = jsonArg!.Deserialize<DataTransferModel>()!;
-
-                var item = dataTransfer.Filled["WorkflowApprovalId"];
-
-                // On failure it alerts and falls back to an empty model, which the Item setter
-                // then reads. That setter needs the empty model's trigger to be present.
-                DecisionModel model = await ExceptionService.ResultFromExceptionAsync(_service,
-                    async () => await _service.GetAsync(id: item),
-                    e =>
-                    {
-                        e.AlertAsync();
-                        return new();
-                    });
-
-                Item = new(model);
+                // On failure ErrorMessage tells why and the opened decision stays shown.
+                Item = opened;
+                await ProcessAndDoSafeAsync(async () => Item = new(await _service.GetById(opened.Model.Id, opened.Model.DecisionType.ToString())));
             }
-
-            await DelayerAsync();
         }
 
         #endregion

@@ -11,14 +11,16 @@ namespace NorneVex.Views;
 public sealed partial class DecisionDetailsPage : BasePage
 {
 	/// <summary>
-	/// The view model is created once with the page and never replaced, so bindings to it stay
+	/// The view model is given once with the page and never replaced, so bindings to it stay
 	/// valid.
 	/// </summary>
-	public DecisionDetailsViewModel ViewModel { get; } = new DecisionDetailsViewModel();
+	public DecisionDetailsViewModel ViewModel { get; }
 
-	public DecisionDetailsPage()
+	public DecisionDetailsPage(DecisionDetailsViewModel viewModel)
 	{
+		ViewModel = viewModel;
 		// Builds the XAML tree, which must exist before any bound element is used.
 		this.InitializeComponent();
+		ViewModels.Add(ViewModel);
 	}
 }

@@ -8,9 +8,16 @@ namespace NorneVex.Views
 		/// </summary>
 		public global::NorneVex.ViewModels.BaseViewModel ViewModel => DataContext as global::NorneVex.ViewModels.BaseViewModel;
 
-		public EmployeeDecisionPage()
+		/// <summary>
+		/// The decisions about the employee; an item opens its details.
+		/// </summary>
+		public global::NorneVex.Models.Collections.EmployeeDecisionCollection Decisions { get; }
+
+		public EmployeeDecisionPage(global::Lornetia.MobileApp.Core.Interrfaces.IEmployeeService service, INavigationService navigation)
 		{
+			Decisions = new(service, global::NorneVex.Models.Collections.EmployeeDecisionCollection.OpenDetails(navigation, PageUrls.DECISION_DETAILS));
 			this.InitializeComponent();
+			Decisions.RefreshWhenLoaded(this);
 		}
 	}
 }

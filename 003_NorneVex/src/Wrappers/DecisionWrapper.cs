@@ -1,16 +1,17 @@
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
-using NorneVex.Services;
 using System.Collections.ObjectModel;
 
 namespace NorneVex.Wrappers;
 
 /// <summary>
-/// A decision with its form items and trigger history.
+/// A decision with its items and the actions open to the user.
 /// </summary>
 public class DecisionWrapper : WrapperBase<DecisionModel>
 {
-    public bool HasTriggers { set => SetProperty(value); }
+    public DecisionWrapper(DecisionModel model) : base(model) => Initialize(model);
+
+    public bool HasTriggers { get; private set; }
     private void Initialize(DecisionModel model)
     {
         AddDecisionItems(model);
@@ -18,42 +19,22 @@ public class DecisionWrapper : WrapperBase<DecisionModel>
         AddTriggers(model);
     }
 
-    public ObservableCollection<RequestItemModel> Items { set => SetProperty(value); }
-    public ObservableCollection<WorkflowTriggerWrapper> Triggers { set => SetProperty(value); }
+    public ObservableCollection<RequestItemModel> Items { get; private set; }
+
+    /// <summary>
+    /// The actions the signed-in user may take on the decision (approve, reject).
+    /// </summary>
+    public ObservableCollection<WorkflowTriggerModel> Triggers { get; private set; }
 
     private void AddDecisionItems(DecisionModel model)
     {
-        var source = new ObservableCollection<RequestItemModel>();
-
-        // A missing division id is passed as an empty string; categories come from that division's
-        // client.
-        var clientId = FormsInfoService.GetClientIdByDivisionId(model.DivisionId ?? "");
-
-        var categories = FormsInfoService.GetCategories(clientId);
-
-        foreach (var item in FormsInfoService.RequestItemFilter(categories, model.Data ?? []))
-        {
-            source.Add(item);
-        }
-
-        Items = [.. source];
+        Items = RequestItemModel.From(model.Items);
     }
 
     private void AddTriggers(DecisionModel model)
     {
-        var source = new ObservableCollection<WorkflowTriggerWrapper>();
-
-        foreach (var trigger in model.Triggers ?? [])
-        {
-            source.Add(new WorkflowTriggerWrapper
-            {
-                Date = trigger.CreatedDate?.ToString(NorneVex.Resources.Strings.MicrosoftInfo_Request_DateOnly_Format.Replace("{", "").Replace("}", "")) ?? "",
-                Author = trigger.AuthorName ?? "",
-            });
-        }
-
-        Triggers = [.. source];
-        // HasTriggers lets the view hide the history section when it is empty.
+        Triggers = [.. model.Triggers ?? []];
+        // HasTriggers lets the view hide the actions when there are none.
         HasTriggers = Triggers.Count > 0;
     }
 }

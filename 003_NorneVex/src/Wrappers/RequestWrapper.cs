@@ -51,9 +51,6 @@ public class RequestWrapper : WrapperBase<RequestModel>
 
     private void AddRequestItems(RequestModel model)
     {
-        var items = model.Items ?? [];
-
-        // One row per filled form field, in the order the server sent them.
-        Items = [.. items.Select((item, i) => new RequestItemModel(item.Key, item.Value, i == items.Count - 1))];
+        Items = RequestItemModel.From(model.Items);
     }
 }

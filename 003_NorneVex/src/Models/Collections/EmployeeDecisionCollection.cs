@@ -1,16 +1,25 @@
 using System.Windows.Input;
-using NorneVex.Domain;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
-using Newtonsoft.Json;
 
 namespace NorneVex.Models.Collections;
 
-public class EmployeeDecisionCollection : BaseCollection<DecisionWrapper>
+public class EmployeeDecisionCollection : BaseCollection<DecisionWrapper, DecisionModel>
 {
+    private readonly IEmployeeService _service;
+
     /// <summary>
-    /// The initial load runs without being awaited, so the constructor returns before items arrive.
+    /// Refreshing loads the first page again; loading more appends the next one.
     /// </summary>
-    public EmployeeDecisionCollection(ICommand goToDetailsCommand) => _ = InitializeAsync(goToDetailsCommand);
+    public EmployeeDecisionCollection(IEmployeeService service, ICommand goToDetailsCommand)
+    {
+        _service = service;
+        RefreshCommand = new AsyncRelayCommand(() => InitializeAsync(goToDetailsCommand));
+        LoadMoreItemsCommand = new AsyncRelayCommand(() => AddPageAsync(goToDetailsCommand));
+    }
 
     /// <summary>
     /// Populates the collection with the first page of data
@@ -18,40 +27,37 @@ public class EmployeeDecisionCollection : BaseCollection<DecisionWrapper>
     /// <param name="goToDetailsCommand">The command to be setup</param>
     private async Task InitializeAsync(ICommand goToDetailsCommand)
     {
-        if (CommandState.InternetConnection)
-        {
-            // Subscribes only when online at construction. Each restore broadcast loads the stored
-            // list again and appends it, so items already shown are added a second time.
-            MessagingCenter.Subscribe(this, App.BroadcastInternetRestored, async (object _) =>
-            {
-                var (firstPage, _) = await _loadMoreItems();
-                foreach (var item in firstPage)
-                {
-                    // The command must be set before Add so the item is complete when the view
-                    // first sees it.
-                    item.GoToDetailsCommand = goToDetailsCommand;
-                    Add(item);
-                }
-            });
+        IsBusy = true;
+        Clear();
+        Result = new();
+        await AddPageAsync(goToDetailsCommand);
+        // the empty state shows when even the first page holds no decision
+        HasNoItem = Count == 0;
+        IsBusy = false;
+    }
 
-            var (firstPage, _) = await _loadMoreItems();
-            foreach (var item in firstPage)
-            {
-                item.GoToDetailsCommand = goToDetailsCommand;
-                Add(item);
-            }
+    private async Task AddPageAsync(ICommand goToDetailsCommand)
+    {
+        var (page, _) = await _loadMoreItems();
+        foreach (var item in page)
+        {
+            // The command must be set before Add so the item is complete when the view
+            // first sees it.
+            item.NotifyDetailsPageCommand = goToDetailsCommand;
+            Add(item);
         }
     }
 
     /// <summary>
-    /// Returns the current list of of decision on self-requests and, if available, the next page to load
+    /// Returns the next page of decisions about the employee and, if there is one, the page after it
     /// </summary>
     /// <returns>Returns a list of decisions and, if available, the next page to load</returns>
-    protected override async Task<(IEnumerable<DecisionWrapper> Wrappers, uint? NextPage)> _loadMoreItems()
+    protected async Task<(IEnumerable<DecisionWrapper> Wrappers, uint? NextPage)> _loadMoreItems()
     {
-        var requests = await SecureStorage.Default.GetAsync(nameof(DecisionWrapper));
-        var decisions = requests == null ? Enumerable.Empty<DecisionWrapper>() : JsonConvert.DeserializeObject<IEnumerable<DecisionWrapper>>(requests);
+        if (Result.PageNumber > 0 && Result.PageNumber >= Result.PageCount) return ([], null);
+        Result = await _service.SearchDecisions(new SearchModel { PageNumber = Result.PageNumber + 1, Keyword = SearchString });
+        var decisions = (Result.Results ?? []).Select(d => new DecisionWrapper(d));
 
-        return (decisions!, null);
+        return (decisions, HasMoreItems ? (uint)Result.PageNumber + 1 : null);
     }
 }
