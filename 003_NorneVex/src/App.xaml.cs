@@ -195,6 +195,31 @@ public partial class App : Application
                 services.AddTransient<DecisionDetailsPage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE_DECISIONS, typeof(EmployeeDecisionPage));
                 NavigationRoute.Register(PageUrls.DECISION_DETAILS, typeof(DecisionDetailsPage));
+
+                // self-service forms (E1-E17): each page with its view model, at its route
+                void Form<TPage, TViewModel>(string route) where TPage : Page where TViewModel : class
+                {
+                    services.AddTransient<TViewModel>();
+                    services.AddTransient<TPage>();
+                    NavigationRoute.Register(route, typeof(TPage));
+                }
+                Form<LeavePage, LeaveViewModel>(PageUrls.LEAVE);
+                Form<LoanPage, LoanViewModel>(PageUrls.LOAN);
+                Form<SalaryLetterPage, SalaryLetterViewModel>(PageUrls.SALARY_LETTER);
+                Form<FixationSalaryPage, FixationSalaryViewModel>(PageUrls.FIXATION_SALARY);
+                Form<BenefitDisbursementPage, BenefitDisbursementViewModel>(PageUrls.BENEFITDISBURSEMENT);
+                Form<MissingPunchPage, MissingPunchViewModel>(PageUrls.MISSINGPUNCH);
+                Form<OutOfOfficePage, OutOfOfficeViewModel>(PageUrls.OUT_OF_OFFICE);
+                Form<OvertimePage, OvertimeViewModel>(PageUrls.OVERTIME);
+                Form<PerdiemPage, PerdiemViewModel>(PageUrls.PERDIEM);
+                Form<CoursePage, CourseViewModel>(PageUrls.COURSE);
+                Form<GrievancePage, GrievanceViewModel>(PageUrls.GRIEVANCE);
+                Form<ExcusePage, ExcuseViewModel>(PageUrls.EXCUSE);
+                Form<ResignationPage, ResignationViewModel>(PageUrls.RESIGNATION);
+                Form<PurchasePage, PurchaseViewModel>(PageUrls.PURCHASE);
+                Form<TravelTicketPage, TravelTicketViewModel>(PageUrls.TRAVEL_TICKET);
+                Form<ChangeOffDayPage, ChangeOffDayViewModel>(PageUrls.CHANGE_OF_DAY);
+                Form<RemoteWorkPage, RemoteWorkViewModel>(PageUrls.REMOTE_WORK);
             }).Build();
 
         await Host!.StartAsync();

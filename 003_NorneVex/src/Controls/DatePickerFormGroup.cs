@@ -6,9 +6,7 @@ using Microsoft.UI;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
-using NorneVex.Managers;
 using NorneVex.Controls;
-using Lornetia.MobileApp.Shared.ConnectionSettings;
 
 namespace NorneVex.Controls;
 public sealed partial class DatePickerFormGroup : FormGroupBase
@@ -27,6 +25,22 @@ public sealed partial class DatePickerFormGroup : FormGroupBase
         new PropertyMetadata(default(System.Windows.Input.ICommand))
         );
 
+    public static readonly DependencyProperty SelectedDateProperty = DependencyProperty.Register(
+        nameof(SelectedDate),
+        typeof(DateTimeOffset?),
+        typeof(DatePickerFormGroup),
+        new PropertyMetadata(default(DateTimeOffset?), (d, e) => ((DatePickerFormGroup)d)._picker.SelectedDate = (DateTimeOffset?)e.NewValue)
+        );
+
+    /// <summary>
+    /// The picked date, kept in step with the picker both ways.
+    /// </summary>
+    public DateTimeOffset? SelectedDate
+    {
+        get => (DateTimeOffset?)GetValue(SelectedDateProperty);
+        set => SetValue(SelectedDateProperty, value);
+    }
+
     public DatePickerFormGroup()
     {
         this.InitializeComponent();
@@ -40,7 +54,7 @@ public sealed partial class DatePickerFormGroup : FormGroupBase
             {
                 // Before the template creates _picker, the value is applied from a dispatcher loop
                 // that polls every 50 ms until it exists.
-                App.UIDispatcher.TryEnqueue(async () =>
+                DispatcherQueue.TryEnqueue(async () =>
                 {
                     while (_picker is null)
                     {
@@ -67,7 +81,7 @@ public sealed partial class DatePickerFormGroup : FormGroupBase
     public new void InitSelectedDate()
     {
        
-        App.UIDispatcher.TryEnqueue(async () =>
+        DispatcherQueue.TryEnqueue(async () =>
         {
             while (_picker is null)
             {
@@ -88,7 +102,7 @@ public sealed partial class DatePickerFormGroup : FormGroupBase
 
         // Init waits for _picker inside a queued task, so the selected date is set after the
         // template is applied.
-        App.UIDispatcher.TryEnqueue(async () =>
+        DispatcherQueue.TryEnqueue(async () =>
         {
             while (_picker is null)
             {
@@ -104,10 +118,11 @@ public sealed partial class DatePickerFormGroup : FormGroupBase
         // The group takes the picker's DataContext on every change, before the old and new dates
         // are compared.
         this.DataContext = _picker.DataContext;
+        SelectedDate = args.NewDate;
 
         if (args.NewDate != args.OldDate)
         {
-            App.UIDispatcher.TryEnqueue(async () =>
+            DispatcherQueue.TryEnqueue(async () =>
             {
                 while (_picker is null)
                 {

@@ -3,7 +3,6 @@ using Microsoft.UI;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Markup;
-using Lornetia.MobileApp.Shared.ConnectionSettings;
 using Microsoft.UI.Xaml.Data;
 namespace NorneVex.Controls;
 public sealed partial class LornetiaTimePicker : TimePicker

@@ -2,14 +2,13 @@
 #pragma warning disable 114 // new keyword hiding
 using System;
 using System.Windows.Input;
+using Lornetia.MobileApp.Shared.Resx;
 using Microsoft.UI.Xaml;
 
 namespace NorneVex.Controls
 {
 	public sealed partial class PickerFormGroup : FormGroupBase
 	{
-		private PickerView _pickerView;
-
 		public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
 			nameof(ItemsSource), typeof(object), typeof(PickerFormGroup), new PropertyMetadata(default(object)));
 
@@ -166,13 +165,17 @@ namespace NorneVex.Controls
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private async void OnChoosePressed(object sender, RoutedEventArgs e)
 		{
-			// open the picker view
-			_pickerView = new PickerView(this);
-			
-			// Each press builds a new PickerView and replaces the stored reference. Because the
-			// handler is async void, an exception raised after this await goes to the dispatcher
-			// instead of to a caller.
-			await _pickerView.ShowAsync();
+			// open the picker view: the items in a dialog, under a search box when AllowSearch is
+			// set; the search command is handed the typed text and refills ItemsSource.
+			var list = new ListView { ItemsSource = ItemsSource, SelectedItem = SelectedItem, ItemTemplate = ItemTemplate, DisplayMemberPath = ItemTemplate is null ? SelectedDisplayProperty ?? string.Empty : string.Empty, MaxHeight = 360 };
+			var search = new TextBox { Visibility = AllowSearch ? Visibility.Visible : Visibility.Collapsed };
+			search.TextChanged += (_, _) => SearchCommand?.Execute(search.Text);
+			var dialog = new ContentDialog { Content = new StackPanel { Children = { search, list } }, PrimaryButtonText = AppResources.OK, CloseButtonText = AppResources.Close, XamlRoot = XamlRoot };
+
+			// Because the handler is async void, an exception raised after this await goes to the
+			// dispatcher instead of to a caller.
+			if (await dialog.ShowAsync() == ContentDialogResult.Primary && list.SelectedItem is not null)
+				SelectedItem = list.SelectedItem;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

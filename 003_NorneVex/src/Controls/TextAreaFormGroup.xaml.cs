@@ -11,12 +11,17 @@ public sealed partial class TextAreaFormGroup : FormGroupBase
         InitializeComponent();
     }
 
+    /// <summary>
+    /// How many lines of text the box shows before it grows.
+    /// </summary>
+    public int Rows
+    {
+        set => InputElement.MinHeight = value * 24;
+    }
+
     protected override void OnApplyTemplate()
     {
         base.OnApplyTemplate();
-        // Removing first stops repeated template applies from stacking this handler.
-        InputElement.TextChanged -= OnTextChanged;
-        InputElement.TextChanged += OnTextChanged;
     }
 
     private void OnTextChanged(object sender, TextChangedEventArgs e)

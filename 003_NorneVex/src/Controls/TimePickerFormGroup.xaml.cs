@@ -12,7 +12,6 @@ using System.Windows.Input;
 
 namespace NorneVex.Controls;
 
-[global::Foundation.Register]
 public sealed partial class TimePickerFormGroup : FormGroupBase
 {
 	/// <summary>
@@ -27,6 +26,18 @@ nameof(SelectionChangedCommand), typeof(ICommand), typeof(TimePickerFormGroup), 
 		set
 		{
 		}
+	}
+
+	public static readonly DependencyProperty SelectedTimeProperty = DependencyProperty.Register(
+nameof(SelectedTime), typeof(TimeSpan?), typeof(TimePickerFormGroup), new PropertyMetadata(default(TimeSpan?), (d, e) => ((TimePickerFormGroup)d).TimePicker.SelectedTime = (TimeSpan?)e.NewValue));
+
+	/// <summary>
+	/// The picked time, kept in step with the picker both ways.
+	/// </summary>
+	public TimeSpan? SelectedTime
+	{
+		get => (TimeSpan?)GetValue(SelectedTimeProperty);
+		set => SetValue(SelectedTimeProperty, value);
 	}
 
 	/// <summary>
@@ -44,5 +55,6 @@ nameof(SelectionChangedCommand), typeof(ICommand), typeof(TimePickerFormGroup), 
 	/// </summary>
 	private void OnTimeChanged(global::Microsoft.UI.Xaml.Controls.TimePicker sender, global::Microsoft.UI.Xaml.Controls.TimePickerSelectedValueChangedEventArgs args)
 	{
+		SelectedTime = args.NewTime;
 	}
 }

@@ -1,16 +1,24 @@
 namespace NorneVex.Views;
 
+using NorneVex.Controls;
 using ViewModels;
 /// <summary>
 /// Pengajuan Benefit.
 /// </summary>
-[Register]
 public sealed partial class BenefitDisbursementPage : BasePage
 {
     #region ViewModel
     /// <summary>
     /// Gets the ViewModel.
     /// </summary>
-    public BenefitDisbursementViewModel? ViewModel { get; } = ServicesLocator.Resolve<BenefitDisbursementViewModel>();
+    public BenefitDisbursementViewModel? ViewModel { get; }
     #endregion ViewModel
+
+    public BenefitDisbursementPage(BenefitDisbursementViewModel viewModel)
+    {
+        ViewModel = viewModel;
+        DataContext = viewModel;
+        InitializeComponent();
+        ViewModels.Add(viewModel);
+    }
 }

@@ -10,10 +10,12 @@ namespace NorneVex.Views
     {
         public FixationSalaryViewModel ViewModel { get; }
 
-        public FixationSalaryPage()
+        public FixationSalaryPage(FixationSalaryViewModel viewModel)
         {
-            // Builds the XAML layout: a scrolling text area form above the submit button row.
+            ViewModel = viewModel;
+            DataContext = viewModel;
             InitializeComponent();
+            ViewModels.Add(viewModel);
         }
     }
 }

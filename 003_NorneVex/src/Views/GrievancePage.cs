@@ -10,11 +10,12 @@ namespace NorneVex.Views
     {
         public GrievanceViewModel ViewModel { get; }
 
-        public GrievancePage()
+        public GrievancePage(GrievanceViewModel viewModel)
         {
-            // Builds the XAML layout: picker, subject box and text area scroll above the submit
-            // button.
+            ViewModel = viewModel;
+            DataContext = viewModel;
             InitializeComponent();
+            ViewModels.Add(viewModel);
         }
     }
 }

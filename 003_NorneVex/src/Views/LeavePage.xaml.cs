@@ -7,9 +7,11 @@ namespace NorneVex.Views;
 
 public sealed partial class LeavePage : BasePage
 {
-    public LeavePage()
+    public LeavePage(LeaveViewModel viewModel)
     {
+        DataContext = viewModel;
         InitializeComponent();
+        ViewModels.Add(viewModel);
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Lornetia.MobileApp.Shared.Features.Ess.ViewModels;
 using NorneVex.Controls;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Media;
@@ -7,16 +6,15 @@ using Windows.Storage.Streams;
 
 namespace NorneVex.Views;
 
-[Foundation.Register]
-
 public sealed partial class LoanPage : Controls.BasePage
 {
     public NorneVex.ViewModels.LoanViewModel ViewModel { get; }
 
-    public LoanPage() : base()
+    public LoanPage(NorneVex.ViewModels.LoanViewModel viewModel)
     {
-        // Builds the controls declared in LoanPage.xaml; none of the form fields exist until this
-        // call returns.
-        this.InitializeComponent();
+        ViewModel = viewModel;
+        DataContext = viewModel;
+        InitializeComponent();
+        ViewModels.Add(viewModel);
     }
 }

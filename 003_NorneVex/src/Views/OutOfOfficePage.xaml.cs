@@ -1,4 +1,3 @@
-using Lornetia.MobileApp.Core.Models;
 using NorneVex.Controls;
 using NorneVex.Models;
 using NorneVex.ViewModels;
@@ -18,8 +17,11 @@ public sealed partial class OutOfOfficePage : BasePage
     /// Builds the out-of-office form. InitializeComponent must run first so the XAML date, time,
     /// remark and submit controls exist before anything touches them.
     /// </summary>
-    public OutOfOfficePage()
+    public OutOfOfficePage(OutOfOfficeViewModel viewModel)
     {
+        ViewModel = viewModel;
+        DataContext = viewModel;
         InitializeComponent();
+        ViewModels.Add(viewModel);
     }
 }

@@ -1,11 +1,9 @@
-using Lornetia.MobileApp.Core.Models;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Xaml.Controls;
 using NorneVex.Controls;
 using NorneVex.Models;
 using NorneVex.ViewModels;
-using NorneVex.Models.Request;
 
 namespace NorneVex.Views;
 
@@ -17,8 +15,11 @@ public sealed partial class OvertimePage : BasePage
     /// Builds the overtime form. InitializeComponent must run first so the XAML pickers, duration,
     /// remark and submit button exist before use.
     /// </summary>
-    public OvertimePage()
+    public OvertimePage(OvertimeViewModel viewModel)
     {
+        ViewModel = viewModel;
+        DataContext = viewModel;
         InitializeComponent();
+        ViewModels.Add(viewModel);
     }
 }

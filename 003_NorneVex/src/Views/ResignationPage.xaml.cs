@@ -11,11 +11,11 @@ public sealed partial class ResignationPage : Controls.BasePage
 {
     public ResignationViewModel ViewModel { get; }
 
-    public ResignationPage()
+    public ResignationPage(ResignationViewModel viewModel)
     {
-        // The view model is created before InitializeComponent so that bindings resolving during
-        // XAML load find ViewModel set.
-        ViewModel = new ResignationViewModel(this);
-        this.InitializeComponent();
+        ViewModel = viewModel;
+        DataContext = viewModel;
+        InitializeComponent();
+        ViewModels.Add(viewModel);
     }
 }

@@ -12,11 +12,11 @@ public sealed partial class SalaryLetterPage : Controls.BasePage
 {
     public SalaryLetterViewModel ViewModel { get; }
 
-    public SalaryLetterPage()
+    public SalaryLetterPage(SalaryLetterViewModel viewModel)
     {
-        // ViewModel is assigned before InitializeComponent, so any x:Bind to it sees a non-null
-        // value while the form loads.
-        ViewModel = new SalaryLetterViewModel(this);
-        this.InitializeComponent();
+        ViewModel = viewModel;
+        DataContext = viewModel;
+        InitializeComponent();
+        ViewModels.Add(viewModel);
     }
 }

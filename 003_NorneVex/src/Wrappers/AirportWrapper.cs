@@ -7,4 +7,6 @@ public class AirportWrapper : WrapperBase<AirportModel>
     public AirportWrapper(AirportModel model) : base(model)
     {
     }
+
+    public string Name => Model.Name;
 }
