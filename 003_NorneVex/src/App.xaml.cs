@@ -142,6 +142,10 @@ public partial class App : Application
                 services.AddTransient<HomeViewModel>();
                 services.AddTransient<HomePage>();
                 NavigationRoute.Register(PageUrls.HOME, typeof(HomePage));
+                services.AddSingleton<NorneVex.Managers.LornetiaClient>();
+                services.AddTransient<NotificationViewModel>();
+                services.AddTransient<NotificationPage>();
+                NavigationRoute.Register(PageUrls.NOTIFICATIONS, typeof(NotificationPage));
                 services.AddTransient<LogPage>();
                 NavigationRoute.Register(PageUrls.LOG, typeof(LogPage));
                 NavigationRoute.Register(PageUrls.SPLASH, typeof(SplashPage));

@@ -30,6 +30,7 @@ sealed class ServerSession
     }
 
     readonly IAppConfig _config;
+    public IAppConfig AppConfig => _config;
     public TokenProvider Token { get; } = new(new MemoryTokenStorage());
 
     public ServerSession(string baseUrl) => _config = new Config { BaseUrl = baseUrl };

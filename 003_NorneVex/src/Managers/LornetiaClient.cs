@@ -29,12 +29,26 @@ public class LornetiaClient : IDisposable
     }
 
     /// <summary>
+    /// Connects to the hub with the held token; the shell calls it once signed in.
+    /// </summary>
+    public async Task ConnectAsync()
+    {
+        if (_connection is null)
+            SetupClient();
+        if (_connection is { State: HubConnectionState.Disconnected })
+        {
+            await _connection.StartAsync();
+            IsConnected = true;
+        }
+    }
+
+    /// <summary>
     /// Builds the hub connection and registers its handlers; does nothing while the token is blank,
     /// so calling it again once a token exists is the way to get a connection.
     /// </summary>
     void SetupClient()
     {
-        if (string.IsNullOrWhiteSpace(_tokenProvider.Token))
+        if (string.IsNullOrWhiteSpace(_tokenProvider.Value))
         {
             _logger.LogDebug($"{nameof(LornetiaClient)}: Token is empty, connection setup won't be made.");
             return;
@@ -52,12 +66,12 @@ public class LornetiaClient : IDisposable
         // Reuses an existing connection rather than rebuilding it, which keeps the same URL and
         // token callback across calls.
         _connection ??= new HubConnectionBuilder()
-                                .WithUrl($"{_config.ApiUrl}/hubs/notifications", options =>
+                                .WithUrl($"{_config.BaseUrl}/hubs/notifications", options =>
                                 {
                                     // The token is read on every negotiate and reconnect, so a
                                     // refreshed token is picked up without rebuilding the
                                     // connection.
-                                    options.AccessTokenProvider = () => Task.FromResult<string?>(_tokenProvider.Token);
+                                    options.AccessTokenProvider = () => Task.FromResult<string?>(_tokenProvider.Value);
                                     options.Transports = HttpTransportType.WebSockets
                                                        | HttpTransportType.LongPolling;
                                 })
@@ -78,11 +92,11 @@ public class LornetiaClient : IDisposable
 
         _connection.Reconnected += async _ =>
         {
+            IsConnected = true;
             _logger.LogDebug("Connection reconnected");
             await Task.Delay(2_000);
         };
 
-        // IsConnected is only ever set false here and in Closed; nothing shown sets it true.
         _connection.Reconnecting += async _ =>
         {
             IsConnected = false;

@@ -17,11 +17,27 @@ public enum NotificationStatus
 }
 
 /// <summary>
-/// The app's one holder of the unread memos, shared by the home page and the shell.
+/// The app's one holder of the unread memos and of the notifications the hub sent, shared by the home
+/// page, the notification page and the shell.
 /// </summary>
 public class NotificationManager : BindableObjectBase
 {
+    /// <summary>
+    /// The thread the manager was made on (the UI's); the hub's calls are moved onto it.
+    /// </summary>
+    private readonly SynchronizationContext _uiContext = SynchronizationContext.Current;
+
     public static NotificationManager Instance { get; } = new();
+
+    /// <summary>
+    /// The notifications the hub sent and has not yet taken back, newest last.
+    /// </summary>
+    public ObservableCollection<NotificationModel> NotificationItems { get; } = new();
+
+    /// <summary>
+    /// Raised for each notification added to or removed from NotificationItems.
+    /// </summary>
+    public event EventHandler<NotificationModel> NotificationItemChanged;
 
     public ObservableCollection<MemoModel> UnreadMemos { get; } = new();
 
@@ -33,6 +49,31 @@ public class NotificationManager : BindableObjectBase
     {
         Status = status;
         StatusMessage = message;
+    }
+
+    /// <summary>
+    /// Adds the notifications not held yet.
+    /// </summary>
+    public void AddNotifications(IEnumerable<NotificationModel> notifications) => Post(() =>
+    {
+        foreach (var notification in notifications.Where(n => NotificationItems.All(held => held.Id != n.Id)))
+        {
+            NotificationItems.Add(notification);
+            NotificationItemChanged?.Invoke(this, notification);
+        }
+    });
+
+    public void RemoveNotification(string notificationId) => Post(() =>
+    {
+        var notification = NotificationItems.FirstOrDefault(n => n.Id == notificationId);
+        if (notification is not null && NotificationItems.Remove(notification))
+            NotificationItemChanged?.Invoke(this, notification);
+    });
+
+    private void Post(Action action)
+    {
+        if (_uiContext is null) action();
+        else _uiContext.Post(_ => action(), null);
     }
 
     /// <summary>

@@ -4,22 +4,21 @@ using System.Text.Json;
 using System.Windows.Input;
 using NorneVex.Helpers.Commands;
 using NorneVex.Models;
-using NorneVex.Models.Collections;
+using NorneVex.Managers;
+using Microsoft.Maui.Storage;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
-using Lornetia.MobileApp.Shared.Enums;
 
 namespace NorneVex.ViewModels;
 /// <summary>
-/// Lists notifications held by the notification manager and keeps a persisted set of ids that have
-/// been marked, so marking survives restarts.
+/// Lists notifications held by the notification manager, follows its additions and removals, and
+/// keeps a persisted set of ids that have been marked, so marking survives restarts.
 /// </summary>
 public class NotificationViewModel : ListBaseViewModel
 {
     private readonly NotificationManager _notificationManager;
     private readonly HashSet<string> _unradNotificationIds;
-    private readonly PeriodicTimer _timer;
    
     public ICommand CloseModal { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public ObservableCollection<NotificationWrapper> Items { get; set; }
@@ -27,9 +26,9 @@ public class NotificationViewModel : ListBaseViewModel
     [MethodImpl(MethodImplOptions.NoInlining)]
     public NotificationViewModel() : base()
     {
-        CloseModal = new RelayCommand(ClearValue);
+        CloseModal = new AsyncRelayCommand(ClearValue);
 
-        _notificationManager = Strings.Request("AddNotificationViewModel");
+        _notificationManager = NotificationManager.Instance;
         _notificationManager.NotificationItemChanged += OnNotificationChanged;
 
         // Stored as a JSON string array under "UnreadNotifications"; a missing key yields "[]" and
@@ -40,36 +39,35 @@ public class NotificationViewModel : ListBaseViewModel
         
         // An item starts with IsRead true when its id is already in the persisted set, so earlier
         // marks carry over.
-        Items = [.. _notificationManager.NotificationItems.Select(n => new NotificationWrapper
+        Items = [.. _notificationManager.NotificationItems.Reverse().Select(n => new NotificationWrapper(n)
         {
-            NotificationId = n.NotificationId,
-            Title = n.Title,
-            Body = n.Body,
-            IsRead = _unradNotificationIds.Contains(n.NotificationId),
-            Time = n.Time,
-            Category = n.Category
+            IsRead = _unradNotificationIds.Contains(n.Id),
         })];
     }
+
+    /// <summary>
+    /// The list follows the manager as it changes; there is nothing to fetch.
+    /// </summary>
+    protected override Task LoadItems() => Task.CompletedTask;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnNotificationChanged(object? sender, NotificationModel e)
     {
-        _ = Strings.ShowDispatcher(() =>
+        Dispatch(() =>
         {
-            var exist = Items.Any(n => n.NotificationId.Equals(e.NotificationId));
+            var exist = Items.FirstOrDefault(n => n.NotificationId.Equals(e.Id));
 
-            // Duplicates by id, low-priority notifications and alert-style ones are never added to
-            // the list.
-            if (exist || e.Priority == Priority.Low || e.Style == Style.Alert) return;
-            
-            NotificationWrapper notification = new()
+            // A notification the hub took back leaves the list; duplicates by id are never added.
+            if (!_notificationManager.NotificationItems.Contains(e))
             {
-                NotificationId = e.NotificationId,
-                Title = e.Title,
-                Body = e.Body,
+                if (exist is not null) Items.Remove(exist);
+                return;
+            }
+            if (exist is not null) return;
+            
+            NotificationWrapper notification = new(e)
+            {
                 IsRead = false,
-                Time = e.Time,
-                Category = e.Category
             };
 
             // Items.Count as the start skips every existing item, so this call marks nothing and
@@ -78,7 +76,6 @@ public class NotificationViewModel : ListBaseViewModel
 
             // New notifications go to the top, so the list stays newest first.
             Items.Insert(0, notification);
-            Strings.ShowNotification(e.NotificationId);
 
         });
        
@@ -101,7 +98,6 @@ public class NotificationViewModel : ListBaseViewModel
                 notification.MarkAsRead();
 
                 _unradNotificationIds.Add(notification.NotificationId);
-                Strings.MarkNotification(notification.NotificationId);
             }
         }
 

@@ -1,30 +1,31 @@
 using Lornetia.MobileApp.Shared.Models;
-using NorneVex.Dialogs;
-using NorneVex.Resources;
-using NorneVex.Services;
-using NorneVex.Settings;
-using NorneVex.Views;
-using NorneVex.Views.EmployeeRequests;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace NorneVex.Wrappers;
 
 /// <summary>
 /// A notification item shown to the user.
 /// </summary>
-public class NotificationWrapper : WrapperBase<NotificationModel>
+public class NotificationWrapper(NotificationModel model) : WrapperBase<NotificationModel>(model)
 {
-    /// <summary>
-    /// Only a Concerned notification becomes Read and is saved; other statuses are left as they
-    /// are.
-    /// </summary>
-    private async void MarkAsRead()
-    {
-        if (Properties.Status == Lornetia.MobileApp.Shared.Enumerations.NotificationStatus.Concerned)
-        {
-            Properties.Status = Lornetia.MobileApp.Shared.Enumerations.NotificationStatus.Read;
+    public string NotificationId => Model.Id;
+    public string Title => Model.Title?.English;
+    public string Body => Model.Description?.English;
+    public DateTime Time => Model.CreatedDate;
+    public NotificationItemTypeModel Category => Model.ItemType;
 
-            await MicrosoftInfoService.SaveNotification(Properties);
+    public bool IsRead
+    {
+        get => Model.IsRead;
+        set
+        {
+            Model.IsRead = value;
+            OnPropertyChanged();
         }
+    }
+
+    public void MarkAsRead()
+    {
+        Model.ReadDate = DateTime.UtcNow;
+        IsRead = true;
     }
 }
