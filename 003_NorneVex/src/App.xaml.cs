@@ -224,6 +224,12 @@ public partial class App : Application
                 Form<TravelTicketPage, TravelTicketViewModel>(PageUrls.TRAVEL_TICKET);
                 Form<ChangeOffDayPage, ChangeOffDayViewModel>(PageUrls.CHANGE_OF_DAY);
                 Form<RemoteWorkPage, RemoteWorkViewModel>(PageUrls.REMOTE_WORK);
+                services.AddTransient<AddMyFaceViewModel>();
+                services.AddTransient<AddMyFacePage>();
+                NavigationRoute.Register(PageUrls.ADDMYFACE, typeof(AddMyFacePage));
+                services.AddTransient<AddEmpFaceViewModel>();
+                services.AddTransient<AddEmpFacePage>();
+                NavigationRoute.Register(PageUrls.ADDEMPFACE, typeof(AddEmpFacePage));
             }).Build();
 
         await Host!.StartAsync();

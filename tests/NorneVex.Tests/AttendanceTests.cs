@@ -106,6 +106,39 @@ public class AttendanceTests
     }
 
     [Fact]
+    public async Task Registering_my_face_sends_the_cameras_photo_as_mine()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var vm = new AddMyFaceViewModel(s.Employees, new Camera(), s.Token, new UserManager(s.Auth));
+        var alerts = FormsTests.Alerts.Attach(vm);
+
+        await vm.UseCameraCommand.ExecuteAsync(null);
+        await vm.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Equal([AppResources.OperationSuccess], alerts);
+        Assert.Equal(File.ReadAllBytes(new StandInCamera().TakePhoto()), server.Store.Account("emp-2").Face);
+    }
+
+    [Fact]
+    public async Task A_manager_registers_the_face_of_an_employee_picked_from_those_without_one()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var vm = new AddEmpFaceViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Employees, new Camera());
+        var alerts = FormsTests.Alerts.Attach(vm);
+        await vm.OnLoadedAsync();
+        await vm.UseCameraCommand.ExecuteAsync(null);
+
+        await vm.SubmitCommand.ExecuteAsync(null);
+        Assert.Equal(AppResources.Validation_Required, vm.ErrorMessage);
+        vm.EmployeeWrapper = vm.Employees.Single(e => e.EmployeeId == "emp-3");
+        await vm.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Equal([AppResources.OperationSuccess], alerts);
+        Assert.NotNull(server.Store.Account("emp-3").Face);
+    }
+
+    [Fact]
     public async Task A_days_details_come_from_the_server_and_move_with_the_date()
     {
         await using var server = await StandInServer.StartAsync(0);

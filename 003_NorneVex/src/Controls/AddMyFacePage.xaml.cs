@@ -1,10 +1,9 @@
 using System;
 using System.Runtime.InteropServices.WindowsRuntime;
-using NorneVex.Animations;
+using NorneVex.Controls;
 using NorneVex.Controls.FaceCapture;
-using NorneVex.Extensions;
 using NorneVex.Helpers;
-using NorneVex.ViewModels.Attendances;
+using NorneVex.ViewModels;
 using Microsoft.Extensions.Logging;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;
@@ -12,19 +11,20 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media.Animation;
 using SkiaSharp;
 
-namespace NorneVex.Controls;
+namespace NorneVex.Views;
 
-[TextLocalize]
 public sealed partial class AddMyFacePage : BasePage
 {
     /// <summary>
     /// Throws on first access if ViewModel is missing or of another type, so a wrong view mapping
     /// fails loudly.
     /// </summary>
-    public UploadEmployeeFaceViewModel ViewModelInstance => ViewModel as UploadEmployeeFaceViewModel ?? throw new InvalidOperationException("Unable to resolve view model for type) 'UploadEmployeeFaceViewModel'.");
+    public AddMyFaceViewModel ViewModelInstance => ViewModel ?? throw new InvalidOperationException("Unable to resolve view model for type) 'AddMyFaceViewModel'.");
 
-    public AddMyFacePage()
+    public AddMyFacePage(AddMyFaceViewModel viewModel)
     {
+        ViewModel = viewModel;
         this.InitializeComponent();
+        ViewModels.Add(ViewModel);
     }
 }

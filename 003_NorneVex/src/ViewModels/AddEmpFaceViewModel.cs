@@ -3,16 +3,13 @@ using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
 using Lornetia.MobileApp.Core;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Core.Models;
-using Lornetia.MobileApp.Core.ViewModels;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
+using NorneVex.Controls;
 using NorneVex.Interfaces;
 using NorneVex.Models;
-using NorneVex.Utilities;
 using NorneVex.Wrappers;
-using Windows.Media.Capture;
 using Windows.Storage;
 
 namespace NorneVex.ViewModels;
@@ -24,11 +21,16 @@ public partial class AddEmpFaceViewModel : BaseViewModel
 	private readonly IAsyncRelayCommand _submitCommand;
 	private readonly IAsyncRelayCommand _useCameraCommand;
 	private StorageFile? attachment;
+	private List<EmployeeWrapper> employees;
+	private EmployeeWrapper EmpWrapper;
 
 	public IAsyncRelayCommand SubmitCommand { get;}
 	public IAsyncRelayCommand UseCameraCommand { get;}
 
-    public EmployeesCollection Employees { get => employees; set => SetValue(ref employees, value); }
+    /// <summary>
+    /// The employees with no registered face, the ones the picker offers.
+    /// </summary>
+    public List<EmployeeWrapper> Employees { get => employees; set => SetValue(ref employees, value); }
 
     /// <summary>
     /// Required here fails only when no employee wrapper is chosen.
@@ -49,8 +51,9 @@ public partial class AddEmpFaceViewModel : BaseViewModel
 		_faceCaptureService = faceCaptureService;
 
 		// The field _submitCommand is not assigned; the public property holds the command.
-		SubmitCommand =Command(DoSumbitAsync);
-		UseCameraCommand = Command(UsCameraAsync);
+		SubmitCommand =AsyncCommand(DoSumbitAsync);
+		UseCameraCommand = AsyncCommand(UsCameraAsync);
+		OnLoadedCommand = AsyncCommand(async () => Employees = [.. (await _service.GetAllEmployeesWithNoFaceId()).Select(e => new EmployeeWrapper(e))]);
 		
 	}
 
@@ -63,35 +66,26 @@ public partial class AddEmpFaceViewModel : BaseViewModel
 	{
 		try
 		{
-			// Validate runs before any upload, so a failing check stops the submit before the
-			// network call only if ValidateObject throws.
-			Validate();
-			string? path = null;
-			// The photo is optional at this point; with no attachment the face is submitted with a
-			// null file name.
-			if (attachment is not null)
-			{
-				var media = await _service.UploadMediaAsync(new MediaModel { File = Attachment });
-				path = media.Path;
-			}
-			// The face is recorded for the employee at Employees.CurrentPosition, not for
-			// EmployeeWrapper.
-			var Result = await _service.AddEmployeeFaceAsync(new FaceModel { AuthorID=Employees.CurrentPosition.Id,AuthorType= AuthorType.Employee,FileName=path });
-            if (Result.Success && Result.Data != null)
+			// A failing check (no employee chosen) stops the submit before the network call.
+			ValidateModel();
+			if (!IsValid)
+				return;
+			// The photo is optional at this point; with no attachment the face is submitted with no
+			// image, which the server refuses.
+			var media = await Attachment.ConvertIntoMediaModelAsync();
+			// The face is recorded for the chosen employee.
+			var Result = await _service.AddEmployeeFaceRecognition(new EmployeeModel { Id = EmployeeWrapper.EmployeeId, Attachment = media });
+            if (Result != null)
             {
-				// This call is not awaited, so navigation starts while the success message is
-				// still showing.
-				SuccessResult.DisplayMessagesAsync(AppResources.SuccessMessage);
-                // SuccessResult is passed back so the previous screen can react to the completed
-                // registration.
-                await NavService.RouteBackAsync(args: new SuccessResult());
+				await NotifyAsync(AppResources.OperationSuccess);
+                await BackAsync();
             }
             else
-				await ErrorResult.DisplayMessagesAsync(AppResources.ErrorMessage);
+				await NavService.ShowAlert(AppResources.OperationFailed, AlertType.Danger);
 		}
 		catch (BusinessException ex)
 		{
-            await ErrorResult.DisplayMessagesAsync(ex.Message);
+            await NavService.ShowAlert(ex.Message, AlertType.Danger);
         }
 		finally { IsBusy = false; }
 
@@ -110,7 +104,7 @@ public partial class AddEmpFaceViewModel : BaseViewModel
         }
 		catch (Exception ex)
 		{
-			await ErrorResult.DisplayMessagesAsync(AppResources.ErrorMessage);
+			await NavService.ShowAlert(AppResources.OperationFailed, AlertType.Danger);
 		}
 
     }

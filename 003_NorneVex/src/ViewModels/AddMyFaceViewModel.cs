@@ -3,13 +3,11 @@ using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
 using Lornetia.MobileApp.Core;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Core.Models;
-using Lornetia.MobileApp.Core.ViewModels;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
+using NorneVex.Controls;
 using NorneVex.Interfaces;
-using NorneVex.Utilities;
 using NorneVex.Wrappers;
 using Windows.Storage;
 
@@ -30,14 +28,15 @@ public partial class AddMyFaceViewModel : BaseViewModel
     [Display(Name = nameof(AppResources.EmpImage), ResourceType = typeof(AppResources))]
 	public StorageFile? Attachment { get => attachment; set => SetValue(ref attachment, value); }
 
-    public AddMyFaceViewModel(IEmployeeService service, IFaceCaptureService faceCaptureService, ITokenProvider tokenProvider)
+    public AddMyFaceViewModel(IEmployeeService service, IFaceCaptureService faceCaptureService, ITokenProvider tokenProvider, UserManager user)
 	{
 		_service = service;
 		_faceCaptureService = faceCaptureService;
         _tokenProvider = tokenProvider;
+        User = user;
 
-        SubmitCommand =Command(DoSumbitAsync);
-		UseCameraCommand = Command(UsCameraAsync);
+        SubmitCommand =AsyncCommand(DoSumbitAsync);
+		UseCameraCommand = AsyncCommand(UsCameraAsync);
 		
 	}
 
@@ -46,32 +45,22 @@ public partial class AddMyFaceViewModel : BaseViewModel
 		try
 		{
 			Validate();
-			string? path = null;
-			// Without an attachment the face is submitted with a null file name.
-			if (attachment is not null)
-			{
-				var media = await _service.UploadMediaAsync(new MediaModel { File = Attachment });
-				path = media.Path;
-			}
-			// The face is recorded for the signed-in user, so User and its CurrentUser must be set
-			// by now.
-			var Result = await _service.AddMyFaceAsync(new FaceModel { AuthorID=User.CurrentUser.Id, AuthorType= AuthorType.Employee,FileName=path });
-            if (Result.Success && Result.Data != null)
+			// Without an attachment the face is submitted with no image, which the server refuses.
+			var media = await Attachment.ConvertIntoMediaModelAsync();
+			// The face is recorded for the signed-in user, reloaded here.
+			await User.ReloadAsync();
+			var Result = await _service.AddEmployeeFaceRecognition(new EmployeeModel { Id = User.CurrentUser.Id, Attachment = media });
+            if (Result != null)
             {
-				// Not awaited, so the message shows while the token refresh and navigation
-				// continue.
-				SuccessResult.DisplayMessagesAsync(AppResources.SuccessMessage);
-                // The token is refreshed before leaving so the new face registration is reflected
-                // in later requests.
-                await _tokenProvider.RefreshAsync();
-                await NavService.RouteBackAsync(args: new SuccessResult());
+				await NotifyAsync(AppResources.OperationSuccess);
+                await BackAsync();
             }
             else
-				await ErrorResult.DisplayMessagesAsync(AppResources.ErrorMessage);
+				await NavService.ShowAlert(AppResources.OperationFailed, AlertType.Danger);
 		}
 		catch (BusinessException ex)
 		{
-            await ErrorResult.DisplayMessagesAsync(ex.Message);
+            await NavService.ShowAlert(ex.Message, AlertType.Danger);
         }
 		finally { IsBusy = false; }
 
@@ -90,7 +79,7 @@ public partial class AddMyFaceViewModel : BaseViewModel
         }
 		catch (Exception ex)
 		{
-			await ErrorResult.DisplayMessagesAsync(AppResources.ErrorMessage);
+			await NavService.ShowAlert(AppResources.OperationFailed, AlertType.Danger);
 		}
 
     }
