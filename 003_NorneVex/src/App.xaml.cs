@@ -230,6 +230,12 @@ public partial class App : Application
                 services.AddTransient<AddEmpFaceViewModel>();
                 services.AddTransient<AddEmpFacePage>();
                 NavigationRoute.Register(PageUrls.ADDEMPFACE, typeof(AddEmpFacePage));
+                services.AddTransient<EmployeeViolationsViewModel>();
+                services.AddTransient<ViolationDetailsViewModel>();
+                services.AddTransient<EmployeeViolationsPage>();
+                services.AddTransient<ViolationDetailsPage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE_VIOLATIONS, typeof(EmployeeViolationsPage));
+                NavigationRoute.Register(PageUrls.VIOLATION_DETAILS, typeof(ViolationDetailsPage));
             }).Build();
 
         await Host!.StartAsync();

@@ -5,6 +5,7 @@ using NorneVex.Models.Collections;
 using NorneVex.ViewModels;
 using Stubs.Server;
 using Xunit;
+using Microsoft.Extensions.Logging.Abstractions;
 using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
@@ -106,5 +107,22 @@ public class RecordsTests
         Assert.True(details.IsSuccess);
         Assert.Equal("Human resources", details.Item.Items.Single(i => i.Label == "To").Text);
         Assert.False(details.Item.HasTriggers);
+    }
+
+    [Theory]
+    [InlineData("", 1)]
+    [InlineData("theft", 0)]
+    public async Task My_violations_refresh_from_the_server_and_none_found_shows_the_empty_state(string search, int count)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+
+        var violations = new EmployeeViolationsViewModel(omar.Employees, null, NullLogger<EmployeeViolationsViewModel>.Instance);
+        violations.Items.SearchString = search;
+        await violations.OnLoadedAsync();
+
+        Assert.Equal(count, violations.Items.Count);
+        Assert.Equal(count == 0, violations.IsEmpty);
+        Assert.False(violations.HasError);
     }
 }

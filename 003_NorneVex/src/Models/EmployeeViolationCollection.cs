@@ -1,21 +1,25 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
-using NorneVex.Extensions;
 using NorneVex.Wrappers;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 namespace NorneVex.Models;
 
 /// <summary>
 /// Paged list of the employee's violations, newest first by creation time. Pages are appended, and
 /// the search is applied again on the client per page.
 /// </summary>
-public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
+public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, ViolationModel>
 {
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    public EmployeeViolationCollection(ICommand goToDetailsCommand)
+    private readonly IEmployeeService _service;
+
+    public EmployeeViolationCollection(IEmployeeService service, ICommand goToDetailsCommand)
     {
+        _service = service;
         // Both commands build their request from the current Result paging, so Result must be set
         // before either one runs.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -33,31 +37,27 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset to page 0. TotalPages = 1 makes 0 + 1 < 1 false, which holds
-            // load-more until the fetch replaces Result.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
+            // waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried against the reset values.
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // FetchData appends, so Items must be emptied first to avoid duplicate rows.
             Items.Clear();
             OnCollectionChanged();
 
-            ViolationListPaginationParameters violationPaginationParameters = new()
+            SearchModel violationPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ViolationParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
 
             await FetchData(violationPaginationParameters);
@@ -69,24 +69,21 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // Pages continue while PageIndex + 1 < TotalPages. For example, TotalPages 4 allows pages
-        // 1 to 3. IsLoadingMore rejects overlapping triggers.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
+        // prevents parallel page requests.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is incremented before the parameters are built from it.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            ViolationListPaginationParameters violationPaginationParameters = new()
+            SearchModel violationPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(ViolationParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
 
             await FetchData(violationPaginationParameters);
@@ -97,11 +94,11 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
 
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(ViolationListPaginationParameters violationPaginationParameters)
+    private async Task FetchData(SearchModel violationPaginationParameters)
     {
         // A null reply is treated as an expired session, so relogin is started. Null Data just
         // marks the list empty, and Result is left as is.
-        var paginatedResult = await ViolationService.GetListAsync(violationPaginationParameters);
+        var paginatedResult = await _service.SearchViolations(violationPaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -110,7 +107,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -120,7 +117,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
         // Result is replaced only after validation, so a failed call keeps the old paging values.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new ViolationWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new ViolationWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,15 +128,12 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper>
             {
                 // A violation matches on its type name or its status text, case-insensitively. A
                 // missing type leaves only status to match on.
-                if ((wrapper.ViolationType != null && wrapper.ViolationType.Name.ToLower().Contains(SearchString!.ToLower())) ||
-                    (wrapper.StatusString.ToLower().Contains(SearchString!.ToLower())))
+                if ((wrapper.Model.ViolationType != null && wrapper.Model.ViolationType.English.ToLower().Contains(SearchString!.ToLower())) ||
+                    (wrapper.Model.StatusText?.English ?? "").ToLower().Contains(SearchString!.ToLower()))
                 {
                     Items.Add(wrapper);
                 }
             }
-
-            // The status is refreshed on every fetched wrapper, added or not.
-            wrapper.RefreshStatus();
         }
 
         // HasNoItem is evaluated over all accumulated Items.

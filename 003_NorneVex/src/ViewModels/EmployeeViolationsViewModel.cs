@@ -1,8 +1,5 @@
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Core.Models;
-using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers.Commands;
-using NorneVex.Helpers.Extensions;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Microsoft.Extensions.Logging;
@@ -16,36 +13,46 @@ namespace NorneVex.ViewModels
 		private bool _isLoading = default;
 		public bool IsLoading
 		{
-			set => SetExpressionProperty(ref _isLoading, value);
+			get => _isLoading;
+			set => SetProperty(ref _isLoading, value);
 		}
 		private bool _hasError = false;
 		public bool HasError
 		{
-			set => SetExpressionProperty(ref _hasError, value);
+			get => _hasError;
+			set => SetProperty(ref _hasError, value);
 		}
 		private bool _isEmpty = false;
 		public bool IsEmpty
 		{
-			set => SetExpressionProperty(ref _isEmpty, value);
+			get => _isEmpty;
+			set => SetProperty(ref _isEmpty, value);
 		}
 		private string _errorMessage = default!;
 		public string ErrorMessage
 		{
-			set => SetExpressionProperty(ref _errorMessage, value);
+			get => _errorMessage;
+			set => SetProperty(ref _errorMessage, value);
 		}
 
 		/// <summary>
 		/// The collection is created at construction, so bindings never see null before the first
 		/// refresh.
 		/// </summary>
-		public EmployeeViolationCollection Items { get; private set; } = new();
+		public EmployeeViolationCollection Items { get; private set; }
 		public IAsyncRelayCommand RefreshCommand { get; }
 
 
-		public EmployeeViolationsViewModel()
+		private readonly ILogger Logger;
+
+		public EmployeeViolationsViewModel(IEmployeeService service, INavigationService navigation, ILogger<EmployeeViolationsViewModel> logger)
 		{
+			Logger = logger;
+			Items = new(service, EmployeeViolationCollection.OpenDetails(navigation, PageUrls.VIOLATION_DETAILS));
 			RefreshCommand = new AsyncRelayCommand(RefreshDataAsync);
 		}
+
+		public override Task OnLoadedAsync() => RefreshCommand.ExecuteAsync(null);
 
 		/// <summary>
 		/// The loading flag is set inside the try and cleared in finally, so it always ends false
@@ -63,9 +70,13 @@ namespace NorneVex.ViewModels
 				Logger.LogTrace("RefreshDataAsync called in EmployeeViolationsViewModel");
 				Logger.LogDebug("Fetching employee Violations...");
 				#endregion
+				await Items.RefreshCommand.ExecuteAsync(null);
+				IsEmpty = Items.HasNoItem;
 			}
 			catch (Exception ex)
 			{
+				HasError = true;
+				ErrorMessage = ex.Message;
 				#region Logger
 				Logger.LogError(ex, "Exception occurred in RefreshDataAsync (EmployeeViolationsViewModel)");
 				#endregion

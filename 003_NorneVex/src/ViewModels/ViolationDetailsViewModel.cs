@@ -1,4 +1,3 @@
-using Lornetia.MobileApp.Shared.Helpers;
 using NorneVex.Wrappers;
 
 namespace NorneVex.ViewModels
@@ -8,9 +7,15 @@ namespace NorneVex.ViewModels
 		#region Properties
 
 		/// <summary>
-		/// Set by the caller before display; the page only reads it.
+		/// Set from the violation the list opened; the page only reads it.
 		/// </summary>
-		public ViolationWrapper Violation { set => SetProperty(value); }
+		public ViolationWrapper Violation { get => field; set => SetProperty(ref field, value); }
 		#endregion
+
+		public override Task OnLoadedAsync()
+		{
+			Violation = NavigationData as ViolationWrapper;
+			return Task.CompletedTask;
+		}
 	}
 }

@@ -6,7 +6,7 @@ namespace NorneVex.Views
 	public sealed partial class EmployeeViolationsPage : global::NorneVex.Controls.BasePage
 	{
 		/// <summary>
-		/// The page's x:Bind paths ViewModel.Violations and ViewModel.IsLoading read through this
+		/// The page's x:Bind paths ViewModel.Items and ViewModel.IsLoading read through this
 		/// property.
 		/// </summary>
 		public NorneVex.ViewModels.EmployeeViolationsViewModel ViewModel
@@ -14,10 +14,12 @@ namespace NorneVex.Views
 			get;
 		}
 
-		public EmployeeViolationsPage()
+		public EmployeeViolationsPage(EmployeeViolationsViewModel viewModel)
 		{
+			ViewModel = viewModel;
 			// Builds the XAML tree and wires its x:Bind bindings.
 			InitializeComponent();
+			ViewModels.Add(ViewModel);
 		}
 	}
 }

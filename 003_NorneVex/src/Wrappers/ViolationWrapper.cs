@@ -9,6 +9,12 @@ namespace NorneVex.Wrappers;
 /// </summary>
 public class ViolationWrapper : WrapperBase<ViolationModel>
 {
-    public bool HasDeduction { set => SetProperty(value); }
-    public ObservableCollection<RequestItemModel> Items { set => SetProperty(value); }
+    public ViolationWrapper(ViolationModel model) : base(model)
+    {
+        HasDeduction = !string.IsNullOrEmpty(model.DeductionAmount);
+        Items = RequestItemModel.From(model.Items);
+    }
+
+    public bool HasDeduction { get; }
+    public ObservableCollection<RequestItemModel> Items { get; }
 }
