@@ -176,6 +176,10 @@ namespace Lornetia.MobileApp.Core.Services
             }
         }
 
+        protected Task<T> Result<T>(HttpResponseMessage response) where T : class, new() => ParseResponse<T>(response);
+
+        protected StringContent GetContent(object model) => BuildBody(model);
+
         protected StringContent BuildBody(object buildBody)
         {
             return new StringContent(JsonConvert.SerializeObject(buildBody), 

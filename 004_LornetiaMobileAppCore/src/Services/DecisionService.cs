@@ -2,6 +2,7 @@ using System;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Lornetia.MobileApp.Core.Enums;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -36,9 +37,9 @@ namespace Lornetia.MobileApp.Core.Services
             {
                 // The relative path is resolved against the HttpClient base address; the model is
                 // sent as a UTF-8 JSON body.
-                var response = await _httpClient.PostAsync($"decision/trigger", new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, JSON_MEDIA_TYPE));
+                var response = await _httpClient.PostAsync($"decision/trigger", new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, RequestContentType.ApplicationJSON));
 
-                return await ParseResponse<DecisionModel>(response);
+                return await Result<DecisionModel>(response);
             }
             catch (Exception e)
             {
@@ -62,7 +63,7 @@ namespace Lornetia.MobileApp.Core.Services
                 // The id and type are inserted into the path as given.
                 var response = await _httpClient.GetAsync($"decision/trigger/{id}/type/{type}");
 
-                return await ParseResponse<DecisionModel>(response);
+                return await Result<DecisionModel>(response);
             }
             catch (Exception e)
             {

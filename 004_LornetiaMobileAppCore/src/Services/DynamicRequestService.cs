@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Core.Enums;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -35,9 +36,9 @@ namespace Lornetia.MobileApp.Core.Services
             try
             {
                 // The model is posted as a UTF-8 JSON body to the relative "request" path.
-                var response = await _httpClient.PostAsync($"request", new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, JSON_MEDIA_TYPE));
+                var response = await _httpClient.PostAsync($"request", new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, RequestContentType.ApplicationJSON));
 
-                return await ParseResponse<ApplyDynamicRequestModel>(response);
+                return await Result<ApplyDynamicRequestModel>(response);
             }
             catch (Exception e)
             {
@@ -60,7 +61,7 @@ namespace Lornetia.MobileApp.Core.Services
                 // The id is placed in the path as given.
                 var response = await _httpClient.GetAsync($"request/{id}");
 
-                return await ParseResponse<RequestTypeDynamicModel>(response);
+                return await Result<RequestTypeDynamicModel>(response);
             }
             catch (Exception e)
             {
@@ -81,7 +82,7 @@ namespace Lornetia.MobileApp.Core.Services
                 // Same query rules as the department lookup below.
                 var response = await _httpClient.GetAsync($"request/suggest-companies?input={Uri.EscapeDataString(search.Keyword ?? string.Empty)}&pageIndex={search.PageNumber}&pageSize={search.PageSize}");
 
-                return await ParseResponse<SearchResultModel<DepartmentModel[]>>(response);
+                return await Result<SearchResultModel<DepartmentModel[]>>(response);
             }
             catch (Exception e)
             {
@@ -104,7 +105,7 @@ namespace Lornetia.MobileApp.Core.Services
                 // "R&D" is sent as "R%26D", not as a new parameter.
                 var response = await _httpClient.GetAsync($"request/suggest-departments?input={Uri.EscapeDataString(search.Keyword ?? string.Empty)}&pageIndex={search.PageNumber}&pageSize={search.PageSize}");
 
-                return await ParseResponse<SearchResultModel<DepartmentModel[]>>(response);
+                return await Result<SearchResultModel<DepartmentModel[]>>(response);
             }
             catch (Exception e)
             {
@@ -126,7 +127,7 @@ namespace Lornetia.MobileApp.Core.Services
                 // input becomes an empty input value, and the typed text is percent-encoded.
                 var response = await _httpClient.GetAsync($"request/suggest-employees?input={Uri.EscapeDataString(search.Keyword ?? string.Empty)}&pageIndex={search.PageNumber}&pageSize={search.PageSize}");
 
-                return await ParseResponse<SearchResultModel<EmployeeModel[]>>(response);
+                return await Result<SearchResultModel<EmployeeModel[]>>(response);
             }
             catch (Exception e)
             {

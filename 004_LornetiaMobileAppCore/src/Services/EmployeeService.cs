@@ -42,7 +42,7 @@ namespace Lornetia.MobileApp.Core.Services
         {
             // The attendance payload travels as a JSON body. The server replies with the updated
             // employee record.
-            var response = await _httpClient.PostAsync($"Employee/FaceAttend", BuildBody(model));
+            var response = await _httpClient.PostAsync($"Employee/FaceAttend", model.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -107,7 +107,7 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<EmployeeModel> AddEmployeeFaceRecognition(EmployeeModel model)
         {
-            var response = await _httpClient.PostAsync($"Employee/AddFaceRecognition", BuildBody(model));
+            var response = await _httpClient.PostAsync($"Employee/AddFaceRecognition", model.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -120,7 +120,7 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         public async Task<SearchResultModel<EmployeeModel[]>> Search(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/Query", BuildBody(search));
+            var response = await _httpClient.PostAsync("Employee/Query", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -130,7 +130,7 @@ namespace Lornetia.MobileApp.Core.Services
         public async Task<SearchResultModel<DecisionModel[]>> SearchPendingDecisions(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/DecisionPagableQuery",
-                BuildBody(search));
+                search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -143,7 +143,7 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         public async Task<SearchResultModel<EmployeeModel[]>> SearchForLeaveReplacement(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/QueryCurrentUser", BuildBody(search));
+            var response = await _httpClient.PostAsync("Employee/QueryCurrentUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -153,7 +153,7 @@ namespace Lornetia.MobileApp.Core.Services
         public async Task<SearchResultModel<LeaveModel[]>> SearchLeaves(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/LeavePagableQuery",
-                BuildBody(search));
+                search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -163,7 +163,7 @@ namespace Lornetia.MobileApp.Core.Services
         public async Task<SearchResultModel<PayslipModel[]>> SearchPayslips(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/PayslipPagableQuery",
-                BuildBody(search));
+                search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -172,7 +172,7 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<SearchResultModel<DecisionModel[]>> SearchDecisions(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/QueryDecisionCurrentUser", BuildBody(search));
+            var response = await _httpClient.PostAsync("Employee/QueryDecisionCurrentUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -181,7 +181,7 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<SearchResultModel<RequestModel[]>> SearchRequests(SearchModel search)
         {
-            var response = await _httpClient.PostAsync("Employee/QueryRequestCurrentUser", BuildBody(search));
+            var response = await _httpClient.PostAsync("Employee/QueryRequestCurrentUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -195,7 +195,7 @@ namespace Lornetia.MobileApp.Core.Services
         public async Task<SearchResultModel<RequestModel[]>> SearchPendingRequests(SearchModel search)
         {
             var response =
-                await _httpClient.PostAsync("Employee/QueryRequestAllAssociatedUsers", BuildBody(search));
+                await _httpClient.PostAsync("Employee/QueryRequestAllAssociatedUsers", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
@@ -206,7 +206,7 @@ namespace Lornetia.MobileApp.Core.Services
             SearchModel search)
         {
             var response =
-                await _httpClient.PostAsync("Employee/QueryViolationAllAssociatedUser", BuildBody(search));
+                await _httpClient.PostAsync("Employee/QueryViolationAllAssociatedUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 

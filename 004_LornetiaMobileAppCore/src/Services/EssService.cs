@@ -36,7 +36,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/GetMyOrganisation/{getAll}");
             if (res.IsSuccessStatusCode)
             {
-                var business = await res.Content.ReadAsAsync<GrievanceDepartmentModel[]>();
+                var business = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
                 return business;
             }
             return null;
@@ -52,7 +52,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/Grievance/departments?" + query);
             if (res.IsSuccessStatusCode)
             {
-                var departments = await res.Content.ReadAsAsync<GrievanceDepartmentModel[]>();
+                var departments = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
                 return departments;
             }
             return null;
@@ -63,7 +63,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/Self/Services");
             if (res.IsSuccessStatusCode)
             {
-                var serices = await res.Content.ReadAsAsync<List<SelfServiceModel>>();
+                var serices = await res.Content.ReadAsJsonAsync<List<SelfServiceModel>>();
                 return serices;
             }
             return null;
@@ -78,7 +78,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/org/benefits");
             if (res.IsSuccessStatusCode)
             {
-                var benefits = await res.Content.ReadAsAsync<BenefitModel[]>();
+                var benefits = await res.Content.ReadAsJsonAsync<BenefitModel[]>();
                 return benefits;
             }
             return null;
@@ -93,7 +93,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/travelTicket/countriesAndCities");
             if (res.IsSuccessStatusCode)
             {
-                var benefits = await res.Content.ReadAsAsync<CountryModel[]>();
+                var benefits = await res.Content.ReadAsJsonAsync<CountryModel[]>();
                 return benefits;
             }
             return null;
@@ -108,7 +108,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/org/dependants");
             if (res.IsSuccessStatusCode)
             {
-                var dependants = await res.Content.ReadAsAsync<DependantModel[]>();
+                var dependants = await res.Content.ReadAsJsonAsync<DependantModel[]>();
                 return dependants;
             }
             return null;
@@ -121,7 +121,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/dynamic/dynamicForm/{dynamicRequestTypeId}");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsAsync<DynamicFormDto>();
+                var meta = await res.Content.ReadAsJsonAsync<DynamicFormDto>();
                 return meta;
             }
             return null;
@@ -135,7 +135,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date:yyyy-M-d}/");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsAsync<ExcuseBalanceModel>();
+                var meta = await res.Content.ReadAsJsonAsync<ExcuseBalanceModel>();
                 return meta;
             }
             return null;
@@ -146,7 +146,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/excuse/types");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsAsync<ExcuseTypeModel[]>();
+                var meta = await res.Content.ReadAsJsonAsync<ExcuseTypeModel[]>();
                 return meta;
             }
             return null;
@@ -162,22 +162,22 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/travelTicket/citys/");
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<GrievanceDepartmentModel[]>();
+                var data = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
                 return data;
             }
             return null;
         }
 
         /// <summary>
-        /// Every Post method sends the model through BuildBody and returns the server's echoed or
+        /// Every Post method sends the model through GetContent and returns the server's echoed or
         /// updated copy of the model; a refusal is thrown as BusinessException.
         /// </summary>
         public async Task<BenefitDisbursementModel> RequestBenefitDisbursement(BenefitDisbursementModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/benefits", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/benefits", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<BenefitDisbursementModel>();
+                var data = await res.Content.ReadAsJsonAsync<BenefitDisbursementModel>();
                 return data;
             }
             return null;
@@ -185,10 +185,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<ChangeLeaveRequestModel> RequestChangeOffDay(ChangeLeaveRequestModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/leaveBalanceChange", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/leaveBalanceChange", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<ChangeLeaveRequestModel>();
+                var data = await res.Content.ReadAsJsonAsync<ChangeLeaveRequestModel>();
                 return data;
             }
             return null;
@@ -196,10 +196,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<CourseModel> RequestCourse(CourseModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/courses", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/courses", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<CourseModel>();
+                var data = await res.Content.ReadAsJsonAsync<CourseModel>();
                 return data;
             }
             return null;
@@ -207,10 +207,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<ExcuseModel> RequestExcuse(ExcuseModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/excuse", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/excuse", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<ExcuseModel>();
+                var data = await res.Content.ReadAsJsonAsync<ExcuseModel>();
                 return data;
             }
             return null;
@@ -218,10 +218,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/fixation/salary", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/fixation/salary", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<FixationSalaryModel>();
+                var data = await res.Content.ReadAsJsonAsync<FixationSalaryModel>();
                 return data;
             }
             return null;
@@ -229,10 +229,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<GrievanceModel> RequestGrievance(GrievanceModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/grievances/new", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/grievances/new", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<GrievanceModel>();
+                var data = await res.Content.ReadAsJsonAsync<GrievanceModel>();
                 return data;
             }
             return null;
@@ -240,10 +240,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<LoanModel> RequestLoan(LoanModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/loans", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/loans", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<LoanModel>();
+                var data = await res.Content.ReadAsJsonAsync<LoanModel>();
                 return data;
             }
             return null;
@@ -251,10 +251,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<MissingPunchModel> RequestMissingPunch(MissingPunchModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/missingPunch", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/missingPunch", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<MissingPunchModel>();
+                var data = await res.Content.ReadAsJsonAsync<MissingPunchModel>();
                 return data;
             }
             return null;
@@ -262,10 +262,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/outOfOffice", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/outOfOffice", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<OutOfOfficeModel>();
+                var data = await res.Content.ReadAsJsonAsync<OutOfOfficeModel>();
                 return data;
             }
             return null;
@@ -273,10 +273,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<OvertimeModel> RequestOverTime(OvertimeModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/overtime", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/overtime", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<OvertimeModel>();
+                var data = await res.Content.ReadAsJsonAsync<OvertimeModel>();
                 return data;
             }
             return null;
@@ -284,10 +284,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<PerdiemModel> RequestPerdiem(PerdiemModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/expense/perdiem", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/expense/perdiem", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<PerdiemModel>();
+                var data = await res.Content.ReadAsJsonAsync<PerdiemModel>();
                 return data;
             }
             return null;
@@ -297,10 +297,10 @@ namespace Lornetia.MobileApp.Core.Services
         {
             if (attachment != null)
                 model.Attachment = attachment;
-            var res = await Http.PostAsync($"/self/requests/expense/purchase", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/expense/purchase", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<PurchaseModel>();
+                var data = await res.Content.ReadAsJsonAsync<PurchaseModel>();
                 return data;
             }
             return null;
@@ -308,10 +308,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/remoteWork", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/remoteWork", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<RemoteWorkRequestModel>();
+                var data = await res.Content.ReadAsJsonAsync<RemoteWorkRequestModel>();
                 return data;
             }
             return null;
@@ -319,10 +319,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<ResignationModel> RequestResignation(ResignationModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/resignation", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/resignation", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<ResignationModel>();
+                var data = await res.Content.ReadAsJsonAsync<ResignationModel>();
                 return data;
             }
             return null;
@@ -330,10 +330,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/letters/salary", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/letters/salary", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<SalaryLetterModel>();
+                var data = await res.Content.ReadAsJsonAsync<SalaryLetterModel>();
                 return data;
             }
             return null;
@@ -341,10 +341,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<TravelTicketModel> RequestTravelTicket(TravelTicketModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/travelTicket", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/travelTicket", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<TravelTicketModel>();
+                var data = await res.Content.ReadAsJsonAsync<TravelTicketModel>();
                 return data;
             }
             return null;
@@ -352,10 +352,10 @@ namespace Lornetia.MobileApp.Core.Services
 
         public async Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model)
         {
-            var res = await Http.PostAsync($"/self/requests/attendance/workShiftChange", BuildBody(model));
+            var res = await Http.PostAsync($"/self/requests/attendance/workShiftChange", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var data = await res.Content.ReadAsAsync<WorkShiftRequestModel>();
+                var data = await res.Content.ReadAsJsonAsync<WorkShiftRequestModel>();
                 return data;
             }
             return null;
@@ -366,10 +366,10 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         public async Task<SearchResultModel<AirportModel[]>> SearchAirports(SearchModel search)
         {
-            var res = await Http.PostAsync($"/mobile/dropdown/travelTicket/airport/search", BuildBody(search));
+            var res = await Http.PostAsync($"/mobile/dropdown/travelTicket/airport/search", GetContent(search));
             if (res.IsSuccessStatusCode)
             {
-                var searchResult = await res.Content.ReadAsAsync<SearchResultModel<AirportModel[]>>();
+                var searchResult = await res.Content.ReadAsJsonAsync<SearchResultModel<AirportModel[]>>();
                 return searchResult;
             }
             return null;
@@ -381,10 +381,10 @@ namespace Lornetia.MobileApp.Core.Services
             // HttpClient BaseAddress it is resolved relative to the base path rather than from the
             // host root, so the two forms only hit the same URL when the base address ends at the
             // host or with a trailing slash.
-            var res = await Http.PostAsync($"self/requests/dynamic/start", BuildBody(model));
+            var res = await Http.PostAsync($"self/requests/dynamic/start", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var searchResult = await res.Content.ReadAsAsync<DynamicRequestSubmitDto>();
+                var searchResult = await res.Content.ReadAsJsonAsync<DynamicRequestSubmitDto>();
                 return searchResult;
             }
             return null;

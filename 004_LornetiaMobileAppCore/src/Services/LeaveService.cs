@@ -86,7 +86,7 @@ namespace Lornetia.MobileApp.Core.Services
         async Task<DaysCountModel> ILeaveService.GetDaysCount(LeaveRequestModel model)
         {
             var url = $"{EndpointName}/GetEmployeeLeaveCount";
-            var response = await this.HttpClient.PostAsync(url, BuildBody(model));            
+            var response = await this.HttpClient.PostAsync(url, models: model);            
             return await response.Content.ReadAsAsync<DaysCountModel>();
         }
 

@@ -36,7 +36,7 @@ namespace Lornetia.MobileApp.Core.Services
             var url = $"{EndpointName}/MarkRead?id={id}";
             // Posts no body, since the id travels in the query string. The result is the JSON
             // boolean the server returns.
-            var response = await this.HttpClient.PostAsync(url, null);
+            var response = await this.HttpClient.PostAsync(url, models: null);
 
             var content = await response.Content.ReadAsAsync<bool>();
 
@@ -46,7 +46,7 @@ namespace Lornetia.MobileApp.Core.Services
         async Task<SearchResultModel<MemoModel[]>> IMemoService.Search(SearchModel search)
         {
             // Search criteria are posted in the body. The result wraps an array of memos.
-            var response = await this.HttpClient.PostAsync($"{EndpointName}/Search", BuildBody(search));
+            var response = await this.HttpClient.PostAsync($"{EndpointName}/Search", models: search);
             var result = await response.Content.ReadAsAsync<SearchResultModel<MemoModel[]>>();
 
             return result;

@@ -37,7 +37,7 @@ namespace Lornetia.MobileApp.Core.Services
         {
             var url = $"{EndpointName}/Get";
             // The trigger model is posted to the same path that GetById reads with GET.
-            var response = await this.HttpClient.PostAsync(url, BuildBody(model));           
+            var response = await this.HttpClient.PostAsync(url, models: model);           
             var content = await response.Content.ReadAsAsync<RequestModel>();
 
             return content;
