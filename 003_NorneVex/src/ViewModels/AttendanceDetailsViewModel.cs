@@ -53,8 +53,10 @@ public class AttendanceDetailsViewModel : BaseViewModel
         {
             if (NavigationData is not EmployeeAttendanceModel day) return;
             EmployeeId = day.Employee.Id;
-            SelectedDate = day.Date;
-            await Task.CompletedTask;
+            // Set without the change handler, so this first load is the one awaited.
+            _selectedDate = day.Date;
+            OnPropertyChanged(nameof(SelectedDate));
+            await LoadDataAsync();
         });
     }
 

@@ -27,7 +27,6 @@ namespace NorneVex.ViewModels
             {
                 _selectedMonth = value;
                 OnPropertyChanged();
-                _ = RefreshCommand.ExecuteAsync(null);
             }
             get => _selectedMonth;
         }

@@ -13,7 +13,12 @@ public sealed partial class EmployeeWorkshiftPage : BasePage
     public DateTimeOffset? Month
     {
         get => ViewModel.SelectedMonth;
-        set => ViewModel.SelectedMonth = value?.DateTime ?? DateTime.Today;
+        set
+        {
+            // Another month's shifts are loaded as soon as it is picked.
+            ViewModel.SelectedMonth = value?.DateTime ?? DateTime.Today;
+            ViewModel.RefreshCommand.Execute(null);
+        }
     }
 
     public EmployeeWorkshiftPage(EmployeeWorkshiftViewModel viewModel)
