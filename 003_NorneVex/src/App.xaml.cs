@@ -236,6 +236,12 @@ public partial class App : Application
                 services.AddTransient<ViolationDetailsPage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE_VIOLATIONS, typeof(EmployeeViolationsPage));
                 NavigationRoute.Register(PageUrls.VIOLATION_DETAILS, typeof(ViolationDetailsPage));
+                services.AddTransient<EmployeeMemoesViewModel>();
+                services.AddTransient<MemoDetailsViewModel>();
+                services.AddTransient<EmployeeMemoesPage>();
+                services.AddTransient<MemoDetailsPage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE_MEMOES, typeof(EmployeeMemoesPage));
+                NavigationRoute.Register(PageUrls.MEMO_DETAILS, typeof(MemoDetailsPage));
             }).Build();
 
         await Host!.StartAsync();

@@ -125,4 +125,22 @@ public class RecordsTests
         Assert.Equal(count == 0, violations.IsEmpty);
         Assert.False(violations.HasError);
     }
+
+    [Fact]
+    public async Task A_memo_acknowledged_in_its_details_stays_read_in_my_memos()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var memos = new EmployeeMemoesViewModel((await SignIn(server.BaseUrl, Employee, EmployeePassword)).Memos, null);
+        await memos.OnLoadedAsync();
+        Assert.Equal(["memo-2", "memo-1"], memos.Memoes.Select(m => m.Model.Id));
+
+        var details = new MemoDetailsViewModel((await SignIn(server.BaseUrl, Employee, EmployeePassword)).Memos) { NavigationData = memos.Memoes[0] };
+        await details.OnLoadedAsync();
+        Assert.False(details.Memo.Model.IsRead);
+        await details.AcknowledgeCommand.ExecuteAsync(null);
+        Assert.True(details.Memo.Model.IsRead);
+
+        await memos.OnLoadedAsync();
+        Assert.Equal([true, false], memos.Memoes.Select(m => m.Model.IsRead));
+    }
 }

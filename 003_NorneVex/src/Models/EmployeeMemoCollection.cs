@@ -1,8 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
@@ -11,12 +12,15 @@ namespace NorneVex.Models;
 /// Paged list of memos, newest first by creation time. Pages are appended to Items, and the search
 /// is applied again on the client to each page.
 /// </summary>
-public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
+public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
 {
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
-    public EmployeeMemoCollection(ICommand goToDetailsCommand)
+    private readonly IMemoService _service;
+
+    public EmployeeMemoCollection(IMemoService service, ICommand goToDetailsCommand)
     {
+        _service = service;
         // Both commands are set up here. Every page request reads Result.PageIndex and
         // Result.PageSize at the time it is sent.
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
@@ -34,31 +38,27 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset. TotalPages = 1 keeps load-more disabled (0 + 1 < 1 is false) until
-            // the server reply sets the real page count.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
+            // waits until the fetched Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // Items are cleared first because FetchData only appends. Without this, refreshed rows
             // would be duplicated.
             Items.Clear();
             OnCollectionChanged();
 
-            MemoListPaginationParameters memoPaginationParameters = new()
+            SearchModel memoPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(MemoParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
 
             await FetchData(memoPaginationParameters);
@@ -70,25 +70,22 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // More pages exist while PageIndex + 1 < TotalPages. With TotalPages 2, only page 1 is
-        // loaded after page 0. IsLoadingMore blocks overlapping requests.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
+        // prevents parallel page requests.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // PageIndex is incremented before building the parameters, so this request asks for
             // the next page.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            MemoListPaginationParameters memoPaginationParameters = new()
+            SearchModel memoPaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(MemoParametersOrderBy.CreatedAt),
-                WithRelationships = true
+                Keyword = SearchString
             };
 
             await FetchData(memoPaginationParameters);
@@ -99,11 +96,11 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
 
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(MemoListPaginationParameters memoPaginationParameters)
+    private async Task FetchData(SearchModel memoPaginationParameters)
     {
         // A null reply means a lost session and leads to relogin. Null Data only marks the list
         // empty, and Result stays unchanged.
-        var paginatedResult = await MemoService.GetListAsync(memoPaginationParameters);
+        var paginatedResult = await _service.Search(memoPaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -112,7 +109,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -122,7 +119,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
         // Result is replaced only once the reply is known to be usable.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new MemoWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new MemoWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,17 +128,14 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper>
             }
             else
             {
-                // A memo matches on its reason or its status text, compared case-insensitively
-                // through lowercasing. A null reason can still match on status.
-                if ((wrapper.Reason != null && wrapper.Reason.ToLower().Contains(SearchString!.ToLower())) ||
-                    (wrapper.StatusString.ToLower().Contains(SearchString!.ToLower())))
+                // A memo matches on its title or its text, compared case-insensitively
+                // through lowercasing. A memo with no title can still match on its text.
+                if ((wrapper.Model.Title != null && wrapper.Model.Title.English.ToLower().Contains(SearchString!.ToLower())) ||
+                    (wrapper.Model.Body?.English ?? "").ToLower().Contains(SearchString!.ToLower()))
                 {
                     Items.Add(wrapper);
                 }
             }
-
-            // The status is refreshed on every fetched wrapper, whether or not it was added.
-            wrapper.RefreshStatus();
         }
 
         await Task.CompletedTask;

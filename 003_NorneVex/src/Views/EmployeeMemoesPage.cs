@@ -8,15 +8,16 @@ namespace NorneVex.Views
 	{
 		public EmployeeMemoesViewModel ViewModel { get; }
 
-		public EmployeeMemoesPage()
+		public EmployeeMemoesPage(EmployeeMemoesViewModel viewModel)
 		{
+			ViewModel = viewModel;
 			this.InitializeComponent();
 			// Cached page instance is reused on back navigation, so this view model and its loaded
 			// memos survive.
 			NavigationCacheMode = NavigationCacheMode.Enabled;
-			ViewModel = new EmployeeMemoesViewModel();
 			// Makes plain {Binding} paths resolve against the view model.
 			DataContext = ViewModel;
+			ViewModels.Add(ViewModel);
 		}
 	}
 }

@@ -9,5 +9,7 @@ namespace NorneVex.Wrappers;
 /// </summary>
 public class MemoWrapper : WrapperBase<MemoModel>
 {
-    public ObservableCollection<RequestItemModel> Items { set => SetProperty(value); }
+    public MemoWrapper(MemoModel model) : base(model) => Items = RequestItemModel.From(model.Items);
+
+    public ObservableCollection<RequestItemModel> Items { get; }
 }
