@@ -83,7 +83,7 @@ public class FormsTests
 
         await Submit(vm);
 
-        Assert.Equal(AppResources.Validation_Required, vm.ErrorMessage);
+        Assert.Equal($"{AppResources.Notes}: {AppResources.Validation_Required}", vm.ErrorMessage);
         Assert.Empty(alerts);
         Assert.Empty((await employee.Employees.SearchRequests(All)).Results);
     }

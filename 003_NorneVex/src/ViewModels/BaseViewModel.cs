@@ -1,6 +1,7 @@
 namespace NorneVex.ViewModels;
 
 using System.ComponentModel.DataAnnotations;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
@@ -200,8 +201,14 @@ using CommunityToolkit.Mvvm.Messaging;
         protected void ValidateAllProperties()
         {
             ValidateObject();
-            ErrorMessage = _errors.Values.FirstOrDefault();
+            ErrorMessage = FirstError();
         }
+
+        /// <summary>
+        /// The first failing field's display name with its message, such as "Notes: Field is required".
+        /// </summary>
+        private string FirstError() => _errors.Select(e =>
+            $"{GetType().GetProperty(e.Key)?.GetCustomAttribute<DisplayAttribute>()?.GetName() ?? e.Key}: {e.Value}").FirstOrDefault();
 
         protected void ResetErrors()
         {
@@ -222,7 +229,8 @@ using CommunityToolkit.Mvvm.Messaging;
 
         protected Task<bool> ValidateAsync()
         {
-            ValidateModel();
+            Validate();
+            ErrorMessage = FirstError();
             return Task.FromResult(IsValid);
         }
 

@@ -261,8 +261,7 @@ public partial class LeaveViewModel : BaseViewModel
     {
         // Validation must come first: ToRequestModel reads StartDate and EndDate as non-null
         // values and throws if either is null.
-        ValidateModel();
-        if (!HasErrors)
+        if (await ValidateAsync())
         {
             LeaveRequestModel requestModel = ToRequestModel();
             // The attachment goes with the request; without one nothing is attached.
