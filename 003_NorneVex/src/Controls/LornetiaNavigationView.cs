@@ -143,6 +143,10 @@ public sealed partial class LornetiaNavigationView : NavigationView
 		var container = new ContentPresenter();
 		var target = new NavigationBag(container, page);
 
+		// The page below stays in the tree, hidden under the new one until RemovePage shows it again.
+		if (_stack.LastOrDefault()?.Content is { } below && below != page)
+			below.IsVisible = false;
+
 		page.IsVisible = true;
 		_contentRoot.Children.Add(container);
 		container.Content = page;
