@@ -112,5 +112,12 @@ public class ThemeManager : BindableObjectBase
         {
             tempPage?.Content = content;
         }
+        // The menu's light-dismiss layer comes back over the pages when the theme changes on Uno;
+        // closing the menu again, as toggling it twice does, takes it away.
+        if (tempPage is Shell shell)
+        {
+            shell.ToggleMenu();
+            shell.ToggleMenu();
+        }
     }
 }
