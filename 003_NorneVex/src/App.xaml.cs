@@ -242,6 +242,7 @@ public partial class App : Application
                 services.AddTransient<MemoDetailsPage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE_MEMOES, typeof(EmployeeMemoesPage));
                 NavigationRoute.Register(PageUrls.MEMO_DETAILS, typeof(MemoDetailsPage));
+                Form<Areas.DynamicRequests.Views.DynamicRequestPage, Areas.DynamicRequests.ViewModels.DynamicRequestViewModel>(PageUrls.Dynamic_Request);
             }).Build();
 
         await Host!.StartAsync();

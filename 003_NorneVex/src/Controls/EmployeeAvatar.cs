@@ -1,4 +1,3 @@
-using NorneVex.Mobile.Contracts;
 using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.Controls;
@@ -91,15 +90,14 @@ public sealed class EmployeeAvatar : Control
         if (Employee == null)
             return;
 
-        EmployeeName = Employee.Name;
+        EmployeeName = Employee.Name?.English;
         Slogan = Employee.Slogan;
-        // PersonnelNo is turned into text here so the template can bind it directly.
-        EmployeeNumber = Employee.PersonnelNo.ToString();
+        EmployeeNumber = Employee.EmployeeNumber;
 
 
        // When there is no photo text, AvatarUrl keeps its previous value; templates should rely on
        // HasAvatar to decide visibility.
-       if(Employee.AvatarUrl.HasText())
+       if(!string.IsNullOrEmpty(Employee.AvatarUrl))
        {
             HasAvatar = true;
             AvatarUrl = Employee.AvatarUrl;

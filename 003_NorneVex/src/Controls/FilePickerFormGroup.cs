@@ -1,6 +1,5 @@
 namespace NorneVex.Controls
 {
-    [Foundation.RegisterAttribute]
     public sealed partial class FilePickerFormGroup : FormGroupBase
     {
         /// <summary>

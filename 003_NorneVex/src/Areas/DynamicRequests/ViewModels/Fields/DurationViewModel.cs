@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using NorneVex.Helpers.Commands;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
@@ -22,8 +23,19 @@ public class DurationViewModel : DynamicFieldBaseViewModel
         }
     }
 
+    public IAsyncRelayCommand SelectDurationCommand { get; }
+
     public DurationViewModel() : base(null)
     {
+        SelectDurationCommand = new AsyncRelayCommand(SelectDurationAsync);
+    }
+
+    /// <summary>
+    /// Offers the durations in quarter hours up to a day; a cancelled pick keeps the value.
+    /// </summary>
+    private async Task SelectDurationAsync()
+    {
+        Value = (TimeSpan?)await NavigationService.ShowPicker(Enumerable.Range(1, 96).Select(i => TimeSpan.FromMinutes(15 * i)).ToList(), Value);
     }
 
     public override IEnumerable<ValidationResult> Validate()

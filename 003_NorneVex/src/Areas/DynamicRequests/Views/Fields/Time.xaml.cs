@@ -5,8 +5,7 @@ namespace NorneVex.Areas.DynamicRequests.Views.Fields
 	public sealed partial class Time : UserControl
 	{
 		/// <summary>
-		/// The clock icon and the bound Label are supplied in Time.xaml as the FillLabel of the
-		/// picker group.
+		/// The picker group in Time.xaml shows the bound Label above the time picker.
 		/// </summary>
 		public Time()
 		{
