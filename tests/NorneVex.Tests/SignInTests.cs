@@ -109,15 +109,13 @@ public class SignInTests
     }
 
     [Fact]
-    public async Task Logout_the_server_refuses_keeps_the_session()
+    public async Task Logout_with_a_token_the_server_has_expired_keeps_the_session()
     {
         await using var server = await StandInServer.StartAsync(0);
         var session = await SignIn(server.BaseUrl, Employee, EmployeePassword);
-        var (navigation, routes) = Navigation();
-        var settings = Settings(session, navigation, new UserSettingsStore());
-        await settings.LogoutCommand.ExecuteAsync(null);
+        server.Store.Tokens[session.Token.Value].ExpireDate = DateTime.UtcNow.AddHours(-1);
+        var settings = Settings(session, Navigation().Item1, new UserSettingsStore());
 
-        await session.Token.UpdateToken(new TokenModel("expired", "2", DateTime.UtcNow.AddHours(1)) { Properties = new() { Name = "omar" } });
         await settings.LogoutCommand.ExecuteAsync(null);
 
         Assert.NotNull(settings.ErrorMessage);
