@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
+using Microsoft.Extensions.Logging.Abstractions;
 using NorneVex.Interfaces;
 using NorneVex.Services;
 using NorneVex.ViewModels;
@@ -45,6 +46,21 @@ public class AttendanceTests
         var today = Assert.Single(records.Items, d => d.Model.Date == DateTime.Today).Model;
         Assert.NotNull(today.FirstCheckIn);
         Assert.NotNull(today.LastCheckOut);
+    }
+
+    [Fact]
+    public async Task The_home_pages_button_checks_in_then_out()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var home = new HomeViewModel(s.Attendance, new LocationService(Office), NullLogger<HomeViewModel>.Instance, s.Leave, s.Employees, s.Memos, new HomeTests.Tracking(), new UserManager(s.Auth));
+        await home.OnLoadedAsync();
+
+        await home.CheckInCommand.ExecuteAsync(null);
+        await home.CheckInCommand.ExecuteAsync(null);
+
+        Assert.Equal([PunchEvent.CheckIn, PunchEvent.CheckOut], server.Store.Punches.Select(p => p.Event));
+        Assert.NotNull(home.TodayAttendance.Model.LastCheckOut);
     }
 
     [Theory]

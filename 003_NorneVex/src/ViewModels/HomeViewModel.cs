@@ -260,7 +260,8 @@ public class HomeViewModel : BaseViewModel
         ShowAttendanceCard = IsLoadAttendanceError = false;
         try
         {
-            if (TodayAttendance is not null)
+            // Today's record is open when it has a check-in and no check-out yet.
+            if (TodayAttendance?.Model is { FirstCheckIn: not null, LastCheckOut: null })
                 await DoCheckOut();
             else
                 await DoCheckIn();
@@ -309,17 +310,17 @@ public class HomeViewModel : BaseViewModel
     {
         var (lat, lng, _, _) = await _deviceService.GetLocation();
         await _attendanceService.Punch(new() { Event = PunchEvent.CheckOut, Longitude = lng, Latitude = lat });
-        // Clearing it makes the next tap a check-in.
-        TodayAttendance = null;
+        // Reloading shows the check-out; the next tap checks in.
+        await LoadCurrentAttendance();
     }
     /// <summary>
-    /// TodayAttendance is not set after check-in; it stays null until attendance is reloaded, so a
-    /// second tap before that checks in again.
+    /// Today's attendance is reloaded after check-in, so the next tap checks out.
     /// </summary>
     private async ValueTask DoCheckIn()
     {
         var (lat, lng, _, _) = await _deviceService.GetLocation();
 
         await _attendanceService.Punch(new() { Event = PunchEvent.CheckIn, Longitude = lng, Latitude = lat });
+        await LoadCurrentAttendance();
     }
 }
