@@ -154,6 +154,10 @@ public partial class App : Application
                 NavigationRoute.Register($"{PageUrls.LOGIN}/{PageUrls.FORGET_PASSWORD}", typeof(ForgetPasswordPage));
                 NavigationRoute.Register(PageUrls.SETTINGS, typeof(SettingsPage));
 
+                // manager jobs: pending requests and decisions, team attendance and shifts, requests filed for an employee
+                services.AddTransient<PendingRequestViewModel>();
+                services.AddTransient<PendingRequestPage>();
+                NavigationRoute.Register(PageUrls.PENDING_REQUESTS, typeof(PendingRequestPage));
                 // my records: requests, payslips, leaves, decisions, violations, memos
                 services.AddTransient<RequestDetailsViewModel>();
                 services.AddTransient<EmployeeRequestsPage>();

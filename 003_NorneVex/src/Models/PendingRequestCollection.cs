@@ -1,38 +1,38 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using NorneVex.Domain;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
 using NorneVex.Wrappers;
 using Microsoft.UI.Xaml.Data;
-using Newtonsoft.Json;
 using Windows.Foundation;
 
 namespace NorneVex.Models;
 
 /// <summary>
-/// Fills itself from secure storage on construction and attaches the given details command to every
-/// item it adds.
+/// The requests waiting for the signed-in manager, from the server on each Fetch; the given details
+/// command is attached to every item it adds.
 /// </summary>
 public class PendingRequestCollection : ObservableCollection<RequestWrapper>, ISupportIncrementalLoading
 {
     public bool HasMoreItems { get; private set; } = true;
 
-    public PendingRequestCollection(ICommand goToDetailsCommand)
+    private readonly IEmployeeService _service;
+    private readonly ICommand _goToDetailsCommand;
+
+    public PendingRequestCollection(IEmployeeService service, ICommand goToDetailsCommand)
     {
-        _ = InitializeAsync(goToDetailsCommand);
+        _service = service;
+        _goToDetailsCommand = goToDetailsCommand;
     }
 
-    private async Task InitializeAsync(ICommand goToDetailsCommand)
+    public async Task Fetch()
     {
-        // When offline nothing is loaded and nothing retries later, so the list stays empty for
-        // the life of this instance.
-        if (CommandState.InternetConnection)
+        var (firstPage, _) = await _loadMoreItems();
+        Clear();
+        foreach (var item in firstPage)
         {
-            var (firstPage, _) = await _loadMoreItems();
-            foreach (var item in firstPage)
-            {
-                item.GoToDetailsCommand = goToDetailsCommand;
-                Add(item);
-            }
+            item.NotifyDetailsPageCommand = _goToDetailsCommand;
+            Add(item);
         }
     }
 
@@ -50,14 +50,12 @@ public class PendingRequestCollection : ObservableCollection<RequestWrapper>, IS
     /// <returns>Returns a list of pending requests and, if available, the next page to load</returns>
     private async Task<(IEnumerable<RequestWrapper> Wrappers, uint? NextPage)> _loadMoreItems()
     {
-        var requests = await SecureStorage.Default.GetAsync(nameof(RequestWrapper));
-        var foundRequests = requests == null ? Enumerable.Empty<RequestWrapper>() : JsonConvert.DeserializeObject<IEnumerable<RequestWrapper>>(requests);
+        var requests = await _service.SearchPendingRequests(new SearchModel { PageSize = 100 });
+        var foundRequests = (requests.Results ?? []).Select(r => new RequestWrapper(r)).ToList();
 
-        // A full page count can set this true after the view has already been told no more items
-        // exist, but that call still sets it back to false.
-        HasMoreItems = foundRequests!.Count() >= Countable.PageSize;
+        HasMoreItems = false;
 
-        // The next page is always null; storage holds the whole list at once.
+        // The next page is always null; the first page holds the whole list.
         return (foundRequests!, null);
     }
 }

@@ -1,25 +1,29 @@
 using System.Runtime.CompilerServices;
+using Lornetia.MobileApp.Core.Interrfaces;
+using NorneVex.Helpers.Commands;
 using NorneVex.Models;
+using NorneVex.Wrappers;
 
 namespace NorneVex.ViewModels;
 /// <summary>
-/// Loads pending requests once at construction from the given endpoint.
+/// The requests waiting for the manager, loaded each time the page loads; an item opens its details.
 /// </summary>
 public class PendingRequestViewModel : ListBaseViewModel
 {
     public PendingRequestCollection Items { get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public PendingRequestViewModel() : base()
+    public PendingRequestViewModel(IEmployeeService service) : base()
     {
-        Items = new(HttpClient, Mediator, _tokenManager, "Centeral/GetPendingRequest");
-        // Not awaited; the list fills in after the constructor returns.
-        _ = InitializeAsync();
+        Items = new(service, new RelayCommand<RequestWrapper>(item => NavService.NavigateTo(PageUrls.REQUEST_DETAILS, item)));
+        OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(InitializeAsync);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private async Task InitializeAsync()
     {
-       await Items.Fetch();
+       await ProcessAndDoSafeAsync(Items.Fetch);
     }
+
+    protected override Task LoadItems() => InitializeAsync();
 }

@@ -33,12 +33,17 @@ public class RequestDetailsViewModel : BaseViewModel
         set
         {
             field = value;
-            _activeTrigger = value?.Model.Triggers?.FirstOrDefault();
             OnPropertyChanged();
+            ActiveTrigger = value?.Model.Triggers?.FirstOrDefault();
         }
     }
 
     public IAsyncRelayCommand SubmitCommand => _submitCommand;
+
+    /// <summary>
+    /// The action the submit takes, one of the request's triggers (a manager approves or rejects).
+    /// </summary>
+    public RequestTriggerModel ActiveTrigger { get => _activeTrigger; set => SetProperty(ref _activeTrigger, value); }
 
     public RequestDetailsViewModel(IRequestService service)
     {

@@ -4,8 +4,12 @@ namespace NorneVex.Views;
 
 public sealed partial class PendingRequestPage : Controls.BasePage
 {
-    /// <summary>
-    /// Typed as BaseViewModel, so callers see only members BaseViewModel declares.
-    /// </summary>
-    public BaseViewModel ViewModel { get; }
+    public PendingRequestViewModel ViewModel { get; }
+
+    public PendingRequestPage(PendingRequestViewModel viewModel)
+    {
+        ViewModel = viewModel;
+        this.InitializeComponent();
+        ViewModels.Add(ViewModel);
+    }
 }

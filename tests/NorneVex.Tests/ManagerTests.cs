@@ -1,0 +1,54 @@
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Models;
+using NorneVex.ViewModels;
+using Stubs.Server;
+using Xunit;
+using static NorneVex.Tests.ServerSession;
+
+namespace NorneVex.Tests;
+
+/// <summary>Manager jobs (P1, P2, M1-M4) through their view models against the server stand-in.</summary>
+public class ManagerTests
+{
+    static ManagerTests() => LocaleString.IsEnglishFunc = () => true;
+
+    static async Task<(StandInServer, ServerSession, ServerSession)> Start()
+    {
+        var server = await StandInServer.StartAsync(0);
+        return (server, await SignIn(server.BaseUrl, Manager, ManagerPassword), await SignIn(server.BaseUrl, Employee, EmployeePassword));
+    }
+
+    /// <summary>The manager opens the employee's pending request from the list and takes the named action on it.</summary>
+    static async Task<RequestDetailsViewModel> Act(ServerSession manager, RequestModelTriggerType action, string note)
+    {
+        var pending = new PendingRequestViewModel(manager.Employees);
+        await pending.OnLoadedAsync();
+        var details = new RequestDetailsViewModel(manager.Requests) { NavigationData = Assert.Single(pending.Items), Notes = note };
+        await details.OnLoadedAsync();
+        details.ActiveTrigger = details.Request.Triggers.Single(t => t.Type == action);
+        FormsTests.Alerts.Attach(details);
+        await details.SubmitCommand.ExecuteAsync(null);
+        return details;
+    }
+
+    [Theory]
+    [InlineData(RequestModelTriggerType.Approve, "Approved")]
+    [InlineData(RequestModelTriggerType.Reject, "Rejected")]
+    public async Task A_request_the_employee_filed_is_acted_on_by_the_manager_and_the_employee_sees_its_status(RequestModelTriggerType action, string status)
+    {
+        var (server, manager, employee) = await Start();
+        await using var _ = server;
+        await employee.Ess.RequestLoan(new LoanModel { Amount = 5000, NumberOfMonths = 10, StartDate = new DateTime(2027, 1, 1) });
+
+        Assert.True((await Act(manager, action, "checked")).IsSuccess);
+
+        var mine = new EmployeeRequestCollection(employee.Employees, null);
+        await mine.RefreshCommand.ExecuteAsync(null);
+        Assert.Equal(status, Assert.Single(mine).Model.StatusText.English);
+        var pending = new PendingRequestViewModel(manager.Employees);
+        await pending.OnLoadedAsync();
+        Assert.Empty(pending.Items);
+    }
+}
