@@ -158,6 +158,12 @@ public partial class App : Application
                 services.AddTransient<PendingRequestViewModel>();
                 services.AddTransient<PendingRequestPage>();
                 NavigationRoute.Register(PageUrls.PENDING_REQUESTS, typeof(PendingRequestPage));
+                services.AddTransient<ManagerAttendanceRecordsViewModel>();
+                services.AddTransient<ManagerAttendanceRecordsPage>();
+                NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));
+                services.AddTransient<ManagerAttendanceDetailsViewModel>();
+                services.AddTransient<ManagerAttendanceDetailsPage>();
+                NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_Details, typeof(ManagerAttendanceDetailsPage));
                 // my records: requests, payslips, leaves, decisions, violations, memos
                 services.AddTransient<RequestDetailsViewModel>();
                 services.AddTransient<EmployeeRequestsPage>();

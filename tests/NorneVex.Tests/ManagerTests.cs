@@ -51,4 +51,23 @@ public class ManagerTests
         await pending.OnLoadedAsync();
         Assert.Empty(pending.Items);
     }
+
+    [Fact]
+    public async Task The_team_attendance_shows_each_member_and_one_employee_picked_opens_a_day()
+    {
+        var (server, manager, _) = await Start();
+        await using var __ = server;
+        var records = new ManagerAttendanceRecordsViewModel(manager.Employees, manager.Attendance, new UserManager(manager.Auth));
+        await records.OnLoadedAsync();
+        Assert.Equal(["emp-2", "emp-3"], records.Items.Select(d => d.Model.Employee.Id).Distinct().Order());
+
+        await records.SearchEmployeeCommand.ExecuteAsync("omar");
+        records.AssignedEmployeeWrapper = Assert.Single(records.Employees);
+        await records.OnLoadedCommand.ExecuteAsync(null);
+        Assert.All(records.Items, d => Assert.Equal("emp-2", d.Model.Employee.Id));
+
+        var day = new ManagerAttendanceDetailsViewModel(manager.Attendance) { NavigationData = records.Items[0].Model };
+        await day.OnLoadedAsync();
+        Assert.Equal(records.Items[0].Model.Date, day.Attendance.Model.Date);
+    }
 }

@@ -7,15 +7,15 @@ using System.Windows.Input;
 namespace NorneVex.Models;
 
 /// <summary>
-/// The signed-in employee's attendance day by day, from the first of this month to today, page by
-/// page; each item opens its details.
+/// The signed-in employee's attendance (or one employee's, or a manager's team's) day by day, from
+/// the first of this month to today, page by page; each item opens its details.
 /// </summary>
 public class EmployeeAttendanceCollection : BaseCollection<AttendanceWrapper, EmployeeAttendanceModel>
 {
-    public EmployeeAttendanceCollection(IAttendanceService service, ICommand goToDetailsCommand)
+    public EmployeeAttendanceCollection(IAttendanceService service, ICommand goToDetailsCommand, string employeeId = null, string managerId = null)
     {
         NotifyGeneratedDetailsPageCommand = goToDetailsCommand;
-        PageFrom(page => service.SearchAttendance(new(DateTime.Today.AddDays(1 - DateTime.Today.Day), DateTime.Today) { PageNumber = page }),
+        PageFrom(page => service.SearchAttendance(new(DateTime.Today.AddDays(1 - DateTime.Today.Day), DateTime.Today) { PageNumber = page, EmployeeId = employeeId, ManagerId = managerId }),
             model => new AttendanceWrapper(model) { NotifyDetailsPageCommand = goToDetailsCommand });
     }
 }

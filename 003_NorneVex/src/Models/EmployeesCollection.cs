@@ -1,75 +1,38 @@
 using System.Diagnostics.CodeAnalysis;
-using NorneVex.Extensions;
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
 namespace NorneVex.Models;
 
 /// <summary>
-/// Paged employee list ordered by last update, newest first. It also listens for approval and
-/// refresh messages, so the list stays in step with other screens.
+/// Paged list of the employees the signed-in manager may pick, from the server's search by name.
 /// </summary>
-public class EmployeesCollection : BaseCollection<EmployeeWrapper>
+public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel>
 {
+    private readonly IEmployeeService _service;
+
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
-    public EmployeesCollection()
+    public EmployeesCollection(IEmployeeService service)
     {
+        _service = service;
         LoadMoreItemsCommand = new AsyncRelayCommand(ExecuteLoadMoreItems);
-        // The details command comes from the app's service provider, not from a constructor
-        // argument. It must be registered there, or GetRequiredService throws.
-        NotifyGeneratedDetailsPageCommand = ((App)Application.Current).ServiceProvider!.GetRequiredService<NotifyGeneratedDetailsRequestMessage>();
         RefreshCommand = new AsyncRelayCommand(ExecuteRefresh);
 
         RefreshFromCode = false;
-
-        // Registration uses weak references, so it does not keep this collection alive. The
-        // handler patches the matching row in place instead of refetching.
-        WeakReferenceMessenger.Default.Register<AcceptClickedNotificationMessage>(this, (obj, message) =>
-        {
-            var idEmployeeWorkDepartment = message.Value.IdEmployeeWorkDepartment;
-            var isApprove = message.Value.IsApprove;
-            if (idEmployeeWorkDepartment != null)
-            {
-                // The row is found by its work-department id. Messages for employees that are not
-                // loaded are ignored.
-                var currentItem = Items.FirstOrDefault(x => x.Original.IdEmployeeWorkDepartment == idEmployeeWorkDepartment.Value);
-                if (currentItem != null)
-                {
-                    // Only the employee's first action is updated. IsApproveString is kept as
-                    // "Yes" or "No" to match the boolean.
-                    var currentEmployeeAction = currentItem!.Original.EmployeeActions!.FirstOrDefault();
-                    if (currentEmployeeAction != null)
-                    {
-                        currentEmployeeAction.IsApprove = (bool)isApprove!;
-                        currentEmployeeAction.IsApproveString = (bool)isApprove ? "Yes" : "No";
-                    }
-
-                    // Both the row and the collection raise change notifications, so bound views
-                    // redraw the updated approval.
-                    currentItem.NotifyPropertyChanged();
-                    OnCollectionChanged();
-                }
-            }
-        });
-
-        // Any RefreshEmployeeListMessage reloads from page 0. The refresh is started without being
-        // awaited, so the handler returns before the data arrives.
-        WeakReferenceMessenger.Default.Register<RefreshEmployeeListMessage>(this, (obj, message) =>
-        {
-            ExecuteRefresh();
-        });
     }
 
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(EmployeeListPaginationParameters employeePaginationParameters)
+    private async Task FetchData(SearchModel employeePaginationParameters)
     {
         // A null reply leads to relogin. Null Data only marks the list empty, and the existing
         // Result is kept.
-        var paginatedResult = await EmployeeService.GetListAsync(employeePaginationParameters);
+        var paginatedResult = await _service.Search(employeePaginationParameters);
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -78,7 +41,7 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper>
             return;
         }
 
-        if (paginatedResult.Data == null)
+        if (paginatedResult.Results == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -88,24 +51,10 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper>
         // Result takes the server's paging values only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Data.Select(x => new EmployeeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Results.Select(x => new EmployeeWrapper(x)))
         {
-            wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
-            if (string.IsNullOrEmpty(SearchString))
-            {
-                Items.Add(wrapper);
-            }
-            else
-            {
-                // An employee matches on full name or on any work department name, compared
-                // case-insensitively. Unlike the other lists, there is no RefreshStatus call per
-                // row.
-                if ((wrapper.Employee.FullName.ToLower().Contains(SearchString!.ToLower())) ||
-                    (wrapper.Employee.WorkDepartments!.Any(x => x.Name!.ToLower().Contains(SearchString.ToLower()))))
-                {
-                    Items.Add(wrapper);
-                }
-            }
+            // The server matches the search; every employee it answers is listed.
+            Items.Add(wrapper);
         }
 
         await Task.CompletedTask;
@@ -126,24 +75,21 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // The next page is fetched only while PageIndex + 1 < TotalPages and no load is in flight.
-        // For example, 0 + 1 < 1 stays false right after a reset.
-        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
+        // The next page is fetched only while PageNumber < PageCount (pages count from 1) and no
+        // load is in flight.
+        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is advanced before the request so that the parameters name the next page.
-            Result.PageIndex += 1;
+            Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            EmployeeListPaginationParameters employeePaginationParameters = new()
+            SearchModel employeePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(EmployeeParametersOrderBy.Updated),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(employeePaginationParameters);
 
@@ -156,34 +102,29 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteRefresh()
     {
-        // A refresh is skipped while one is flagged as running. This also applies to refreshes
-        // started by a message.
+        // A refresh is skipped while one is flagged as running.
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging is reset. TotalPages = 1 blocks load-more until the new Result arrives.
-            Result.PageIndex = 0;
-            Result.TotalPages = 1;
-            Result.TotalRecords = 0;
+            // Paging is reset. No counted results block load-more until the new Result arrives.
+            Result.PageNumber = 1;
+            Result.TotalResultsCount = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
-            LoadMoreItemsCommand.OnCanExecuteChanged();
+            LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
             // The list is cleared before fetching because FetchData only appends.
             Items.Clear();
             OnCollectionChanged();
 
-            EmployeeListPaginationParameters employeePaginationParameters = new()
+            SearchModel employeePaginationParameters = new()
             {
-                PageIndex = Result.PageIndex,
+                PageNumber = Result.PageNumber,
                 PageSize = Result.PageSize,
-                SearchString = SearchString,
-                SortOrder = EnumSortOrder.Descending,
-                OrderBy = nameof(EmployeeParametersOrderBy.Updated),
-                WithRelationships = true
+                Keyword = SearchString
             };
             await FetchData(employeePaginationParameters);
 

@@ -1,9 +1,6 @@
-using System.Runtime.InteropServices;
 using System.Windows.Input;
-using Lornetia.MobileApp.Core.Helpers;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers;
+using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
 
@@ -18,12 +15,13 @@ public class ManagerAttendanceDetailsViewModel : BaseViewModel
 	private string _employeeId;
 	private DateTimeOffset? _selectedDate;
 
-	public string EmployeeId { set => SetProperty(ref _employeeId, value); }
+	public string EmployeeId { get => _employeeId; set => SetProperty(ref _employeeId, value); }
 
-	public DateTimeOffset? SelectedDate { set => SetProperty(ref _selectedDate, value); }
+	public DateTimeOffset? SelectedDate { get => _selectedDate; set => SetProperty(ref _selectedDate, value, OnSelectedDateChanged); }
 
 	public AttendanceWrapper Attendance
 	{
+		get => field;
 		set => SetProperty(ref field, value);
 	}
 
@@ -39,8 +37,16 @@ public class ManagerAttendanceDetailsViewModel : BaseViewModel
 		RefreshCommand = new AsyncRelayCommand(OnRefreshClickAsync);
 		NextDateCommand = new RelayCommand(NextDate);
 		PrevDateCommand = new RelayCommand(PrevDate);
-	
-	
+		// The team member's day the list opened.
+		OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(async () =>
+		{
+			if (NavigationData is not EmployeeAttendanceModel day) return;
+			EmployeeId = day.Employee.Id;
+			// The field is set so the date change starts no second load.
+			_selectedDate = day.Date;
+			OnPropertyChanged(nameof(SelectedDate));
+			await RefreshCommand.ExecuteAsync(null);
+		});
 	}
 	private void PrevDate()
 	{
@@ -65,13 +71,13 @@ public class ManagerAttendanceDetailsViewModel : BaseViewModel
 		if (RefreshCommand.IsRunning)
 			return;
 
-		_ = RefreshCommand.ExecuteAsync(false);
+		_ = RefreshCommand.ExecuteAsync(null);
 	}
 
 
 	private async Task OnRefreshClickAsync()
 	{
 		// With no date selected, the current moment is used.
-		await ProcessAndDoSafeAsync(async () =>  await _service.RefreshCurrentEmployeeAttendanceAsync(_employeeId, _selectedDate ?? DateTimeOffset.Now));
+		await ProcessAndDoSafeAsync(async () => Attendance = new(await _service.GetById(_employeeId, (_selectedDate ?? DateTimeOffset.Now).Date)));
 	}
 }

@@ -1,32 +1,29 @@
 using System.ComponentModel.DataAnnotations;
-using Lornetia.MobileApp.Core.Helpers;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using Microsoft.Extensions.Logging;
-using NorneVex.Helpers;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
-using AttendanceModel = Lornetia.MobileApp.Shared.Models.AttendanceModel;
 
 namespace NorneVex.ViewModels;
 
 /// <summary>
-/// Lets a manager search employees and shows attendance items from Reuirements.ManagerAttendances.
+/// Lets a manager search employees and shows this month's attendance of the team, or of the
+/// employee picked.
 /// </summary>
 public class ManagerAttendanceRecordsViewModel : ListBaseViewModel
 {
+	private readonly IAttendanceService _attendanceService;
 	private bool _employeeSelected;
 
 
-	public bool EmployeeSelected { set => SetProperty(ref _employeeSelected, value); }
+	public bool EmployeeSelected { get => _employeeSelected; set => SetProperty(ref _employeeSelected, value); }
 
-	[Display(Name = nameof(AppResources.Common_Employee), ResourceType = typeof(AppResources))]
-	public EmployeeWrapper AssignedEmployeeWrapper { set => SetProperty(ref field, value); }
+	[Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
+	public EmployeeWrapper AssignedEmployeeWrapper { get => field; set => SetProperty(ref field, value, () => { EmployeeSelected = value != null; _ = LoadItems(); }); }
 
 
-	public EmployeesCollection Employees { set => SetProperty(ref field, value); }
+	public EmployeesCollection Employees { get => field; set => SetProperty(ref field, value); }
 
 	public IAsyncRelayCommand<string> SearchEmployeeCommand { get; }
 
@@ -36,39 +33,35 @@ public class ManagerAttendanceRecordsViewModel : ListBaseViewModel
 		private set => SetProperty(ref field, value);
 	}
 
-	public ManagerAttendanceRecordsViewModel()
+	public ManagerAttendanceRecordsViewModel(IEmployeeService service, IAttendanceService attendanceService, UserManager user)
 	{
-		
+		_attendanceService = attendanceService;
+		User = user;
+		Employees = new(service);
 
 		SearchEmployeeCommand = new AsyncRelayCommand<string>(OnSearchClickAsync);
-		// Items refers to the collection held by Reuirements.
-		Items = Reuirements.ManagerAttendances;
+		// The team's attendance loads once the page has loaded.
+		OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(LoadItems);
 	}
 
 	private async Task OnSearchClickAsync(string text)
 	{
 		await ProcessAndDoSafeAsync(async () =>
 		{
-
-			var result = await _service.EmployeesToManagerAsync(text);
-
-
-			if (!string.IsNullOrEmpty(result.ErrorMessageKey))
-				throw new Exception(result.ErrorMessageKey);
-
-			// A missing Result counts as not passed; Employees is replaced only on success with
-			// content.
-			if ((result.Result?.Passed ?? false) && result.Content != null)
-			{
-
-				Employees = new(result.Content);
-				return;
-
-			}
-
-			// With no server message, the generic failure text is shown.
-			throw new Exception(result.Result?.Message ?? AppResources.Common_Faild);
+			Employees.SearchString = text;
+			await Employees.RefreshCommand.ExecuteAsync(null);
 		});
 	}
+
+	/// <summary>
+	/// The picked employee's days, or the whole team's (the signed-in manager's); a day opens its details.
+	/// </summary>
+	protected override Task LoadItems() => ProcessAndDoSafeAsync(async () =>
+	{
+		if (User.CurrentUser == null) await User.ReloadAsync();
+		Items = new(_attendanceService, new RelayCommand<AttendanceWrapper>(item => NavService.NavigateTo(PageUrls.MANAGER_ATTENDANCE_Details, item.Model)),
+			AssignedEmployeeWrapper?.EmployeeId, User.CurrentUser.Id);
+		await Items.RefreshCommand.ExecuteAsync(null);
+	});
 
 }
