@@ -164,6 +164,12 @@ public partial class App : Application
                 services.AddTransient<ManagerAttendanceDetailsViewModel>();
                 services.AddTransient<ManagerAttendanceDetailsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_Details, typeof(ManagerAttendanceDetailsPage));
+                services.AddTransient<WorkshiftsViewModel>();
+                services.AddTransient<WorkshiftsPage>();
+                NavigationRoute.Register(PageUrls.MANAGER_WORKSHIFTS, typeof(WorkshiftsPage));
+                services.AddTransient<WorkshiftDetailsViewModel>();
+                services.AddTransient<WorkshiftDetailsPage>();
+                NavigationRoute.Register(PageUrls.MANAGER_WORKSHIFTS_DETAILS, typeof(WorkshiftDetailsPage));
                 // my records: requests, payslips, leaves, decisions, violations, memos
                 services.AddTransient<RequestDetailsViewModel>();
                 services.AddTransient<EmployeeRequestsPage>();

@@ -70,4 +70,46 @@ public class ManagerTests
         await day.OnLoadedAsync();
         Assert.Equal(records.Items[0].Model.Date, day.Attendance.Model.Date);
     }
+
+    static async Task<(WorkshiftsViewModel, WorkshiftDetailsViewModel)> OpenShift(ServerSession manager)
+    {
+        var shifts = new WorkshiftsViewModel(manager.Employees, manager.Attendance, new UserManager(manager.Auth));
+        await shifts.OnLoadedAsync();
+        var details = new WorkshiftDetailsViewModel(manager.Attendance) { NavigationData = shifts.Items.First(d => d.Model.Employee.Id == "emp-2") };
+        await details.OnLoadedAsync();
+        FormsTests.Alerts.Attach(details);
+        return (shifts, details);
+    }
+
+    [Fact]
+    public async Task The_team_shifts_show_and_a_changed_shift_shows_its_new_name()
+    {
+        var (server, manager, _) = await Start();
+        await using var __ = server;
+        var (shifts, details) = await OpenShift(manager);
+        Assert.Equal(2 * DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), shifts.Items.Result.TotalResultsCount);
+
+        details.WorkshiftTypeWrapper = details.WorkShifts.First(t => t.Name != details.Original.Model.Name?.English);
+        await details.SubmitCommand.ExecuteAsync(null);
+
+        await shifts.OnLoadedAsync();
+        Assert.Equal(details.WorkshiftTypeWrapper.Name, shifts.Items.Single(d => d.Model.Employee.Id == "emp-2" && d.Model.Date == details.Original.Model.Date).Model.Name.English);
+    }
+
+    [Theory]
+    [InlineData(false, false)]
+    [InlineData(true, true)]
+    public async Task A_shift_change_needs_a_shift_unless_it_sets_a_day_off(bool dayOff, bool sent)
+    {
+        var (server, manager, _) = await Start();
+        await using var __ = server;
+        var (_, details) = await OpenShift(manager);
+        details.IsDayOff = dayOff;
+
+        await details.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Equal(sent, details.IsSuccess);
+        Assert.Equal(sent ? null : AppResources.Validation_Required, details.ErrorMessage);
+        Assert.Equal(sent, server.Store.ShiftChanges.Count == 1);
+    }
 }

@@ -1,11 +1,10 @@
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.DTOs.Changes;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using System.ComponentModel.DataAnnotations;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 
 namespace NorneVex.ViewModels;
 
@@ -19,19 +18,25 @@ public class WorkshiftDetailsViewModel : BaseViewModel
     public IAsyncRelayCommand SubmitCommand => _submitCommand;
     private bool _isDayOff;    
     private bool _notOffDay;
-    public bool IsDayOff { set => SetProperty(ref _isDayOff, value); }
-    public bool NotOffDay { set => SetProperty(ref _notOffDay, value); }
+    public bool IsDayOff { get => _isDayOff; set => SetProperty(ref _isDayOff, value); }
+    public bool NotOffDay { get => _notOffDay; set => SetProperty(ref _notOffDay, value); }
 
     public WorkshiftDetailsViewModel(IAttendanceService service)
     {
         _service = service;
-        // The command takes its parameter as object, which must be a DateTime when executed; any
-        // other value makes the cast in SubmitAync throw.
+        // The command's parameter is the date the change starts; without one it is the shift's own day.
         _submitCommand = new AsyncRelayCommand<object?>(SubmitAync);
+        WorkShifts = new WorkshiftTypeCollection(service);
+        // The shift the list opened, and the shift types to change it to.
+        OnLoadedCommand = new AsyncRelayCommand(async () =>
+        {
+            Original = NavigationData as WorkshiftWrapper;
+            await WorkShifts.RefreshCommand.ExecuteAsync(null);
+        });
     }
 
     public WorkshiftWrapper Original { get => field; set { SetProperty(ref field, value); } }
-    public WorkshiftTypeCollection WorkShifts { set { SetProperty(value); } }
+    public WorkshiftTypeCollection WorkShifts { get => field; set { SetProperty(ref field, value); } }
     
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
     [Display(Name = nameof(AppResources.WorkShift), ResourceType = typeof(AppResources))]
@@ -45,19 +50,24 @@ public class WorkshiftDetailsViewModel : BaseViewModel
         base.Validate();
     }
 
+    /// <summary>
+    /// A day off needs no shift; any other change needs the shift picked.
+    /// </summary>
     private async Task SubmitAync(object? data)
     {
-        if (!HasErrors)
+        if (!IsDayOff) ValidateModel();
+        if (IsDayOff || !HasErrors)
         {
             var newData = new ChangeWorkshiftModel()
             {
-                EmpCode = Original.EmpId,
-                FromDate = (DateTime)data!,
-                WorkShiftTypeId = WorkshiftTypeWrapper.Id
+                EmployeeId = Original.Model.Employee.Id,
+                Date = data as DateTime? ?? Original.Model.Date,
+                WorkshiftId = WorkshiftTypeWrapper?.Id,
+                IsSetDayOff = IsDayOff
             };
-            await _service.ChangeWorkshiftAsync(newData);
-            // Returns to the shift list only after the change request completes.
-            await NavigationService.NavigateAsync(nameof(Models.Enums.AppViews.EmployeeWorkshiftsView));
+            await ProcessAndDoSafeAsync(() => _service.ChangeEmployeeWorkshift(newData));
+            // Returns to the shift list only after the change request succeeds.
+            if (IsSuccess) await NavigationService.GoBack();
         }
     }
 }

@@ -1,7 +1,5 @@
-using System;
 using NorneVex.Controls;
 using NorneVex.ViewModels;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace NorneVex.Views;
 
@@ -9,21 +7,11 @@ public sealed partial class WorkshiftDetailsPage : BasePage
 {
     public WorkshiftDetailsViewModel ViewModel { get; }
 
-    public WorkshiftDetailsPage()
+    public WorkshiftDetailsPage(WorkshiftDetailsViewModel viewModel)
     {
+        // Set before InitializeComponent, so bindings resolve against this view model.
+        ViewModel = viewModel;
         this.InitializeComponent();
-        // The view model is resolved from the shared container; GetRequiredService throws if it is
-        // not registered rather than leaving ViewModel null.
-        ViewModel = Ioc.Default.GetRequiredService<WorkshiftDetailsViewModel>();
-        // Assigned after InitializeComponent, so bindings resolve against this view model.
-        DataContext = ViewModel;
-    }
-
-    public WorkshiftDetailsPage(IntPtr handle) : base(handle)
-    {
-    }
-
-    public WorkshiftDetailsPage(ObjCRuntime.NativeHandle handle) : base(handle)
-    {
+        ViewModels.Add(ViewModel);
     }
 }

@@ -9,8 +9,19 @@ public sealed partial class WorkshiftsPage : global::NorneVex.Controls.BasePage
 	/// </summary>
 	public WorkshiftsViewModel ViewModel { get; }
 
-	public WorkshiftsPage()
+	public WorkshiftsPage(WorkshiftsViewModel viewModel)
 	{
+		ViewModel = viewModel;
 		this.InitializeComponent();
+		ViewModels.Add(ViewModel);
+	}
+
+	/// <summary>
+	/// A clicked shift opens its details.
+	/// </summary>
+	private void OnWorkshiftClick(object sender, Microsoft.UI.Xaml.Controls.ItemClickEventArgs e)
+	{
+		ViewModel.SelectedWorkshift = (Wrappers.WorkshiftWrapper)e.ClickedItem;
+		ViewModel.GoToDetailsCommand.Execute(null);
 	}
 }
