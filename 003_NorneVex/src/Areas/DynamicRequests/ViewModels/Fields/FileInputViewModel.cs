@@ -54,6 +54,7 @@ public class FileInputViewModel : DynamicFieldBaseViewModel
         catch (Exception e)
         {
             ErrorMessage = e.Message;
+            await NavigationService.ShowAlert(Label, e.Message, Controls.AlertType.Danger);
         }
     }
 }
