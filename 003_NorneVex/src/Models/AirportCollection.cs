@@ -37,6 +37,7 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
         // Items.Clear from racing the appends.
         if (!IsRefreshing)
         {
+            IsRefreshing = true;
             IsBusy = true;
             // Paging goes back to the first page. With no results counted PageCount is 0, so
             // load-more waits until the fetched Result arrives.

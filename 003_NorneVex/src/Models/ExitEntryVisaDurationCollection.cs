@@ -33,6 +33,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
         // from interleaving with the appends.
         if (!IsRefreshing)
         {
+            IsRefreshing = true;
             IsBusy = true;
             // Paging goes back to the first page. With no results counted PageCount is 0, so
             // load-more waits until the fetched Result arrives.

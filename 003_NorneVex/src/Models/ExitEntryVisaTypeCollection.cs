@@ -32,6 +32,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
         // from racing each other.
         if (!IsRefreshing)
         {
+            IsRefreshing = true;
             IsBusy = true;
             // Paging goes back to the first page. With no results counted PageCount is 0, so
             // load-more waits until the fetched Result arrives.

@@ -36,6 +36,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
         // racing the appends.
         if (!IsRefreshing)
         {
+            IsRefreshing = true;
             IsBusy = true;
             // Paging goes back to the first page. With no results counted PageCount is 0, so
             // load-more waits until the fetched Result arrives.
