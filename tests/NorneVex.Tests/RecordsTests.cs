@@ -143,4 +143,16 @@ public class RecordsTests
         await memos.OnLoadedAsync();
         Assert.Equal([true, false], memos.Memoes.Select(m => m.Model.IsRead));
     }
+
+    [Fact]
+    public async Task A_list_whose_server_cannot_be_reached_shows_the_failure_and_the_empty_state()
+    {
+        var violations = new EmployeeViolationsViewModel(new ServerSession("http://127.0.0.1:9").Employees, null, NullLogger<EmployeeViolationsViewModel>.Instance);
+
+        await violations.OnLoadedAsync();
+
+        Assert.True(violations.HasError);
+        Assert.False(string.IsNullOrEmpty(violations.ErrorMessage));
+        Assert.True(violations.IsEmpty);
+    }
 }

@@ -197,6 +197,23 @@ public abstract class BaseCollection<TModel, TItem> : BaseCollection<TModel>
     protected override Task LoadMoreAsync() => LoadMoreItemsCommand.ExecuteAsync(null);
 
     /// <summary>
+    /// The server's page, or null when the call failed; the failure shows as ErrorMessage.
+    /// </summary>
+    protected async Task<SearchResultModel<TItem[]>> TrySearch(Task<SearchResultModel<TItem[]>> search)
+    {
+        (HasError, ErrorMessage) = (false, null);
+        try
+        {
+            return await search;
+        }
+        catch (Exception ex)
+        {
+            (HasError, ErrorMessage) = (true, ex.Message);
+            return null;
+        }
+    }
+
+    /// <summary>
     /// Pages from a server search by page number: refresh loads the first page again, load-more
     /// the next one. Each item is wrapped; a failure shows as ErrorMessage.
     /// </summary>

@@ -48,7 +48,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
 
             // Bound controls re-query CanExecute here, so load-more reflects the reset paging
             // straight away.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared before the fetch. FetchData only appends, so without this a
             // refresh would duplicate rows.
@@ -80,7 +80,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
             // Result. On success, the server's reply then replaces Result.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel leavePaginationParameters = new()
             {
@@ -101,7 +101,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
     {
         // A null reply is treated as a lost session and triggers relogin. A reply with null Data
         // only marks the list empty and keeps the previous Result.
-        var paginatedResult = await _service.SearchLeaves(leavePaginationParameters);
+        var paginatedResult = await TrySearch(_service.SearchLeaves(leavePaginationParameters));
         if (paginatedResult == null)
         {
             HasNoItem = true;

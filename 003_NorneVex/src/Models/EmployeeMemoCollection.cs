@@ -47,7 +47,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
             HasNoItem = false;
             NotifyPropertyChanged(nameof(HasNoItem));
 
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared first because FetchData only appends. Without this, refreshed rows
             // would be duplicated.
@@ -79,7 +79,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
             // the next page.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel memoPaginationParameters = new()
             {
@@ -100,7 +100,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
     {
         // A null reply means a lost session and leads to relogin. Null Data only marks the list
         // empty, and Result stays unchanged.
-        var paginatedResult = await _service.Search(memoPaginationParameters);
+        var paginatedResult = await TrySearch(_service.Search(memoPaginationParameters));
         if (paginatedResult == null)
         {
             HasNoItem = true;

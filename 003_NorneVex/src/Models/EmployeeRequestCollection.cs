@@ -48,7 +48,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // The load-more command's CanExecute is re-evaluated against the reset paging.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are emptied before the fetch because FetchData appends. A refresh would
             // otherwise double the list.
@@ -78,7 +78,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
             // The page index moves forward first, so the parameters below request the next page.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel requestPaginationParameters = new()
             {
@@ -99,7 +99,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
     {
         // Null means the session is gone, so relogin is started. Null Data just marks the list
         // empty, and the old Result is kept.
-        var paginatedResult = await _service.SearchRequests(requestPaginationParameters);
+        var paginatedResult = await TrySearch(_service.SearchRequests(requestPaginationParameters));
 
         if (paginatedResult == null)
         {

@@ -47,7 +47,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried against the reset values.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // FetchData appends, so Items must be emptied first to avoid duplicate rows.
             Items.Clear();
@@ -77,7 +77,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
             // The index is incremented before the parameters are built from it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel violationPaginationParameters = new()
             {
@@ -98,7 +98,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
     {
         // A null reply is treated as an expired session, so relogin is started. Null Data just
         // marks the list empty, and Result is left as is.
-        var paginatedResult = await _service.SearchViolations(violationPaginationParameters);
+        var paginatedResult = await TrySearch(_service.SearchViolations(violationPaginationParameters));
         if (paginatedResult == null)
         {
             HasNoItem = true;

@@ -47,7 +47,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-checks CanExecute against the reset paging.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared because FetchData only appends. Without this, every refresh would
             // duplicate payslips.
@@ -74,7 +74,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
     {
         // A null reply starts relogin as a lost session. Null Data marks the list empty and keeps
         // the previous Result.
-        var paginatedResult = await _service.SearchPayslips(payslipPaginationParameters);
+        var paginatedResult = await TrySearch(_service.SearchPayslips(payslipPaginationParameters));
         if (paginatedResult == null)
         {
             HasNoItem = true;
@@ -139,7 +139,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
             // PageIndex is advanced first so that the request targets the following page.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel payslipPaginationParameters = new()
             {

@@ -72,6 +72,7 @@ namespace NorneVex.ViewModels
 				#endregion
 				await Items.RefreshCommand.ExecuteAsync(null);
 				IsEmpty = Items.HasNoItem;
+				(HasError, ErrorMessage) = (Items.HasError, Items.ErrorMessage);
 			}
 			catch (Exception ex)
 			{

@@ -12,4 +12,6 @@ public class PayslipItemWrapper : WrapperBase<PayslipItemModel>
     }
 
     public bool IsLastItem { get; set; }
+    public string Name => Model.Name?.English;
+    public decimal Amount => Model.Amount;
 }

@@ -53,4 +53,10 @@ public class RequestWrapper : WrapperBase<RequestModel>
     {
         Items = RequestItemModel.From(model.Items);
     }
+
+    private void NotifyAllProperty()
+    {
+        // An empty property name refreshes every binding on the wrapper.
+        OnPropertyChanged(string.Empty);
+    }
 }

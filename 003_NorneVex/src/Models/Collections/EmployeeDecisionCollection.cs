@@ -55,7 +55,7 @@ public class EmployeeDecisionCollection : BaseCollection<DecisionWrapper, Decisi
     protected async Task<(IEnumerable<DecisionWrapper> Wrappers, uint? NextPage)> _loadMoreItems()
     {
         if (Result.PageNumber > 0 && Result.PageNumber >= Result.PageCount) return ([], null);
-        Result = await _service.SearchDecisions(new SearchModel { PageNumber = Result.PageNumber + 1, Keyword = SearchString });
+        Result = await TrySearch(_service.SearchDecisions(new SearchModel { PageNumber = Result.PageNumber + 1, Keyword = SearchString })) ?? new();
         var decisions = (Result.Results ?? []).Select(d => new DecisionWrapper(d));
 
         return (decisions, HasMoreItems ? (uint)Result.PageNumber + 1 : null);
