@@ -16,6 +16,13 @@ using Windows.Storage;
 using NorneVex.ViewModels;
 using NorneVex.Views;
 using UnoHost = Microsoft.Extensions.Hosting.Host;
+using NorneVex.Controls;
+using NorneVex.Helpers;
+using NorneVex.Helpers.Commands.Internals;
+using Microsoft.UI;
+using Microsoft.UI.Windowing;
+using Microsoft.UI.Xaml.Controls;
+using NorneVex.Models;
 
 namespace NorneVex;
 

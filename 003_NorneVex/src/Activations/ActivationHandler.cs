@@ -2,6 +2,15 @@ using System.Diagnostics;
 using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Interfaces;
 using Microsoft.Extensions.Logging;
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Controls;
+using NorneVex.Helpers;
+using NorneVex.Models;
+using NorneVex.Services;
+using NorneVex.ViewModels;
+using Plugin.Firebase.CloudMessaging;
+using Plugin.Firebase.CloudMessaging.EventArgs;
 
 namespace NorneVex.Activations;
 /// <summary>

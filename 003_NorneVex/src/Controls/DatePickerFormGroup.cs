@@ -7,6 +7,7 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
 using NorneVex.Controls;
+using NorneVex.Managers;
 
 namespace NorneVex.Controls;
 public sealed partial class DatePickerFormGroup : FormGroupBase

@@ -3,6 +3,9 @@ using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
 using System;
 using System.Windows.Input;
+using NorneVex.Services;
+using Microsoft.UI;
+using Windows.UI.Popups;
 
 namespace NorneVex.Models;
 

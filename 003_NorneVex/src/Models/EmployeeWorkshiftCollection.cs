@@ -1,6 +1,7 @@
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
+using NorneVex.Services;
 
 namespace NorneVex.Models;
 

@@ -3,6 +3,7 @@ using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
+using System.Diagnostics.CodeAnalysis;
 
 namespace NorneVex.Models;
 

@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using NorneVex.Services;
+using Windows.UI.Popups;
 
 namespace NorneVex.Models;
 

@@ -2,6 +2,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
 using Microsoft.Extensions.Logging;
+using Lornetia.MobileApp.Core;
 
 namespace NorneVex.Services;
 

@@ -11,6 +11,7 @@ using NorneVex.Interfaces;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Windows.Storage;
+using Windows.Media.Capture;
 
 namespace NorneVex.ViewModels;
 

@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
+using NorneVex.Helpers.Commands;
+using NorneVex.Services;
 
 namespace NorneVex.ViewModels;
 

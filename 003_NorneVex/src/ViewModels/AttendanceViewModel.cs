@@ -4,6 +4,9 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Controls;
 using NorneVex.Interfaces;
+using Windows.Media.Capture;
+using NorneVex.Helpers;
+using Windows.Storage;
 
 namespace NorneVex.ViewModels
 {

@@ -1,3 +1,6 @@
+    using NorneVex.Services;
+    using Lornetia.MobileApp.Core;
+using NorneVex.Interfaces;
 namespace NorneVex.ViewModels;
 
 using System.ComponentModel.DataAnnotations;

@@ -9,6 +9,7 @@ using Lornetia.MobileApp.Shared.Models;
 using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels;
 

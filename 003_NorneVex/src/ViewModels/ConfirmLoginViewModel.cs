@@ -3,6 +3,8 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Helpers.Commands;
 using Lornetia.MobileApp.Shared.Resx;
 using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Core.Services;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels;
 

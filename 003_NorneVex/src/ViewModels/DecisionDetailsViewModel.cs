@@ -5,6 +5,7 @@ using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels
 {

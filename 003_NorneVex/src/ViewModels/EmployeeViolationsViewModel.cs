@@ -5,6 +5,7 @@ using NorneVex.Wrappers;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Threading.Tasks;
+using Lornetia.MobileApp.Shared.Resx;
 
 namespace NorneVex.ViewModels
 {

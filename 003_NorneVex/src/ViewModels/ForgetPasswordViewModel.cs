@@ -3,6 +3,8 @@ using NorneVex.Helpers.Commands;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
 using Lornetia.MobileApp.Shared.Models;
+using Lornetia.MobileApp.Core.Services;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels;
 

@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using NorneVex.Controls;
 using NorneVex.Interfaces;
+using Lornetia.MobileApp.Shared;
 
 namespace NorneVex.ViewModels;
 /// <summary>

@@ -15,6 +15,7 @@ using NorneVex.Controls;
 
 using Microsoft.Extensions.Logging;
 using NorneVex.Interfaces;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels;
 

@@ -8,6 +8,8 @@ using NorneVex.Wrappers;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
 using Windows.Storage;
+using Lornetia.MobileApp.Core.Enums;
+using NorneVex.Services;
 
 namespace NorneVex.ViewModels;
 public partial class LeaveViewModel : BaseViewModel

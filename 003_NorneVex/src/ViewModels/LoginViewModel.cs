@@ -9,6 +9,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
 using Windows.ApplicationModel;
+using NorneVex.Helpers.Commands;
 
 namespace NorneVex.ViewModels;
 /// <summary>

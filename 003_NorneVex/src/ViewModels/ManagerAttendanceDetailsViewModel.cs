@@ -3,6 +3,8 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels;
 

@@ -4,6 +4,9 @@ using Lornetia.MobileApp.Shared.Resx;
 using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
+using Lornetia.MobileApp.Shared.Models;
+using Microsoft.Extensions.Logging;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels;
 

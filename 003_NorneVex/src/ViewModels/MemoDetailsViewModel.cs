@@ -2,6 +2,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Helpers.Commands;
 using NorneVex.Services;
 using NorneVex.Wrappers;
+using Lornetia.MobileApp.Shared.Resx;
 
 namespace NorneVex.ViewModels
 {

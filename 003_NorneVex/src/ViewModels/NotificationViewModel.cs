@@ -9,6 +9,7 @@ using Microsoft.Maui.Storage;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Models.Collections;
 
 namespace NorneVex.ViewModels;
 /// <summary>

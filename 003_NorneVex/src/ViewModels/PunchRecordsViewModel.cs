@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Models;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels
 {

@@ -4,6 +4,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Controls;
 using NorneVex.Interfaces;
+using NorneVex.Helpers;
 
 namespace NorneVex.ViewModels
 {

@@ -9,6 +9,7 @@ using NorneVex.Areas.Logs;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Core.Services.Common;
 using Microsoft.Extensions.Caching.Memory;
+using Windows.Storage;
 
 namespace NorneVex.ViewModels;
 

@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Wrappers;
 
 namespace NorneVex.ViewModels;
 /// <summary>

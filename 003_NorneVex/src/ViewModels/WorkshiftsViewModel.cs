@@ -5,6 +5,9 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Controls;
+using NorneVex.Helpers;
+using Lornetia.MobileApp.Shared.Models;
 
 namespace NorneVex.ViewModels;
 

@@ -4,6 +4,7 @@ using Microsoft.UI.Xaml.Media;
 using NorneVex;
 using NorneVex.ViewModels;
 using NorneVex.Interfaces;
+using NorneVex.Models;
 namespace NorneVex.Views
 {
 	public sealed partial class HeaderView : global::Microsoft.UI.Xaml.Controls.UserControl

@@ -1,5 +1,12 @@
 using NorneVex.Controls;
 using NorneVex.ViewModels;
+using Microsoft.UI.Xaml;
+using NorneVex.Helpers;
+using NorneVex.Models;
+using NorneVex.Services;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Input;
+using System;
 
 namespace NorneVex.Views;
 

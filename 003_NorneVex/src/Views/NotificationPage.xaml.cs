@@ -1,6 +1,7 @@
 using NorneVex.Controls;
 using Microsoft.UI.Xaml.Controls;
 using NorneVex.ViewModels;
+using System.Diagnostics.CodeAnalysis;
 
 
 namespace NorneVex.Views;

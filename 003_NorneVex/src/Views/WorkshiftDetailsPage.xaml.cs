@@ -1,5 +1,7 @@
 using NorneVex.Controls;
 using NorneVex.ViewModels;
+using System;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace NorneVex.Views;
 

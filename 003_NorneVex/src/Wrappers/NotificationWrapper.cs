@@ -1,4 +1,7 @@
 using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Services;
+using NorneVex.Views;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace NorneVex.Wrappers;
 

@@ -1,6 +1,7 @@
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Models;
 using System.Collections.ObjectModel;
+using NorneVex.Services;
 
 namespace NorneVex.Wrappers;
 

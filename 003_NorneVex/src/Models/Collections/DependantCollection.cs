@@ -1,5 +1,6 @@
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Services;
 
 namespace NorneVex.Models.Collections;
 

@@ -1,6 +1,8 @@
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
+using NorneVex.Models;
+using NorneVex.Services;
 
 namespace NorneVex.Areas.DynamicRequests.Collections;
 

@@ -1,6 +1,10 @@
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Wrappers;
+using NorneVex.Models;
+using NorneVex.Services;
+using System.Collections.Generic;
+using Lornetia.MobileApp.Shared;
 
 namespace NorneVex.Areas.DynamicRequests.Collections;
 

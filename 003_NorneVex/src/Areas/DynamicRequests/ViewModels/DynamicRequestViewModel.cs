@@ -15,6 +15,11 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Microsoft.UI.Xaml;
+using NorneVex.Managers;
+using NorneVex.Services;
+using Microsoft.Extensions.DependencyInjection;
+using Windows.Storage;
 
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels;

@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 
 using NorneVex.Areas.DynamicRequests.Models;
 using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Helpers;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 

@@ -5,6 +5,8 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
+using NorneVex.Areas.DynamicRequests.Models;
+using NorneVex.Helpers;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 

@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 
 using Lornetia.MobileApp.Shared.Models;
+using NorneVex.Areas.DynamicRequests.Models;
 
 namespace NorneVex.Areas.DynamicRequests.ViewModels.Fields;
 
