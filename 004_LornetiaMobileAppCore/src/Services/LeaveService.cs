@@ -86,6 +86,8 @@ namespace Lornetia.MobileApp.Core.Services
         async Task<DaysCountModel> ILeaveService.GetDaysCount(LeaveRequestModel model)
         {
             var url = $"{EndpointName}/GetEmployeeLeaveCount";
+            // Uses the named models argument of a PostAsync overload rather than the HttpContent
+            // one.
             var response = await this.HttpClient.PostAsync(url, models: model);            
             return await response.Content.ReadAsAsync<DaysCountModel>();
         }
