@@ -153,6 +153,15 @@ public partial class App : Application
                 services.AddTransient<NotificationViewModel>();
                 services.AddTransient<NotificationPage>();
                 NavigationRoute.Register(PageUrls.NOTIFICATIONS, typeof(NotificationPage));
+                services.AddTransient<EssViewModel>();
+                services.AddTransient<EssPage>();
+                NavigationRoute.Register(PageUrls.ESS, typeof(EssPage));
+                services.AddTransient<PendingOperationViewModel>();
+                services.AddTransient<PendingOperationPage>();
+                NavigationRoute.Register(PageUrls.PENDING_OPERATIONS, typeof(PendingOperationPage));
+                services.AddTransient<EmployeeViewModel>();
+                services.AddTransient<EmployeePage>();
+                NavigationRoute.Register(PageUrls.EMPLOYEE, typeof(EmployeePage));
                 services.AddTransient<LogPage>();
                 NavigationRoute.Register(PageUrls.LOG, typeof(LogPage));
                 NavigationRoute.Register(PageUrls.SPLASH, typeof(SplashPage));

@@ -1,7 +1,12 @@
+using System.Reflection;
+using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Logging;
 using NorneVex.Areas.Logs;
 using NorneVex.ViewModels;
+using Stubs.Server;
 using Xunit;
+using static NorneVex.Tests.ServerSession;
+using NavigationRecorder = NorneVex.Tests.SplashTests.NavigationRecorder;
 
 namespace NorneVex.Tests;
 
@@ -20,5 +25,54 @@ public class ShellTests
         var lines = new LogViewModel().Logs.Where(l => l.Category == "Home").ToList();
         Assert.Equal(["attendance loaded"], lines.Select(l => l.Log));
         Assert.Equal(LogLevel.Warning, lines[0].LogLevel);
+    }
+
+    [Fact]
+    public async Task The_self_service_catalogue_shows_the_servers_enabled_services_and_each_tile_opens_its_page()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var ess = new EssViewModel((await SignIn(server.BaseUrl, Employee, EmployeePassword)).Ess, new MemoryCache(new MemoryCacheOptions()));
+        var routes = Navigate(ess);
+
+        await ess.OnLoadedAsync();
+        foreach (var tile in ess.Items)
+            await ess.GoToServiceCommand.ExecuteAsync(tile.Model);
+
+        Assert.Equal(["Leave", "Excuse", "Loan", "TravelTicket", "IT support"], ess.Items.Take(5).Select(i => i.Model.Label));
+        Assert.DoesNotContain(ess.Items, i => i.Model.Label == "Purchase");
+        Assert.Equal([PageUrls.LEAVE, PageUrls.EXCUSE, PageUrls.LOAN, PageUrls.TRAVEL_TICKET, PageUrls.Dynamic_Request], routes.Take(5));
+        Assert.Contains(PageUrls.MISSINGPUNCH, routes);
+        Assert.Equal(ess.Items.Count, routes.Count(r => r is not null));
+    }
+
+    [Fact]
+    public async Task Pending_operations_count_what_waits_for_the_manager()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var pending = new PendingOperationViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Employees);
+
+        for (var i = 0; i < 50 && pending.Counts is null; i++) await Task.Delay(50);
+
+        Assert.Equal(1, pending.Counts.PendingDecisions);
+    }
+
+    [Fact]
+    public async Task Each_entry_of_the_employee_hub_opens_its_list()
+    {
+        var hub = new EmployeeViewModel();
+        var routes = Navigate(hub);
+
+        foreach (var entry in new[] { hub.GoToRequestsCommand, hub.GoToPayslipsCommand, hub.GoToLeavesCommand, hub.GoToDecisionsCommand, hub.GoToViolationsCommand, hub.GoToMemoCommand })
+            await entry.ExecuteAsync(null);
+
+        Assert.Equal([PageUrls.EMPLOYEE_REQUESTS, PageUrls.EMPLOYEE_PAYSLIPS, PageUrls.EMPLOYEE_LEAVES, PageUrls.EMPLOYEE_DECISIONS, PageUrls.EMPLOYEE_VIOLATIONS, PageUrls.EMPLOYEE_MEMOES], routes);
+    }
+
+    /// <summary>Records the routes the view model navigates to.</summary>
+    static List<string> Navigate(BaseViewModel vm)
+    {
+        var navigation = DispatchProxy.Create<INavigationService, NavigationRecorder>();
+        typeof(BaseViewModel).GetField("_navService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(vm, new Lazy<INavigationService>(navigation));
+        return ((NavigationRecorder)(object)navigation).Routes;
     }
 }

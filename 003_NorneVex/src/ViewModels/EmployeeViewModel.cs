@@ -1,6 +1,5 @@
 using NorneVex.Helpers.Commands;
 using NorneVex.Services;
-using Lornetia.MobileApp.Shared.Helpers;
 
 namespace NorneVex.ViewModels
 {

@@ -1,6 +1,8 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Helpers.Commands;
+using NorneVex.Managers;
 
 namespace NorneVex.ViewModels;
 public partial class PendingOperationViewModel : BaseViewModel
@@ -15,8 +17,9 @@ public partial class PendingOperationViewModel : BaseViewModel
     public NotificationManager Notifications { get => _notifications; [MethodImpl(MethodImplOptions.NoInlining)] set => _notifications = value; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public PendingOperationViewModel() : base()
+    public PendingOperationViewModel(IEmployeeService employeeService) : base()
     {
+        _employeeService = employeeService;
         GoToPendingRequestCommand = new AsyncRelayCommand(GoToPendingRequestAsyc);
         GoToPendingDecisionCommand = new AsyncRelayCommand(GoToPendingDecisionAsyc);
         // Started without awaiting so construction does not block; ConfigureAwait has no effect on

@@ -8,12 +8,12 @@ namespace NorneVex.Views
 	{
 		public EmployeeViewModel ViewModel { get; }
 
-		public EmployeePage()
+		public EmployeePage(EmployeeViewModel viewModel)
 		{
+			ViewModel = viewModel;
 			this.InitializeComponent();
 			// Cached instance keeps this view model across back navigation.
 			NavigationCacheMode = NavigationCacheMode.Enabled;
-			ViewModel = new EmployeeViewModel();
 			// Each button's {Binding} parameter passes this view model.
 			DataContext = ViewModel;
 		}

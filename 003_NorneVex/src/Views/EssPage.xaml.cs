@@ -1,5 +1,6 @@
 using NorneVex.Controls;
 using NorneVex.ViewModels;
+using NorneVex.Wrappers;
 
 namespace NorneVex.Views
 {
@@ -7,12 +8,21 @@ namespace NorneVex.Views
 	{
 		public EssViewModel ViewModel { get; }
 
-		public EssPage()
+		public EssPage(EssViewModel viewModel)
 		{
 			// Set before InitializeComponent, since the root Grid's x:Bind DataContext reads
 			// ViewModel during that call.
-			ViewModel = new EssViewModel();
+			ViewModel = viewModel;
 			InitializeComponent();
+			ViewModels.Add(ViewModel);
+		}
+
+		/// <summary>
+		/// A tile opens its service.
+		/// </summary>
+		private void OnServiceClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.GoToServiceCommand.Execute(((EssServiceItemWrapper)((FrameworkElement)sender).DataContext).Model);
 		}
 	}
 }

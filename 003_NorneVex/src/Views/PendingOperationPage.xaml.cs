@@ -9,4 +9,10 @@ public sealed partial class PendingOperationPage : Controls.BasePage
     /// Get-only, so it can be assigned only during construction; the screen binds to it.
     /// </summary>
     public PendingOperationViewModel ViewModel { get; }
+
+    public PendingOperationPage(PendingOperationViewModel viewModel)
+    {
+        ViewModel = viewModel;
+        InitializeComponent();
+    }
 }
