@@ -53,8 +53,19 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
 
         foreach (var wrapper in paginatedResult.Results.Select(x => new EmployeeWrapper(x)))
         {
-            // The server matches the search; every employee it answers is listed.
-            Items.Add(wrapper);
+            wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
+            if (string.IsNullOrEmpty(SearchString))
+            {
+                Items.Add(wrapper);
+            }
+            else
+            {
+                // An employee matches on the name shown, compared case-insensitively.
+                if (wrapper.Name.ToLower().Contains(SearchString!.ToLower()))
+                {
+                    Items.Add(wrapper);
+                }
+            }
         }
 
         await Task.CompletedTask;

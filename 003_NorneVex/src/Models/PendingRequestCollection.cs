@@ -25,13 +25,15 @@ public class PendingRequestCollection : ObservableCollection<RequestWrapper>, IS
         _goToDetailsCommand = goToDetailsCommand;
     }
 
-    public async Task Fetch()
+    public Task Fetch() => InitializeAsync(_goToDetailsCommand);
+
+    private async Task InitializeAsync(ICommand goToDetailsCommand)
     {
         var (firstPage, _) = await _loadMoreItems();
         Clear();
         foreach (var item in firstPage)
         {
-            item.NotifyDetailsPageCommand = _goToDetailsCommand;
+            item.NotifyDetailsPageCommand = goToDetailsCommand;
             Add(item);
         }
     }

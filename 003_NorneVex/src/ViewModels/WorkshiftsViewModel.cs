@@ -36,6 +36,10 @@ public partial class WorkshiftsViewModel : ListBaseViewModel
 
     public IAsyncRelayCommand GoToDetailsCommand { get; }
 
+    /// <summary>
+    /// The setter raises no change notification, so a month chosen in code does not reach the view
+    /// by itself.
+    /// </summary>
     public DateTime SelectedMonth { get => _selectedMonth; set => _selectedMonth = value; }
 
     public EmployeeWorkshiftCollection Items { get => field; set => SetProperty(ref field, value); }

@@ -22,6 +22,10 @@ public sealed partial class ManagerAttendanceRecordsPage : BasePage
     {
         ViewModel = viewModel;
         this.InitializeComponent();
-        ViewModels.Add(ViewModel);
+
+        this.Loaded += async (s, e) =>
+        {
+            await ViewModel.OnLoadedAsync();
+        };
     }
 }
