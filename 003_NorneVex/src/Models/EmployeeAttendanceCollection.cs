@@ -5,6 +5,7 @@ using System;
 using System.Windows.Input;
 using NorneVex.Services;
 using Microsoft.UI;
+using SkiaSharp;
 using Windows.UI.Popups;
 
 namespace NorneVex.Models;

@@ -5,6 +5,7 @@ using Lornetia.MobileApp.Shared;
 using NorneVex.Wrappers;
 using Microsoft.UI.Xaml.Data;
 using Windows.Foundation;
+using Newtonsoft.Json;
 
 namespace NorneVex.Models;
 

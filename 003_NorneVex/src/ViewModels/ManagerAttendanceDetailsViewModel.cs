@@ -3,6 +3,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Wrappers;
+using System.Runtime.InteropServices;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers;
 

@@ -5,6 +5,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Shared.Resx;
+using System.Net.Http.Headers;
 using NorneVex.Controls;
 using NorneVex.Helpers;
 using Lornetia.MobileApp.Shared.Models;
