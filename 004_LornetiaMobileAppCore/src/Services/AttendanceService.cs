@@ -42,7 +42,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<ChangeWorkshiftModel>();
         }
 
-        public async Task<AttendanceRecordModel> FaceAttendance(FaceRecoginitionModel model)
+        public Task<AttendanceRecordModel> FaceAttendance(FaceRecoginitionModel model) => FaceRecognitionAsync(model);
+
+        public async Task<AttendanceRecordModel> FaceRecognitionAsync(FaceRecoginitionModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
@@ -66,7 +68,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<AttendanceRecordModel>();
         }
 
-        public async Task<EmployeeAttendanceModel> GetById(string employeeId, DateTime date)
+        public Task<EmployeeAttendanceModel> GetById(string employeeId, DateTime date) => GetByDateAsync(employeeId, date);
+
+        public async Task<EmployeeAttendanceModel> GetByDateAsync(string employeeId, DateTime date)
         {
             if (string.IsNullOrEmpty(employeeId))
                 throw new ArgumentNullException(nameof(employeeId));
@@ -87,7 +91,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<EmployeeAttendanceModel>();
         }
 
-        public async Task<LocationModel[]> GetLocations()
+        public Task<LocationModel[]> GetLocations() => GetLocationsAsync();
+
+        public async Task<LocationModel[]> GetLocationsAsync()
         {
             // Get access token
             string accessToken = await GetAccessTokenAsync();
@@ -105,7 +111,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<LocationModel[]>();
         }
 
-        public async Task<TrackingConfigModel> GetTrackingConfig()
+        public Task<TrackingConfigModel> GetTrackingConfig() => GetTrackingConfigAsync();
+
+        public async Task<TrackingConfigModel> GetTrackingConfigAsync()
         {
             // Get access token
             string accessToken = await GetAccessTokenAsync();
@@ -123,7 +131,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<TrackingConfigModel>();
         }
 
-        public async Task<AttendanceRecordModel> Punch(PunchModel model)
+        public Task<AttendanceRecordModel> Punch(PunchModel model) => PunchAsync(model);
+
+        public async Task<AttendanceRecordModel> PunchAsync(PunchModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
@@ -147,7 +157,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<AttendanceRecordModel>();
         }
 
-        public async Task<SearchResultModel<EmployeeAttendanceModel[]>> SearchAttendance(EmployeeAttendanceSearchModel search)
+        public Task<SearchResultModel<EmployeeAttendanceModel[]>> SearchAttendance(EmployeeAttendanceSearchModel search) => SearchEmployeeAttendanceAsync(search);
+
+        public async Task<SearchResultModel<EmployeeAttendanceModel[]>> SearchEmployeeAttendanceAsync(EmployeeAttendanceSearchModel search)
         {
             search = search ?? new EmployeeAttendanceSearchModel();
 
@@ -170,7 +182,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<EmployeeAttendanceModel[]>>();
         }
 
-        public async Task<SearchResultModel<EmployeeShiftModel[]>> SearchEmployeeWorkshifts(EmployeeWorkshiftSearchModel search)
+        public Task<SearchResultModel<EmployeeShiftModel[]>> SearchEmployeeWorkshifts(EmployeeWorkshiftSearchModel search) => SearchEmployeeWorkshiftAsync(search);
+
+        public async Task<SearchResultModel<EmployeeShiftModel[]>> SearchEmployeeWorkshiftAsync(EmployeeWorkshiftSearchModel search)
         {
             search = search ?? new EmployeeWorkshiftSearchModel();
 
@@ -193,7 +207,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<EmployeeShiftModel[]>>();
         }
 
-        public async Task<SearchResultModel<AttendanceRecordModel[]>> SearchFingerprints(FingerprintsSearchModel search)
+        public Task<SearchResultModel<AttendanceRecordModel[]>> SearchFingerprints(FingerprintsSearchModel search) => SearchFingerprintAttendanceAsync(search);
+
+        public async Task<SearchResultModel<AttendanceRecordModel[]>> SearchFingerprintAttendanceAsync(FingerprintsSearchModel search)
         {
             search = search ?? new FingerprintsSearchModel();
 
@@ -216,7 +232,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<AttendanceRecordModel[]>>();
         }
 
-        public async Task<SearchResultModel<WorkShiftTypeModel[]>> SearchWorkshifts(SearchModel search)
+        public Task<SearchResultModel<WorkShiftTypeModel[]>> SearchWorkshifts(SearchModel search) => SearchWorkshiftTypeAsync(search);
+
+        public async Task<SearchResultModel<WorkShiftTypeModel[]>> SearchWorkshiftTypeAsync(SearchModel search)
         {
             search = search ?? new SearchModel();
 
@@ -239,7 +257,9 @@ namespace Lornetia.MobileApp.Core.Services
             return resultJson.ParseJson<SearchResultModel<WorkShiftTypeModel[]>>();
         }
 
-        public async Task<HeartbeatResultModel> SendHeartbeat(LocationHeartbeatModel model)
+        public Task<HeartbeatResultModel> SendHeartbeat(LocationHeartbeatModel model) => SendHeartbeatAsync(model);
+
+        public async Task<HeartbeatResultModel> SendHeartbeatAsync(LocationHeartbeatModel model)
         {
             if (model == null)
                 throw new ArgumentNullException(nameof(model));

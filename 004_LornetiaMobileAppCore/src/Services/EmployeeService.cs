@@ -38,7 +38,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<EmployeeModel>();
         }
 
-        public async Task<EmployeeModel> AddFaceAttendance(FaceAttendanceModel model)
+        public Task<EmployeeModel> AddFaceAttendance(FaceAttendanceModel model) => FaceAttendance(model);
+
+        public async Task<EmployeeModel> FaceAttendance(FaceAttendanceModel model)
         {
             // The attendance payload travels as a JSON body. The server replies with the updated
             // employee record.
@@ -66,7 +68,9 @@ namespace Lornetia.MobileApp.Core.Services
             await response.Content.ReadAsAsync<object>();
         }
 
-        public async Task<PendingOperationBadgeModel> GetPendingOperations()
+        public Task<PendingOperationBadgeModel> GetPendingOperations() => GetPendingOperationBadgeAsync();
+
+        public async Task<PendingOperationBadgeModel> GetPendingOperationBadgeAsync()
         {
             var response = await _httpClient.GetAsync($"Employee/GetPendingOperationBadge");
             if (response.IsSuccessStatusCode == false)
@@ -75,10 +79,12 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<PendingOperationBadgeModel>();
         }
 
+        public Task<EmployeeModel[]> GetAllEmployees() => GetEmployeeList();
+
         /// <summary>
         /// Returns the whole list in one response, with no paging, unlike the Query methods below.
         /// </summary>
-        public async Task<EmployeeModel[]> GetAllEmployees()
+        public async Task<EmployeeModel[]> GetEmployeeList()
         {
             var response = await _httpClient.GetAsync($"Employee/GetEmployeeList");
             if (response.IsSuccessStatusCode == false)
@@ -87,7 +93,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<EmployeeModel[]>();
         }
 
-        public async Task<EmployeeModel[]> GetAllEmployeesWithNoFaceId()
+        public Task<EmployeeModel[]> GetAllEmployeesWithNoFaceId() => GetSchoolEmployeeList();
+
+        public async Task<EmployeeModel[]> GetSchoolEmployeeList()
         {
             var response = await _httpClient.GetAsync($"Employee/GetSchoolEmployeeList");
             if (response.IsSuccessStatusCode == false)
@@ -114,11 +122,13 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<EmployeeModel>();
         }
 
+        public Task<SearchResultModel<EmployeeModel[]>> Search(SearchModel search) => EmployeePagableQuery(search);
+
         /// <summary>
         /// The paging methods post the same SearchModel as JSON to different endpoints. The server
         /// applies the search and page settings and returns one page wrapped in SearchResultModel.
         /// </summary>
-        public async Task<SearchResultModel<EmployeeModel[]>> Search(SearchModel search)
+        public async Task<SearchResultModel<EmployeeModel[]>> EmployeePagableQuery(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/Query", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
@@ -127,7 +137,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<EmployeeModel[]>>();
         }
 
-        public async Task<SearchResultModel<DecisionModel[]>> SearchPendingDecisions(SearchModel search)
+        public Task<SearchResultModel<DecisionModel[]>> SearchPendingDecisions(SearchModel search) => DecisionPagableQuery(search);
+
+        public async Task<SearchResultModel<DecisionModel[]>> DecisionPagableQuery(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/DecisionPagableQuery",
                 search.ToJsonHttpContent());
@@ -137,11 +149,13 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<DecisionModel[]>>();
         }
 
+        public Task<SearchResultModel<EmployeeModel[]>> SearchForLeaveReplacement(SearchModel search) => EmployeePagableQueryCurrentUser(search);
+
         /// <summary>
         /// The CurrentUser variants leave the user unspecified in the request. The server decides
         /// whose records to return.
         /// </summary>
-        public async Task<SearchResultModel<EmployeeModel[]>> SearchForLeaveReplacement(SearchModel search)
+        public async Task<SearchResultModel<EmployeeModel[]>> EmployeePagableQueryCurrentUser(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/QueryCurrentUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
@@ -150,7 +164,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<EmployeeModel[]>>();
         }
 
-        public async Task<SearchResultModel<LeaveModel[]>> SearchLeaves(SearchModel search)
+        public Task<SearchResultModel<LeaveModel[]>> SearchLeaves(SearchModel search) => LeavePagableQuery(search);
+
+        public async Task<SearchResultModel<LeaveModel[]>> LeavePagableQuery(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/LeavePagableQuery",
                 search.ToJsonHttpContent());
@@ -160,7 +176,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<LeaveModel[]>>();
         }
 
-        public async Task<SearchResultModel<PayslipModel[]>> SearchPayslips(SearchModel search)
+        public Task<SearchResultModel<PayslipModel[]>> SearchPayslips(SearchModel search) => PayslipPagableQuery(search);
+
+        public async Task<SearchResultModel<PayslipModel[]>> PayslipPagableQuery(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/PayslipPagableQuery",
                 search.ToJsonHttpContent());
@@ -170,7 +188,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<PayslipModel[]>>();
         }
 
-        public async Task<SearchResultModel<DecisionModel[]>> SearchDecisions(SearchModel search)
+        public Task<SearchResultModel<DecisionModel[]>> SearchDecisions(SearchModel search) => DecisionPagableQueryCurrentUser(search);
+
+        public async Task<SearchResultModel<DecisionModel[]>> DecisionPagableQueryCurrentUser(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/QueryDecisionCurrentUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
@@ -179,7 +199,9 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<DecisionModel[]>>();
         }
 
-        public async Task<SearchResultModel<RequestModel[]>> SearchRequests(SearchModel search)
+        public Task<SearchResultModel<RequestModel[]>> SearchRequests(SearchModel search) => RequestPagableQueryCurrentUser(search);
+
+        public async Task<SearchResultModel<RequestModel[]>> RequestPagableQueryCurrentUser(SearchModel search)
         {
             var response = await _httpClient.PostAsync("Employee/QueryRequestCurrentUser", search.ToJsonHttpContent());
             if (response.IsSuccessStatusCode == false)
@@ -188,11 +210,13 @@ namespace Lornetia.MobileApp.Core.Services
             return await response.Content.ReadAsAsync<SearchResultModel<RequestModel[]>>();
         }
 
+        public Task<SearchResultModel<RequestModel[]>> SearchPendingRequests(SearchModel search) => RequestPagableQueryAllAssociatedUsers(search);
+
         /// <summary>
         /// The AllAssociatedUsers variants use the same request shape. They differ only by endpoint
         /// path.
         /// </summary>
-        public async Task<SearchResultModel<RequestModel[]>> SearchPendingRequests(SearchModel search)
+        public async Task<SearchResultModel<RequestModel[]>> RequestPagableQueryAllAssociatedUsers(SearchModel search)
         {
             var response =
                 await _httpClient.PostAsync("Employee/QueryRequestAllAssociatedUsers", search.ToJsonHttpContent());

@@ -58,7 +58,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<List<SelfServiceModel>> GetAvailableSercvices()
+        public Task<List<SelfServiceModel>> GetAvailableSercvices() => GetSelfServicesAsync();
+
+        public async Task<List<SelfServiceModel>> GetSelfServicesAsync()
         {
             var res = await Http.GetAsync($"/mobile/dropdown/Self/Services");
             if (res.IsSuccessStatusCode)
@@ -69,11 +71,13 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public Task<BenefitModel[]> GetBenefits(string employeeId) => GetBenefitsAsync(employeeId);
+
         /// <summary>
         /// The employeeId parameter is not part of the request. The server decides whose benefits
         /// to return, presumably from the authenticated session.
         /// </summary>
-        public async Task<BenefitModel[]> GetBenefits(string employeeId)
+        public async Task<BenefitModel[]> GetBenefitsAsync(string employeeId)
         {
             var res = await Http.GetAsync($"/self/requests/org/benefits");
             if (res.IsSuccessStatusCode)
@@ -84,11 +88,13 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public Task<CountryModel[]> GetCountries() => GetCountriesAndServicesAsync();
+
         /// <summary>
         /// This returns countries from the countries-and-cities endpoint. How the cities are nested
         /// depends on CountryModel.
         /// </summary>
-        public async Task<CountryModel[]> GetCountries()
+        public async Task<CountryModel[]> GetCountriesAndServicesAsync()
         {
             var res = await Http.GetAsync($"/mobile/dropdown/travelTicket/countriesAndCities");
             if (res.IsSuccessStatusCode)
@@ -99,11 +105,13 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public Task<DependantModel[]> GetDependants(string employeeId) => GetEmployeeDependantsAsync(employeeId);
+
         /// <summary>
         /// As with benefits, employeeId is not sent. The dependants returned are whatever the
         /// server resolves for the current caller.
         /// </summary>
-        public async Task<DependantModel[]> GetDependants(string employeeId)
+        public async Task<DependantModel[]> GetEmployeeDependantsAsync(string employeeId)
         {
             var res = await Http.GetAsync($"/self/requests/org/dependants");
             if (res.IsSuccessStatusCode)
@@ -114,7 +122,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<DynamicFormDto> GetDynamicRequest(string dynamicRequestTypeId)
+        public Task<DynamicFormDto> GetDynamicRequest(string dynamicRequestTypeId) => GetDynamicMetaModelAsync(dynamicRequestTypeId);
+
+        public async Task<DynamicFormDto> GetDynamicMetaModelAsync(string dynamicRequestTypeId)
         {
             // The id is inserted into the path without escaping. A value containing "/" or "?"
             // changes the route.
@@ -127,7 +137,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<ExcuseBalanceModel> GetExcuseBalance(string id, DateTime date)
+        public Task<ExcuseBalanceModel> GetExcuseBalance(string id, DateTime date) => GetExcuseBalanceAsync(id, date);
+
+        public async Task<ExcuseBalanceModel> GetExcuseBalanceAsync(string id, DateTime date)
         {
             // The date is formatted without zero padding and with a trailing slash, so 5 March
             // 2024 becomes ".../summary/{id}/2024-3-5/". The format string uses the current
@@ -141,7 +153,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<ExcuseTypeModel[]> GetExcuseTypes()
+        public Task<ExcuseTypeModel[]> GetExcuseTypes() => GetExcuseTypesAsync();
+
+        public async Task<ExcuseTypeModel[]> GetExcuseTypesAsync()
         {
             var res = await Http.GetAsync($"/self/requests/excuse/types");
             if (res.IsSuccessStatusCode)
@@ -168,11 +182,13 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public Task<BenefitDisbursementModel> RequestBenefitDisbursement(BenefitDisbursementModel model) => PostBenefitRequestAsync(model);
+
         /// <summary>
         /// Every Post method sends the model through GetContent and returns the server's echoed or
         /// updated copy of the model; a refusal is thrown as BusinessException.
         /// </summary>
-        public async Task<BenefitDisbursementModel> RequestBenefitDisbursement(BenefitDisbursementModel model)
+        public async Task<BenefitDisbursementModel> PostBenefitRequestAsync(BenefitDisbursementModel model)
         {
             var res = await Http.PostAsync($"/self/requests/benefits", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -183,7 +199,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<ChangeLeaveRequestModel> RequestChangeOffDay(ChangeLeaveRequestModel model)
+        public Task<ChangeLeaveRequestModel> RequestChangeOffDay(ChangeLeaveRequestModel model) => PostChangeLeaveRequestAsync(model);
+
+        public async Task<ChangeLeaveRequestModel> PostChangeLeaveRequestAsync(ChangeLeaveRequestModel model)
         {
             var res = await Http.PostAsync($"/self/requests/leaveBalanceChange", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -194,7 +212,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<CourseModel> RequestCourse(CourseModel model)
+        public Task<CourseModel> RequestCourse(CourseModel model) => PostCourseRequestAsync(model);
+
+        public async Task<CourseModel> PostCourseRequestAsync(CourseModel model)
         {
             var res = await Http.PostAsync($"/self/requests/courses", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -205,7 +225,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<ExcuseModel> RequestExcuse(ExcuseModel model)
+        public Task<ExcuseModel> RequestExcuse(ExcuseModel model) => PostExcuseRequestAsync(model);
+
+        public async Task<ExcuseModel> PostExcuseRequestAsync(ExcuseModel model)
         {
             var res = await Http.PostAsync($"/self/requests/excuse", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -216,7 +238,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model)
+        public Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model) => PostFixationSalaryAsync(model);
+
+        public async Task<FixationSalaryModel> PostFixationSalaryAsync(FixationSalaryModel model)
         {
             var res = await Http.PostAsync($"/self/requests/fixation/salary", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -227,7 +251,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<GrievanceModel> RequestGrievance(GrievanceModel model)
+        public Task<GrievanceModel> RequestGrievance(GrievanceModel model) => PostGrievanceAsync(model);
+
+        public async Task<GrievanceModel> PostGrievanceAsync(GrievanceModel model)
         {
             var res = await Http.PostAsync($"/self/requests/grievances/new", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -238,7 +264,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<LoanModel> RequestLoan(LoanModel model)
+        public Task<LoanModel> RequestLoan(LoanModel model) => PostLoanRequestAsync(model);
+
+        public async Task<LoanModel> PostLoanRequestAsync(LoanModel model)
         {
             var res = await Http.PostAsync($"/self/requests/loans", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -249,7 +277,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<MissingPunchModel> RequestMissingPunch(MissingPunchModel model)
+        public Task<MissingPunchModel> RequestMissingPunch(MissingPunchModel model) => PostMissingPunchRequestAsync(model);
+
+        public async Task<MissingPunchModel> PostMissingPunchRequestAsync(MissingPunchModel model)
         {
             var res = await Http.PostAsync($"/self/requests/attendance/missingPunch", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -260,7 +290,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model)
+        public Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model) => PostOutOfficeRequestAsync(model);
+
+        public async Task<OutOfOfficeModel> PostOutOfficeRequestAsync(OutOfOfficeModel model)
         {
             var res = await Http.PostAsync($"/self/requests/attendance/outOfOffice", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -271,7 +303,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<OvertimeModel> RequestOverTime(OvertimeModel model)
+        public Task<OvertimeModel> RequestOverTime(OvertimeModel model) => PostOvertimeRequestAsync(model);
+
+        public async Task<OvertimeModel> PostOvertimeRequestAsync(OvertimeModel model)
         {
             var res = await Http.PostAsync($"/self/requests/attendance/overtime", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -282,7 +316,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<PerdiemModel> RequestPerdiem(PerdiemModel model)
+        public Task<PerdiemModel> RequestPerdiem(PerdiemModel model) => PostPerdiemRequestAsync(model);
+
+        public async Task<PerdiemModel> PostPerdiemRequestAsync(PerdiemModel model)
         {
             var res = await Http.PostAsync($"/self/requests/expense/perdiem", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -306,7 +342,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model)
+        public Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model) => PostRemoteWorkRequestAsync(model);
+
+        public async Task<RemoteWorkRequestModel> PostRemoteWorkRequestAsync(RemoteWorkRequestModel model)
         {
             var res = await Http.PostAsync($"/self/requests/attendance/remoteWork", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -317,7 +355,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<ResignationModel> RequestResignation(ResignationModel model)
+        public Task<ResignationModel> RequestResignation(ResignationModel model) => PostResignationRequestAsync(model);
+
+        public async Task<ResignationModel> PostResignationRequestAsync(ResignationModel model)
         {
             var res = await Http.PostAsync($"/self/requests/resignation", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -328,7 +368,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model)
+        public Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model) => PostSalaryLetterAsync(model);
+
+        public async Task<SalaryLetterModel> PostSalaryLetterAsync(SalaryLetterModel model)
         {
             var res = await Http.PostAsync($"/self/requests/letters/salary", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -339,7 +381,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<TravelTicketModel> RequestTravelTicket(TravelTicketModel model)
+        public Task<TravelTicketModel> RequestTravelTicket(TravelTicketModel model) => PostTravelTicketRequestAsync(model);
+
+        public async Task<TravelTicketModel> PostTravelTicketRequestAsync(TravelTicketModel model)
         {
             var res = await Http.PostAsync($"/self/requests/travelTicket", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -350,7 +394,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model)
+        public Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model) => PostWorkShiftRequestAsync(model);
+
+        public async Task<WorkShiftRequestModel> PostWorkShiftRequestAsync(WorkShiftRequestModel model)
         {
             var res = await Http.PostAsync($"/self/requests/attendance/workShiftChange", GetContent(model));
             if (res.IsSuccessStatusCode)
@@ -361,10 +407,13 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public Task<SearchResultModel<AirportModel[]>> SearchAirports(SearchModel search) => SearchOrganizationAnnouncementsAsync(search);
+
         /// <summary>
-        /// Posts the search model to the airport search endpoint and returns a page of airports.
+        /// Despite the method name, this posts the search model to the airport search endpoint and
+        /// returns a page of airports.
         /// </summary>
-        public async Task<SearchResultModel<AirportModel[]>> SearchAirports(SearchModel search)
+        public async Task<SearchResultModel<AirportModel[]>> SearchOrganizationAnnouncementsAsync(SearchModel search)
         {
             var res = await Http.PostAsync($"/mobile/dropdown/travelTicket/airport/search", GetContent(search));
             if (res.IsSuccessStatusCode)
@@ -375,7 +424,9 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
-        public async Task<DynamicRequestSubmitDto> SubmitDynamicRequest(DynamicRequestSubmitDto model)
+        public Task<DynamicRequestSubmitDto> SubmitDynamicRequest(DynamicRequestSubmitDto model) => PostDynamicRequestAsync(model);
+
+        public async Task<DynamicRequestSubmitDto> PostDynamicRequestAsync(DynamicRequestSubmitDto model)
         {
             // This path has no leading slash, unlike every other call in this class. With an
             // HttpClient BaseAddress it is resolved relative to the base path rather than from the
