@@ -10,6 +10,8 @@ public partial class App : Application
         get => Window.Current.Content as Frame;
     }
 
+    public static IServiceProvider IocHost => ((App)Current).Host!.Services;
+
     /// <summary>
     /// Resolves a service registered in OnLaunched.
     /// </summary>

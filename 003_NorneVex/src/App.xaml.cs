@@ -275,6 +275,24 @@ public partial class App : Application
                 NavigationRoute.Register(PageUrls.EMPLOYEE_MEMOES, typeof(EmployeeMemoesPage));
                 NavigationRoute.Register(PageUrls.MEMO_DETAILS, typeof(MemoDetailsPage));
                 Form<Areas.DynamicRequests.Views.DynamicRequestPage, Areas.DynamicRequests.ViewModels.DynamicRequestViewModel>(PageUrls.Dynamic_Request);
+
+                // demo pages; the plain pages show in a frame of their own, those without a PageUrls route go by name
+                void Demo<TPage>(string route) where TPage : Page
+                {
+                    services.AddTransient<TPage>();
+                    NavigationRoute.Register(route, typeof(TPage));
+                }
+                Demo<ThemePage>(PageUrls.THEME);
+                Demo<FormPage>(PageUrls.FORMS);
+                Demo<ControlsPage>(PageUrls.CONTROLS);
+                Demo<TypographyPage>(PageUrls.TYPOGRAPHY);
+                Demo<SecondPage>(PageUrls.SECOND_PAGE);
+                Demo<TabPage>(nameof(TabPage));
+                Demo<Views.Demos.FramePage<TestPage>>(PageUrls.TEST);
+                Demo<Views.Demos.FramePage<RtlTestPage>>(nameof(RtlTestPage));
+                Demo<Views.Demos.FramePage<DesignPage>>(nameof(DesignPage));
+                Demo<Views.Demos.FramePage<ThirdPage>>(nameof(ThirdPage));
+                Demo<Views.Demos.FramePage<Views.Demos.PageAnimationTest>>(nameof(Views.Demos.PageAnimationTest));
             }).Build();
 
         await Host!.StartAsync();

@@ -45,6 +45,9 @@ namespace NorneVex.Controls
                 c.Background = new SolidColorBrush(GetContainerColor((BadgeType)GetValue(TypeProperty) == BadgeType.Information));
         }
 
+        private static Windows.UI.Color GetContainerColor(bool isInformation)
+            => isInformation ? Windows.UI.Color.FromArgb(0xFF, 0xD3, 0xE3, 0xFD) : Windows.UI.Color.FromArgb(0xFF, 0xE8, 0xDE, 0xF8);
+
         private static void OnTypePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
             => (d as Badge)?.UpdateType();
     }

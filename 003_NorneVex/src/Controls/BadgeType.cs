@@ -10,4 +10,5 @@ public enum BadgeType
     Secondary,
     Tertiary,
     Error,
+    Information,
 }

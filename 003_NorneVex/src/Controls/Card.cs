@@ -29,10 +29,40 @@ public sealed class Card : ContentControl
         DependencyProperty.Register(nameof(ShowHeaderSeprator), typeof(bool), typeof(Card), new PropertyMetadata(false));
     #endregion
 
+    #region IconEmoji, Title, Subtitle
+    public string IconEmoji
+    {
+        get => (string)GetValue(IconEmojiProperty);
+        set => SetValue(IconEmojiProperty, value);
+    }
+
+    public static readonly DependencyProperty IconEmojiProperty =
+        DependencyProperty.Register(nameof(IconEmoji), typeof(string), typeof(Card), new PropertyMetadata(default(string)));
+
+    public string Title
+    {
+        get => (string)GetValue(TitleProperty);
+        set => SetValue(TitleProperty, value);
+    }
+
+    public static readonly DependencyProperty TitleProperty =
+        DependencyProperty.Register(nameof(Title), typeof(string), typeof(Card), new PropertyMetadata(default(string)));
+
+    public string Subtitle
+    {
+        get => (string)GetValue(SubtitleProperty);
+        set => SetValue(SubtitleProperty, value);
+    }
+
+    public static readonly DependencyProperty SubtitleProperty =
+        DependencyProperty.Register(nameof(Subtitle), typeof(string), typeof(Card), new PropertyMetadata(default(string)));
+    #endregion
+
     private ContentPresenter _header;
 
     public Card()
     {
+        DefaultStyleKey = typeof(Card);
     }
 
 

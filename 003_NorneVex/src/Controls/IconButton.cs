@@ -92,6 +92,36 @@ public sealed partial class IconButton : Button
         }
     }
 
+    public static readonly DependencyProperty TitleProperty =
+        DependencyProperty.Register(nameof(Title), typeof(string), typeof(IconButton), new PropertyMetadata(default(string)));
+
+    public string Title
+    {
+        get => (string)GetValue(TitleProperty);
+        set => SetValue(TitleProperty, value);
+    }
+
+    public static readonly DependencyProperty IconVisibilityProperty =
+        DependencyProperty.Register(nameof(IconVisibility), typeof(Visibility), typeof(IconButton), new PropertyMetadata(Visibility.Visible));
+
+    public Visibility IconVisibility
+    {
+        get => (Visibility)GetValue(IconVisibilityProperty);
+        set => SetValue(IconVisibilityProperty, value);
+    }
+
+    /// <summary>
+    /// Shows the named icon's path once the template has its IconPath; an unknown name shows none.
+    /// </summary>
+    private Task LoadFontAwsomeIconAsync(string name)
+    {
+        if (_fontAwsomeIconPath is not null)
+            _fontAwsomeIconPath.Data = NorneVex.Managers.FontAwsomeManager.Instance.Find(name)?.Path is { } path
+                ? (Geometry)Microsoft.UI.Xaml.Markup.XamlBindingHelper.ConvertValue(typeof(Geometry), path)
+                : null;
+        return Task.CompletedTask;
+    }
+
     public IconButton()
     {   
     }

@@ -31,5 +31,10 @@ namespace NorneVex.Managers
         {
             
         }
+
+        /// <summary>
+        /// The icon with this name, or null.
+        /// </summary>
+        public FontAwsome Find(string name) => _icons.FirstOrDefault(i => i.Name == name);
     }
 }

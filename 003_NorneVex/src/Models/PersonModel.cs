@@ -53,4 +53,6 @@ public class PersonModel
     [Display(Name = nameof(AppResources.Birthdate), ResourceType = typeof(AppResources))]
     [Required]
     public DateTimeOffset? BirthDate { get; set;}
+
+    public bool DisableProcessing { get; set; }
 }

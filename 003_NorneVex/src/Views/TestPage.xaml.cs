@@ -50,13 +50,13 @@ public sealed partial class TestPage : Page
     var tokenProvider = App.IocHost.GetRequiredService<ITokenProvider>();
         var authService = App.IocHost.GetRequiredService<IAuthService>();
 
-        var credentials = tokenProvider.ExternalPostLogin(new IntPtr());
+        var credentials = tokenProvider.Value;
         // Authentication is awaited before the airport query so that the request runs after
         // sign-in.
-        var authResult = await authService.AuthenticateAsync();
+        var authResult = await authService.GetEmployee();
 
 
-        var result = await essService.GetAirports("GO");
+        var result = await essService.SearchAirports(new SearchModel { Keyword = "GO" });
         // When the service returns null, the list keeps showing its previous contents.
         if (result is not null)
         {
@@ -64,7 +64,7 @@ public sealed partial class TestPage : Page
             // one-time by default and the ListView only sees changes made inside the instance it
             // first bound.
             Airports.Clear();
-            foreach (var item in result.Items)
+            foreach (var item in result.Results)
             {
                 Airports.Add(new AirportWrapper(item));
 
