@@ -3,6 +3,7 @@ using System.Buffers.Text;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
+using Lornetia.MobileApp.Core.Models;
 using NorneVex.Helpers.Commands;
 using NorneVex.Views;
 using Lornetia.MobileApp.Shared.Resx;

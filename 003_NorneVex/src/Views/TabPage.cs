@@ -6,6 +6,8 @@ namespace NorneVex.Views
         {
             // Loads the tab bar and its items from TabPage.xaml.
             InitializeComponent();
+            // the XAML's Height="Infinity" leaves the page unmeasurable in the shell; it takes the shell's height
+            ClearValue(HeightProperty);
         }
     }
 }

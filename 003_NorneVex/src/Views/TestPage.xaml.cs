@@ -50,13 +50,13 @@ public sealed partial class TestPage : Page
     var tokenProvider = App.IocHost.GetRequiredService<ITokenProvider>();
         var authService = App.IocHost.GetRequiredService<IAuthService>();
 
-        var credentials = tokenProvider.Value;
+        var credentials = tokenProvider.ExternalPostLogin(new IntPtr());
         // Authentication is awaited before the airport query so that the request runs after
         // sign-in.
-        var authResult = await authService.GetEmployee();
+        var authResult = await authService.AuthenticateAsync();
 
 
-        var result = await essService.SearchAirports(new SearchModel { Keyword = "GO" });
+        var result = await essService.GetAirports("GO");
         // When the service returns null, the list keeps showing its previous contents.
         if (result is not null)
         {
@@ -64,7 +64,7 @@ public sealed partial class TestPage : Page
             // one-time by default and the ListView only sees changes made inside the instance it
             // first bound.
             Airports.Clear();
-            foreach (var item in result.Results)
+            foreach (var item in result.Items)
             {
                 Airports.Add(new AirportWrapper(item));
 
