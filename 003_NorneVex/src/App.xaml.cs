@@ -174,6 +174,9 @@ public partial class App : Application
                 services.AddTransient<PendingRequestViewModel>();
                 services.AddTransient<PendingRequestPage>();
                 NavigationRoute.Register(PageUrls.PENDING_REQUESTS, typeof(PendingRequestPage));
+                services.AddTransient<PendingDecisionViewModel>();
+                services.AddTransient<PendingDecisionPage>();
+                NavigationRoute.Register(PageUrls.PENDING_DECISIONS, typeof(PendingDecisionPage));
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

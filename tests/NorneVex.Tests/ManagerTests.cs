@@ -112,4 +112,22 @@ public class ManagerTests
         Assert.Equal(sent ? null : AppResources.Validation_Required, details.ErrorMessage);
         Assert.Equal(sent, server.Store.ShiftChanges.Count == 1);
     }
+
+    [Fact]
+    public async Task A_pending_decision_opened_from_the_managers_list_is_approved()
+    {
+        var (server, manager, _) = await Start();
+        await using var __ = server;
+        var pending = new PendingDecisionViewModel(manager.Employees);
+        await pending.OnLoadedAsync();
+        var count = pending.Items.Count;
+        var details = new DecisionDetailsViewModel(manager.Decisions) { NavigationData = pending.Items[0] };
+        await details.OnLoadedAsync();
+
+        await details.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Equal("Approved", details.Item.Model.StatusText.English);
+        await pending.OnLoadedAsync();
+        Assert.Equal(count - 1, pending.Items.Count);
+    }
 }

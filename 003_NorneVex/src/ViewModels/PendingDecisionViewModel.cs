@@ -1,28 +1,29 @@
 using System.Runtime.CompilerServices;
+using Lornetia.MobileApp.Core.Interrfaces;
+using NorneVex.Helpers.Commands;
 using NorneVex.Models.Collections;
-using NorneVex.Services.Requests.Queries;
+using NorneVex.Wrappers;
 
 namespace NorneVex.ViewModels;
 /// <summary>
-/// Loads pending decisions once at construction from the given endpoint.
+/// The decisions waiting for the manager, loaded each time the page loads; an item opens its details.
 /// </summary>
 public class PendingDecisionViewModel : ListBaseViewModel
 {
     public PendingDecisionCollection Items { get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public PendingDecisionViewModel() : base()
+    public PendingDecisionViewModel(IEmployeeService service) : base()
     {
-        Items = new(HttpClient, Mediator, _tokenManager, _cache, "Centeral/GetPendingDeacision");
-        // Fire-and-forget: the constructor returns before the fetch ends, and a failure is not
-        // observed here.
-        _ = InitializeAsync();
+        Items = new(service, new RelayCommand<DecisionWrapper>(item => NavService.NavigateTo(PageUrls.DECISION_DETAILS, item)));
+        OnLoadedCommand = new CommunityToolkit.Mvvm.Input.AsyncRelayCommand(InitializeAsync);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private async Task InitializeAsync()
     {
-        // The query takes a fixed argument of 115.
-        await Items.Fetch(new GetPendingDecisionQuery(115));
+        await ProcessAndDoSafeAsync(Items.Fetch);
     }
+
+    protected override Task LoadItems() => InitializeAsync();
 }

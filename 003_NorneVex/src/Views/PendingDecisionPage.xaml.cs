@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Lornetia.MobileApp.Shared.ApiResources.Notifications;
 using NorneVex.Controls;
 using NorneVex.ViewModels;
 
@@ -10,16 +9,13 @@ public sealed partial class PendingDecisionPage: BasePage {
     #region View
     [UnconditionalSuppressMessage("Trimming", "IL2026:RequiresUnreferencedCode", Justification = "<Pending>")]
     [UnconditionalSuppressMessage("AOT", "IL3050:RequiresDynamicCode", Justification = "<Pending>")]
-    public new BaseViewModel ViewModel => (BaseViewModel)base.ViewModel;
-    public PendingDecisionPage() {
+    public PendingDecisionViewModel ViewModel { get; }
+    public PendingDecisionPage(PendingDecisionViewModel viewModel) {
+        ViewModel = viewModel;
         InitializeComponent();
+        ViewModels.Add(ViewModel);
     }
 
     #endregion
 
-
-    [DynamicDependency(nameof(ViewModel))]
-    public PendingDecisionPage(nint handle): base(handle) {
-        InitializeComponent();
-    }
 }

@@ -1,49 +1,41 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using NorneVex.Domain;
+using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared;
 using NorneVex.Wrappers;
 using Microsoft.UI.Xaml.Data;
-using Newtonsoft.Json;
 using Windows.Foundation;
 
 namespace NorneVex.Models.Collections;
 
 /// <summary>
-/// Reads the same storage key as EmployeeDecisionCollection, so both lists show the same stored
-/// decisions.
+/// The decisions waiting for the signed-in manager, from the server on each Fetch; the given details
+/// command is attached to every item it adds.
 /// </summary>
 public class PendingDecisionCollection : ObservableCollection<DecisionWrapper>, ISupportIncrementalLoading
 {
     public bool HasMoreItems { get; private set; } = true;
 
-    public PendingDecisionCollection(ICommand goToDetailsCommand)
+    private readonly IEmployeeService _service;
+    private readonly ICommand _goToDetailsCommand;
+
+    public PendingDecisionCollection(IEmployeeService service, ICommand goToDetailsCommand)
     {
-        _ = InitializeAsync(goToDetailsCommand);
+        _service = service;
+        _goToDetailsCommand = goToDetailsCommand;
     }
+
+    public Task Fetch() => InitializeAsync(_goToDetailsCommand);
 
     private async Task InitializeAsync(ICommand goToDetailsCommand)
     {
-        if (CommandState.InternetConnection)
-        {
-            // Subscribes only when online at construction. Each restore broadcast appends the
-            // stored list again without clearing, which duplicates items already present.
-            MessagingCenter.Subscribe(this, App.BroadcastInternetRestored, async (object _) =>
-            {
-                var (firstPage, _) = await _loadMoreItems();
-                foreach (var item in firstPage)
-                {
-                    item.GoToDetailsCommand = goToDetailsCommand;
-                    Add(item);
-                }
-            });
-
             var (firstPage, _) = await _loadMoreItems();
+            Clear();
             foreach (var item in firstPage)
             {
-                item.GoToDetailsCommand = goToDetailsCommand;
+                item.NotifyDetailsPageCommand = goToDetailsCommand;
                 Add(item);
             }
-        }
     }
 
     public IAsyncOperation<LoadMoreItemsResult> LoadMoreItemsAsync(uint count)
@@ -60,12 +52,10 @@ public class PendingDecisionCollection : ObservableCollection<DecisionWrapper>, 
     /// <returns>Returns a list of pending requests and, if available, the next page to load</returns>
     private async Task<(IEnumerable<DecisionWrapper> Wrappers, uint? NextPage)> _loadMoreItems()
     {
-        var requests = await SecureStorage.Default.GetAsync(nameof(DecisionWrapper));
-        var foundRequests = requests == null ? Enumerable.Empty<DecisionWrapper>() : JsonConvert.DeserializeObject<IEnumerable<DecisionWrapper>>(requests);
+        var requests = await _service.SearchPendingDecisions(new SearchModel { PageSize = 100 });
+        var foundRequests = (requests.Results ?? []).Select(d => new DecisionWrapper(d)).ToList();
 
-        // For example, with a page size of 20, exactly 20 stored items set this to true, even
-        // though nothing further can be loaded.
-        HasMoreItems = foundRequests!.Count() >= Countable.PageSize;
+        HasMoreItems = false;
 
         return (foundRequests!, null);
     }
