@@ -10,6 +10,7 @@ public sealed partial class PendingDecisionPage: BasePage {
     [UnconditionalSuppressMessage("Trimming", "IL2026:RequiresUnreferencedCode", Justification = "<Pending>")]
     [UnconditionalSuppressMessage("AOT", "IL3050:RequiresDynamicCode", Justification = "<Pending>")]
     public PendingDecisionViewModel ViewModel { get; }
+    [DynamicDependency(nameof(ViewModel))]
     public PendingDecisionPage(PendingDecisionViewModel viewModel) {
         ViewModel = viewModel;
         InitializeComponent();
