@@ -49,7 +49,7 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-queries CanExecute against the reset values.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // FetchData only appends, so the list is emptied first to avoid duplicate airports.
             Items.Clear();
@@ -141,7 +141,7 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
             // PageNumber is incremented before the request parameters read it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel airportPaginationParameters = new()
             {

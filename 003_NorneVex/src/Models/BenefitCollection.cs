@@ -48,7 +48,7 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-evaluated after the reset.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. A refresh would otherwise repeat
             // the benefits.
@@ -139,7 +139,7 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
             // The index moves forward before the parameters are built from it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel benefitPaginationParameters = new()
             {

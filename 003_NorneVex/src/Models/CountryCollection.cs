@@ -49,7 +49,7 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-checks whether it can run against the reset values.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // The list is emptied first because FetchData only appends.
             Items.Clear();
@@ -141,7 +141,7 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
             // PageNumber is advanced before the request reads it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel countryPaginationParameters = new()
             {

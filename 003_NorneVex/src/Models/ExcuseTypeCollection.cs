@@ -48,7 +48,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried after the reset.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. Without this, a refresh would
             // duplicate entries.
@@ -139,7 +139,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
             // The index is incremented before the parameters are built from it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel excuseTypePaginationParameters = new()
             {

@@ -45,7 +45,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more's CanExecute is re-evaluated against the reset values.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // FetchData only appends, so Items are emptied first to avoid duplicate durations.
             Items.Clear();
@@ -136,7 +136,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
             // PageNumber is advanced first so that the request targets the following page.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel exitEntryVisaDurationPaginationParameters = new()
             {

@@ -44,7 +44,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried after the reset.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. A refresh would otherwise
             // duplicate visa types.
@@ -136,7 +136,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
             // The index is incremented before the parameters read it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel exitEntryVisaTypePaginationParameters = new()
             {

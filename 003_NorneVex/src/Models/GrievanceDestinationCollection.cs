@@ -48,7 +48,7 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // Load-more re-checks CanExecute against the reset values.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // FetchData only appends, so the list is emptied first to avoid repeating
             // destinations.
@@ -140,7 +140,7 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
             // PageNumber is advanced before the request parameters are built from it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel grievanceDestinationPaginationParameters = new()
             {

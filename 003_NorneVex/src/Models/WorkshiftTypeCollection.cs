@@ -48,7 +48,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
             NotifyPropertyChanged(nameof(HasNoItem));
 
             // CanExecute for load-more is re-queried after the reset.
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             // Items are cleared first because FetchData appends. A refresh would otherwise
             // duplicate shift types.
@@ -140,7 +140,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
             // The index moves forward before the parameters are built from it.
             Result.PageNumber += 1;
             NotifyPropertyChanged(nameof(Result));
-            LoadMoreItemsCommand.NotifyCanExecuteChanged();
+            LoadMoreItemsCommand.OnCanExecuteChanged();
 
             SearchModel workshiftTypePaginationParameters = new()
             {
