@@ -1,3 +1,4 @@
+using NorneVex.Animations;
 using System.Diagnostics;
 using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Interfaces;

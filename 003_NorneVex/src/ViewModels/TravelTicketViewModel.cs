@@ -20,6 +20,12 @@ public class TravelTicketViewModel : BaseViewModel
 {
 
     private readonly IEssService _service;
+
+    /// <summary>
+    /// The name the properties below set their fields by.
+    /// </summary>
+    private bool Set<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = "") => SetProperty(ref field, value, propertyName);
+
     public TravelTicketViewModel(IEssService service)
     {
         this._searchDepartureCommand = new AsyncRelayCommand<string?>(this.SearchDepartureAsync);
@@ -61,7 +67,7 @@ public class TravelTicketViewModel : BaseViewModel
     public AirportWrapper? DepartureAirport
     {
         get => field;
-        set => SetProperty(ref field, value);
+        set => Set(ref field, value);
     }
 
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required),
@@ -70,7 +76,7 @@ public class TravelTicketViewModel : BaseViewModel
     public AirportWrapper? ArrivaleAirport
     {
         get => field;
-        set => SetProperty(ref field, value);
+        set => Set(ref field, value);
     }
 
 
@@ -80,7 +86,7 @@ public class TravelTicketViewModel : BaseViewModel
     public DateTimeOffset? DepartureDate
     {
         get => _departureDate;
-        set => SetProperty(ref _departureDate, value);
+        set => Set(ref _departureDate, value);
     }
 
     [Display(Name = nameof(AppResources.Time), ResourceType = typeof(AppResources))]
@@ -89,26 +95,26 @@ public class TravelTicketViewModel : BaseViewModel
     public TimeSpan? DepartureTime
     {
         get => _departureTime;
-        set => SetProperty(ref _departureTime, value);
+        set => Set(ref _departureTime, value);
     }
     [Display(Name = nameof(AppResources.ReturnDate), ResourceType = typeof(AppResources))]
     public DateTimeOffset? ReturnDate
     {
         get => _returnDate;
-        set => SetProperty(ref _returnDate, value);
+        set => Set(ref _returnDate, value);
     }
 
     [Display(Name = nameof(AppResources.ReturnTime), ResourceType = typeof(AppResources))]
     public TimeSpan? ReturnTime
     {
         get => _returnTime;
-        set => SetProperty(ref _returnTime, value);
+        set => Set(ref _returnTime, value);
     }
 
     public bool IsRoundTrip
     {
         get => _isRoundTrip;
-        set => SetProperty(ref _isRoundTrip, value);
+        set => Set(ref _isRoundTrip, value);
     }
 
     /// <summary>
@@ -120,7 +126,7 @@ public class TravelTicketViewModel : BaseViewModel
     public bool IncludeDependants
     {
         get => _includeDependants;
-        set => SetProperty(ref _includeDependants, value);
+        set => Set(ref _includeDependants, value);
     }
 
     private string? _note;
@@ -132,7 +138,7 @@ public class TravelTicketViewModel : BaseViewModel
     public string? Note
     {
         get => _note;
-        set => SetProperty(ref _note, value);
+        set => Set(ref _note, value);
     }
 
 
@@ -140,7 +146,7 @@ public class TravelTicketViewModel : BaseViewModel
     public bool IsBusinessTrip
     {
         get => _isBusinessTrip;
-        set => SetProperty(ref _isBusinessTrip, value);
+        set => Set(ref _isBusinessTrip, value);
     }
 
     private readonly IAsyncRelayCommand _submitCommand;
@@ -153,7 +159,7 @@ public class TravelTicketViewModel : BaseViewModel
     public DependantCollection? Dependants
     {
         get => _dependants;
-        set => SetProperty(ref _dependants, value);
+        set => Set(ref _dependants, value);
     }
 
 
