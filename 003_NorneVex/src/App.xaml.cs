@@ -177,6 +177,9 @@ public partial class App : Application
                 services.AddTransient<PendingDecisionViewModel>();
                 services.AddTransient<PendingDecisionPage>();
                 NavigationRoute.Register(PageUrls.PENDING_DECISIONS, typeof(PendingDecisionPage));
+                services.AddTransient<AssignLoanViewModel>();
+                services.AddTransient<AssignLoanPage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_LOAN, typeof(AssignLoanPage));
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

@@ -130,4 +130,25 @@ public class ManagerTests
         await pending.OnLoadedAsync();
         Assert.Equal(count - 1, pending.Items.Count);
     }
+
+    [Theory]
+    [InlineData("omar", true)]
+    [InlineData(null, false)]
+    public async Task A_loan_is_filed_for_the_picked_employee_and_none_without_one(string employee, bool filed)
+    {
+        var (server, manager, omar) = await Start();
+        await using var __ = server;
+        var vm = new AssignLoanViewModel(manager.Ess, manager.Employees) { StartDate = new DateTimeOffset(2027, 1, 1, 0, 0, 0, TimeSpan.Zero), NumberOfMonths = 10, Amount = 5000, Note = "car" };
+        FormsTests.Alerts.Attach(vm);
+        if (employee != null)
+        {
+            await vm.SearchEmployeeCommand.ExecuteAsync(employee);
+            vm.AssignedEmployeeWrapper = Assert.Single(vm.Employees);
+        }
+
+        await vm.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Equal(filed ? null : $"Employee: {AppResources.Validation_Required}", vm.ErrorMessage);
+        Assert.Equal(filed ? 1 : 0, (await omar.Employees.SearchRequests(new SearchModel())).Results.Length);
+    }
 }

@@ -1,7 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using Lornetia.MobileApp.Core.Interrfaces;
+using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 
@@ -19,6 +20,8 @@ namespace NorneVex.ViewModels
         private int? _numberOfMonths;
         private decimal? _amount;
         private string _notes;
+        private EmployeeWrapper _assignedEmployeesWrapper;
+        private EmployeesCollection _employeeCollection;
 
         #endregion Fields
 
@@ -87,10 +90,11 @@ namespace NorneVex.ViewModels
             set
             {
                 _assignedEmployeesWrapper = value;
+                EmployeeSelected = value != null;
             }
         }
 
-        public EmployeesCollection Employees { get => _employeeCollection; set => SetProperty(_employeeCollection, value, emop => _employeeCollection = emop); }
+        public EmployeesCollection Employees { get => _employeeCollection; set => SetProperty(ref _employeeCollection, value); }
 
         #endregion Properties
 
@@ -98,11 +102,32 @@ namespace NorneVex.ViewModels
         /// The service is stored before the commands are created so their handlers can use it once
         /// invoked.
         /// </summary>
-        public AssignLoanViewModel(IEssService service)
+        public AssignLoanViewModel(IEssService service, IEmployeeService employees)
         {
             _service = service;
+            Employees = new(employees);
             SubmitCMD = new AsyncRelayCommand(SubmitClicked);
             _searchAssignedEmployeeCommand = new AsyncRelayCommand<string>(OnSearchAssignedEmployeeCommand);
+        }
+
+        /// <summary>
+        /// Lists the employees whose name matches the text.
+        /// </summary>
+        private async Task OnSearchAssignedEmployeeCommand(string text)
+        {
+            Employees.SearchString = text;
+            await Employees.RefreshCommand.ExecuteAsync(null);
+        }
+
+        /// <summary>
+        /// Files the loan for the picked employee once every annotated property is valid.
+        /// </summary>
+        private async Task SubmitClicked()
+        {
+            ValidateAllProperties();
+            if (HasErrors) return;
+            var model = new LoanModel { EmployeeId = AssignedEmployeeWrapper.EmployeeId, StartDate = StartDate.Value.DateTime, NumberOfMonths = NumberOfMonths.Value, Amount = Amount.Value, Note = Note };
+            await SendAsync(() => _service.RequestLoan(model));
         }
     }
 }
