@@ -162,6 +162,9 @@ public partial class App : Application
                 services.AddTransient<EmployeeViewModel>();
                 services.AddTransient<EmployeePage>();
                 NavigationRoute.Register(PageUrls.EMPLOYEE, typeof(EmployeePage));
+                services.AddTransient<ManagerViewModel>();
+                services.AddTransient<ManagerPage>();
+                NavigationRoute.Register(PageUrls.MANAGER, typeof(ManagerPage));
                 services.AddTransient<LogPage>();
                 NavigationRoute.Register(PageUrls.LOG, typeof(LogPage));
                 NavigationRoute.Register(PageUrls.SPLASH, typeof(SplashPage));

@@ -68,6 +68,21 @@ public class ShellTests
         Assert.Equal([PageUrls.EMPLOYEE_REQUESTS, PageUrls.EMPLOYEE_PAYSLIPS, PageUrls.EMPLOYEE_LEAVES, PageUrls.EMPLOYEE_DECISIONS, PageUrls.EMPLOYEE_VIOLATIONS, PageUrls.EMPLOYEE_MEMOES], routes);
     }
 
+    [Fact]
+    public async Task The_manager_menu_is_for_managers_and_each_entry_opens_its_page()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var menu = new ManagerViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Token);
+        var routes = Navigate(menu);
+
+        foreach (var entry in new[] { menu.GoToAttendanceRecordsCommand, menu.GoToWorkShiftsCommand, menu.GoToAssignRequestCommand })
+            entry.Execute(null);
+
+        Assert.True(menu.IsManager);
+        Assert.False(new ManagerViewModel((await SignIn(server.BaseUrl, Employee, EmployeePassword)).Token).IsManager);
+        Assert.Equal([PageUrls.MANAGER_ATTENDANCE_RECORDS, PageUrls.MANAGER_WORKSHIFTS, PageUrls.ASSIGN_REQUEST], routes);
+    }
+
     /// <summary>Records the routes the view model navigates to.</summary>
     static List<string> Navigate(BaseViewModel vm)
     {

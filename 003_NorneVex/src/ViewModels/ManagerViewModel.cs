@@ -3,7 +3,6 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using NorneVex.Helpers.Commands;
 using NorneVex.Views;
 using Microsoft.UI.Xaml.Controls;
-using Windows.ApplicationModel.Activation;
 
 namespace NorneVex.ViewModels;
 
@@ -30,12 +29,13 @@ public class ManagerViewModel : BaseViewModel
     public ICommand GoToAttendanceRecordsCommand => _goToAttendanceRecordsCommand;
     public ICommand GoToWorkShiftsCommand => _goToWorkShiftsCommand;
     public ICommand GoToAssignRequestCommand => _goToAssignRequestCommand;
-    public bool IsManager { set => SetProperty(ref _isManager, value); }
+    public bool IsManager { get => _isManager; set => SetProperty(ref _isManager, value); }
 
     public ManagerViewModel(ITokenProvider tokenProvider)
     {
 
         this._tokenProvider = tokenProvider;
+        IsManager = _tokenProvider.IsUserManager();
         // The async handlers are wrapped in synchronous RelayCommand lambdas, so execution is
         // fire-and-forget and the command does not track the running task.
         this._goToAttendanceRecordsCommand = new RelayCommand(async () => await OnGoToAttendanceRecordsClickAsync());
@@ -49,17 +49,17 @@ public class ManagerViewModel : BaseViewModel
 
 		// Navigation errors are handled by ProcessAndDoSafeAsync instead of escaping the async
 		// lambda.
-		await ProcessAndDoSafeAsync(async ()=> await NavigationService.GoToAttendanceRecordsPage());
+		await ProcessAndDoSafeAsync(async ()=> await NavigationService.NavigateTo(PageUrls.MANAGER_ATTENDANCE_RECORDS));
     }
 
 	private async Task OnGoToWorkShiftsClickAsync()
 	{
 
-		await ProcessAndDoSafeAsync(async () => await NavigationService.GoToWorkShiftsPage());
+		await ProcessAndDoSafeAsync(async () => await NavigationService.NavigateTo(PageUrls.MANAGER_WORKSHIFTS));
 	}
 	private async Task OnGoToAssignRequestClickAsync()
 	{
 
-		await ProcessAndDoSafeAsync(async () => await NavigationService.GoToAssignRequestPage());
+		await ProcessAndDoSafeAsync(async () => await NavigationService.NavigateTo(PageUrls.ASSIGN_REQUEST));
 	}
 }
