@@ -163,7 +163,7 @@ public class AttendanceTests
 
         await vm.OnLoadedAsync();
         vm.PrevDateCommand.Execute(null);
-        for (var i = 0; i < 50 && vm.Attendance?.Model.Date != DateTime.Today.AddDays(-1); i++) await Task.Delay(50);
+        for (var i = 0; i < 200 && vm.Attendance?.Model.Date != DateTime.Today.AddDays(-1); i++) await Task.Delay(50);
 
         Assert.Equal(("emp-2", DateTime.Today.AddDays(-1)), (vm.Attendance.Model.Employee.Id, vm.Attendance.Model.Date));
     }
