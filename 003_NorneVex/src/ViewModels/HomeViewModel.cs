@@ -69,6 +69,8 @@ public class HomeViewModel : BaseViewModel
     public ICommand LoadAttendanceCommand { get; }
     public ICommand LoadLeaveBalanceCommand { get; }
     public ICommand GoToAttendanceDetailsCommand{ get; }
+    public ICommand GoToEmployeeCommand { get; }
+    public ICommand GoToManagerCommand { get; }
     public AttendanceWrapper TodayAttendance { set=>SetProperty(ref field, value); get; }
     public LeaveBalanceCollection LeaveBalances { get; private set => SetProperty(ref field, value); }
 
@@ -133,6 +135,9 @@ public class HomeViewModel : BaseViewModel
         LoadAttendanceCommand = new AsyncRelayCommand(LoadCurrentAttendance);
         LoadLeaveBalanceCommand = new AsyncRelayCommand(LoadLeaveBalance);
         GoToAttendanceDetailsCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE_DETAILS, TodayAttendance?.Model));
+        // The employee and manager hubs (PageUrls.EMPLOYEE, MANAGER) are opened from here.
+        GoToEmployeeCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.EMPLOYEE));
+        GoToManagerCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.MANAGER));
         ToggleTrackingCommand = new AsyncRelayCommand(OnToggleTracking);
     }
 
