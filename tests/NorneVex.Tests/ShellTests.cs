@@ -38,9 +38,9 @@ public class ShellTests
         foreach (var tile in ess.Items)
             await ess.GoToServiceCommand.ExecuteAsync(tile.Model);
 
-        Assert.Equal(["Leave", "Excuse", "Loan", "TravelTicket", "IT support"], ess.Items.Take(5).Select(i => i.Model.Label));
-        Assert.DoesNotContain(ess.Items, i => i.Model.Label == "Purchase");
-        Assert.Equal([PageUrls.LEAVE, PageUrls.EXCUSE, PageUrls.LOAN, PageUrls.TRAVEL_TICKET, PageUrls.Dynamic_Request], routes.Take(5));
+        Assert.Equal(["Leave", "Excuse", "Loan", "TravelTicket", "Purchase"], ess.Items.Take(5).Select(i => i.Model.Label));
+        Assert.DoesNotContain(ess.Items, i => i.Model.Label == "Archived form");
+        Assert.Equal([PageUrls.LEAVE, PageUrls.EXCUSE, PageUrls.LOAN, PageUrls.TRAVEL_TICKET, PageUrls.PURCHASE], routes.Take(5));
         Assert.Contains(PageUrls.MISSINGPUNCH, routes);
         Assert.Equal(ess.Items.Count, routes.Count(r => r is not null));
     }
