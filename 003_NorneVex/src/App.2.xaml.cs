@@ -17,6 +17,11 @@ public partial class App : Application
     /// </summary>
     public static T GetService<T>() where T : notnull => ((App)Current).Host!.Services.GetRequiredService<T>();
 
+    /// <summary>
+    /// The shared resources' text for key, or the key itself when they hold none.
+    /// </summary>
+    public static string Localize(string key) => Lornetia.MobileApp.Shared.Resx.AppResources.ResourceManager.GetString(key) ?? key;
+
     public static Uri BaseUri
     {
         // The trailing backslash makes relative URIs resolve inside the install folder.

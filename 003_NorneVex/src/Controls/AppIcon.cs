@@ -37,7 +37,18 @@ namespace NorneVex.Controls
                 typeof(AppIcon),
                 new PropertyMetadata(false, OnIconChanged));
 
+        /// <summary>
+        /// An image file's name under Assets, for templates that show an image in place of a glyph.
+        /// </summary>
+        public static readonly DependencyProperty SourceProperty
+            = DependencyProperty.Register(
+                nameof(Source),
+                typeof(string),
+                typeof(AppIcon),
+                new PropertyMetadata(default));
+
         public string Glyph { set => SetValue(GlyphProperty, value); }
+        public string Source { set => SetValue(SourceProperty, value); }
         public string Icon { set => SetValue(IconProperty, value); }
         public double IconSize { set => SetValue(IconSizeProperty, value); }
         public bool Outlined { set => SetValue(OutlinedProperty, value); }

@@ -5,7 +5,6 @@ using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Controls;
 using Uno.Extensions;
-using Uno.Logging;
 
 
 namespace NorneVex.Controls;

@@ -3,7 +3,6 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Markup;
 using Lornetia.MobileApp.Core.Extensions;
-using Lornetia.MobileApp.Shared.ConnectionSettings;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace NorneVex.Controls;
@@ -38,6 +37,14 @@ public partial class LornetiaTextBox : TextBox
     public void FixPlatformBug()
     {
         PlaceholderForeground = (Microsoft.UI.Xaml.Media.Brush)Application.Current.Resources["LornetiaBrush100"];
+    }
+
+    /// <summary>
+    /// A right-to-left box is put back to right-to-left when it loses focus.
+    /// </summary>
+    private static void Box_LostFocus(object sender, RoutedEventArgs e)
+    {
+        ((LornetiaTextBox)sender).FlowDirection = FlowDirection.RightToLeft;
     }
 #if __IOS__
     private static void OnIsRtlChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

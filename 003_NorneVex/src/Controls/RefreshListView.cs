@@ -1,3 +1,8 @@
+using System.Windows.Input;
+using Microsoft.Extensions.Logging;
+using NorneVex.Interfaces;
+using Windows.Foundation;
+
 namespace NorneVex.Controls;
 
 [TemplatePart(Name = PART_LIST_VIEW, Type = typeof(ListView))]

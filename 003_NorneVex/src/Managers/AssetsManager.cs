@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using Lornetia.MobileApp.Core.Utilities;
+using NorneVex.Areas.Logs;
 using Windows.Storage;
 using Windows.Storage.Streams;
 

@@ -15,4 +15,8 @@ public partial class GroupCollection<T> : IEnumerable<T>
     public GroupCollection(object key, IEnumerable<T> items)
     {
     }
+
+    public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+
+    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }

@@ -196,6 +196,8 @@ using CommunityToolkit.Mvvm.Messaging;
 
         protected Task ProcessAndDoSafeAsync<T>(Func<Task<T>> action) => ProcessAndDoSafeAsync(async () => { await action(); });
 
+        protected Task ProcessAndDoSafeAsync(Action action) => ProcessAndDoSafeAsync(() => { action(); return Task.CompletedTask; });
+
         public bool HasErrors => !IsValid;
 
         /// <summary>

@@ -151,4 +151,19 @@ public static partial class CrashReporter
             file.Delete();
         }
     }
+
+    /// <summary>
+    /// The exception's type, message and stack trace, then its inner exceptions one level deeper.
+    /// </summary>
+    private static void WriteException(StreamWriter writer, Exception exception, int depth)
+    {
+        var indent = new string(' ', depth * 2);
+        writer.WriteLine($"{indent}{exception.GetType().FullName}: {exception.Message}");
+        writer.WriteLine($"{indent}{exception.StackTrace}");
+        writer.WriteLine();
+
+        var inner = exception is AggregateException aggregate ? aggregate.InnerExceptions.ToArray() : [exception.InnerException];
+        foreach (var innerException in inner.Where(x => x is not null))
+            WriteException(writer, innerException!, depth + 1);
+    }
 }
