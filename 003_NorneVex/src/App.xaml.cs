@@ -183,6 +183,12 @@ public partial class App : Application
                 services.AddTransient<AssignLoanViewModel>();
                 services.AddTransient<AssignLoanPage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_LOAN, typeof(AssignLoanPage));
+                services.AddTransient<AssignPurchaseViewModel>();
+                services.AddTransient<AssignPurchasePage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_PURCHASE, typeof(AssignPurchasePage));
+                services.AddTransient<AssignRemoteWorkViewModel>();
+                services.AddTransient<AssignRemoteWorkPage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_REMOTE_WORK, typeof(AssignRemoteWorkPage));
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

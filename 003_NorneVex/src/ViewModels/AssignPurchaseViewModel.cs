@@ -2,7 +2,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Events.Message;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Services;
 using NorneVex.Wrappers;
@@ -75,12 +75,21 @@ public class AssignPurchaseViewModel : BaseViewModel
     public EmployeesCollection Employees { get => _employees; set => Set(ref _employees, value); }
     #endregion
 
+    /// <summary>
+    /// The employees to pick from are the ones the signed-in manager may search.
+    /// </summary>
+    public AssignPurchaseViewModel(IEssService service, IEmployeeService employees) : this(service)
+    {
+        Employees = new(employees);
+    }
+
     public AssignPurchaseViewModel(IEssService service)
     {
         _service = service ?? throw new ArgumentNullException(nameof(service));
 
         SubmitCommand = new AsyncRelayCommand(async () =>
         {
+            Validate();
             if (IsValid is false)
             {
                 ValidationsVisible();
@@ -90,36 +99,30 @@ public class AssignPurchaseViewModel : BaseViewModel
             {
                 // The attachment is stored first so the purchase can refer to the stored media; it
                 // is passed on even when null.
-                var media = await _service.SaveMediaAsync(Attachment);
+                var media = await Attachment.ConvertIntoMediaModelAsync();
 
                 var result = await _service.AddPurchaseAsync(new PurchaseModel
                 {
                     Amount = Amount.Value,
                     Attachment = media,
                     Date = DateTime.Parse(Date.ToString()),
-                    Reason = PurchaseReason,
-                    EmployeeID = AssignedEmployeeWrapper.EmployeeID
+                    PurchaseReason = PurchaseReason,
+                    EmployeeId = AssignedEmployeeWrapper.EmployeeId
                 });
                 // The purchase is announced before the modal closes, so lists listening for it can
                 // refresh.
                 _ = MessagingCenter.Default.Publish(new PurchaseCreatedMessage((PurchaseModel?)result));
             }
 
-            await Shell.Current.Navigation.PopModalAsync();
+            await BackAsync();
         });
 
         // The same pattern as the other assign forms: the shared employee search text is swapped
-        // in, used for the filter, then put back.
+        // in and used for the server's filter.
         SearchEmployeeCommand = new AsyncRelayCommand<string>(async (text) =>
         {
-            var tempOld = App.EmployeesVM.Search;
-            App.EmployeesVM.Search = text;
-
-            if (App.EmployeesVM.Employees.Count == 0)
-                await App.EmployeesVM.LoadRecords();
-
-            await App.EmployeesVM.Filter();
-            App.EmployeesVM.Search = tempOld;
+            Employees.SearchString = text;
+            await Employees.RefreshCommand.ExecuteAsync(null);
         });
     }
 }

@@ -2,7 +2,7 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Events.Message;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Services;
 using NorneVex.Wrappers;
@@ -61,6 +61,14 @@ public class AssignRemoteWorkViewModel : BaseViewModel
     public EmployeesCollection Employees { get => _employees; set => Set(ref _employees, value); }
     #endregion
 
+    /// <summary>
+    /// The employees to pick from are the ones the signed-in manager may search.
+    /// </summary>
+    public AssignRemoteWorkViewModel(IEssService service, IEmployeeService employees) : this(service)
+    {
+        Employees = new(employees);
+    }
+
     public AssignRemoteWorkViewModel(IEssService service)
     {
         _service = service ?? throw new ArgumentNullException(nameof(service));
@@ -68,6 +76,7 @@ public class AssignRemoteWorkViewModel : BaseViewModel
 
         SubmitCommand = new AsyncRelayCommand(async () =>
         {
+            Validate();
             if (IsValid is false)
             {
                 ValidationsVisible();
@@ -79,25 +88,19 @@ public class AssignRemoteWorkViewModel : BaseViewModel
                 {
                     Date = DateTime.Parse(Date.ToString()),
                     Note = Note,
-                    EmployeeID = AssignedEmployeeWrapper.EmployeeID
+                    EmployeeId = AssignedEmployeeWrapper.EmployeeId
                 });
 
                 _ = MessagingCenter.Default.Publish(new RemoteWorkCreatedMessage(result));
             }
 
-            await Shell.Current.Navigation.PopModalAsync();
+            await BackAsync();
         });
 
         SearchEmployeeCommand = new AsyncRelayCommand<string>(async (text) =>
         {
-            var tempOld = App.EmployeesVM.Search;
-            App.EmployeesVM.Search = text;
-
-            if (App.EmployeesVM.Employees.Count == 0)
-                await App.EmployeesVM.LoadRecords();
-
-            await App.EmployeesVM.Filter();
-            App.EmployeesVM.Search = tempOld;
+            Employees.SearchString = text;
+            await Employees.RefreshCommand.ExecuteAsync(null);
 
         });
     }

@@ -95,7 +95,7 @@ using CommunityToolkit.Mvvm.Messaging;
 
         public bool HasErrorMessage => !string.IsNullOrEmpty(ErrorMessage);
 
-        public bool IsValid => _errors.Count == 0;
+        public bool IsValid => _errors.Count == 0 && _isValid;
 
         /// <summary>
         /// Whether the last ProcessAndDoSafeAsync ran to its end without an exception.
@@ -220,6 +220,41 @@ using CommunityToolkit.Mvvm.Messaging;
             _errors.Clear();
             ErrorMessage = null;
             OnPropertyChanged(nameof(IsValid));
+        }
+
+        /// <summary>
+        /// Like SetProperty; a property set with a validation group (such as "Validation") is checked
+        /// against its attributes too.
+        /// </summary>
+        protected bool Set<T>(ref T field, T value, string validationGroup = null, [CallerMemberName] string propertyName = "") =>
+            SetProperty(ref field, value, validationGroup != null, propertyName);
+
+        /// <summary>
+        /// Shows the first failing field with its message (ErrorMessage).
+        /// </summary>
+        protected void ValidationsVisible() => ErrorMessage = FirstError();
+
+        /// <summary>
+        /// False while a form's own Validate found it invalid, even by a rule that names no field (IsValid).
+        /// </summary>
+        protected bool _isValid = true;
+
+        protected void Clear() => ResetErrors();
+
+        /// <summary>
+        /// Marks the property as failing with the message, alongside the annotated rules' errors.
+        /// </summary>
+        protected void AddError(string message, string propertyName)
+        {
+            _errors[propertyName] = message;
+            OnPropertyChanged(nameof(IsValid));
+        }
+
+        /// <summary>
+        /// The checks a form makes beyond its attributes, once every attribute passes; none by default.
+        /// </summary>
+        protected virtual void ValidateProperties()
+        {
         }
 
         /// <summary>

@@ -13,5 +13,10 @@ public class EmployeeWrapper(EmployeeModel model) : WrapperBase<EmployeeModel>(m
 
     public string Name => Model.Name.Text();
 
+    /// <summary>
+    /// The name, as a list of employees shows each item.
+    /// </summary>
+    public override string ToString() => Name;
+
     public ImageSource Avatar { set => SetProperty(value); }
 }

@@ -92,6 +92,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<PurchaseModel> RequestPurchase(PurchaseModel model, MediaModel attachment = null);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee (and carries its attachment).
+        /// </summary>
+        Task<PurchaseModel> AddPurchaseAsync(PurchaseModel model) => RequestPurchase(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<CourseModel> RequestCourse(CourseModel model);
 
@@ -103,6 +108,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model);
+
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<RemoteWorkRequestModel> CreateRemoteWorkRequestAsync(RemoteWorkRequestModel model) => RequestRemoteWork(model);
 
         /// <summary>
         /// Returns GrievanceDepartmentModel items, the same element type as GetAllDepartments and
