@@ -189,6 +189,9 @@ public partial class App : Application
                 services.AddTransient<AssignRemoteWorkViewModel>();
                 services.AddTransient<AssignRemoteWorkPage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_REMOTE_WORK, typeof(AssignRemoteWorkPage));
+                services.AddTransient<AssignLeaveViewModel>();
+                services.AddTransient<AssignLeavePage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_LEAVE, typeof(AssignLeavePage));
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

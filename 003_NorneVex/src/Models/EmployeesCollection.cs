@@ -25,6 +25,15 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
         RefreshFromCode = false;
     }
 
+    /// <summary>
+    /// Lists the employees whose name matches the text.
+    /// </summary>
+    public Task SearchAsync(string text)
+    {
+        SearchString = text;
+        return RefreshCommand.ExecuteAsync(null);
+    }
+
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]

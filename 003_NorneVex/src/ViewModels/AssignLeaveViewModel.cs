@@ -30,6 +30,16 @@ namespace NorneVex.ViewModels
         private LeaveBalanceModel _leaveBalanceModel;
         private Windows.Storage.StorageFile _attachment;
         private string _notes;
+        private ExitEntryVisaTypeWrapper _exitEntryVisaTypeWrapper;
+        private ExitEntryVisaDurationWrapper _exitEntryVisaDurationWrapper;
+        private EmployeeWrapper _replacementEmployeesWrapper;
+        private EmployeeWrapper _assignedEmployeesWrapper;
+        private LeaveTypeWrapper _selectedLeaveType;
+        private EmployeesCollection _employeeCollection;
+        private EmployeesCollection ReplacementEmployeeCollection;
+        private ObservableCollection<LeaveTypeWrapper> LeaveTypeCollection;
+        private ExitEntryVisaDurationCollection ExitEntryVisaDurationCollection;
+        private ExitEntryVisaTypeCollection ExitEntryVisaTypeCollection;
 
         #endregion Variabes
 
@@ -61,6 +71,11 @@ namespace NorneVex.ViewModels
         {
             get => _requireReplacement; set { _requireReplacement = value; NotifyPropertyChanged(); }
         }
+
+        /// <summary>
+        /// Whether the chosen leave type asks for an attachment.
+        /// </summary>
+        public bool ImportLeaveAttachmentRequired { get; set; }
 
         public DateTimeOffset MinDate
         {
@@ -211,6 +226,7 @@ namespace NorneVex.ViewModels
             {
                 _selectedLeaveType = value;
                 NotifyPropertyChanged();
+                _ = LoadBalanceAsync();
                 // Attachment and replacement rules depend on the leave type, so changing the type
                 // re-runs validation immediately.
                 Validate();
@@ -262,7 +278,83 @@ namespace NorneVex.ViewModels
             _service = service;
         }
 
+        /// <summary>
+        /// The employees to pick from come through the employee service; picking one loads their
+        /// balance of the chosen leave type.
+        /// </summary>
+        public AssignLeaveViewModel(ILeaveService service, IEmployeeService employees) : this(service)
+        {
+            Employees = new EmployeesCollection(employees);
+            ReplacementEmployees = new EmployeesCollection(employees);
+            LeaveTypes = new NorneVex.Models.Collections.LeaveTypeCollection(service);
+            ExitEntryVisaDurations = new ExitEntryVisaDurationCollection();
+            ExitEntryVisaTypes = new ExitEntryVisaTypeCollection();
+            PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName != nameof(AssignedEmployeeWrapper)) return;
+                EmployeeSelected = AssignedEmployeeWrapper != null;
+                _ = LoadBalanceAsync();
+            };
+        }
+
         #region Methods
+
+        /// <summary>
+        /// The pick lists are fetched when the page loads.
+        /// </summary>
+        public override Task OnLoadedAsync() => Task.WhenAll(((BaseCollection<LeaveTypeWrapper>)LeaveTypes).RefreshCommand.ExecuteAsync(null),
+            ExitEntryVisaDurations.RefreshCommand.ExecuteAsync(null), ExitEntryVisaTypes.RefreshCommand.ExecuteAsync(null));
+
+        private Task OnSearchAssignedEmployeeCommand(string text) => Employees.SearchAsync(text);
+
+        private Task OnSearchReplacementEmployeeCommand(string text) => ReplacementEmployees.SearchAsync(text);
+
+        /// <summary>
+        /// The chosen type tells which fields the form needs; the picked employee's balance of it
+        /// is fetched and the days are counted again.
+        /// </summary>
+        private async Task LoadBalanceAsync()
+        {
+            if (AssignedEmployeeWrapper is null || SelectedLeaveType is null) return;
+            var type = SelectedLeaveType.Model;
+            ShowRequestAdvancedSalary = type.IsAllowAdvanceSalary;
+            RequireAttachment = ImportLeaveAttachmentRequired = type.IsRequireAttachment;
+            RequireReplacement = type.IsRequireReplacement;
+            ShowBalance = !type.HideBalance;
+            try
+            {
+                LeaveBalanceModel = await _service.GetBalance(type.Id, AssignedEmployeeWrapper.EmployeeId);
+                SetTotalDays();
+            }
+            catch (Exception ex)
+            {
+                ErrorMessage = ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Files the leave for the picked employee once the form is valid; the attachment goes with it.
+        /// </summary>
+        private async Task SubmitClicked()
+        {
+            Validate();
+            if (HasErrors) return;
+            var model = new LeaveRequestModel
+            {
+                EmployeeId = AssignedEmployeeWrapper.EmployeeId,
+                LeaveTypeId = SelectedLeaveType.LeaveTypeId,
+                StartDate = StartDate.Value.DateTime,
+                EndDate = EndDate.Value.DateTime,
+                IsRequestAdvancedSalary = IsRequestAdvancedSalary,
+                ExitAndReturnVisa = ShowEntryVisa,
+                ExitEntryVisaType = ExitEntryVisaTypeWrapper?.ExitEntryVisaTypeId ?? default,
+                ExitEntryVisaDuration = ExitEntryVisaDurationWrapper?.ExitEntryVisaDurationId ?? default,
+                ReplacementEmployeeId = ReplacementEmployeeWrapper?.EmployeeId,
+                Note = Note,
+            };
+            var media = await Attachment.ConvertIntoMediaModelAsync();
+            await SendAsync(() => _service.Apply(model, media));
+        }
 
         /// <summary>
         /// Recomputes working days, holiday days and remaining balance whenever a date changes. The
@@ -275,13 +367,13 @@ namespace NorneVex.ViewModels
             // branch shows zeros instead of stale numbers.
             if (LeaveBalanceModel != null && StartDate != null && EndDate != null)
             {
-                var days = await _service.GetDaysCount(StartDate.Value.DateTime, EndDate.Value.DateTime, LeaveBalanceModel.LeaveType);
-                DaysCount = days.DaysCount;
-                HolidayLeaveDaysCount = days.DaysCountHoliday.ToString();
+                var days = await _service.GetDaysCount(new LeaveRequestModel { LeaveTypeId = LeaveBalanceModel.LeaveTypeId, StartDate = StartDate.Value.DateTime, EndDate = EndDate.Value.DateTime, EmployeeId = AssignedEmployeeWrapper?.EmployeeId });
+                DaysCount = days.ActualDaysCount;
+                HolidayLeaveDaysCount = days.HolidayLeaveDaysCount.ToString();
                 // Balance is what remains after this request. For example, 21 days available minus
                 // 5 working days gives 16. Nothing clamps the result, so it goes negative when the
                 // request exceeds the balance.
-                Balance = LeaveBalanceModel.Balance - days.DaysCount;
+                Balance = LeaveBalanceModel.Balance - days.ActualDaysCount;
             }
             else
             {
@@ -310,16 +402,16 @@ namespace NorneVex.ViewModels
                 // Finds the full leave type by id in the loaded list. If no match is found,
                 // leaveType is null and both `== true` checks below are false. In that case
                 // neither extra rule applies.
-                var leaveType = LeaveTypeCollection.Unwrap().FirstOrDefault(x => x.LeaveTransactionTypeId == SelectedLeaveType.LeaveTransactionTypeId)?.Model;
+                var leaveType = LeaveTypeCollection.FirstOrDefault(x => x.LeaveTypeId == SelectedLeaveType.LeaveTypeId)?.Model;
                 // Leave types that need an entry visa also demand an attachment, just like types
                 // flagged HasAttachment.
-                if ((leaveType?.HasAttachment == true || leaveType?.HasVisaEntry == true) && (Attachment == null))
+                if ((leaveType?.IsRequireAttachment == true || ShowEntryVisa) && (Attachment == null))
                 {
                     AddError(nameof(Attachment), AppResources.Validation_Required);
                 }
                 // A replacement employee is required only when the selected leave type says so.
                 // The Display attribute alone does not enforce it.
-                if ((leaveType?.HasReplacement == true) && (ReplacementEmployeeWrapper == null))
+                if ((leaveType?.IsRequireReplacement == true) && (ReplacementEmployeeWrapper == null))
                 {
                     AddError(nameof(ReplacementEmployeeWrapper), AppResources.Validation_Required);
                 }

@@ -290,6 +290,29 @@ using CommunityToolkit.Mvvm.Messaging;
             return true;
         }
 
+        /// <summary>
+        /// Like SetProperty for a value kept elsewhere: callback stores the new value when it differs.
+        /// </summary>
+        protected bool SetProperty<T>(T oldValue, T newValue, Action<T> callback, [CallerMemberName] string propertyName = "")
+        {
+            if (EqualityComparer<T>.Default.Equals(oldValue, newValue)) return false;
+            callback(newValue);
+            OnPropertyChanged(propertyName);
+            return true;
+        }
+
+        protected void ClearErrors() => ResetErrors();
+
+        /// <summary>
+        /// Records an error of a rule the attributes cannot express; IsValid turns false.
+        /// </summary>
+        protected void AddError(string propertyName, string message)
+        {
+            _errors[propertyName] = message;
+            ErrorMessage ??= FirstError();
+            OnPropertyChanged(nameof(IsValid));
+        }
+
         protected IAsyncRelayCommand AsyncCommand(Func<Task> execute) => new AsyncRelayCommand(execute);
 
         protected IAsyncRelayCommand<T> AsyncCommand<T>(Func<T, Task> execute) => new AsyncRelayCommand<T>(execute);

@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
-using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using NorneVex.Interfaces;
 using Microsoft.Extensions.Logging;

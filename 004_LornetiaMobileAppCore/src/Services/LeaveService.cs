@@ -44,6 +44,12 @@ namespace Lornetia.MobileApp.Core.Services
                 requestContent.Add(new StringContent($"{ model.ReplacementEmployeeId}", Encoding.UTF8), "replacementEmployeeId");
             }
 
+            // A leave a manager files for an employee names that employee.
+            if (model.EmployeeId != null)
+            {
+                requestContent.Add(new StringContent(model.EmployeeId, Encoding.UTF8), "employeeId");
+            }
+
             if (attachment != null)
             {
                 var image_content = new ByteArrayContent(attachment.FileBytes);

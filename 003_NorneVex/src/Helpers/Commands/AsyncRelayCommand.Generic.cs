@@ -1,0 +1,44 @@
+namespace NorneVex.Helpers.Commands;
+
+/// <summary>
+/// The project's IAsyncRelayCommand&lt;T&gt; over the served CommunityToolkit.Mvvm AsyncRelayCommand&lt;T&gt;
+/// (a sealed class, so it is held rather than derived from).
+/// </summary>
+public sealed class AsyncRelayCommand<T> : IAsyncRelayCommand<T>
+{
+    private readonly CommunityToolkit.Mvvm.Input.AsyncRelayCommand<T> _command;
+
+    public AsyncRelayCommand(Func<T, Task> execute) => _command = new(execute);
+
+    public AsyncRelayCommand(Func<T, Task> execute, Predicate<T> canExecute) => _command = new(execute, canExecute);
+
+    public event EventHandler CanExecuteChanged
+    {
+        add => _command.CanExecuteChanged += value;
+        remove => _command.CanExecuteChanged -= value;
+    }
+
+    public Task ExecutionTask => _command.ExecutionTask;
+
+    public bool CanBeCanceled => _command.CanBeCanceled;
+
+    public bool IsCancellationRequested => _command.IsCancellationRequested;
+
+    public bool IsRunning => _command.IsRunning;
+
+    public bool CanExecute(T parameter) => _command.CanExecute(parameter);
+
+    public bool CanExecute(object parameter) => _command.CanExecute(parameter);
+
+    public void Execute(T parameter) => _command.Execute(parameter);
+
+    public void Execute(object parameter) => _command.Execute(parameter);
+
+    public Task ExecuteAsync(T parameter) => _command.ExecuteAsync(parameter);
+
+    public Task ExecuteAsync(object parameter) => _command.ExecuteAsync(parameter);
+
+    public void Cancel() => _command.Cancel();
+
+    public void NotifyCanExecuteChanged() => _command.NotifyCanExecuteChanged();
+}

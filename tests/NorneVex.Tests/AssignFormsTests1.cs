@@ -1,0 +1,49 @@
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Resx;
+using NorneVex.Helpers.Commands;
+using NorneVex.ViewModels;
+using Stubs.Server;
+using Xunit;
+using static NorneVex.Tests.ServerSession;
+
+namespace NorneVex.Tests;
+
+/// <summary>Manager forms that file a request for a picked employee (M4: leave, excuse, overtime, per diem).</summary>
+public class AssignFormsTests1
+{
+    static readonly DateTimeOffset Day = new(2027, 3, 10, 0, 0, 0, TimeSpan.Zero);
+
+    static AssignFormsTests1() => LocaleString.IsEnglishFunc = () => true;
+
+    /// <summary>Each form filled as its page fills it, the employee picked by a search for "omar".</summary>
+    static async Task<BaseViewModel> Fill(string form, ServerSession s)
+    {
+        switch (form)
+        {
+            case "Leave":
+                var leave = new AssignLeaveViewModel(s.Leave, s.Employees) { StartDate = Day, EndDate = Day.AddDays(1), Note = "family" };
+                await leave.OnLoadedAsync();
+                await leave.SearchEmployeeCommand.ExecuteAsync("omar");
+                (leave.AssignedEmployeeWrapper, leave.SelectedLeaveType) = (Assert.Single(leave.Employees), leave.LeaveTypes[0]);
+                return leave;
+            default: throw new ArgumentException(form);
+        }
+    }
+
+    [Theory]
+    [InlineData("Leave")]
+    public async Task A_form_filed_by_the_manager_reaches_the_picked_employee(string form)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
+        var vm = await Fill(form, manager);
+        var alerts = FormsTests.Alerts.Attach(vm);
+
+        await ((IAsyncRelayCommand)vm.GetType().GetProperty("SubmitCommand").GetValue(vm)).ExecuteAsync(null);
+
+        Assert.Equal([AppResources.OperationSuccess], alerts);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        Assert.Single((await omar.Employees.SearchRequests(new SearchModel())).Results);
+        Assert.Empty((await manager.Employees.SearchRequests(new SearchModel())).Results);
+    }
+}
