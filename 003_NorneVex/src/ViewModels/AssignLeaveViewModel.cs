@@ -338,6 +338,7 @@ namespace NorneVex.ViewModels
         private async Task SubmitClicked()
         {
             Validate();
+            ValidationsVisible();
             if (HasErrors) return;
             var model = new LeaveRequestModel
             {
@@ -407,13 +408,13 @@ namespace NorneVex.ViewModels
                 // flagged HasAttachment.
                 if ((leaveType?.IsRequireAttachment == true || ShowEntryVisa) && (Attachment == null))
                 {
-                    AddError(nameof(Attachment), AppResources.Validation_Required);
+                    AddError(AppResources.Validation_Required, nameof(Attachment));
                 }
                 // A replacement employee is required only when the selected leave type says so.
                 // The Display attribute alone does not enforce it.
                 if ((leaveType?.IsRequireReplacement == true) && (ReplacementEmployeeWrapper == null))
                 {
-                    AddError(nameof(ReplacementEmployeeWrapper), AppResources.Validation_Required);
+                    AddError(AppResources.Validation_Required, nameof(ReplacementEmployeeWrapper));
                 }
             }
         }

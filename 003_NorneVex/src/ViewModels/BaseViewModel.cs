@@ -303,16 +303,6 @@ using CommunityToolkit.Mvvm.Messaging;
 
         protected void ClearErrors() => ResetErrors();
 
-        /// <summary>
-        /// Records an error of a rule the attributes cannot express; IsValid turns false.
-        /// </summary>
-        protected void AddError(string propertyName, string message)
-        {
-            _errors[propertyName] = message;
-            ErrorMessage ??= FirstError();
-            OnPropertyChanged(nameof(IsValid));
-        }
-
         protected IAsyncRelayCommand AsyncCommand(Func<Task> execute) => new AsyncRelayCommand(execute);
 
         protected IAsyncRelayCommand<T> AsyncCommand<T>(Func<T, Task> execute) => new AsyncRelayCommand<T>(execute);

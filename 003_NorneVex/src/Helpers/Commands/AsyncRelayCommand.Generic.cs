@@ -2,9 +2,9 @@ namespace NorneVex.Helpers.Commands;
 
 /// <summary>
 /// The project's IAsyncRelayCommand&lt;T&gt; over the served CommunityToolkit.Mvvm AsyncRelayCommand&lt;T&gt;
-/// (a sealed class, so it is held rather than derived from).
+/// (a sealed class, so it is held rather than derived from); it serves as the toolkit's interface too.
 /// </summary>
-public sealed class AsyncRelayCommand<T> : IAsyncRelayCommand<T>
+public sealed class AsyncRelayCommand<T> : IAsyncRelayCommand<T>, CommunityToolkit.Mvvm.Input.IAsyncRelayCommand<T>
 {
     private readonly CommunityToolkit.Mvvm.Input.AsyncRelayCommand<T> _command;
 
@@ -16,6 +16,12 @@ public sealed class AsyncRelayCommand<T> : IAsyncRelayCommand<T>
     {
         add => _command.CanExecuteChanged += value;
         remove => _command.CanExecuteChanged -= value;
+    }
+
+    public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+    {
+        add => _command.PropertyChanged += value;
+        remove => _command.PropertyChanged -= value;
     }
 
     public Task ExecutionTask => _command.ExecutionTask;
