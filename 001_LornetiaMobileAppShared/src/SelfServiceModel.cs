@@ -39,5 +39,9 @@ namespace Lornetia.MobileApp.Shared
     {
       get => iconFont; set => iconFont = value;
     }
+    /// <summary>
+    /// The service's name: the dynamic form's name, else its mobile key.
+    /// </summary>
+    public string Description => DynamicRequestName ?? KeyMobile;
   }
 }

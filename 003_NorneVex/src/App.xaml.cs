@@ -192,6 +192,9 @@ public partial class App : Application
                 services.AddTransient<AssignLeaveViewModel>();
                 services.AddTransient<AssignLeavePage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_LEAVE, typeof(AssignLeavePage));
+                services.AddTransient<AssignRequestViewModel>();
+                services.AddTransient<AssignRequestPage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_REQUEST, typeof(AssignRequestPage));
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

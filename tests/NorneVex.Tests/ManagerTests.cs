@@ -1,4 +1,5 @@
 using Lornetia.MobileApp.Shared;
+using Microsoft.Extensions.Caching.Memory;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Models;
@@ -113,20 +114,24 @@ public class ManagerTests
         Assert.Equal(sent, server.Store.ShiftChanges.Count == 1);
     }
 
-    [Fact]
-    public async Task A_pending_decision_opened_from_the_managers_list_is_approved()
+    [Theory]
+    [InlineData(RequestModelTriggerType.Approve, "Approved")]
+    [InlineData(RequestModelTriggerType.Reject, "Rejected")]
+    public async Task A_pending_decision_opened_from_the_managers_list_takes_the_picked_action(RequestModelTriggerType action, string status)
     {
         var (server, manager, _) = await Start();
         await using var __ = server;
         var pending = new PendingDecisionViewModel(manager.Employees);
         await pending.OnLoadedAsync();
         var count = pending.Items.Count;
-        var details = new DecisionDetailsViewModel(manager.Decisions) { NavigationData = pending.Items[0] };
+        var details = new DecisionDetailsViewModel(manager.Decisions) { NavigationData = pending.Items[0], Note = "seen" };
         await details.OnLoadedAsync();
+        FormsTests.Alerts.Attach(details);
+        details.ActiveTrigger = details.Item.Triggers.Single(t => t.Type == action);
 
         await details.SubmitCommand.ExecuteAsync(null);
 
-        Assert.Equal("Approved", details.Item.Model.StatusText.English);
+        Assert.Equal(status, details.Item.Model.StatusText.English);
         await pending.OnLoadedAsync();
         Assert.Equal(count - 1, pending.Items.Count);
     }
@@ -150,5 +155,23 @@ public class ManagerTests
 
         Assert.Equal(filed ? null : $"Employee: {AppResources.Validation_Required}", vm.ErrorMessage);
         Assert.Equal(filed ? 1 : 0, (await omar.Employees.SearchRequests(new SearchModel())).Results.Length);
+    }
+
+    [Fact]
+    public async Task The_request_catalogue_opens_the_assign_form_of_each_service_the_server_offers()
+    {
+        var (server, manager, _) = await Start();
+        await using var __ = server;
+        var catalogue = new AssignRequestViewModel(manager.Ess, new MemoryCache(new MemoryCacheOptions()), manager.Token);
+        var routes = ShellTests.Navigate(catalogue);
+        await catalogue.OnLoadedAsync();
+
+        foreach (var tile in catalogue.Items)
+            await catalogue.GoToServiceCommand.ExecuteAsync(tile.Model);
+
+        Assert.Equal(17, routes.Count);
+        Assert.Contains(PageUrls.ASSIGN_LOAN, routes);
+        Assert.Contains(PageUrls.ASSIGN_MISSING_PUNCH, routes);
+        Assert.DoesNotContain(catalogue.Items, i => i.Model.ResKey == "IT support");
     }
 }

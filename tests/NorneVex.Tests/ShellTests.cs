@@ -84,7 +84,7 @@ public class ShellTests
     }
 
     /// <summary>Records the routes the view model navigates to.</summary>
-    static List<string> Navigate(BaseViewModel vm)
+    internal static List<string> Navigate(BaseViewModel vm)
     {
         var navigation = DispatchProxy.Create<INavigationService, NavigationRecorder>();
         typeof(BaseViewModel).GetField("_navService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(vm, new Lazy<INavigationService>(navigation));

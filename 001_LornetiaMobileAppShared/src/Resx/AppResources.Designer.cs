@@ -3452,5 +3452,95 @@ namespace Lornetia.MobileApp.Shared.Resx {
                 return ResourceManager.GetString("TrackingStoppedFakeLocation", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Receipts.
+        /// </summary>
+        public static string ServiceReceipts {
+            get {
+                return ResourceManager.GetString("ServiceReceipts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Documents.
+        /// </summary>
+        public static string ServiceDocuments {
+            get {
+                return ResourceManager.GetString("ServiceDocuments", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Flight Ticket.
+        /// </summary>
+        public static string ServiceFlightTicket {
+            get {
+                return ResourceManager.GetString("ServiceFlightTicket", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Visa.
+        /// </summary>
+        public static string ServiceVisa {
+            get {
+                return ResourceManager.GetString("ServiceVisa", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hotel.
+        /// </summary>
+        public static string ServiceHotel {
+            get {
+                return ResourceManager.GetString("ServiceHotel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Car.
+        /// </summary>
+        public static string ServiceCar {
+            get {
+                return ResourceManager.GetString("ServiceCar", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ticket Reimbursement.
+        /// </summary>
+        public static string ServiceTicketReimbursement {
+            get {
+                return ResourceManager.GetString("ServiceTicketReimbursement", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Perdiem.
+        /// </summary>
+        public static string ServicePerdiem {
+            get {
+                return ResourceManager.GetString("ServicePerdiem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Purchase.
+        /// </summary>
+        public static string ServicesPurchase {
+            get {
+                return ResourceManager.GetString("ServicesPurchase", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remote Work.
+        /// </summary>
+        public static string ServiceRemoteWork {
+            get {
+                return ResourceManager.GetString("ServiceRemoteWork", resourceCulture);
+            }
+        }
     }
 }

@@ -1,7 +1,7 @@
 using Lornetia.MobileApp.Core.Enums;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
-using NorneVex.Helpers.Commands;
+using CommunityToolkit.Mvvm.Input;
 using NorneVex.Models;
 using NorneVex.Services;
 using NorneVex.Wrappers;
@@ -61,8 +61,6 @@ public class AssignRequestViewModel : BaseViewModel
 
         GoToServiceCommand = new AsyncRelayCommand<EssServiceItem>(async (item) =>
         {
-            // An unmatched resource key leaves the value at ServiceName.None, which is still sent
-            // to the service.
             var goToService = ServiceName.None;
             switch (item.ResKey)
             {
@@ -99,19 +97,7 @@ public class AssignRequestViewModel : BaseViewModel
 
                 default: break;
             }
-            var token = _tokenProvider.Current;
-            // Only the second element of the returned tuple is handed to the page; the other
-            // element is ignored.
-            var details = await _service.GetApplyedServiceRequestsAsync(goToService, token);
-            // The page looks up its parameters by these type-name keys, so they must stay the same
-            // on both sides.
-            var param = new Dictionary<string, object>()
-            {
-                { nameof(EssRequestModel), item },
-                { nameof(List<EssServiceItemDetails>), details.Item2 }
-            };
-
-            await Shell.Current.Navigation.PushModalAsync(new Views.ContentPages.AssignRequestPage(param));
+            await ProcessAndDoSafeAsync(() => NavService.NavigateTo(item.Url));
         });
 
         Items = [];
@@ -123,7 +109,12 @@ public class AssignRequestViewModel : BaseViewModel
     #region Methods
 
     /// <summary>
-    /// Builds the list of request types: the created-request count for each service is fetched in
+    /// The page loads the catalogue when it opens.
+    /// </summary>
+    public override Task OnLoadedAsync() => ProcessAndDoSafeAsync(LoadRecords);
+
+    /// <summary>
+    /// Builds the list of request types: each service the server offers is matched with its form in
     /// parallel, and the list is then filtered by hit condition and sorted by resource key.
     /// </summary>
     public async Task LoadRecords()
@@ -131,15 +122,15 @@ public class AssignRequestViewModel : BaseViewModel
         // The token is fetched here so it is up to date; its value is not used further in this
         // method.
         var token = await _tokenProvider.GetAccessTokenAsync();
-        var collection = App.MapService.GetAvailableServices();
+        var collection = await _cache.GetOrCreateAsync(CACHE_KEY, _ => _service.GetAvailableSercvices());
 
         var services = await Task.WhenAll(collection
             .Select(async item => new EssServiceItem
             {
                 ResKey = item.Description,
-                CountOfHitsKey = item.MinHits,
-                CountOfHit = (byte)(await _service.CountOfCreatedRequests(item.Name)),
-                ServiceIcon = item.Icon
+                Url = EssViewModel.Routes.FirstOrDefault(r => r.StartsWith($"assign{item.KeyMobile}", StringComparison.OrdinalIgnoreCase)),
+                IsEnabled = item.EnabledMobile,
+                IconFont = item.IconFont,
             }));
 
         // Assigning a new collection replaces the whole list, so handlers added to the earlier

@@ -51,9 +51,14 @@ namespace NorneVex.ViewModels
                 field = value;
                 OnPropertyChanged();
 
-                _activeTrigger = value?.Model.Triggers?.FirstOrDefault();
+                ActiveTrigger = value?.Model.Triggers?.FirstOrDefault();
             }
         }
+
+        /// <summary>
+        /// The action the submit takes, one of the decision's triggers (a manager approves or rejects).
+        /// </summary>
+        public WorkflowTriggerModel ActiveTrigger { get => _activeTrigger; set => SetProperty(ref _activeTrigger, value); }
 
         public bool IsSubmitting
         {
@@ -82,6 +87,8 @@ namespace NorneVex.ViewModels
             IsSubmitting = true;
             await ProcessAndDoSafeAsync(async () => Item = new(await _service.Fire(_activeTrigger)));
             IsSubmitting = false;
+            // the note modal closes once the action is taken
+            if (IsSuccess) NavigationService.CloseModal();
         }
         public IAsyncRelayCommand SubmitCommand { get => _submitCommand; }
         #endregion

@@ -31,7 +31,7 @@ public class EssViewModel : BaseViewModel
     /// <summary>
     /// The routes of PageUrls; a service's key begins the name of its page under //ess.
     /// </summary>
-    private static readonly string[] Routes = typeof(PageUrls).GetFields().Select(f => (string)f.GetValue(null)).ToArray();
+    internal static readonly string[] Routes = typeof(PageUrls).GetFields().Select(f => (string)f.GetValue(null)).ToArray();
 
     public EssViewModel(IEssService service, IMemoryCache cache)
     {
@@ -50,7 +50,7 @@ public class EssViewModel : BaseViewModel
         foreach (var service in services.Where(s => s.EnabledMobile).OrderBy(s => s.Order))
             Items.Add(new EssServiceItemWrapper(new EssServiceItem
             {
-                Label = service.DynamicRequestName ?? service.KeyMobile,
+                Label = service.Description,
                 Icon = service.IconFont,
                 IconFont = service.IconFont,
                 Order = service.Order,

@@ -24,7 +24,6 @@ public class TravelTicketViewModel : BaseViewModel
     /// <summary>
     /// The name the properties below set their fields by.
     /// </summary>
-    private bool Set<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = "") => SetProperty(ref field, value, propertyName);
 
     public TravelTicketViewModel(IEssService service)
     {

@@ -50,4 +50,9 @@ public sealed partial class WorkflowTriggerModal : UserControl
         IsBusy = (bool)binidngSource.GetType().GetProperty(isBusyPropertyPath)!.GetValue(binidngSource)!;
         Note = (string)binidngSource.GetType().GetProperty(notePropertyPath)!.GetValue(binidngSource)!;
     }
+
+    /// <summary>
+    /// The cancel button closes the modal without acting.
+    /// </summary>
+    private void OnCloseClicked(object sender, RoutedEventArgs e) => App.GetService<INavigationService>().CloseModal();
 }

@@ -58,5 +58,10 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         bool IsUserManager();
+
+        /// <summary>
+        /// The held token, as the services send it.
+        /// </summary>
+        Task<string> GetAccessTokenAsync() => Task.FromResult(Value);
     }
 }

@@ -47,7 +47,7 @@ namespace Lornetia.MobileApp.Core.Services
 
         protected string GetApiUrl(string path) => $"{_config.BaseUrl}/api/{path}";
 
-        protected Task<string> GetAccessTokenAsync() => Task.FromResult(_token.Value);
+        protected Task<string> GetAccessTokenAsync() => _token.GetAccessTokenAsync();
 
         protected void SetAuthHeaders(HttpRequestMessage request, string token)
         {
