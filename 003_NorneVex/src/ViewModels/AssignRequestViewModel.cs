@@ -1,7 +1,7 @@
 using Lornetia.MobileApp.Core.Enums;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Resx;
-using CommunityToolkit.Mvvm.Input;
+using NorneVex.Helpers.Commands;
 using NorneVex.Models;
 using NorneVex.Services;
 using NorneVex.Wrappers;

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Core.Extensions;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
@@ -22,7 +23,7 @@ public class RequestDetailsViewModel : BaseViewModel
 
     private readonly IAsyncRelayCommand _submitCommand;
 
-    public bool IsSubmitting { get => _isSubmitting; set => SetProperty(ref _isSubmitting, value); }
+    public bool IsSubmitting { set => Set(ref _isSubmitting, value); }
 
     /// <summary>
     /// Setting it makes the request's first action the active trigger.
@@ -51,7 +52,7 @@ public class RequestDetailsViewModel : BaseViewModel
         {
             // An empty or null note takes the plain submit overload, so the service only receives
             // a note when there is text to send.
-            return string.IsNullOrEmpty(_notes) ? SubmitAsync(ct) : SubmitWithNoteAsync(ct);
+            return _notes.IsNullOrEmpty() ? SubmitAsync(ct) : SubmitWithNoteAsync(ct);
         });
 
         _service = service;
