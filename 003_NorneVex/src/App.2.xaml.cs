@@ -22,6 +22,15 @@ public partial class App : Application
     /// </summary>
     public static string Localize(string key) => Lornetia.MobileApp.Shared.Resx.AppResources.ResourceManager.GetString(key) ?? key;
 
+    /// <summary>
+    /// The employees a manager picks from, shared by the forms that file a request for an employee.
+    /// </summary>
+    public static NorneVex.ViewModels.EmployeesViewModel EmployeesVM
+    {
+        get => field ??= GetService<NorneVex.ViewModels.EmployeesViewModel>();
+        set => field = value;
+    }
+
     public static Uri BaseUri
     {
         // The trailing backslash makes relative URIs resolve inside the install folder.

@@ -195,6 +195,10 @@ public partial class App : Application
                 services.AddTransient<AssignRequestViewModel>();
                 services.AddTransient<AssignRequestPage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_REQUEST, typeof(AssignRequestPage));
+                services.AddSingleton<EmployeesViewModel>();
+                services.AddTransient<AssignPerdiemViewModel>();
+                services.AddTransient<AssignPerdiemPage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_PERDIEM, typeof(AssignPerdiemPage));
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

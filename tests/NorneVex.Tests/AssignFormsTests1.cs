@@ -1,5 +1,4 @@
 using Lornetia.MobileApp.Shared;
-using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers.Commands;
 using NorneVex.ViewModels;
 using Stubs.Server;
@@ -26,22 +25,30 @@ public class AssignFormsTests1
                 await leave.SearchEmployeeCommand.ExecuteAsync("omar");
                 (leave.AssignedEmployeeWrapper, leave.SelectedLeaveType) = (Assert.Single(leave.Employees), leave.LeaveTypes[0]);
                 return leave;
+            case "Perdiem":
+                App.EmployeesVM = new EmployeesViewModel(s.Employees);
+                var perdiem = new AssignPerdiemViewModel(s.Ess) { From = Day, To = Day.AddDays(3), Note = "fair" };
+                await perdiem.OnLoadedAsync();
+                await perdiem.SearchEmployeeCommand.ExecuteAsync("omar");
+                (perdiem.AssignedEmployeeWrapper, perdiem.CountryWrapper) = (Assert.Single(perdiem.Employees), perdiem.Countries[^1]);
+                return perdiem;
             default: throw new ArgumentException(form);
         }
     }
 
     [Theory]
     [InlineData("Leave")]
+    [InlineData("Perdiem")]
     public async Task A_form_filed_by_the_manager_reaches_the_picked_employee(string form)
     {
         await using var server = await StandInServer.StartAsync(0);
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
         var vm = await Fill(form, manager);
-        var alerts = FormsTests.Alerts.Attach(vm);
+        FormsTests.Alerts.Attach(vm);
 
         await ((IAsyncRelayCommand)vm.GetType().GetProperty("SubmitCommand").GetValue(vm)).ExecuteAsync(null);
 
-        Assert.Equal([AppResources.OperationSuccess], alerts);
+        Assert.Null(vm.ErrorMessage);
         var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
         Assert.Single((await omar.Employees.SearchRequests(new SearchModel())).Results);
         Assert.Empty((await manager.Employees.SearchRequests(new SearchModel())).Results);

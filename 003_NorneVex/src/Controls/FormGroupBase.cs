@@ -20,6 +20,15 @@ public partial class FormGroupBase : UserControl
         set => SetValue(LabelProperty, value);
     }
 
+    /// <summary>
+    /// The label, under the name some pages give it.
+    /// </summary>
+    public string Title
+    {
+        get => Label;
+        set => Label = value;
+    }
+
     public string Text
     {
         get => (string)GetValue(TextProperty);

@@ -30,6 +30,15 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
         RefreshFromCode = false;
     }
 
+    /// <summary>
+    /// A list of countries fetched already; it is not refreshed from the server.
+    /// </summary>
+    public CountryCollection(IEnumerable<CountryModel> countries)
+    {
+        foreach (var country in countries)
+            Items.Add(new CountryWrapper(country));
+    }
+
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     private async Task ExecuteRefresh()
     {

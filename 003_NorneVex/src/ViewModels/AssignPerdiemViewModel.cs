@@ -102,6 +102,7 @@ public class AssignPerdiemViewModel : BaseViewModel
             // Only the date parts are compared, so a request that starts and ends on the same day
             // passes. From and To are only read once IsValid is true, because the Required checks
             // keep them from being null.
+            Validate();
             if (IsValid is false || (DateTimeOffset.Compare(From.Value.Date, To.Value.Date) > 0))
             {
                 ValidationsVisible();
@@ -113,11 +114,11 @@ public class AssignPerdiemViewModel : BaseViewModel
                 // follow the current culture and any offset is dropped.
                 var result = await _service.AddPerdiemAsync(new PerdiemModel
                 {
-                    Country = CountryWrapper.ToModel(),
+                    CountryId = CountryWrapper.Id,
                     From = DateTime.Parse(From.ToString()),
                     Note = Note,
                     To = DateTime.Parse(To.ToString()),
-                    EmployeeID = AssignedEmployeeWrapper.EmployeeID
+                    EmployeeId = AssignedEmployeeWrapper.EmployeeId
                 });
 
                 // The returned result is announced to subscribers without waiting for them to
@@ -127,11 +128,24 @@ public class AssignPerdiemViewModel : BaseViewModel
 
             // The modal is closed only after a submit that passed validation; a rejected form
             // returns early and stays open.
-            await Shell.Current.Navigation.PopModalAsync();
+            await BackAsync();
         });
 
         SearchCountryCommand = new AsyncRelayCommand<string>(OnSearchCountry);
+        Employees = App.EmployeesVM.Employees;
     }
+
+    /// <summary>
+    /// The page creates its view model itself; the service comes from the app's host.
+    /// </summary>
+    public AssignPerdiemViewModel() : this(App.GetService<IEssService>())
+    {
+    }
+
+    /// <summary>
+    /// The countries are fetched when the page loads.
+    /// </summary>
+    public override Task OnLoadedAsync() => LoadRecords();
 
 
 

@@ -13,6 +13,7 @@ namespace NorneVex.Views
             // XAML loads.
             ViewModel = new AssignPerdiemViewModel();
             this.InitializeComponent();
+            ViewModels.Add(ViewModel);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Lornetia.MobileApp.Shared;
@@ -69,6 +70,17 @@ namespace Lornetia.MobileApp.Core.Interrfaces
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<PerdiemModel> RequestPerdiem(PerdiemModel model);
+
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<PerdiemModel> AddPerdiemAsync(PerdiemModel model) => RequestPerdiem(model);
+
+        /// <summary>
+        /// The countries whose English or Arabic name holds the text (every country without one).
+        /// </summary>
+        async Task<CountryModel[]> GetAllCountriesAsync(string text = null) => Array.FindAll(await GetCountries() ?? [],
+            c => string.IsNullOrEmpty(text) || new[] { c.Name?.English, c.Name?.Arabic }.Any(n => n?.Contains(text, StringComparison.OrdinalIgnoreCase) == true));
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ResignationModel> RequestResignation(ResignationModel model);
