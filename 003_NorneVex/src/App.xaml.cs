@@ -183,6 +183,12 @@ public partial class App : Application
                 services.AddTransient<AssignLoanViewModel>();
                 services.AddTransient<AssignLoanPage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_LOAN, typeof(AssignLoanPage));
+                services.AddTransient<AssignFixationSalaryViewModel>();
+                services.AddTransient<AssignFixationSalaryPage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_FIXATION_SALARY, typeof(AssignFixationSalaryPage));
+                services.AddTransient<AssignOutOfOfficeViewModel>();
+                services.AddTransient<AssignOutOfOfficePage>();
+                NavigationRoute.Register(PageUrls.ASSIGN_OUT_OF_OFFICE, typeof(AssignOutOfOfficePage));
                 services.AddTransient<AssignPurchaseViewModel>();
                 services.AddTransient<AssignPurchasePage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_PURCHASE, typeof(AssignPurchasePage));

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Extensions;
 using Lornetia.MobileApp.Shared.Resx;
 using Lornetia.MobileApp.Shared.Models;
 
@@ -37,6 +36,14 @@ public class AssignFixationSalaryViewModel : BaseViewModel
     public EmployeeWrapper AssignedEmployeeWrapper { get; set; }
     public EmployeesCollection Employees { get; set; }
 
+    /// <summary>
+    /// The employees to pick from are the ones the signed-in manager may search.
+    /// </summary>
+    public AssignFixationSalaryViewModel(IEssService service, IEmployeeService employees) : this(service)
+    {
+        Employees = new(employees);
+    }
+
     public AssignFixationSalaryViewModel(IEssService service)
     {
         _service = service;
@@ -50,13 +57,13 @@ public class AssignFixationSalaryViewModel : BaseViewModel
     /// </summary>
     private async Task ExectueSubmitAsync()
     {
-        var response = await _service.InsertFixationSalaryAsync(new FixationSalaryModel()
+        var response = await ProcessAndDoSafeAsync(() => _service.RequestFixationSalary(new FixationSalaryModel()
         {
             EmployeeId = AssignedEmployeeWrapper.EmployeeId,
             Notes = Notes
-        });
+        }));
 
-        if (response is { Succeeded: false })
+        if (!IsSuccess)
         {
             await SetErrorsAsync(response);
             return;
@@ -65,8 +72,6 @@ public class AssignFixationSalaryViewModel : BaseViewModel
 
     private async Task SearchEmployee(string text)
     {
-        var response = await _service.GetEmployeesListAsync(new EmployeeFilterModel
-            { Name = text, ExcludeWithAReviewedSalaryRequest = true });
-        Employees = new EmployeesCollection(response.Result);
+        await Employees.SearchAsync(text);
     }
 }

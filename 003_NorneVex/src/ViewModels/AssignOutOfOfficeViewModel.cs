@@ -50,6 +50,14 @@ namespace NorneVex.ViewModels
         [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
         public EmployeeWrapper AssignedEmployeeWrapper { set; get; }
         public EmployeesCollection Employees { set; get; }
+        /// <summary>
+        /// The employees to pick from are the ones the signed-in manager may search.
+        /// </summary>
+        public AssignOutOfOfficeViewModel(IEssService service, IEmployeeService employees) : this(service)
+        {
+            Employees = new(employees);
+        }
+
         public AssignOutOfOfficeViewModel(IEssService service)
         {
             // Setting IsBusy around synchronous setup leaves it false once construction ends.
@@ -69,13 +77,10 @@ namespace NorneVex.ViewModels
                 // first use the list is null.
                 if(string.IsNullOrEmpty(text))
                 {
-                    Employees = new EmployeesCollection(Employees?.Employees);
                     return;
                 }
 
-                Employees = new EmployeesCollection(await _service.GetEmployeesAsync(
-                    text,
-                    EmployeeSelectionTypeEnum.Attendance));
+                await Employees.SearchAsync(text);
             }
             catch (Exception ex)
             {
@@ -94,12 +99,12 @@ namespace NorneVex.ViewModels
                 // Date is dereferenced without a check, relying on the can-execute guard.
                 var date = Date.Value.ToLocalTime();
 
-                var request = await _service.GetViewModelAsync<OutOfOfficeModel>(date.ToUniversalTime());
+                var request = new OutOfOfficeModel { Date = date.LocalDateTime, From = From, To = To };
                 // The template's local calendar date is kept and the picked date's local time of
                 // day is added back, then converted to UTC. With a midnight date, 00:00 is added.
-                // From, To and TotalTime are not copied into the request here.
-                request.Timestamp = request.Timestamp.ToLocalTime().Date.Add(date.TimeOfDay).ToUniversalTime();
-                request.PersonID  = AssignedEmployeeWrapper.Entity.PersonID;
+                // From and To go with it; TotalTime is not sent.
+                request.Date = request.Date.Date.Add(date.TimeOfDay).ToUniversalTime();
+                request.EmployeeId = AssignedEmployeeWrapper.EmployeeId;
                 request.Description = Description;
                 await _service.NewRequestAsync(request);
             }

@@ -194,7 +194,15 @@ using CommunityToolkit.Mvvm.Messaging;
             }
         }
 
-        protected Task ProcessAndDoSafeAsync<T>(Func<Task<T>> action) => ProcessAndDoSafeAsync(async () => { await action(); });
+        /// <summary>
+        /// Like ProcessAndDoSafeAsync; answers the action's result (default when it failed).
+        /// </summary>
+        protected async Task<T> ProcessAndDoSafeAsync<T>(Func<Task<T>> action)
+        {
+            T result = default;
+            await ProcessAndDoSafeAsync(async () => { result = await action(); });
+            return result;
+        }
 
         protected Task ProcessAndDoSafeAsync(Action action) => ProcessAndDoSafeAsync(() => { action(); return Task.CompletedTask; });
 
@@ -322,6 +330,11 @@ using CommunityToolkit.Mvvm.Messaging;
         protected void EndWork() => IsBusy = false;
 
         protected Task NotifyAsync(string message) => NavService.ShowAlert(message, AlertType.Brand);
+
+        /// <summary>
+        /// Shows why a request failed: the ErrorMessage its ProcessAndDoSafeAsync left (the failed reply holds nothing more).
+        /// </summary>
+        protected Task SetErrorsAsync(object failedReply) => NotifyAsync(ErrorMessage);
 
         protected Task BackAsync() => NavService.GoBack();
 

@@ -65,6 +65,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<OutOfOfficeModel> NewRequestAsync(OutOfOfficeModel model) => RequestOutOfOffice(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<OvertimeModel> RequestOverTime(OvertimeModel model);
 
