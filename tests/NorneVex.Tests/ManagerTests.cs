@@ -132,6 +132,7 @@ public class ManagerTests
         await details.SubmitCommand.ExecuteAsync(null);
 
         Assert.Equal(status, details.Item.Model.StatusText.English);
+        Assert.Contains(server.Store.Unread("emp-2"), n => n.Description.English == "seen");
         await pending.OnLoadedAsync();
         Assert.Equal(count - 1, pending.Items.Count);
     }
