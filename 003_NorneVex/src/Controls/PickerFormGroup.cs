@@ -168,6 +168,8 @@ namespace NorneVex.Controls
 			// open the picker view: the items in a dialog, under a search box when AllowSearch is
 			// set; the search command is handed the typed text and refills ItemsSource.
 			var list = new ListView { ItemsSource = ItemsSource, SelectedItem = SelectedItem, ItemTemplate = ItemTemplate, DisplayMemberPath = ItemTemplate is null ? SelectedDisplayProperty ?? string.Empty : string.Empty, MaxHeight = 360 };
+			// a search that replaces ItemsSource with a new list shows the new list
+			list.SetBinding(ItemsControl.ItemsSourceProperty, new Binding { Source = this, Path = new PropertyPath(nameof(ItemsSource)) });
 			var search = new TextBox { Visibility = AllowSearch ? Visibility.Visible : Visibility.Collapsed };
 			search.TextChanged += (_, _) => SearchCommand?.Execute(search.Text);
 			var dialog = new ContentDialog { Content = new StackPanel { Children = { search, list } }, PrimaryButtonText = AppResources.OK, CloseButtonText = AppResources.Close, XamlRoot = XamlRoot };

@@ -125,6 +125,7 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
         // A refresh is skipped while one is flagged as running.
         if (!IsRefreshing)
         {
+            IsRefreshing = true;
             IsBusy = true;
             // Paging is reset. No counted results block load-more until the new Result arrives.
             Result.PageNumber = 1;
