@@ -205,6 +205,9 @@ public partial class App : Application
                 services.AddTransient<AssignPerdiemViewModel>();
                 services.AddTransient<AssignPerdiemPage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_PERDIEM, typeof(AssignPerdiemPage));
+                Form<AssignBenefitDisbursementPage, AssignBenefitDisbursementViewModel>(PageUrls.ASSIGN_BENEFIT_DISBURSEMENT);
+                Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
+                Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

@@ -32,6 +32,11 @@ namespace Lornetia.MobileApp.Shared.Models
         public string Id { get; set; }
         public bool IsChecked { get; set; }
         public LocaleString Name { get; set; }
+
+        /// <summary>
+        /// How the dependant is related to the employee.
+        /// </summary>
+        public Enums.DependendType Type { get; set; }
     }
 
 }

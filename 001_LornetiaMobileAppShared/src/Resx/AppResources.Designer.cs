@@ -174,6 +174,15 @@ namespace Lornetia.MobileApp.Shared.Resx {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Please select an employee.
+        /// </summary>
+        public static string AssignBenefitValidation_SelectEmployee {
+            get {
+                return ResourceManager.GetString("AssignBenefitValidation_SelectEmployee", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Assign Change Off Day.
         /// </summary>
         public static string AssignChangeOffDay {

@@ -3,9 +3,8 @@ using NorneVex.Helpers.Exceptions;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Extensions;
 using Lornetia.MobileApp.Shared.Resx;
-using Lornetia.MobileApp.Shared.ViewRequests;
+using Lornetia.MobileApp.Shared.Models;
 using System.ComponentModel.DataAnnotations;
 
 namespace NorneVex.ViewModels;
@@ -26,10 +25,12 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 	[Required(ErrorMessageResourceType = typeof(AppResources), ErrorMessageResourceName = nameof(AppResources.Validation_Required))]
 	public string Note
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 	public BenefitCollection Benefits
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -37,10 +38,12 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 	[Display(ResourceType = typeof(AppResources), Name = nameof(AppResources.Benefits))]
 	public BenefitWrapper BenefitWrapper
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 	public bool EmployeeSelected
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -54,12 +57,14 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 
 	public EmployeesCollection Employees
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
 	public AssignBenefitDisbursementViewModel(IEssService service)
 	{
 		_service = service;
+		Benefits = new BenefitCollection(service);
 
 		// The employee check runs before the request model is built, so no request is sent without
 		// a real employee id.
@@ -68,7 +73,7 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 			EnsureEmployeeSelection();
 			// The request model is built from this view model's current property values, so every
 			// field must be set before this point.
-			var model = this.ToRequestModel<AssignBenefitDisbursementRequest>();
+			var model = new BenefitDisbursementModel { EmployeeId = AssignedEmployeeWrapper.EmployeeId, BenefitId = BenefitWrapper.Id, Note = Note };
 
 			var chechInResult = await _service.AssignBenefitDisbursementAsync(model);
 		}, () => !_employeeSelected);
@@ -77,17 +82,24 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 		// matches from an earlier search text disappear.
 		SearchBenefitCommand = CreateSearchCommand(async (text) =>
 		{
-			var result = await _service.ListSelectableBenefitsAsync(new Lornetia.MobileApp.Shared.Models.ListDropdownModel { SearchText = text });
-			Benefits = new BenefitCollection(result.Selectable);
+			Benefits.SearchString = text;
+			await Benefits.RefreshCommand.ExecuteAsync(null);
 		});
 
 		SearchEmployeeCommand = CreateSearchCommand(async (text) =>
 		{
 
-			var result = await _service.ListSelectableEmployeesAsync(new Lornetia.MobileApp.Shared.Models.ListDropdownModel { SearchText = text });
-			Employees = new EmployeesCollection(result.Selectable);
+			Employees.SearchString = text;
+			await Employees.RefreshCommand.ExecuteAsync(null);
 		});
 	}
+
+	/// <summary>
+	/// The employees to pick from are searched through the employee service.
+	/// </summary>
+	public AssignBenefitDisbursementViewModel(IEssService service, IEmployeeService employees) : this(service) => Employees = new EmployeesCollection(employees);
+
+	public override Task OnLoadedAsync() => Benefits.RefreshCommand.ExecuteAsync(null);
 
 	/// <summary>
 	/// Throws when no employee is picked or the picked wrapper carries Guid.Empty. Either case
@@ -96,7 +108,7 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 	private void EnsureEmployeeSelection()
 	{
 		var empId = AssignedEmployeeWrapper?.EmployeeId;
-		if (empId == null || empId == Guid.Empty)
+		if (string.IsNullOrEmpty(empId))
 			throw new ViewModelException(AppResources.AssignBenefitValidation_SelectEmployee);
 	}
 }

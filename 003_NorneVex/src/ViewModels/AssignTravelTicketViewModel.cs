@@ -9,9 +9,7 @@ using Lornetia.MobileApp.Shared.Enums;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using Microsoft.Extensions.Logging;
-using NorneVex.Helpers.Methods;
 using NorneVex.Wrappers;
-using NorneVex.Services.Navigation;
 using NorneVex.Helpers.Utilities;
 using NorneVex.Helpers.Commands;
 using NorneVex.Models;
@@ -119,7 +117,7 @@ public partial class AssignTravelTicketViewModel : BaseViewModel
         // EmployeeSelected ends up true only when the call returns a DependantModel[] and at least
         // one non-child dependant is left, e.g. two children and one spouse gives a list of one
         // and true; a null or non-array result leaves Dependants unchanged and sets false.
-        EmployeeSelected = await this._service.GetEmployeeDependantAsync(this._service.TokenKey, AssignedEmployeeWrapper.Id) is DependantModel[] dependantArrays ? (Dependants = new(dependantArrays.Where(wm => wm.Type is not DependendType.Child))).Count is > 0 : false;
+        EmployeeSelected = await this._service.GetDependants(AssignedEmployeeWrapper.EmployeeId) is DependantModel[] dependantArrays ? (Dependants = new(dependantArrays.Where(wm => wm.Type is not DependendType.Child))).Count is > 0 : false;
     }
 
     public EmployeesCollection Employees { set; private get; }
@@ -144,5 +142,31 @@ public partial class AssignTravelTicketViewModel : BaseViewModel
 
         this._searchEmployeeCommand = new AsyncRelayCommand<string>(
             text => LoadDataAsync(text, nameof(Employees)));
+    }
+
+    /// <summary>
+    /// Files the ticket for the picked employee once every annotated property is valid; the date
+    /// and time are joined as on the employee's own form.
+    /// </summary>
+    private async Task submit()
+    {
+        if (!await ValidateAsync())
+            return;
+        var model = new TravelTicketModel
+        {
+            EmployeeId = AssignedEmployeeWrapper.EmployeeId,
+            DepartureId = DepartureAirport.Model.Id,
+            ArrivalId = ArrivaleAirport.Model.Id,
+            DepartureDate = DepartureDate.Value.Date.Add(DepartureTime.Value),
+            DepartureTime = DepartureTime,
+            ReturnDate = IsRoundTrip ? ReturnDate.Value.Date.Add(ReturnTime.Value) : null,
+            ReturnTime = ReturnTime,
+            IsRoundTrip = IsRoundTrip,
+            IsBusinessTrip = IsBusinessTrip,
+            Note = Note,
+            IncludeDependants = IncludeDependants,
+            SelectedDependants = Dependants?.Where(d => d.IsChecked).Select(d => d.Id).ToArray(),
+        };
+        await SendAsync(() => _service.RequestTravelTicket(model));
     }
 }

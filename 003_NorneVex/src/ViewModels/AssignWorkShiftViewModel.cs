@@ -5,7 +5,6 @@ using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers.Commands;
-using NorneVex.Helpers.Methods;
 using NorneVex.Helpers.Utilities;
 using NorneVex.Wrappers;
 using NorneVex.Models;
@@ -24,6 +23,11 @@ public partial class AssignWorkShiftViewModel : BaseViewModel
 
     private readonly IAsyncRelayCommand _submitCommand;
     public IAsyncRelayCommand SubmitCommand => _submitCommand;
+
+    /// <summary>
+    /// The name the page's submit button binds to.
+    /// </summary>
+    public IAsyncRelayCommand CreateAssignWorkShiftRequestCommand => SubmitCommand;
 
     private readonly IAsyncRelayCommand<string> _searchEmployeeCommand;
 
@@ -85,6 +89,19 @@ public partial class AssignWorkShiftViewModel : BaseViewModel
         // are checked on the same basis.
         ValidateProperty(To.HasValue ? DateTimeHelper.ToTimeZoneDate(To.Value.Date).ToUniversalTime() : (object)null, nameof(To));
         base.Validate();
+    }
+
+    public override Task OnLoadedAsync() => WorkShifts.RefreshCommand.ExecuteAsync(null);
+
+    /// <summary>
+    /// Files the shift for the picked employee over the two dates once the form is valid.
+    /// </summary>
+    private async Task submit()
+    {
+        if (!await ValidateAsync())
+            return;
+        var model = new WorkShiftRequestModel { EmployeeId = AssignedEmployeeWrapper.EmployeeId, WorkShiftId = WorkshiftTypeWrapper.Id, From = From.Value.DateTime, To = To.Value.DateTime };
+        await SendAsync(() => _service.RequestWorkShift(model));
     }
     #endregion Commands
 }

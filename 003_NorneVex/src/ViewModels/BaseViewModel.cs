@@ -155,6 +155,9 @@ using CommunityToolkit.Mvvm.Messaging;
             _errors.Clear();
             var results = new List<ValidationResult>();
             Validator.TryValidateObject(this, _validationContext ??= new ValidationContext(this), results, true);
+            // the validator does not see a property whose getter is not public: its rules are checked here
+            foreach (var property in GetType().GetProperties().Where(p => p.GetMethod is { IsPublic: false }))
+                TryValidate(property.GetValue(this), property.Name, results);
             foreach (var result in results)
                 foreach (var member in result.MemberNames)
                     _errors.TryAdd(member, result.ErrorMessage);
@@ -164,12 +167,18 @@ using CommunityToolkit.Mvvm.Messaging;
         protected void ValidateProperty(object value, [CallerArgumentExpression(nameof(value))] string propertyName = "")
         {
             var results = new List<ValidationResult>();
-            if (Validator.TryValidateProperty(value, new ValidationContext(this) { MemberName = propertyName }, results))
+            if (TryValidate(value, propertyName, results))
                 _errors.Remove(propertyName);
             else
                 _errors[propertyName] = results[0].ErrorMessage;
             OnPropertyChanged(nameof(IsValid));
         }
+
+        /// <summary>
+        /// Checks the value against the named property's rules, whatever its getter's access.
+        /// </summary>
+        private bool TryValidate(object value, string propertyName, List<ValidationResult> results) =>
+            Validator.TryValidateValue(value, new ValidationContext(this) { MemberName = propertyName }, results, GetType().GetProperty(propertyName).GetCustomAttributes<ValidationAttribute>());
 
         /// <summary>
         /// Runs the action while busy; an exception becomes ErrorMessage and leaves IsSuccess false.
@@ -314,6 +323,26 @@ using CommunityToolkit.Mvvm.Messaging;
         protected IAsyncRelayCommand AsyncCommand(Func<Task> execute) => new AsyncRelayCommand(execute);
 
         protected IAsyncRelayCommand<T> AsyncCommand<T>(Func<T, Task> execute) => new AsyncRelayCommand<T>(execute);
+
+        /// <summary>
+        /// A form's submit command: the annotated properties and Validate are checked, then the form is
+        /// sent (SendAsync); a message thrown while sending is shown.
+        /// </summary>
+        protected Helpers.Commands.IAsyncRelayCommand CreateAsyncCommnad(Func<Task> execute, Func<bool> canExecute) =>
+            new Helpers.Commands.AsyncRelayCommand(async () => { ValidateAllProperties(); if (await ValidateAsync()) await SendAsync(execute); }, canExecute);
+
+        /// <summary>
+        /// Refills the list held by the named property (whatever its getter's access) with the items
+        /// matching the text.
+        /// </summary>
+        protected Task LoadDataAsync(string text, string collection)
+        {
+            dynamic items = GetType().GetProperty(collection)!.GetValue(this);
+            items.SearchString = text;
+            return items.RefreshCommand.ExecuteAsync(null);
+        }
+
+        protected Helpers.Commands.IAsyncRelayCommand<string> CreateSearchCommand(Func<string, Task> search) => new Helpers.Commands.AsyncRelayCommand<string>(search);
 
         /// <summary>
         /// Shows the busy state with its message while the action runs; EndWork ends it.

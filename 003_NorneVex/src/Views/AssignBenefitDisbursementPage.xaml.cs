@@ -8,10 +8,8 @@ using NorneVex.ViewModels;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices.JavaScript;
 using UIKit;
-using Uno.Extensions.Navigation.UI;
 using Uno.UI.Xaml.Controls.Extensions;
 using Microsoft.Extensions.Logging;
-using NorneVex.Utilities.Logic;
 using NorneVex.Services;
 using Windows.Media.Capture;
 using Windows.Storage;
@@ -35,5 +33,11 @@ public sealed partial class AssignBenefitDisbursementPage : Controls.BasePage
     {
         // Must run before any access to named XAML elements.
         this.InitializeComponent();
+    }
+
+    public AssignBenefitDisbursementPage(AssignBenefitDisbursementViewModel viewModel) : this()
+    {
+        DataContext = viewModel;
+        ViewModels.Add(viewModel);
     }
 }

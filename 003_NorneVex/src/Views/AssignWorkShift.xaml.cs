@@ -14,5 +14,22 @@ namespace NorneVex.Views
         {
             this.InitializeComponent();
         }
+
+        /// <summary>
+        /// The view model's lists are write-only, so the page makes them and shows its own references.
+        /// </summary>
+        public AssignWorkShiftPage(NorneVex.ViewModels.AssignWorkShiftViewModel viewModel, Lornetia.MobileApp.Core.Interrfaces.IAttendanceService attendance, Lornetia.MobileApp.Core.Interrfaces.IEmployeeService employees)
+        {
+            ViewModel = viewModel;
+            viewModel.Employees = Employees = new NorneVex.Models.EmployeesCollection(employees);
+            viewModel.WorkShifts = WorkShifts = new NorneVex.Models.WorkshiftTypeCollection(attendance);
+            DataContext = viewModel;
+            this.InitializeComponent();
+            ViewModels.Add(viewModel);
+        }
+
+        public NorneVex.Models.EmployeesCollection Employees { get; }
+
+        public NorneVex.Models.WorkshiftTypeCollection WorkShifts { get; }
     }
 }

@@ -11,4 +11,9 @@ public class WorkshiftTypeWrapper : WrapperBase<WorkShiftTypeModel>
     public string Id => Model.Id;
 
     public string Name => Model.Name.Text();
+
+    /// <summary>
+    /// The name, as a list shows the item.
+    /// </summary>
+    public override string ToString() => Name;
 }

@@ -53,6 +53,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<BenefitDisbursementModel> RequestBenefitDisbursement(BenefitDisbursementModel model);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<BenefitDisbursementModel> AssignBenefitDisbursementAsync(BenefitDisbursementModel model) => RequestBenefitDisbursement(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ExcuseModel> RequestExcuse(ExcuseModel model);
 
