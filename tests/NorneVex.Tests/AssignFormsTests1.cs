@@ -1,4 +1,5 @@
 using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers.Commands;
 using NorneVex.ViewModels;
 using Stubs.Server;
@@ -24,6 +25,7 @@ public class AssignFormsTests1
                 await leave.OnLoadedAsync();
                 await leave.SearchEmployeeCommand.ExecuteAsync("omar");
                 (leave.AssignedEmployeeWrapper, leave.SelectedLeaveType) = (Assert.Single(leave.Employees), leave.LeaveTypes[0]);
+                FormsTests.Alerts.Attach(leave);
                 return leave;
             case "Perdiem":
                 App.EmployeesVM = new EmployeesViewModel(s.Employees);
@@ -31,10 +33,13 @@ public class AssignFormsTests1
                 await perdiem.OnLoadedAsync();
                 await perdiem.SearchEmployeeCommand.ExecuteAsync("omar");
                 (perdiem.AssignedEmployeeWrapper, perdiem.CountryWrapper) = (Assert.Single(perdiem.Employees), perdiem.Countries[^1]);
+                FormsTests.Alerts.Attach(perdiem);
                 return perdiem;
             default: throw new ArgumentException(form);
         }
     }
+
+    static Task Submit(BaseViewModel vm) => ((IAsyncRelayCommand)vm.GetType().GetProperty("SubmitCommand").GetValue(vm)).ExecuteAsync(null);
 
     [Theory]
     [InlineData("Leave")]
@@ -44,13 +49,41 @@ public class AssignFormsTests1
         await using var server = await StandInServer.StartAsync(0);
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
         var vm = await Fill(form, manager);
-        FormsTests.Alerts.Attach(vm);
 
-        await ((IAsyncRelayCommand)vm.GetType().GetProperty("SubmitCommand").GetValue(vm)).ExecuteAsync(null);
+        await Submit(vm);
 
         Assert.Null(vm.ErrorMessage);
         var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
         Assert.Single((await omar.Employees.SearchRequests(new SearchModel())).Results);
         Assert.Empty((await manager.Employees.SearchRequests(new SearchModel())).Results);
+    }
+
+    [Theory]
+    [InlineData(1, nameof(AppResources.Attachment))]
+    [InlineData(2, nameof(AppResources.NameReplacementEmployee))]
+    public async Task A_leave_whose_type_needs_an_attachment_or_a_replacement_is_refused_without_it(int type, string field)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
+        var vm = (AssignLeaveViewModel)await Fill("Leave", manager);
+        vm.SelectedLeaveType = vm.LeaveTypes[type];
+
+        await Submit(vm);
+
+        Assert.Equal($"{AppResources.ResourceManager.GetString(field)}: {AppResources.Validation_Required}", vm.ErrorMessage);
+        Assert.Empty((await manager.Employees.SearchPendingRequests(new SearchModel())).Results);
+    }
+
+    [Fact]
+    public async Task A_per_diem_ending_before_it_starts_is_not_sent()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
+        var vm = (AssignPerdiemViewModel)await Fill("Perdiem", manager);
+        vm.To = Day.AddDays(-1);
+
+        await Submit(vm);
+
+        Assert.Empty((await manager.Employees.SearchPendingRequests(new SearchModel())).Results);
     }
 }
