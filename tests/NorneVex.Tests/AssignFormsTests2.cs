@@ -43,4 +43,15 @@ public class AssignFormsTests2
         Assert.Equal(employee == null ? $"{AppResources.Employee}: {AppResources.Validation_Required}" : null, vm.ErrorMessage);
         Assert.Equal(employee == null ? 0 : 1, (await omar.Employees.SearchRequests(new SearchModel())).Results.Length);
     }
+
+    [Fact]
+    public async Task Overlapping_searches_typed_key_by_key_list_the_employee_once()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var vm = (AssignPurchaseViewModel)Fill("Purchase", await SignIn(server.BaseUrl, Manager, ManagerPassword));
+
+        await Task.WhenAll(new[] { "o", "om", "oma", "omar" }.Select(vm.SearchEmployeeCommand.ExecuteAsync));
+
+        Assert.Single(vm.Employees);
+    }
 }
