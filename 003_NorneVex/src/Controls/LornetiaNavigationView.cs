@@ -64,6 +64,7 @@ public sealed partial class LornetiaNavigationView : NavigationView
 		CurrentPage = new BasePage() { IsVisible = true };
 
 		Loaded += (s, e) => UpdatePaneDirection();
+		BackRequested += async (s, e) => await NorneVex.App.GetService<INavigationService>().GoBack();
 
 		NorneVex.App.GetService<ILanguageService>().LanguageChanged += OnLanguageChanged;
 	}
@@ -162,7 +163,7 @@ public sealed partial class LornetiaNavigationView : NavigationView
 		CurrentPage = page;
 		// Back is offered only when something sits below the top page; a single page hides the
 		// back button.
-		CanGoBack = _stack.Count > 1;
+		CanGoBack = IsBackEnabled = _stack.Count > 1;
 		StackCount = _stack.Count;
 		IsBackButtonVisible = _stack.Count == 1 ? NavigationViewBackButtonVisible.Collapsed : NavigationViewBackButtonVisible.Visible;
 	}
@@ -185,7 +186,7 @@ public sealed partial class LornetiaNavigationView : NavigationView
 			page.IsVisible = true;
 		}
 
-		CanGoBack = _stack.Count > 1;
+		CanGoBack = IsBackEnabled = _stack.Count > 1;
 		StackCount = _stack.Count;
 		IsBackButtonVisible = _stack.Count == 1 ? NavigationViewBackButtonVisible.Collapsed : NavigationViewBackButtonVisible.Visible;
 	}
@@ -210,7 +211,7 @@ public sealed partial class LornetiaNavigationView : NavigationView
 
 		// Repeated after the loop so the counters are correct even when nothing between bottom and
 		// top was removed.
-		CanGoBack = _stack.Count > 1;
+		CanGoBack = IsBackEnabled = _stack.Count > 1;
 		StackCount = _stack.Count;
 		IsBackButtonVisible = _stack.Count == 1 ? NavigationViewBackButtonVisible.Collapsed : NavigationViewBackButtonVisible.Visible;
 	}
