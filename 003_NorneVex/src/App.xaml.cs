@@ -206,6 +206,7 @@ public partial class App : Application
                 services.AddTransient<AssignPerdiemPage>();
                 NavigationRoute.Register(PageUrls.ASSIGN_PERDIEM, typeof(AssignPerdiemPage));
                 Form<AssignBenefitDisbursementPage, AssignBenefitDisbursementViewModel>(PageUrls.ASSIGN_BENEFIT_DISBURSEMENT);
+                Form<AssignChangeOffDayPage, AssignChangeOffDayViewModel>(PageUrls.ASSIGN_CHANGE_OFF_DAY);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
                 Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();

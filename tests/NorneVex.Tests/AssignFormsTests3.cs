@@ -10,7 +10,7 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>M4, part 3: a travel ticket, a work shift and a benefit disbursement filed by the manager for an employee.</summary>
+/// <summary>M4, part 3: a travel ticket, a work shift, a benefit disbursement and a day off change filed by the manager for an employee.</summary>
 public class AssignFormsTests3
 {
     static AssignFormsTests3() => LocaleString.IsEnglishFunc = () => true;
@@ -41,11 +41,16 @@ public class AssignFormsTests3
                 await shift.OnLoadedAsync();
                 (shift.WorkshiftTypeWrapper, shift.AssignedEmployeeWrapper) = (shifts[1], await Pick(shift.SearchEmployeeCommand, omar));
                 return shift;
-            default:
+            case "BenefitDisbursement":
                 var benefit = new AssignBenefitDisbursementViewModel(m.Ess, m.Employees) { Note = "school" };
                 await benefit.OnLoadedAsync();
                 (benefit.BenefitWrapper, benefit.AssignedEmployeeWrapper) = (benefit.Benefits[0], await Pick(benefit.SearchEmployeeCommand, benefit.Employees));
                 return benefit;
+            default:
+                var swap = new AssignChangeOffDayViewModel(m.Ess, m.Attendance, m.Employees) { DayOff = Day, WorkDay = Day.AddDays(2), Note = "swap" };
+                await swap.OnLoadedAsync();
+                (swap.WorkshiftTypeWrapper, swap.AssignedEmployeeWrapper) = (swap.WorkShifts[0], await Pick(swap.SearchEmployeeCommand, swap.Employees));
+                return swap;
         }
     }
 
@@ -64,6 +69,7 @@ public class AssignFormsTests3
     [InlineData("TravelTicket", "Travel ticket")]
     [InlineData("WorkShift", "Work shift change")]
     [InlineData("BenefitDisbursement", "Benefit disbursement")]
+    [InlineData("ChangeOffDay", "Day off change")]
     public async Task A_form_filed_by_the_manager_reaches_the_picked_employee(string form, string type)
     {
         var (_, alerts, omars) = await File(form);
@@ -78,6 +84,16 @@ public class AssignFormsTests3
         var (vm, alerts, omars) = await File("WorkShift", vm => ((AssignWorkShiftViewModel)vm).AssignedEmployeeWrapper = null);
 
         Assert.Equal($"{AppResources.Employee}: {AppResources.Validation_Required}", vm.ErrorMessage);
+        Assert.Empty(alerts);
+        Assert.Empty(omars);
+    }
+
+    [Fact]
+    public async Task A_day_off_not_before_the_work_day_is_refused_and_nothing_is_sent()
+    {
+        var (vm, alerts, omars) = await File("ChangeOffDay", vm => ((AssignChangeOffDayViewModel)vm).WorkDay = Day);
+
+        Assert.EndsWith($"{AppResources.Period_ToMustGreaterThanFrom} {AppResources.WorkDay}", vm.ErrorMessage);
         Assert.Empty(alerts);
         Assert.Empty(omars);
     }

@@ -210,6 +210,15 @@ namespace Lornetia.MobileApp.Shared.Resx {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Please select an employee.
+        /// </summary>
+        public static string AssignCourseValidation_SelectEmployee {
+            get {
+                return ResourceManager.GetString("AssignCourseValidation_SelectEmployee", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Assign Excuse.
         /// </summary>
         public static string AssignExcuse {
@@ -2212,6 +2221,15 @@ namespace Lornetia.MobileApp.Shared.Resx {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to To must be later than From:.
+        /// </summary>
+        public static string Period_ToMustGreaterThanFrom {
+            get {
+                return ResourceManager.GetString("Period_ToMustGreaterThanFrom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Select....
         /// </summary>
         public static string PleaseSelect {
@@ -3027,6 +3045,15 @@ namespace Lornetia.MobileApp.Shared.Resx {
         public static string WelcomeBack {
             get {
                 return ResourceManager.GetString("WelcomeBack", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Work day.
+        /// </summary>
+        public static string WorkDay {
+            get {
+                return ResourceManager.GetString("WorkDay", resourceCulture);
             }
         }
         

@@ -3,9 +3,8 @@ using NorneVex.Helpers.Exceptions;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Extensions;
 using Lornetia.MobileApp.Shared.Resx;
-using Lornetia.MobileApp.Shared.ViewRequests;
+using Lornetia.MobileApp.Shared.Models;
 using System.ComponentModel.DataAnnotations;
 
 namespace NorneVex.ViewModels;
@@ -50,6 +49,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 
 	public WorkshiftTypeCollection WorkShifts
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -57,17 +57,20 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 	[Display(ResourceType = typeof(AppResources), Name = nameof(AppResources.WorkShift))]
 	public WorkshiftTypeWrapper WorkshiftTypeWrapper
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
 	[Display(ResourceType = typeof(AppResources), Name = nameof(AppResources.Notes))]
 	public string Note
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
 	public bool EmployeeSelected
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -81,6 +84,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 
 	public EmployeesCollection Employees
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -93,7 +97,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 		SubmitCommand = CreateAsyncCommnad(async () =>
 		{
 			EnsureEmployeeSelection();
-			var model = this.ToRequestModel<AssignAssignChangeOffDayRequest>();
+			var model = new ChangeLeaveRequestModel { EmployeeId = AssignedEmployeeWrapper.EmployeeId, DayOff = DayOff.Value.DateTime, WorkDay = WorkDay.Value.DateTime, WorkshiftId = WorkshiftTypeWrapper?.Id, Note = Note };
 
 			var chechInResult = await _service.AssignChangeOffDayAsync(model);
 		}, () => !_employeeSelected);
@@ -101,10 +105,21 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 		SearchEmployeeCommand = CreateSearchCommand(async (text) =>
 		{
 
-			var result = await _service.ListSelectableEmployeesAsync(new Lornetia.MobileApp.Shared.Models.ListDropdownModel { SearchText = text });
-			Employees = new EmployeesCollection(result.Selectable);
+			Employees.SearchString = text;
+			await Employees.RefreshCommand.ExecuteAsync(null);
 		});
 	}
+
+	/// <summary>
+	/// The shifts come from the attendance service and the employees to pick from from the employee service.
+	/// </summary>
+	public AssignChangeOffDayViewModel(IEssService service, IAttendanceService attendanceService, IEmployeeService employees) : this(service)
+	{
+		WorkShifts = new WorkshiftTypeCollection(attendanceService);
+		Employees = new EmployeesCollection(employees);
+	}
+
+	public override Task OnLoadedAsync() => WorkShifts.RefreshCommand.ExecuteAsync(null);
 
 	/// <summary>
 	/// Errors are set on both dates, so both pickers show the conflict. For example, a day off on
@@ -134,7 +149,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 	private void EnsureEmployeeSelection()
 	{
 		var empId = AssignedEmployeeWrapper?.EmployeeId;
-		if (empId == null || empId == Guid.Empty)
+		if (string.IsNullOrEmpty(empId))
 			throw new ViewModelException(AppResources.AssignCourseValidation_SelectEmployee);
 	}
 }

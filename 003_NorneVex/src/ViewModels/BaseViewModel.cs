@@ -344,6 +344,8 @@ using CommunityToolkit.Mvvm.Messaging;
 
         protected Helpers.Commands.IAsyncRelayCommand<string> CreateSearchCommand(Func<string, Task> search) => new Helpers.Commands.AsyncRelayCommand<string>(search);
 
+        protected void SetErrors(string message, string propertyName) => AddError(message, propertyName);
+
         /// <summary>
         /// Shows the busy state with its message while the action runs; EndWork ends it.
         /// </summary>

@@ -12,11 +12,10 @@ using Microsoft.UI.Xaml.Controls.Primitives;
 using Windows.UI.ViewManagement;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 using System.Security.Cryptography;
-using static NorneVex.Models.Employee;
 using NorneVex.Helpers;
 using NorneVex.Models;
-using NorneVex.Services.Firebase;
-using NorneVex.Services.Firebase.Notification;
+using Plugin.Firebase.CloudMessaging;
+using Plugin.Firebase.CloudMessaging.EventArgs;
 using Windows.UI;
 
 namespace NorneVex.Views;
@@ -31,6 +30,12 @@ public sealed partial class AssignChangeOffDayPage : BasePage
     {
         // Builds the markup-defined pickers, date fields, note area and loading button.
         this.InitializeComponent();
+    }
+
+    public AssignChangeOffDayPage(NorneVex.ViewModels.AssignChangeOffDayViewModel viewModel) : this()
+    {
+        DataContext = viewModel;
+        ViewModels.Add(viewModel);
     }
 
 }

@@ -128,6 +128,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ChangeLeaveRequestModel> RequestChangeOffDay(ChangeLeaveRequestModel model);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<ChangeLeaveRequestModel> AssignChangeOffDayAsync(ChangeLeaveRequestModel model) => RequestChangeOffDay(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<RemoteWorkRequestModel> RequestRemoteWork(RemoteWorkRequestModel model);
 
