@@ -13,7 +13,6 @@ namespace NorneVex.Models;
 public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel>
 {
     private readonly IEmployeeService _service;
-    private SearchModel _latestSearch;
 
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
@@ -40,7 +39,6 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task FetchData(SearchModel employeePaginationParameters)
     {
-        _latestSearch = employeePaginationParameters;
         // A null reply leads to relogin. Null Data only marks the list empty, and the existing
         // Result is kept.
         var paginatedResult = await _service.Search(employeePaginationParameters);
@@ -58,11 +56,6 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
             NotifyPropertyChanged(nameof(HasNoItem));
             return;
         }
-
-        // A picker searches on every key typed, so the replies can overlap: one that a later search
-        // has superseded is dropped, or an employee would be listed once per search.
-        if (!ReferenceEquals(employeePaginationParameters, _latestSearch))
-            return;
 
         // Result takes the server's paging values only after both null checks pass.
         Result = paginatedResult;
