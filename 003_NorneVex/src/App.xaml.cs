@@ -207,6 +207,7 @@ public partial class App : Application
                 NavigationRoute.Register(PageUrls.ASSIGN_PERDIEM, typeof(AssignPerdiemPage));
                 Form<AssignBenefitDisbursementPage, AssignBenefitDisbursementViewModel>(PageUrls.ASSIGN_BENEFIT_DISBURSEMENT);
                 Form<AssignChangeOffDayPage, AssignChangeOffDayViewModel>(PageUrls.ASSIGN_CHANGE_OFF_DAY);
+                Form<AssignCoursePage, AssignCourseViewModel>(PageUrls.ASSIGN_COURSE);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
                 Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();

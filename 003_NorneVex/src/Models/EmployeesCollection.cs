@@ -26,6 +26,15 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
     }
 
     /// <summary>
+    /// A list of employees fetched already; it is not refreshed from the server.
+    /// </summary>
+    public EmployeesCollection(IEnumerable<EmployeeModel> employees)
+    {
+        foreach (var employee in employees ?? [])
+            Items.Add(new EmployeeWrapper(employee));
+    }
+
+    /// <summary>
     /// Lists the employees whose name matches the text.
     /// </summary>
     public Task SearchAsync(string text)

@@ -4,9 +4,8 @@ using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Core.Services;
-using Lornetia.MobileApp.Shared.Extensions;
+using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
-using Lornetia.MobileApp.Shared.ViewRequests;
 using System.ComponentModel.DataAnnotations;
 
 namespace NorneVex.ViewModels;
@@ -28,6 +27,7 @@ public class AssignCourseViewModel : BaseViewModel
 	[Required(ErrorMessageResourceType = typeof(AppResources), ErrorMessageResourceName = nameof(AppResources.Validation_Required))]
 	public string Title
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -35,6 +35,7 @@ public class AssignCourseViewModel : BaseViewModel
 	[Required(ErrorMessageResourceType = typeof(AppResources), ErrorMessageResourceName = nameof(AppResources.Validation_Required))]
 	public string Justification
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -42,6 +43,7 @@ public class AssignCourseViewModel : BaseViewModel
 	[Required(ErrorMessageResourceType = typeof(AppResources), ErrorMessageResourceName = nameof(AppResources.Validation_Required))]
 	public string Description
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -74,6 +76,7 @@ public class AssignCourseViewModel : BaseViewModel
 
 	public CountryCollection Countries
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -81,11 +84,13 @@ public class AssignCourseViewModel : BaseViewModel
 	[Display(ResourceType = typeof(AppResources), Name = nameof(AppResources.Country))]
 	public CountryWrapper CountryWrapper
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
 	public bool EmployeeSelected
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -99,6 +104,7 @@ public class AssignCourseViewModel : BaseViewModel
 
 	public EmployeesCollection Employees
 	{
+		get;
 		set { SetProperty(ref field, value); }
 	}
 
@@ -110,7 +116,7 @@ public class AssignCourseViewModel : BaseViewModel
 		SubmitCommand = CreateAsyncCommnad(async () =>
 		{
 			EnsureEmployeeSelection();
-			var model = this.ToRequestModel<AssignAssignCourseRequest>();
+			var model = new CourseModel { Title = Title, Justification = Justification, Description = Description, From = From.Value.DateTime, To = To.Value.DateTime, CountryId = CountryWrapper.Id, EmployeeId = AssignedEmployeeWrapper.EmployeeId };
 
 			var chechInResult = await _service.AssignCoursesAsync(model);
 		}, () => !_employeeSelected);
@@ -161,7 +167,7 @@ public class AssignCourseViewModel : BaseViewModel
 	private void EnsureEmployeeSelection()
 	{
 		var empId = AssignedEmployeeWrapper?.EmployeeId;
-		if (empId == null || empId == Guid.Empty)
+		if (string.IsNullOrEmpty(empId))
 			throw new ViewModelException(AppResources.AssignCourseValidation_SelectEmployee);
 	}
 }

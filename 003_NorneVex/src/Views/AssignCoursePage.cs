@@ -12,5 +12,15 @@ namespace NorneVex.Views
             // Builds the layout declared in XAML; must run before its elements are used.
             this.InitializeComponent();
         }
+
+        /// <summary>
+        /// The page shows the view model the app creates for it.
+        /// </summary>
+        public AssignCoursePage(global::NorneVex.ViewModels.AssignCourseViewModel viewModel) : this()
+        {
+            ViewModel = viewModel;
+            DataContext = viewModel;
+            ViewModels.Add(viewModel);
+        }
     }
 }

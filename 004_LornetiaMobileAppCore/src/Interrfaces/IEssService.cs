@@ -122,6 +122,26 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<CourseModel> RequestCourse(CourseModel model);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<CourseModel> AssignCoursesAsync(CourseModel model) => RequestCourse(model);
+
+        /// <summary>
+        /// The countries a picker offers for its text (GetAllCountriesAsync).
+        /// </summary>
+        async Task<SelectableListModel<CountryModel>> ListSelectableCountriesAsync(ListDropdownModel model) => new() { Selectable = await GetAllCountriesAsync(model.SearchText) };
+
+        /// <summary>
+        /// The employees the signed-in user may file for whose name holds the text (the first page of the employee search).
+        /// </summary>
+        Task<EmployeeModel[]> SearchEmployeesAsync(string text);
+
+        /// <summary>
+        /// The employees a picker offers for its text (SearchEmployeesAsync).
+        /// </summary>
+        async Task<SelectableListModel<EmployeeModel>> ListSelectableEmployeesAsync(ListDropdownModel model) => new() { Selectable = await SearchEmployeesAsync(model.SearchText) };
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model);
 

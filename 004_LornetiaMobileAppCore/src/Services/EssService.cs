@@ -225,6 +225,12 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public async Task<EmployeeModel[]> SearchEmployeesAsync(string text)
+        {
+            var res = await Http.PostAsync($"/Employee/Query", GetContent(new SearchModel { Keyword = text }));
+            return res.IsSuccessStatusCode ? (await res.Content.ReadAsJsonAsync<SearchResultModel<EmployeeModel[]>>())?.Results : null;
+        }
+
         public Task<ExcuseModel> RequestExcuse(ExcuseModel model) => PostExcuseRequestAsync(model);
 
         public async Task<ExcuseModel> PostExcuseRequestAsync(ExcuseModel model)
