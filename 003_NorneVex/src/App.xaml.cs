@@ -208,6 +208,7 @@ public partial class App : Application
                 Form<AssignBenefitDisbursementPage, AssignBenefitDisbursementViewModel>(PageUrls.ASSIGN_BENEFIT_DISBURSEMENT);
                 Form<AssignChangeOffDayPage, AssignChangeOffDayViewModel>(PageUrls.ASSIGN_CHANGE_OFF_DAY);
                 Form<AssignCoursePage, AssignCourseViewModel>(PageUrls.ASSIGN_COURSE);
+                Form<AssignExcusePage, AssignExcuseViewModel>(PageUrls.ASSIGN_EXCUSE);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
                 Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();

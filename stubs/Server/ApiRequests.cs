@@ -141,8 +141,36 @@ public static partial class Api
             var left = ExcuseLeft(s, s.Visible(Me(c), m.EmployeeId), m.Date);
             if (m.To - m.From is { } span && span.TotalHours > left)
                 throw new ApiError($"Only {left:0.#} excuse hours are left this month", nameof(m.To));
-            s.File(Me(c), RequestModelType.ShortLeave, "Excuse", JObject.FromObject(m), "ExcuseTypeId", "Date", "From", "To");
+            var filed = s.File(Me(c), RequestModelType.ShortLeave, "Excuse", JObject.FromObject(m), "ExcuseTypeId", "Date", "From", "To");
+            filed.Model.Items.Remove(nameof(m.EmployeeAdUsername));
+            m.Id = filed.Model.Id;
             return Json(m);
+        });
+        // A filed excuse takes a file uploaded apart (/media): its id links the file to the request.
+        app.MapPut("/self/requests/excuse/{id}", async (HttpContext c, string id) =>
+        {
+            var m = await Body<ExcuseModel>(c);
+            var f = s.Request(id);
+            s.View(Me(c), f);
+            if (f.Model.RequestType != RequestModelType.ShortLeave)
+                throw new ApiError("The request is not an excuse", "id");
+            if (!string.IsNullOrEmpty(m.AttachmentId))
+            {
+                var file = s.Media.TryGetValue(m.AttachmentId, out var media) ? media : throw new ApiError("No file has this id", nameof(m.AttachmentId));
+                f.Body[nameof(m.AttachmentId)] = m.AttachmentId;
+                f.Model.Items["Attachment"] = file.FullFileName;
+            }
+            m.Id = id;
+            return Json(m);
+        });
+        app.MapPost("/media", async (HttpContext c) =>
+        {
+            var m = await Body<MediaModel>(c);
+            if (m.FileBytes is not { Length: > 0 })
+                throw new ApiError("The file is empty", nameof(m.FileBytes));
+            var id = Store.NewId();
+            s.Media[id] = m;
+            return Json(new UploadResultModel { Succeeded = true, Id = id });
         });
         // The id is the excuse type's (IEssService.GetExcuseBalance); the month's hours are shared by every type.
         app.MapGet("/self/requests/excuse/summary/{id}/{date}", (HttpContext c, string id, string date) =>

@@ -76,6 +76,7 @@ public class Store
     public readonly Dictionary<string, string> ShiftChanges = new();
     public readonly HashSet<string> MemosRead = new();
     public readonly List<Filed> Requests = new();
+    public readonly Dictionary<string, MediaModel> Media = new();
     public readonly List<AttendanceRecordModel> Punches = new();
     public readonly List<KeyValuePair<string, LocationHeartbeatModel>> Heartbeats = new();
     public readonly List<KeyValuePair<string, NotificationModel>> Notifications = new();
@@ -84,6 +85,8 @@ public class Store
     public static Store Load(string path)
     {
         var store = JsonConvert.DeserializeObject<Store>(System.IO.File.ReadAllText(path));
+        foreach (var a in store.Accounts)
+            a.Employee.AdUsername = a.Email;
         foreach (var d in store.Decisions)
             d.Employee = store.Account(d.Employee.Id).Employee;
         foreach (var form in store.Forms)

@@ -3,12 +3,13 @@ using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.ViewModels;
 using Stubs.Server;
+using Windows.Storage;
 using Xunit;
 using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>M4, part 5: a course filed by the manager for an employee.</summary>
+/// <summary>M4, part 5: a course and an excuse filed by the manager for an employee.</summary>
 public class AssignFormsTests5
 {
     static AssignFormsTests5() => LocaleString.IsEnglishFunc = () => true;
@@ -46,6 +47,43 @@ public class AssignFormsTests5
 
         Assert.EndsWith($"{AppResources.Period_ToMustGreaterThanFrom} {AppResources.From}", vm.ErrorMessage);
         Assert.Empty(alerts);
+        Assert.Empty(omars);
+    }
+
+    /// <summary>Files an excuse for omar on the day as the manager; returns the view model, the alerts shown and omar's requests.</summary>
+    static async Task<(AssignExcuseViewModel, List<string>, RequestModel[])> FileExcuse(TimeSpan to, StorageFile attachment = null)
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var m = await SignIn(server.BaseUrl, Manager, ManagerPassword);
+        var vm = new AssignExcuseViewModel(m.Ess, Microsoft.Extensions.Logging.Abstractions.NullLogger<AssignExcuseViewModel>.Instance)
+            { Date = Day, From = TimeSpan.FromHours(9), To = to, Description = "dentist", Attachment = attachment };
+        await vm.OnLoadedAsync();
+        await vm.SearchEmployeeCommand.ExecuteAsync("omar");
+        (vm.AssignedEmployeeWrapper, vm.SelectedExcuseType) = (Assert.Single(vm.Employees), vm.ExcuseTypes[0]);
+        var alerts = FormsTests.Alerts.Attach(vm);
+        await vm.SubmitCommand.ExecuteAsync(null);
+        return (vm, alerts, (await (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees.SearchRequests(new SearchModel())).Results);
+    }
+
+    [Fact]
+    public async Task An_excuse_filed_by_the_manager_reaches_the_picked_employee_with_its_attachment()
+    {
+        var path = Path.Combine(Path.GetTempPath(), $"note-{Guid.NewGuid():N}.txt");
+        await System.IO.File.WriteAllTextAsync(path, "sick note");
+        var (_, alerts, omars) = await FileExcuse(TimeSpan.FromHours(10), await StorageFile.GetFileFromPathAsync(path));
+
+        Assert.Equal([AppResources.OperationSuccess], alerts);
+        var excuse = Assert.Single(omars);
+        Assert.Equal("Excuse", excuse.RequestTypeText.English);
+        Assert.Equal(Path.GetFileName(path), excuse.Items["Attachment"]);
+    }
+
+    [Fact]
+    public async Task An_excuse_beyond_the_hours_left_is_refused_with_the_servers_message()
+    {
+        var (vm, alerts, omars) = await FileExcuse(TimeSpan.FromHours(14));
+
+        Assert.Equal(["Only 4 excuse hours are left this month"], alerts);
         Assert.Empty(omars);
     }
 }

@@ -20,5 +20,10 @@ namespace Lornetia.MobileApp.Shared.Models
         /// </summary>
         public string AvatarUrl { get; set; }
         public MediaModel Attachment { get; set; }
+
+        /// <summary>
+        /// The name the employee signs in with.
+        /// </summary>
+        public string AdUsername { get; set; }
     }
 }

@@ -55,5 +55,20 @@ namespace Lornetia.MobileApp.Shared.Models
         /// </summary>
         [Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
         public string EmployeeId { get; set; }
+
+        /// <summary>
+        /// The employee's sign-in name, beside the id.
+        /// </summary>
+        public string EmployeeAdUsername { get; set; }
+
+        /// <summary>
+        /// The filed excuse's id, which the server gives it.
+        /// </summary>
+        public string Id { get; set; }
+
+        /// <summary>
+        /// The id of a file uploaded apart (IEssService.AddMediaAsync) and linked to the filed excuse.
+        /// </summary>
+        public string AttachmentId { get; set; }
     }
 }

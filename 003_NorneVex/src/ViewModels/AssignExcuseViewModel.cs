@@ -1,11 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using NorneVex.Helpers.Commands;
-using NorneVex.Helpers.Models;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
-using Lornetia.MobileApp.Shared.Extensions;
 using Lornetia.MobileApp.Shared.Resx;
 using Lornetia.MobileApp.Shared.Models;
 using Microsoft.Extensions.Logging;
@@ -98,6 +96,7 @@ public class AssignExcuseViewModel:BaseViewModel
         _logger = logger;
         SubmitCommand = new AsyncRelayCommand(ExectueSubmitAsync);
         SearchEmployeeCommand = new AsyncRelayCommand<string>(SearchEmployee);
+        ExcuseTypes = new ExcuseTypeCollection(service);
 
     }
 
@@ -122,13 +121,17 @@ public class AssignExcuseViewModel:BaseViewModel
     /// </summary>
     private async Task ExectueSubmitAsync()
     {
+        ValidateAllProperties();
+        if (HasErrors)
+            return;
         var response = await _service.InsertExcuseAsync(new ExcuseModel()
         {
             EmployeeId = AssignedEmployeeWrapper.EmployeeId,
             EmployeeAdUsername = AssignedEmployeeWrapper.AdUsername,
             ExcuseTypeId = SelectedExcuseType.ExcuseTypeId,
-            From = Date.Value.Date.Add(From.Value),
-            To = Date.Value.Date.Add(To.Value),
+            Date = Date.Value.Date,
+            From = From,
+            To = To,
             Description = Description,
         });
         if (response is { Succeeded:false })
@@ -155,9 +158,10 @@ public class AssignExcuseViewModel:BaseViewModel
             await SetErrorsAsync(reInsertedResponse);
             return;
         }
-        // Navigation to the excuse list happens only after the insert, the upload and the update
+        // The form closes only after the insert, the upload and the update
         // have all passed their failure checks.
-        Navigate(new NavigationRequest(nameof(ExcusesViewModel)));
+        await NotifyAsync(AppResources.OperationSuccess);
+        await BackAsync();
 
     }
 
@@ -168,5 +172,21 @@ public class AssignExcuseViewModel:BaseViewModel
         // Replaces the whole collection on each search; the property raises no change notification
         // itself.
         Employees =new EmployeesCollection(response.Result);
+        OnPropertyChanged(nameof(Employees));
+    }
+
+    public override Task OnLoadedAsync() => ExcuseTypes.RefreshCommand.ExecuteAsync(null);
+
+    /// <summary>
+    /// Uploads the attachment when one is picked; without one the answer succeeds with no id. A
+    /// refused upload leaves the server's message in ErrorMessage.
+    /// </summary>
+    private async Task<ServiceResponse<UploadResultModel>> AddMediaAsync(StorageFile file)
+    {
+        if (file == null)
+            return new() { Succeeded = true, Result = new() { Succeeded = true } };
+        var answer = await _service.AddMediaAsync(await file.ConvertIntoMediaModelAsync());
+        ErrorMessage = answer.Message;
+        return answer;
     }
 }

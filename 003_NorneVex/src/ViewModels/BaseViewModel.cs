@@ -367,6 +367,16 @@ using CommunityToolkit.Mvvm.Messaging;
         /// </summary>
         protected Task SetErrorsAsync(object failedReply) => NotifyAsync(ErrorMessage);
 
+        /// <summary>
+        /// Shows why a service refused: its answer's message, or else the ErrorMessage left before (a
+        /// refused upload's).
+        /// </summary>
+        protected Task SetErrorsAsync<T>(Lornetia.MobileApp.Shared.Models.ServiceResponse<T> failed)
+        {
+            ErrorMessage = failed.Message ?? ErrorMessage;
+            return NotifyAsync(ErrorMessage);
+        }
+
         protected Task BackAsync() => NavService.GoBack();
 
         /// <summary>

@@ -1,10 +1,7 @@
-using Lornetia.MobileApp.Services;
-using Lornetia.MobileApp.ViewModels.AssignRequest;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using NorneVex.Controls;
-using NorneVex.Presets;
 
 namespace NorneVex.Views;
 public sealed partial class AssignExcusePage : BasePage
@@ -16,5 +13,14 @@ public sealed partial class AssignExcusePage : BasePage
     {
         // Must run first so named XAML elements exist before anything touches them.
         this.InitializeComponent();
+    }
+
+    /// <summary>
+    /// The page shows the view model the app creates for it.
+    /// </summary>
+    public AssignExcusePage(NorneVex.ViewModels.AssignExcuseViewModel viewModel) : this()
+    {
+        DataContext = viewModel;
+        ViewModels.Add(viewModel);
     }
 }

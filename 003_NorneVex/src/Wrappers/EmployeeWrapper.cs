@@ -11,6 +11,8 @@ public class EmployeeWrapper(EmployeeModel model) : WrapperBase<EmployeeModel>(m
 {
     public string EmployeeId => Model.Id;
 
+    public string AdUsername => Model.AdUsername;
+
     public string Name => Model.Name.Text();
 
     /// <summary>

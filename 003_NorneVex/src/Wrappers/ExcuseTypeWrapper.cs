@@ -10,5 +10,7 @@ public class ExcuseTypeWrapper : WrapperBase<ExcuseTypeModel>
 
     public string Key => Model.Id;
 
+    public string ExcuseTypeId => Key;
+
     public string Name => Model.Name.Text();
 }

@@ -61,6 +61,29 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ExcuseModel> RequestExcuse(ExcuseModel model);
 
+        /// <summary>
+        /// The excuse filed (RequestExcuse), answered without throwing: a refusal comes back failed with
+        /// the server's message; the filed excuse carries the id the server gave it.
+        /// </summary>
+        Task<ServiceResponse<ExcuseModel>> InsertExcuseAsync(ExcuseModel model);
+
+        /// <summary>
+        /// A filed excuse (by its id) linked to the file uploaded apart (its AttachmentId), answered
+        /// without throwing.
+        /// </summary>
+        Task<ServiceResponse<ExcuseModel>> UpdateExcuseAsync(ExcuseModel model);
+
+        /// <summary>
+        /// A file uploaded apart, answered without throwing; the answer's Result is never null: its
+        /// Succeeded says whether the server kept the file, its Id names it.
+        /// </summary>
+        Task<ServiceResponse<UploadResultModel>> AddMediaAsync(MediaModel media);
+
+        /// <summary>
+        /// The employees whose name holds the filter's (SearchEmployeesAsync).
+        /// </summary>
+        async Task<ServiceResponse<EmployeeModel[]>> GetEmployeesListAsync(EmployeeFilterModel filter) => new() { Succeeded = true, Result = await SearchEmployeesAsync(filter.Name) };
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<LoanModel> RequestLoan(LoanModel model);
 

@@ -244,6 +244,50 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        public Task<ServiceResponse<ExcuseModel>> InsertExcuseAsync(ExcuseModel model) => AnswerAsync(() => RequestExcuse(model));
+
+        public Task<ServiceResponse<ExcuseModel>> UpdateExcuseAsync(ExcuseModel model) => AnswerAsync(() => PutExcuseAsync(model));
+
+        public async Task<ExcuseModel> PutExcuseAsync(ExcuseModel model)
+        {
+            var res = await Http.PutAsync($"/self/requests/excuse/{Uri.EscapeDataString(model.Id ?? string.Empty)}", GetContent(model));
+            if (res.IsSuccessStatusCode)
+            {
+                var data = await res.Content.ReadAsJsonAsync<ExcuseModel>();
+                return data;
+            }
+            return null;
+        }
+
+        public Task<ServiceResponse<UploadResultModel>> AddMediaAsync(MediaModel media) => AnswerAsync(() => PostMediaAsync(media), new UploadResultModel());
+
+        public async Task<UploadResultModel> PostMediaAsync(MediaModel media)
+        {
+            var res = await Http.PostAsync($"/media", GetContent(media));
+            if (res.IsSuccessStatusCode)
+            {
+                var data = await res.Content.ReadAsJsonAsync<UploadResultModel>();
+                return data;
+            }
+            return new UploadResultModel();
+        }
+
+        /// <summary>
+        /// The call's answer as a ServiceResponse: a thrown failure becomes a failed answer with its
+        /// message and the given Result.
+        /// </summary>
+        private static async Task<ServiceResponse<T>> AnswerAsync<T>(Func<Task<T>> call, T failed = default)
+        {
+            try
+            {
+                return new ServiceResponse<T> { Succeeded = true, Result = await call() };
+            }
+            catch (Exception e)
+            {
+                return new ServiceResponse<T> { Result = failed, Message = e.Message };
+            }
+        }
+
         public Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model) => PostFixationSalaryAsync(model);
 
         public async Task<FixationSalaryModel> PostFixationSalaryAsync(FixationSalaryModel model)
