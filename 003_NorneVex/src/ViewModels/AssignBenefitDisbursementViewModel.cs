@@ -102,7 +102,7 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 	public override Task OnLoadedAsync() => Benefits.RefreshCommand.ExecuteAsync(null);
 
 	/// <summary>
-	/// Throws when no employee is picked or the picked wrapper carries Guid.Empty. Either case
+	/// Throws when no employee is picked or the picked wrapper carries an empty id. Either case
 	/// stops submission with the localized "select employee" message.
 	/// </summary>
 	private void EnsureEmployeeSelection()

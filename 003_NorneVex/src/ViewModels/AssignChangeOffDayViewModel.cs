@@ -144,7 +144,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 	}
 
 	/// <summary>
-	/// Rejects a null wrapper and a Guid.Empty id alike, by throwing a ViewModelException.
+	/// Rejects a null wrapper and an empty id alike, by throwing a ViewModelException.
 	/// </summary>
 	private void EnsureEmployeeSelection()
 	{

@@ -161,7 +161,7 @@ public class AssignCourseViewModel : BaseViewModel
 	}
 
 	/// <summary>
-	/// A null wrapper or an empty Guid both count as "no employee" and abort submission with a
+	/// A null wrapper or an empty id both count as "no employee" and abort submission with a
 	/// localized message.
 	/// </summary>
 	private void EnsureEmployeeSelection()
