@@ -170,9 +170,10 @@ public class ManagerTests
         foreach (var tile in catalogue.Items)
             await catalogue.GoToServiceCommand.ExecuteAsync(tile.Model);
 
-        Assert.Equal(17, routes.Count);
+        Assert.Equal(18, routes.Count);
         Assert.Contains(PageUrls.ASSIGN_LOAN, routes);
         Assert.Contains(PageUrls.ASSIGN_MISSING_PUNCH, routes);
+        Assert.Contains(PageUrls.Assign_WORK_SHIFT, routes);
         Assert.DoesNotContain(catalogue.Items, i => i.Model.ResKey == "IT support");
     }
 }
