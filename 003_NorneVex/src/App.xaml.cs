@@ -209,6 +209,7 @@ public partial class App : Application
                 Form<AssignChangeOffDayPage, AssignChangeOffDayViewModel>(PageUrls.ASSIGN_CHANGE_OFF_DAY);
                 Form<AssignCoursePage, AssignCourseViewModel>(PageUrls.ASSIGN_COURSE);
                 Form<AssignExcusePage, AssignExcuseViewModel>(PageUrls.ASSIGN_EXCUSE);
+                Form<AssignResignationPage, AssignResignationViewModel>(PageUrls.ASSIGN_RESIGNATION);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
                 Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();

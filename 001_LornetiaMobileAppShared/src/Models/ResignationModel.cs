@@ -17,6 +17,16 @@ namespace Lornetia.MobileApp.Shared.Models
         [Display(ResourceType = typeof(AppResources), Name = nameof(AppResources.Notes))]
         [Required(ErrorMessageResourceType = typeof(AppResources), ErrorMessageResourceName = nameof(AppResources.Validation_Required))]
         public string Note { get; set; }
+
+        /// <summary>
+        /// The last working day under the name the assign form gives it (Date).
+        /// </summary>
+        public DateTime LastWorkingDate { set => Date = value; }
+
+        /// <summary>
+        /// The note under the name the assign form gives it (Note).
+        /// </summary>
+        public string Notes { set => Note = value; }
         /// <summary>
         /// Both language flags may be true or both false; no rule here demands at least one.
         /// </summary>

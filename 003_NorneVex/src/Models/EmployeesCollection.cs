@@ -35,6 +35,13 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
     }
 
     /// <summary>
+    /// An empty list (a collection expression of employees fills it).
+    /// </summary>
+    public EmployeesCollection()
+    {
+    }
+
+    /// <summary>
     /// Lists the employees whose name matches the text.
     /// </summary>
     public Task SearchAsync(string text)

@@ -1,9 +1,10 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using CommunityToolkit.Mvvm.Messaging;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
-using Lornetia.MobileApp.Shared.Models.Enums;
 using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.Helpers.Commands;
 using NorneVex.Messages;
@@ -99,7 +100,7 @@ public class AssignResignationViewModel : BaseViewModel
         IsBusy = true;
         try
         {
-            if (!Validate())
+            if (!await ValidateAsync())
             {
                 return;
             }
@@ -108,23 +109,23 @@ public class AssignResignationViewModel : BaseViewModel
             // Validate. That case is stopped here with a dialog.
             if (AssignedEmployeeWrapper?.Data is null)
             {
-                await _service.ShowDialog(AppResx.Validation_AssignedEmployee_Required, AppResx.Validation);
+                await NotifyAsync($"{AppResources.Employee}: {AppResources.Validation_Required}");
                 return;
             }
 
             var data = await _service.AddResignationAsync(new()
             {
-                EmployeeCode = AssignedEmployeeWrapper.Data.EmployeeNumber!,
+                EmployeeId = AssignedEmployeeWrapper.EmployeeId,
                 LastWorkingDate = Date!.Value.Date,
                 Notes = Note!,
             });
 
             // The other screens are notified and the modal closed only when the service returns a
-            // record with a positive Id. Otherwise the dialog stays open with its input intact.
-            if (data is not null && data.Id is > 0)
+            // filed record. Otherwise the form stays open with its input intact.
+            if (data is not null)
             {
                 WeakReferenceMessenger.Default.Send(new AssignResignationSentMessage(data));
-                await App.CurrentRouteLocator?.NavigateBackAsync(RouteType.Modal)!;
+                await BackAsync();
             }
         }
         catch (Exception ex)
@@ -173,7 +174,7 @@ public class AssignResignationViewModel : BaseViewModel
             {
                 // An empty or null result shows a "no result" error dialog and leaves the previous
                 // list unchanged.
-                await _service.ShowDialog((await _service.MapFailureResponseTo(AppResources.Error_NoResultWasFound))!, AppResx.Common_Error);
+                await NotifyAsync(AppResources.EmptyResult);
             }
         }
         catch (Exception exception)
@@ -185,4 +186,9 @@ public class AssignResignationViewModel : BaseViewModel
             IsBusy = false;
         }
     }
+
+    /// <summary>
+    /// Checks the calling property's current value against its rules.
+    /// </summary>
+    private void ValidateProperty([CallerMemberName] string propertyName = "") => ValidateProperty(GetType().GetProperty(propertyName)!.GetValue(this)!, propertyName);
 }

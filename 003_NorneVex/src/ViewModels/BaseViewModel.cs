@@ -213,6 +213,15 @@ using CommunityToolkit.Mvvm.Messaging;
             return result;
         }
 
+        /// <summary>
+        /// Shows why an action failed: the exception's message becomes ErrorMessage.
+        /// </summary>
+        protected Task HandleException(Exception ex)
+        {
+            ErrorMessage = ex.Message;
+            return NotifyAsync(ErrorMessage);
+        }
+
         protected Task ProcessAndDoSafeAsync(Action action) => ProcessAndDoSafeAsync(() => { action(); return Task.CompletedTask; });
 
         public bool HasErrors => !IsValid;

@@ -13,6 +13,13 @@ public class EmployeeWrapper(EmployeeModel model) : WrapperBase<EmployeeModel>(m
 
     public string AdUsername => Model.AdUsername;
 
+    public EmployeeModel Data => Model;
+
+    /// <summary>
+    /// An employee found by a search, ready to pick.
+    /// </summary>
+    public static implicit operator EmployeeWrapper(EmployeeModel model) => new(model);
+
     public string Name => Model.Name.Text();
 
     /// <summary>

@@ -118,6 +118,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ResignationModel> RequestResignation(ResignationModel model);
 
+        /// <summary>
+        /// A resignation filed for the employee the model names (RequestResignation).
+        /// </summary>
+        Task<ResignationModel> AddResignationAsync(ResignationModel model) => RequestResignation(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model);
 
@@ -159,6 +164,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         /// The employees the signed-in user may file for whose name holds the text (the first page of the employee search).
         /// </summary>
         Task<EmployeeModel[]> SearchEmployeesAsync(string text);
+
+        /// <summary>
+        /// The employees whose name holds the text, as a list (SearchEmployeesAsync).
+        /// </summary>
+        async Task<List<EmployeeModel>> SerachForemployee(string text) => [.. await SearchEmployeesAsync(text)];
 
         /// <summary>
         /// The employees a picker offers for its text (SearchEmployeesAsync).

@@ -12,6 +12,22 @@ public sealed class AsyncRelayCommand<T> : IAsyncRelayCommand<T>, CommunityToolk
 
     public AsyncRelayCommand(Func<T, Task> execute, Predicate<T> canExecute) => _command = new(execute, canExecute);
 
+    /// <summary>
+    /// Runs only the last of the calls made within the delay (a search waits until typing pauses);
+    /// without canExecute it can always run.
+    /// </summary>
+    public AsyncRelayCommand(Func<T, Task> execute, Predicate<T> canExecute, TimeSpan delay)
+    {
+        var calls = 0;
+        _command = new(async value =>
+        {
+            var call = Interlocked.Increment(ref calls);
+            await Task.Delay(delay);
+            if (call == Volatile.Read(ref calls))
+                await execute(value);
+        }, canExecute ?? (_ => true), CommunityToolkit.Mvvm.Input.AsyncRelayCommandOptions.AllowConcurrentExecutions);
+    }
+
     public event EventHandler CanExecuteChanged
     {
         add => _command.CanExecuteChanged += value;

@@ -1,0 +1,29 @@
+using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Models;
+using NorneVex.ViewModels;
+using Stubs.Server;
+using Xunit;
+using static NorneVex.Tests.ServerSession;
+
+namespace NorneVex.Tests;
+
+/// <summary>M4, part 6: a resignation filed by the manager for an employee.</summary>
+public class AssignFormsTests6
+{
+    static AssignFormsTests6() => LocaleString.IsEnglishFunc = () => true;
+
+    [Fact]
+    public async Task A_resignation_filed_by_the_manager_reaches_the_picked_employee()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var vm = new AssignResignationViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Ess) { Note = "moving" };
+        await vm.SearchEmployeeCommand.ExecuteAsync("omar");
+        vm.AssignedEmployeeWrapper = Assert.Single(vm.Employees);
+        var alerts = FormsTests.Alerts.Attach(vm);
+        await vm.SubmitCommand.ExecuteAsync(null);
+
+        Assert.Empty(alerts);
+        var omars = (await (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees.SearchRequests(new SearchModel())).Results;
+        Assert.Equal("Resignation", Assert.Single(omars).RequestTypeText.English);
+    }
+}
