@@ -225,11 +225,13 @@ namespace Lornetia.MobileApp.Core.Services
             return null;
         }
 
+        private EmployeeService _employees;
+
+        /// <summary>
+        /// The employee service's query (Employee/Query) for the text.
+        /// </summary>
         public async Task<EmployeeModel[]> SearchEmployeesAsync(string text)
-        {
-            var res = await Http.PostAsync($"/Employee/Query", GetContent(new SearchModel { Keyword = text }));
-            return res.IsSuccessStatusCode ? (await res.Content.ReadAsJsonAsync<SearchResultModel<EmployeeModel[]>>())?.Results : null;
-        }
+            => (await (_employees ??= new EmployeeService(_config, _token)).Search(new SearchModel { Keyword = text }))?.Results;
 
         public Task<ExcuseModel> RequestExcuse(ExcuseModel model) => PostExcuseRequestAsync(model);
 
