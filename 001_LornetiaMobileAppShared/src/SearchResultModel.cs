@@ -1,4 +1,5 @@
 using System;
+using System.Text.Json.Serialization;
 
 namespace Lornetia.MobileApp.Shared
 {
@@ -35,5 +36,26 @@ namespace Lornetia.MobileApp.Shared
     {
       get => results; set => results = value;
     }
+
+    // The paging under the names the app's lists use: the page index counts from 0, and
+    // TotalPages is PageCount until a list sets it while it waits for the next page.
+    int? totalPages;
+    [JsonIgnore]
+    public int PageIndex
+    {
+      get => PageNumber - 1; set => PageNumber = value + 1;
+    }
+    [JsonIgnore]
+    public int? TotalPages
+    {
+      get => totalPages ?? PageCount; set => totalPages = value;
+    }
+    [JsonIgnore]
+    public int TotalRecords
+    {
+      get => TotalResultsCount; set => TotalResultsCount = value;
+    }
+    [JsonIgnore]
+    public T Data => Results;
   }
 }

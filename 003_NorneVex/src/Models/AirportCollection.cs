@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -39,10 +40,11 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset. TotalPages = 1 keeps the load-more guard (0 + 1 < 1) false until
+            // the fetched Result arrives.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel airportPaginationParameters = new()
+            AirportListPaginationParameters airportPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(AirportParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(airportPaginationParameters);
 
@@ -71,9 +76,9 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel airportPaginationParameters)
+    private async Task FetchData(AirportListPaginationParameters airportPaginationParameters)
     {
-        // A null reply is treated as a lost session and leads to relogin. Null Results just marks the
+        // A null reply is treated as a lost session and leads to relogin. Null Data just marks the
         // list empty and leaves Result unchanged.
         var paginatedResult = await _service.SearchAirports(airportPaginationParameters);
         if (paginatedResult == null)
@@ -84,7 +89,7 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -94,7 +99,7 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
         // Result is replaced with the server's paging only after validation.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new AirportWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new AirportWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -133,21 +138,24 @@ public class AirportCollection : BaseCollection<AirportWrapper, AirportModel>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // The next page is fetched while PageIndex + 1 < TotalPages and no load is in flight. For
+        // example, TotalPages 5 allows pages 1 to 4.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageNumber is incremented before the request parameters read it.
-            Result.PageNumber += 1;
+            // PageIndex is incremented before the request parameters read it.
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel airportPaginationParameters = new()
+            AirportListPaginationParameters airportPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(AirportParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(airportPaginationParameters);
 

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -38,10 +39,11 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Back to page 0. TotalPages = 1 disables load-more (0 + 1 < 1) until the server reply
+            // updates it.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel benefitPaginationParameters = new()
+            BenefitListPaginationParameters benefitPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(BenefitParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(benefitPaginationParameters);
 
@@ -71,9 +76,9 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel benefitPaginationParameters)
+    private async Task FetchData(BenefitListPaginationParameters benefitPaginationParameters)
     {
-        // A null reply starts relogin. Null Results marks the list empty and keeps the previous
+        // A null reply starts relogin. Null Data marks the list empty and keeps the previous
         // Result.
         var paginatedResult = OnePage(await _service.GetBenefits());
         if (paginatedResult == null)
@@ -84,7 +89,7 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -94,7 +99,7 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
         // The server's paging values are taken only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new BenefitWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new BenefitWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,21 +136,24 @@ public class BenefitCollection : BaseCollection<BenefitWrapper, BenefitModel>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // Another page is loaded only while PageIndex + 1 < TotalPages and no load is running. For
+        // example, TotalPages 2 allows page 1 only.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index moves forward before the parameters are built from it.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel benefitPaginationParameters = new()
+            BenefitListPaginationParameters benefitPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(BenefitParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(benefitPaginationParameters);
 

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -48,10 +49,11 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset to page 0. TotalPages = 1 keeps load-more disabled, since 0 + 1 < 1
+            // is false, until the fetch returns.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -64,11 +66,14 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel countryPaginationParameters = new()
+            CountryListPaginationParameters countryPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(CountryParametersOrderBy.Modified),
+                WithRelationships = true
             };
             await FetchData(countryPaginationParameters);
 
@@ -80,9 +85,9 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel countryPaginationParameters)
+    private async Task FetchData(CountryListPaginationParameters countryPaginationParameters)
     {
-        // A null reply leads to relogin as a lost session. Null Results marks the list empty and
+        // A null reply leads to relogin as a lost session. Null Data marks the list empty and
         // keeps Result unchanged.
         var paginatedResult = OnePage(await _service.GetCountries());
         if (paginatedResult == null)
@@ -93,7 +98,7 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -103,7 +108,7 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
         // Result is replaced only after the reply passes both checks.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new CountryWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new CountryWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -142,21 +147,24 @@ public class CountryCollection : BaseCollection<CountryWrapper, CountryModel>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // More pages are fetched while PageIndex + 1 < TotalPages and no load is in flight. For
+        // example, PageIndex 3 with TotalPages 4 stops.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageNumber is advanced before the request reads it.
-            Result.PageNumber += 1;
+            // PageIndex is advanced before the request reads it.
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel countryPaginationParameters = new()
+            CountryListPaginationParameters countryPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(CountryParametersOrderBy.Modified),
+                WithRelationships = true
             };
             await FetchData(countryPaginationParameters);
 

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using NorneVex.Wrappers;
@@ -37,10 +38,11 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
-            // waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset to the first page. TotalPages = 1 makes the load-more guard (0 + 1 <
+            // 1) false until the server reply replaces Result.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel leavePaginationParameters = new()
+            LeaveListPaginationParameters leavePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(LeaveParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
 
             await FetchData(leavePaginationParameters);
@@ -71,22 +76,26 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
-        // prevents parallel page requests.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // A next page exists only while PageIndex + 1 < TotalPages. For example, with TotalPages 3
+        // this loads pages 1 and 2, then stops. IsLoadingMore keeps scroll events from sending
+        // overlapping requests.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // PageIndex is advanced before the request because the parameters are built from
             // Result. On success, the server's reply then replaces Result.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel leavePaginationParameters = new()
+            LeaveListPaginationParameters leavePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(LeaveParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
 
             await FetchData(leavePaginationParameters);
@@ -97,7 +106,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
 
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel leavePaginationParameters)
+    private async Task FetchData(LeaveListPaginationParameters leavePaginationParameters)
     {
         // A null reply is treated as a lost session and triggers relogin. A reply with null Data
         // only marks the list empty and keeps the previous Result.
@@ -110,7 +119,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -121,7 +130,7 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
         // earlier paging values in place.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new LeaveWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new LeaveWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -139,6 +148,10 @@ public class EmployeeLeaveCollection : BaseCollection<LeaveWrapper, LeaveModel>
                     Items.Add(wrapper);
                 }
             }
+
+            // RefreshStatus runs for every fetched wrapper, including ones the search filtered
+            // out.
+            wrapper.RefreshStatus();
         }
 
         await Task.CompletedTask;

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
@@ -38,10 +39,11 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
-            // waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset. TotalPages = 1 keeps load-more disabled (0 + 1 < 1 is false) until
+            // the server reply sets the real page count.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -54,11 +56,14 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel memoPaginationParameters = new()
+            MemoListPaginationParameters memoPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(MemoParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
 
             await FetchData(memoPaginationParameters);
@@ -70,22 +75,25 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
 
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
-        // prevents parallel page requests.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // More pages exist while PageIndex + 1 < TotalPages. With TotalPages 2, only page 1 is
+        // loaded after page 0. IsLoadingMore blocks overlapping requests.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // PageIndex is incremented before building the parameters, so this request asks for
             // the next page.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel memoPaginationParameters = new()
+            MemoListPaginationParameters memoPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(MemoParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
 
             await FetchData(memoPaginationParameters);
@@ -96,7 +104,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
 
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel memoPaginationParameters)
+    private async Task FetchData(MemoListPaginationParameters memoPaginationParameters)
     {
         // A null reply means a lost session and leads to relogin. Null Data only marks the list
         // empty, and Result stays unchanged.
@@ -109,7 +117,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -119,7 +127,7 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
         // Result is replaced only once the reply is known to be usable.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new MemoWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new MemoWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -136,6 +144,9 @@ public class EmployeeMemoCollection : BaseCollection<MemoWrapper, MemoModel>
                     Items.Add(wrapper);
                 }
             }
+
+            // The status is refreshed on every fetched wrapper, whether or not it was added.
+            wrapper.RefreshStatus();
         }
 
         await Task.CompletedTask;

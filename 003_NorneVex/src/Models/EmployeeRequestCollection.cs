@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
@@ -38,10 +39,11 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
-            // waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging goes back to page 0. TotalPages = 1 makes the load-more guard 0 + 1 < 1,
+            // which is false, until the fetched Result arrives.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel requestPaginationParameters = new()
+            RequestListPaginationParameters requestPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(RequestParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
             await FetchData(requestPaginationParameters);
 
@@ -70,21 +75,24 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
 
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
-        // prevents parallel page requests.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // Loading continues only while PageIndex + 1 < TotalPages. For example, PageIndex 1 with
+        // TotalPages 2 stops. IsLoadingMore prevents parallel page requests.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The page index moves forward first, so the parameters below request the next page.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel requestPaginationParameters = new()
+            RequestListPaginationParameters requestPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(RequestParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
             await FetchData(requestPaginationParameters);
 
@@ -95,7 +103,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel requestPaginationParameters)
+    private async Task FetchData(RequestListPaginationParameters requestPaginationParameters)
     {
         // Null means the session is gone, so relogin is started. Null Data just marks the list
         // empty, and the old Result is kept.
@@ -109,7 +117,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -119,7 +127,7 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
         // The server's paging values replace the local ones only after both checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new RequestWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new RequestWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -136,6 +144,8 @@ public class EmployeeRequestCollection : BaseCollection<RequestWrapper, RequestM
                     Items.Add(wrapper);
                 }
             }
+            // RefreshStatus runs for each fetched request, including filtered-out ones.
+            wrapper.RefreshStatus();
         }
 
         await Task.CompletedTask;

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using NorneVex.Wrappers;
@@ -37,10 +38,11 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
-            // waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset to page 0. TotalPages = 1 makes 0 + 1 < 1 false, which holds
+            // load-more until the fetch replaces Result.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -53,11 +55,14 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel violationPaginationParameters = new()
+            ViolationListPaginationParameters violationPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ViolationParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
 
             await FetchData(violationPaginationParameters);
@@ -69,21 +74,24 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
 
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
-        // prevents parallel page requests.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // Pages continue while PageIndex + 1 < TotalPages. For example, TotalPages 4 allows pages
+        // 1 to 3. IsLoadingMore rejects overlapping triggers.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is incremented before the parameters are built from it.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel violationPaginationParameters = new()
+            ViolationListPaginationParameters violationPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ViolationParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
 
             await FetchData(violationPaginationParameters);
@@ -94,7 +102,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
 
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel violationPaginationParameters)
+    private async Task FetchData(ViolationListPaginationParameters violationPaginationParameters)
     {
         // A null reply is treated as an expired session, so relogin is started. Null Data just
         // marks the list empty, and Result is left as is.
@@ -107,7 +115,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -117,7 +125,7 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
         // Result is replaced only after validation, so a failed call keeps the old paging values.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new ViolationWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new ViolationWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -134,6 +142,9 @@ public class EmployeeViolationCollection : BaseCollection<ViolationWrapper, Viol
                     Items.Add(wrapper);
                 }
             }
+
+            // The status is refreshed on every fetched wrapper, added or not.
+            wrapper.RefreshStatus();
         }
 
         // HasNoItem is evaluated over all accumulated Items.

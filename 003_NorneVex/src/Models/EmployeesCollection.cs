@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -53,7 +54,7 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
     [SuppressMessage("Maintainability", "CA1502:Avoid excessive complexity", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel employeePaginationParameters)
+    private async Task FetchData(EmployeeListPaginationParameters employeePaginationParameters)
     {
         // A null reply leads to relogin. Null Data only marks the list empty, and the existing
         // Result is kept.
@@ -66,7 +67,7 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -76,7 +77,7 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
         // Result takes the server's paging values only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new EmployeeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new EmployeeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -111,21 +112,24 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
 
     private async Task ExecuteLoadMoreItems()
     {
-        // The next page is fetched only while PageNumber < PageCount (pages count from 1) and no
-        // load is in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // The next page is fetched only while PageIndex + 1 < TotalPages and no load is in flight.
+        // For example, 0 + 1 < 1 stays false right after a reset.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is advanced before the request so that the parameters name the next page.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.NotifyCanExecuteChanged();
 
-            SearchModel employeePaginationParameters = new()
+            EmployeeListPaginationParameters employeePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(EmployeeParametersOrderBy.Updated),
+                WithRelationships = true
             };
             await FetchData(employeePaginationParameters);
 
@@ -143,9 +147,10 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging is reset. No counted results block load-more until the new Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset. TotalPages = 1 blocks load-more until the new Result arrives.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -157,11 +162,14 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel employeePaginationParameters = new()
+            EmployeeListPaginationParameters employeePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(EmployeeParametersOrderBy.Updated),
+                WithRelationships = true
             };
             await FetchData(employeePaginationParameters);
 

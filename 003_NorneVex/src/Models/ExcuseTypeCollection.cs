@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -38,10 +39,11 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset. TotalPages = 1 keeps the load-more guard (0 + 1 < 1) false until
+            // the new Result arrives.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel excuseTypePaginationParameters = new()
+            ExcuseTypeListPaginationParameters excuseTypePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ExcuseTypeParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(excuseTypePaginationParameters);
 
@@ -71,7 +76,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel excuseTypePaginationParameters)
+    private async Task FetchData(ExcuseTypeListPaginationParameters excuseTypePaginationParameters)
     {
         // A null reply starts relogin. Null Results marks the list empty and leaves Result as it was.
         var paginatedResult = OnePage(await _service.GetExcuseTypes());
@@ -83,7 +88,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +98,7 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
         // The server's paging replaces the local values only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new ExcuseTypeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new ExcuseTypeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,21 +136,24 @@ public class ExcuseTypeCollection : BaseCollection<ExcuseTypeWrapper, ExcuseType
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // Another page loads only while PageIndex + 1 < TotalPages and no load is running. For
+        // example, TotalPages 3 allows pages 1 and 2.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is incremented before the parameters are built from it.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel excuseTypePaginationParameters = new()
+            ExcuseTypeListPaginationParameters excuseTypePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ExcuseTypeParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(excuseTypePaginationParameters);
 

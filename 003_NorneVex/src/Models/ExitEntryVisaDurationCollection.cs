@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -35,10 +36,11 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging goes back to page 0. TotalPages = 1 makes 0 + 1 < 1 false, which holds
+            // load-more until the server sets the count.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -51,11 +53,14 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel exitEntryVisaDurationPaginationParameters = new()
+            ExitEntryVisaDurationListPaginationParameters exitEntryVisaDurationPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ExitEntryVisaDurationParametersOrderBy.Id),
+                WithRelationships = true
             };
             await FetchData(exitEntryVisaDurationPaginationParameters);
 
@@ -67,9 +72,9 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel exitEntryVisaDurationPaginationParameters)
+    private async Task FetchData(ExitEntryVisaDurationListPaginationParameters exitEntryVisaDurationPaginationParameters)
     {
-        // A null reply is treated as a lost session and starts relogin. Null Results just marks the
+        // A null reply is treated as a lost session and starts relogin. Null Data just marks the
         // list empty and keeps Result.
         var paginatedResult = OnePage(Enum.GetValues<ExitEntryVisaDuration>());
         if (paginatedResult == null)
@@ -80,7 +85,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -90,7 +95,7 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
         // Result is replaced with the server's paging only after validation.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new ExitEntryVisaDurationWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new ExitEntryVisaDurationWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -128,21 +133,24 @@ public class ExitEntryVisaDurationCollection : BaseCollection<ExitEntryVisaDurat
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // The next page is fetched while PageIndex + 1 < TotalPages and no load is in flight. For
+        // example, TotalPages 1 never loads past page 0.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageNumber is advanced first so that the request targets the following page.
-            Result.PageNumber += 1;
+            // PageIndex is advanced first so that the request targets the following page.
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel exitEntryVisaDurationPaginationParameters = new()
+            ExitEntryVisaDurationListPaginationParameters exitEntryVisaDurationPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ExitEntryVisaDurationParametersOrderBy.Id),
+                WithRelationships = true
             };
             await FetchData(exitEntryVisaDurationPaginationParameters);
 

@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
@@ -34,10 +35,11 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Back to the first page. TotalPages = 1 keeps load-more off (0 + 1 < 1) until the
+            // fetch replaces Result.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -51,11 +53,14 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel exitEntryVisaTypePaginationParameters = new()
+            ExitEntryVisaTypeListPaginationParameters exitEntryVisaTypePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ExitEntryVisaTypeParametersOrderBy.Id),
+                WithRelationships = true
             };
             await FetchData(exitEntryVisaTypePaginationParameters);
 
@@ -67,9 +72,9 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel exitEntryVisaTypePaginationParameters)
+    private async Task FetchData(ExitEntryVisaTypeListPaginationParameters exitEntryVisaTypePaginationParameters)
     {
-        // A null reply starts relogin. Null Results marks the list empty and keeps the previous
+        // A null reply starts relogin. Null Data marks the list empty and keeps the previous
         // Result.
         var paginatedResult = OnePage(Enum.GetValues<ExitEntryVisaType>());
         if (paginatedResult == null)
@@ -80,7 +85,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -90,7 +95,7 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
         // The server's paging values are taken only after both null checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new ExitEntryVisaTypeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new ExitEntryVisaTypeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -128,21 +133,24 @@ public class ExitEntryVisaTypeCollection : BaseCollection<ExitEntryVisaTypeWrapp
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // More pages load while PageIndex + 1 < TotalPages and nothing is loading. For example,
+        // TotalPages 2 allows page 1 only.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index is incremented before the parameters read it.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel exitEntryVisaTypePaginationParameters = new()
+            ExitEntryVisaTypeListPaginationParameters exitEntryVisaTypePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(ExitEntryVisaTypeParametersOrderBy.Id),
+                WithRelationships = true
             };
             await FetchData(exitEntryVisaTypePaginationParameters);
 

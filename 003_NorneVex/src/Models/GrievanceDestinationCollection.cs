@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -38,10 +39,11 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging is reset to page 0. TotalPages = 1 makes the load-more guard (0 + 1 < 1)
+            // false until the server reply updates it.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel grievanceDestinationPaginationParameters = new()
+            GrievanceDestinationListPaginationParameters grievanceDestinationPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(GrievanceDestinationParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(grievanceDestinationPaginationParameters);
 
@@ -71,9 +76,9 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel grievanceDestinationPaginationParameters)
+    private async Task FetchData(GrievanceDestinationListPaginationParameters grievanceDestinationPaginationParameters)
     {
-        // A null reply is treated as a lost session and triggers relogin. Null Results only marks the
+        // A null reply is treated as a lost session and triggers relogin. Null Data only marks the
         // list empty, and Result is kept.
         var paginatedResult = OnePage(await _service.GetGrievanceDepartments());
         if (paginatedResult == null)
@@ -84,7 +89,7 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -94,7 +99,7 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
         // Result is replaced only once the reply is known to be usable.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new GrievanceDestinationWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new GrievanceDestinationWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -132,21 +137,24 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // The next page is fetched only while PageIndex + 1 < TotalPages and no load is running.
+        // For example, PageIndex 1 with TotalPages 3 loads page 2.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
-            // PageNumber is advanced before the request parameters are built from it.
-            Result.PageNumber += 1;
+            // PageIndex is advanced before the request parameters are built from it.
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel grievanceDestinationPaginationParameters = new()
+            GrievanceDestinationListPaginationParameters grievanceDestinationPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(GrievanceDestinationParametersOrderBy.Created),
+                WithRelationships = true
             };
             await FetchData(grievanceDestinationPaginationParameters);
 

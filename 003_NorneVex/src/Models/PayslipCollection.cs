@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using Lornetia.MobileApp.Core.Interrfaces;
@@ -37,10 +38,11 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
         if (!IsRefreshing)
         {
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so load-more
-            // waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Paging goes back to the first page. TotalPages = 1 keeps load-more off (0 + 1 < 1)
+            // until the reply sets the real count.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -54,11 +56,14 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel payslipPaginationParameters = new()
+            PayslipListPaginationParameters payslipPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(PayslipParametersOrderBy.PayMonth),
+                WithRelationships = true
             };
             await FetchData(payslipPaginationParameters);
 
@@ -70,7 +75,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel payslipPaginationParameters)
+    private async Task FetchData(PayslipListPaginationParameters payslipPaginationParameters)
     {
         // A null reply starts relogin as a lost session. Null Data marks the list empty and keeps
         // the previous Result.
@@ -83,7 +88,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -93,7 +98,7 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
         // The server's paging replaces the local values only after the reply passes both checks.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new PayslipWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new PayslipWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -131,21 +136,24 @@ public class PayslipCollection : BaseCollection<PayslipWrapper, PayslipModel>
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1). IsLoadingMore
-        // prevents parallel page requests.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // The next page loads only while PageIndex + 1 < TotalPages and nothing is loading. For
+        // example, PageIndex 2 with TotalPages 3 stops.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // PageIndex is advanced first so that the request targets the following page.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel payslipPaginationParameters = new()
+            PayslipListPaginationParameters payslipPaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(PayslipParametersOrderBy.PayMonth),
+                WithRelationships = true
             };
             await FetchData(payslipPaginationParameters);
 

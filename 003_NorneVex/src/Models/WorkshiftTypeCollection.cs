@@ -1,3 +1,4 @@
+using Lornetia.MobileApp.Shared.Models.ClientRequestParameters;
 using System.Diagnostics.CodeAnalysis;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared;
@@ -38,10 +39,11 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
         {
             IsRefreshing = true;
             IsBusy = true;
-            // Paging goes back to the first page. With no results counted PageCount is 0, so
-            // load-more waits until the fetched Result arrives.
-            Result.PageNumber = 1;
-            Result.TotalResultsCount = 0;
+            // Back to page 0. TotalPages = 1 keeps load-more disabled (0 + 1 < 1) until the
+            // fetched Result arrives.
+            Result.PageIndex = 0;
+            Result.TotalPages = 1;
+            Result.TotalRecords = 0;
             NotifyPropertyChanged(nameof(Result));
 
             HasNoItem = false;
@@ -55,11 +57,14 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
             Items.Clear();
             OnCollectionChanged();
 
-            SearchModel workshiftTypePaginationParameters = new()
+            WorkshiftTypeListPaginationParameters workshiftTypePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(WorkshiftTypeParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
             await FetchData(workshiftTypePaginationParameters);
 
@@ -71,9 +76,9 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
     [SuppressMessage("Major Code Smell", "S3776:Cognitive Complexity of methods should not be too high", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
-    private async Task FetchData(SearchModel workshiftTypePaginationParameters)
+    private async Task FetchData(WorkshiftTypeListPaginationParameters workshiftTypePaginationParameters)
     {
-        // A null reply starts relogin as a lost session. Null Results marks the list empty and keeps
+        // A null reply starts relogin as a lost session. Null Data marks the list empty and keeps
         // Result unchanged.
         var paginatedResult = await _service.SearchWorkshifts(workshiftTypePaginationParameters);
         if (paginatedResult == null)
@@ -84,7 +89,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
             return;
         }
 
-        if (paginatedResult.Results == null)
+        if (paginatedResult.Data == null)
         {
             HasNoItem = true;
             NotifyPropertyChanged(nameof(HasNoItem));
@@ -94,7 +99,7 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
         // The server's paging values replace the local ones only after both checks pass.
         Result = paginatedResult;
 
-        foreach (var wrapper in paginatedResult.Results.Select(x => new WorkshiftTypeWrapper(x)))
+        foreach (var wrapper in paginatedResult.Data.Select(x => new WorkshiftTypeWrapper(x)))
         {
             wrapper.NotifyDetailsPageCommand = NotifyGeneratedDetailsPageCommand;
             if (string.IsNullOrEmpty(SearchString))
@@ -132,21 +137,24 @@ public class WorkshiftTypeCollection : BaseCollection<WorkshiftTypeWrapper, Work
     [SuppressMessage("Performance", "CA1862:Use the \'StringComparison\' method overloads to perform case-insensitive string comparisons", Justification = "<Pending>")]
     private async Task ExecuteLoadMoreItems()
     {
-        // Another page exists while PageNumber < PageCount (pages count from 1), and no load is
-        // in flight.
-        if (Result.PageNumber < Result.PageCount && !IsLoadingMore)
+        // Another page is fetched while PageIndex + 1 < TotalPages and no load is in flight. For
+        // example, TotalPages 4 allows pages 1 to 3.
+        if ((Result.PageIndex + 1) < Result.TotalPages!.Value && !IsLoadingMore)
         {
             IsLoadingMore = true;
             // The index moves forward before the parameters are built from it.
-            Result.PageNumber += 1;
+            Result.PageIndex += 1;
             NotifyPropertyChanged(nameof(Result));
             LoadMoreItemsCommand.OnCanExecuteChanged();
 
-            SearchModel workshiftTypePaginationParameters = new()
+            WorkshiftTypeListPaginationParameters workshiftTypePaginationParameters = new()
             {
-                PageNumber = Result.PageNumber,
+                PageIndex = Result.PageIndex,
                 PageSize = Result.PageSize,
-                Keyword = SearchString
+                SearchString = SearchString,
+                SortOrder = EnumSortOrder.Descending,
+                OrderBy = nameof(WorkshiftTypeParametersOrderBy.CreatedAt),
+                WithRelationships = true
             };
             await FetchData(workshiftTypePaginationParameters);
 

@@ -45,4 +45,9 @@ public class WrapperBase<TModel> : BindableObjectBase
     {
         OnPropertyChanged();
     }
+
+    /// <summary>
+    /// The view reads the item's status (and its other properties) again.
+    /// </summary>
+    public void RefreshStatus() => RaiseOnAllPropertiesChanged();
 }
