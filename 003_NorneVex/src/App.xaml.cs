@@ -212,6 +212,7 @@ public partial class App : Application
                 Form<AssignResignationPage, AssignResignationViewModel>(PageUrls.ASSIGN_RESIGNATION);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
                 Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
+                Form<AssignMissingPunchPage, AssignMissingPunchViewModel>(PageUrls.ASSIGN_MISSING_PUNCH);
                 services.AddTransient<ManagerAttendanceRecordsViewModel>();
                 services.AddTransient<ManagerAttendanceRecordsPage>();
                 NavigationRoute.Register(PageUrls.MANAGER_ATTENDANCE_RECORDS, typeof(ManagerAttendanceRecordsPage));

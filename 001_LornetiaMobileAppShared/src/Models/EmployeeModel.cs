@@ -25,5 +25,11 @@ namespace Lornetia.MobileApp.Shared.Models
         /// The name the employee signs in with.
         /// </summary>
         public string AdUsername { get; set; }
+
+        /// <summary>
+        /// The employee's id under the name the assign forms give it (Id).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string PersonID => Id;
     }
 }

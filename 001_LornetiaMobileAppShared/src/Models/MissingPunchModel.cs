@@ -6,7 +6,7 @@ namespace Lornetia.MobileApp.Shared.Models
     /// <summary>
     /// Request to record an attendance punch that was missed.
     /// </summary>
-    public class MissingPunchModel : BaseModel
+    public class MissingPunchModel : BaseModel, ITimestamped
     {
         /// <summary>
         /// Required never fails on a non-nullable enum, so an unset value passes as the enum's zero
@@ -40,5 +40,30 @@ namespace Lornetia.MobileApp.Shared.Models
 
         [Display(Name = nameof(Resx.AppResources.Employee), ResourceType = typeof(Resx.AppResources))]
         public string EmployeeId { set; get; }
+
+        /// <summary>
+        /// The punch's moment in UTC, over the local Date and Time the request carries.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public DateTime Timestamp
+        {
+            get => DateTime.SpecifyKind(Date.Date + Time, DateTimeKind.Local).ToUniversalTime();
+            set => (Date, Time) = (DateTime.SpecifyKind(value.ToLocalTime().Date, DateTimeKind.Unspecified), value.ToLocalTime().TimeOfDay);
+        }
+
+        /// <summary>
+        /// The employee under the name the assign form gives it (EmployeeId).
+        /// </summary>
+        public string PersonID { set => EmployeeId = value; }
+
+        /// <summary>
+        /// The note under the name the assign form gives it (Note).
+        /// </summary>
+        public string Description { set => Note = value; }
+
+        /// <summary>
+        /// The event under the name the assign form gives it (InOutMode).
+        /// </summary>
+        public PunchEvent PunchEvent { set => InOutMode = value; }
     }
 }

@@ -36,6 +36,11 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
     }
 
     /// <summary>
+    /// The employees listed.
+    /// </summary>
+    public IEnumerable<EmployeeModel> Employees => Items.Select(e => e.Data);
+
+    /// <summary>
     /// An empty list (a collection expression of employees fills it).
     /// </summary>
     public EmployeesCollection()

@@ -25,6 +25,20 @@ public partial class PunchEventCollection : BaseCollection<PunchEventWrapper, Pu
         LoadData();
     }
 
+    /// <summary>
+    /// The events found already; the clock is not needed to list them.
+    /// </summary>
+    public PunchEventCollection(TimeProvider clock, IEnumerable<PunchEvent> events)
+    {
+        foreach (var punchEvent in events ?? [])
+            Add(new PunchEventWrapper(punchEvent));
+    }
+
+    /// <summary>
+    /// The events listed.
+    /// </summary>
+    public IEnumerable<PunchEvent> Events => Items.Select(e => e.Entity);
+
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     public void LoadData()
     {

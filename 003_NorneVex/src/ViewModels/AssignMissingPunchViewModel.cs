@@ -19,6 +19,8 @@ namespace NorneVex.ViewModels
     {
         private readonly IEssService _service;
         private bool _employeeSelected;
+        private PunchEventCollection _events;
+        private EmployeesCollection _employees;
         public IAsyncRelayCommand SubmitCommand { get; }
         public IAsyncRelayCommand<string> SearchEventCommand { get; }
         public IAsyncRelayCommand<string> SearchEmployeeCommand { get; }
@@ -35,7 +37,7 @@ namespace NorneVex.ViewModels
         [Display(Name = "Notes", ResourceType = typeof(AppResources))]
         public string Note { set; get; }
 
-        public PunchEventCollection Events { set; get; }
+        public PunchEventCollection Events { set => SetProperty(ref _events, value); get => _events; }
         [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
         [Display(Name = nameof(AppResources.AttendanceRecord_Event), ResourceType = typeof(AppResources))]
         public PunchEventWrapper EventWrapper { set; get; }
@@ -45,7 +47,13 @@ namespace NorneVex.ViewModels
         [Display(Name = "Employee", ResourceType = typeof(AppResources))]
         [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
         public EmployeeWrapper AssignedEmployeeWrapper { set; get; }
-        public EmployeesCollection Employees { set; get; }
+        public EmployeesCollection Employees { set => SetProperty(ref _employees, value); get => _employees; }
+
+        /// <summary>
+        /// The clock the event lists are made with.
+        /// </summary>
+        private static TimeProvider DateService => TimeProvider.System;
+
         public AssignMissingPunchViewModel(IEssService service)
         {
             _service = service;
@@ -54,6 +62,7 @@ namespace NorneVex.ViewModels
             SubmitCommand = new AsyncRelayCommand(OnSubmit, ValidateSendRequest);
             SearchEventCommand = new AsyncRelayCommand<string>(OnSearchEvent);
             SearchEmployeeCommand = new AsyncRelayCommand<string>(OnSearchEmployee);
+            Events = new PunchEventCollection();
         }
         private async Task OnSearchEvent(string text)
         {
@@ -61,8 +70,8 @@ namespace NorneVex.ViewModels
             {
                 IsBusy = true;
                 // An empty search does not call the service; it rebuilds the collection from the
-                // current events so the list is refreshed without a fetch. On first use Events is
-                // null and the collection receives null.
+                // current events so the list is refreshed without a fetch. The form starts with
+                // every event listed.
                 if (string.IsNullOrEmpty(text))
                 {
                     Events = new PunchEventCollection(DateService, Events?.Events);

@@ -22,6 +22,11 @@ public class WrapperBase<TModel> : BindableObjectBase
     public TModel Model { get => model; protected set => model = value; }
 
     /// <summary>
+    /// The wrapped model under the name the assign forms give it (Model).
+    /// </summary>
+    public TModel Entity => Model;
+
+    /// <summary>
     /// Values of the wrapper's own properties, by name.
     /// </summary>
     private readonly Dictionary<string, object> _values = new();

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Lornetia.MobileApp.Shared;
@@ -90,6 +92,22 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<MissingPunchModel> RequestMissingPunch(MissingPunchModel model);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<MissingPunchModel> NewRequestAsync(MissingPunchModel model) => RequestMissingPunch(model);
+
+        /// <summary>
+        /// A new request of the kind for the moment it is filed for; the caller fills in the rest.
+        /// </summary>
+        Task<T> GetViewModelAsync<T>(DateTimeOffset timestamp) where T : ITimestamped, new() => Task.FromResult(new T { Timestamp = timestamp.UtcDateTime });
+
+        /// <summary>
+        /// The punch events whose shown name holds the text.
+        /// </summary>
+        Task<PunchEvent[]> GetPunchSummariesAsync(string text) => Task.FromResult(Array.FindAll(Enum.GetValues<PunchEvent>(),
+            e => (typeof(PunchEvent).GetField(e.ToString()).GetCustomAttribute<DisplayAttribute>()?.GetName() ?? e.ToString()).Contains(text, StringComparison.OrdinalIgnoreCase)));
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<OutOfOfficeModel> RequestOutOfOffice(OutOfOfficeModel model);
 
@@ -174,6 +192,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         /// The employees a picker offers for its text (SearchEmployeesAsync).
         /// </summary>
         async Task<SelectableListModel<EmployeeModel>> ListSelectableEmployeesAsync(ListDropdownModel model) => new() { Selectable = await SearchEmployeesAsync(model.SearchText) };
+
+        /// <summary>
+        /// The employees a manager may pick whose name holds the text; every kind of pick searches the same employees.
+        /// </summary>
+        Task<EmployeeModel[]> GetEmployeesAsync(string text, EmployeeSelectionTypeEnum type) => SearchEmployeesAsync(text);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<WorkShiftRequestModel> RequestWorkShift(WorkShiftRequestModel model);
