@@ -210,6 +210,7 @@ public partial class App : Application
                 Form<AssignCoursePage, AssignCourseViewModel>(PageUrls.ASSIGN_COURSE);
                 Form<AssignExcusePage, AssignExcuseViewModel>(PageUrls.ASSIGN_EXCUSE);
                 Form<AssignResignationPage, AssignResignationViewModel>(PageUrls.ASSIGN_RESIGNATION);
+                Form<AssignSalaryLetterPage, AssignSalaryLetterViewModel>(PageUrls.ASSIGN_SALARY_LETTER);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);
                 Form<AssignWorkShiftPage, AssignWorkShiftViewModel>(PageUrls.Assign_WORK_SHIFT);
                 Form<AssignMissingPunchPage, AssignMissingPunchViewModel>(PageUrls.ASSIGN_MISSING_PUNCH);

@@ -36,7 +36,7 @@ namespace Lornetia.MobileApp.Shared.Models
         /// <summary>
         /// How the dependant is related to the employee.
         /// </summary>
-        public Enums.DependendType Type { get; set; }
+        public Shared.Enums.DependendType Type { get; set; }
     }
 
 }

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using Lornetia.MobileApp.Shared.Models.Enums;
 using Lornetia.MobileApp.Shared.Resx;
 
 namespace Lornetia.MobileApp.Shared.Models
@@ -31,5 +32,29 @@ namespace Lornetia.MobileApp.Shared.Models
         /// </summary>
         [Display(ResourceType = typeof(AppResources), Name = nameof(AppResources.Employee))]
         public string EmployeeId { get; set; }
+
+        /// <summary>
+        /// The recipient under the names the assign form gives it, in Arabic (DirectedTo) and English
+        /// (DirectedToEnglish).
+        /// </summary>
+        public string RecipientNameAr { set => DirectedTo = value; }
+        public string RecipientNameEn { set => DirectedToEnglish = value; }
+
+        /// <summary>
+        /// The justification under the names the assign form gives it for each language (Justification).
+        /// </summary>
+        public string NoteAr { set => Justification = value; }
+        public string NoteEn { set => Justification = value; }
+
+        /// <summary>
+        /// The language the assign form picks, by its number (Language): it sets IsInArabic or IsInEnglish.
+        /// </summary>
+        public int LanguageId { set => (IsInArabic, IsInEnglish) = (value == (int)Language.Arabic, value == (int)Language.English); }
+
+        /// <summary>
+        /// Whether the letter states the housing and the transport allowances.
+        /// </summary>
+        public bool IncludesHousingAllowance { get; set; }
+        public bool IncludesTransportAllowance { get; set; }
     }
 }

@@ -48,6 +48,15 @@ public class EmployeesCollection : BaseCollection<EmployeeWrapper, EmployeeModel
     }
 
     /// <summary>
+    /// An employee added to the list (Add, a collection expression) knows the list it is in (Parent).
+    /// </summary>
+    protected override void InsertItem(int index, EmployeeWrapper item)
+    {
+        item.Parent = this;
+        base.InsertItem(index, item);
+    }
+
+    /// <summary>
     /// Lists the employees whose name matches the text.
     /// </summary>
     public Task SearchAsync(string text)

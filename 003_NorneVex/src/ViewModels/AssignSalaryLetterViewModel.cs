@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using CommunityToolkit.Mvvm.Messaging;
 using Lornetia.MobileApp.Core.Interrfaces;
 using Lornetia.MobileApp.Shared.Models;
 using Lornetia.MobileApp.Shared.Models.Enums;
@@ -153,7 +155,7 @@ public class AssignSalaryLetterViewModel : BaseViewModel
         {
             // Validate checks the Required attributes. The explicit null test also lets the
             // compiler treat AssignedEmployeeWrapper as non-null below.
-            if (!Validate() || AssignedEmployeeWrapper is null)
+            if (!await ValidateAsync() || AssignedEmployeeWrapper is null)
             {
                 return;
             }
@@ -164,18 +166,18 @@ public class AssignSalaryLetterViewModel : BaseViewModel
                 NoteEn = Justiciation,
                 RecipientNameAr = ToArabic,
                 RecipientNameEn = ToEnglish,
-                EmployeeCode = AssignedEmployeeWrapper.Data!.EmployeeNumber!,
+                EmployeeId = AssignedEmployeeWrapper.EmployeeId,
                 IncludesHousingAllowance = InArabic || InEnglish,
                 IncludesTransportAllowance = InArabic || InEnglish,
                 LanguageId = InArabic ? (int)Language.Arabic : (int)Language.English,
             });
 
-            // Besides a positive Id, a non-null Parent on the wrapper is required before other
+            // Besides a returned record, a non-null Parent on the wrapper is required before other
             // screens are notified and the modal is closed. Otherwise the dialog stays open.
-            if (data is not null && data.Id is > 0 && AssignedEmployeeWrapper is not null && AssignedEmployeeWrapper.Parent is not null)
+            if (data is not null && AssignedEmployeeWrapper is not null && AssignedEmployeeWrapper.Parent is not null)
             {
                 WeakReferenceMessenger.Default.Send(new AssignSalaryLetterSentMessage(data));
-                await App.CurrentRouteLocator?.NavigateBackAsync(RouteType.Modal)!;
+                await BackAsync();
             }
         }
         catch (Exception ex)
@@ -223,7 +225,7 @@ public class AssignSalaryLetterViewModel : BaseViewModel
             else
             {
                 // No matches shows an error dialog, and the previous Employees list is kept.
-                await _service.ShowDialog((await _service.MapFailureResponseTo(AppResources.Error_NoResultWasFound))!, AppResx.Common_Error);
+                await NotifyAsync(AppResources.EmptyResult);
             }
         }
         catch (Exception exception)
@@ -235,4 +237,9 @@ public class AssignSalaryLetterViewModel : BaseViewModel
             IsBusy = false;
         }
     }
+
+    /// <summary>
+    /// Checks the calling property's current value against its rules.
+    /// </summary>
+    private void ValidateProperty([CallerMemberName] string propertyName = "") => ValidateProperty(GetType().GetProperty(propertyName)!.GetValue(this)!, propertyName);
 }

@@ -18,4 +18,14 @@ public sealed partial class AssignSalaryLetterPage : NorneVex.Controls.BasePage
     {
         this.InitializeComponent();
     }
+
+    /// <summary>
+    /// The page shows the view model the app creates for it.
+    /// </summary>
+    public AssignSalaryLetterPage(AssignSalaryLetterViewModel viewModel) : this()
+    {
+        ViewModel = viewModel;
+        DataContext = viewModel;
+        ViewModels.Add(viewModel);
+    }
 }

@@ -16,6 +16,11 @@ public class EmployeeWrapper(EmployeeModel model) : WrapperBase<EmployeeModel>(m
     public EmployeeModel Data => Model;
 
     /// <summary>
+    /// The list the employee was picked from (EmployeesCollection sets it as the employee is added).
+    /// </summary>
+    public NorneVex.Models.EmployeesCollection? Parent { get; internal set; }
+
+    /// <summary>
     /// An employee found by a search, ready to pick.
     /// </summary>
     public static implicit operator EmployeeWrapper(EmployeeModel model) => new(model);

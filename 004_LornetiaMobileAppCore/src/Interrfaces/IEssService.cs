@@ -144,6 +144,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<SalaryLetterModel> RequestSalaryLetter(SalaryLetterModel model);
 
+        /// <summary>
+        /// A salary letter filed for the employee the model names (RequestSalaryLetter).
+        /// </summary>
+        Task<SalaryLetterModel> AddSalaryLetterAsync(SalaryLetterModel model) => RequestSalaryLetter(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<FixationSalaryModel> RequestFixationSalary(FixationSalaryModel model);
 

@@ -1,0 +1,8 @@
+using Lornetia.MobileApp.Shared.Models;
+
+namespace NorneVex.Messages;
+
+/// <summary>
+/// Sent through the messenger when a salary letter filed for an employee has reached the server.
+/// </summary>
+public record AssignSalaryLetterSentMessage(SalaryLetterModel Value);
