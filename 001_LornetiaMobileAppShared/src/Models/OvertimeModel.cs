@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace Lornetia.MobileApp.Shared.Models
 {
-    public class OvertimeModel : BaseModel
+    public class OvertimeModel : BaseModel, ITimestamped
     {
         /// <summary>
         /// Required cannot fail on a non-nullable DateTime; a default value passes validation.
@@ -30,5 +30,20 @@ namespace Lornetia.MobileApp.Shared.Models
         public TimeSpan? TotalHours { set; get; }
         [Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
         public string EmployeeId { set; get; }
+
+        /// <summary>
+        /// The overtime's day in UTC, over the local Date the request carries.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public DateTime Timestamp
+        {
+            get => DateTime.SpecifyKind(Date, DateTimeKind.Local).ToUniversalTime();
+            set => Date = DateTime.SpecifyKind(value.ToLocalTime(), DateTimeKind.Unspecified);
+        }
+
+        /// <summary>
+        /// The employee under the name the assign form gives it (EmployeeId).
+        /// </summary>
+        public string PersonId { set => EmployeeId = value; }
     }
 }

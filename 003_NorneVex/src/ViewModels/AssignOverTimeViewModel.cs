@@ -20,6 +20,7 @@ namespace NorneVex.ViewModels
     {
         private readonly IEssService _service;
         private bool _employeeSelected;
+        private EmployeesCollection _employees;
         public IAsyncRelayCommand SubmitCommand { get; }
         public IAsyncRelayCommand<string> SearchEmployeeCommand { get; }
 
@@ -49,7 +50,18 @@ namespace NorneVex.ViewModels
         [Display(Name = "Employee", ResourceType = typeof(AppResources))]
         [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
         public EmployeeWrapper AssignedEmployeeWrapper { set; get; }
-        public EmployeesCollection Employees { set; get; }
+        public EmployeesCollection Employees { set => SetProperty(ref _employees, value); get => _employees; }
+
+        /// <summary>
+        /// The form's card shows while this holds (the page binds its visibility); nothing hides it.
+        /// </summary>
+        public bool CanAssignOvertime { set; get; } = true;
+
+        /// <summary>
+        /// The text the employee picker carries (its Text); the picker shows the picked employee.
+        /// </summary>
+        public string ShiftSchedule { set; get; }
+
         public AssignOverTimeViewModel(IEssService service)
         {
             // IsBusy ends false after construction, since nothing awaits between these two
@@ -98,9 +110,11 @@ namespace NorneVex.ViewModels
 
                 var overTimeRequest = await _service.GetViewModelAsync<OvertimeModel>(date.ToUniversalTime());
                 // The local date is taken from the template timestamp and the selected date's
-                // local time of day is added, then converted back to UTC. From and To are not
+                // local time of day is added, then converted back to UTC. From and To are
                 // written to the request here.
                 overTimeRequest.Timestamp = overTimeRequest.Timestamp.ToLocalTime().Date.Add(date.TimeOfDay).ToUniversalTime();
+                overTimeRequest.From = From;
+                overTimeRequest.To = To;
                 // This model's property is spelled PersonId, unlike PersonID on the other request
                 // models.
                 overTimeRequest.PersonId = AssignedEmployeeWrapper.Entity.PersonID;

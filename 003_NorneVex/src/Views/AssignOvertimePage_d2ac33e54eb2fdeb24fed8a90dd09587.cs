@@ -11,10 +11,30 @@ namespace NorneVex.Views
 		/// </summary>
 		public global::NorneVex.ViewModels.AssignOverTimeViewModel ViewModel => (global::NorneVex.ViewModels.AssignOverTimeViewModel)this.DataContext;
 
+		/// <summary>
+		/// The page shows the view model the app creates for it.
+		/// </summary>
+		public AssignOvertimePage(global::NorneVex.ViewModels.AssignOverTimeViewModel viewModel) : this()
+		{
+			DataContext = viewModel;
+			ViewModels.Add(viewModel);
+		}
+
 		public AssignOvertimePage()
 		{
 			// x:Bind in the markup resolves through ViewModel, so DataContext must be set.
 			this.InitializeComponent();
+		}
+
+		/// <summary>
+		/// The form's fields raise no change, so the submit guard is asked again at each click; an
+		/// incomplete form sends nothing.
+		/// </summary>
+		private async void OnSubmit(object sender, global::Microsoft.UI.Xaml.RoutedEventArgs e)
+		{
+			ViewModel.SubmitCommand.NotifyCanExecuteChanged();
+			if (ViewModel.SubmitCommand.CanExecute(null))
+				await ViewModel.SubmitCommand.ExecuteAsync(null);
 		}
 	}
 }

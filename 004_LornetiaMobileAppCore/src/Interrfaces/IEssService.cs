@@ -119,6 +119,11 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<OvertimeModel> RequestOverTime(OvertimeModel model);
 
+        /// <summary>
+        /// The same request filed by a manager: the model names the employee.
+        /// </summary>
+        Task<OvertimeModel> NewRequestAsync(OvertimeModel model) => RequestOverTime(model);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<PerdiemModel> RequestPerdiem(PerdiemModel model);
 
