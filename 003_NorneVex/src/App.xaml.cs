@@ -210,6 +210,7 @@ public partial class App : Application
                 Form<AssignCoursePage, AssignCourseViewModel>(PageUrls.ASSIGN_COURSE);
                 Form<AssignExcusePage, AssignExcuseViewModel>(PageUrls.ASSIGN_EXCUSE);
                 Form<AssignOvertimePage, AssignOverTimeViewModel>(PageUrls.ASSIGN_OVERTIME);
+                Form<AssignGrievancePage, AssignGrievanceViewModel>(PageUrls.ASSIGN_GRIEVANCE);
                 Form<AssignResignationPage, AssignResignationViewModel>(PageUrls.ASSIGN_RESIGNATION);
                 Form<AssignSalaryLetterPage, AssignSalaryLetterViewModel>(PageUrls.ASSIGN_SALARY_LETTER);
                 Form<AssignTravelTicketPage, AssignTravelTicketViewModel>(PageUrls.Assign_TRAVEL_TICKET);

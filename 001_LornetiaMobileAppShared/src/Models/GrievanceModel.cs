@@ -28,5 +28,10 @@ namespace Lornetia.MobileApp.Shared.Models
         /// </summary>
         [Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
         public string EmployeeId { get; set; }
+
+        /// <summary>
+        /// Where a grievance filed for an employee is directed (none when 0).
+        /// </summary>
+        public GrievanceDestination DirectedTo { get; set; }
     }
 }

@@ -30,4 +30,12 @@ namespace Lornetia.MobileApp.Shared.Models
     {
         public string Name { get; set; }
     }
+
+    /// <summary>
+    /// The entries of a pick list asked for: those whose name holds the text.
+    /// </summary>
+    public class RelatedEntityTypeFilterModel
+    {
+        public string Name { get; set; }
+    }
 }

@@ -30,6 +30,15 @@ public class GrievanceDestinationCollection : BaseCollection<GrievanceDestinatio
         RefreshFromCode = false;
     }
 
+    /// <summary>
+    /// A list of destinations found already; it is not refreshed from the server.
+    /// </summary>
+    public GrievanceDestinationCollection(IEnumerable<GrievanceDestinationWrapper> destinations)
+    {
+        foreach (var destination in destinations)
+            Items.Add(destination);
+    }
+
     [SuppressMessage("Performance", "CA1849:Call async methods when in an async method", Justification = "<Pending>")]
     private async Task ExecuteRefresh()
     {

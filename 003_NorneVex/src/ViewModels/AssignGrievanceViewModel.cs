@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using NorneVex.Models;
 using NorneVex.Wrappers;
 using Lornetia.MobileApp.Core.Interrfaces;
-using Lornetia.MobileApp.Shared.Extensions;
 using Lornetia.MobileApp.Shared.Resx;
 using Lornetia.MobileApp.Shared.Models;
 
@@ -54,6 +53,11 @@ public class AssignGrievanceViewModel : BaseViewModel
 
     public GrievanceDestinationCollection GrievanceDestinations { get; set; }
 
+    /// <summary>
+    /// The destinations a grievance may be directed to, to pick GrievanceDestination from.
+    /// </summary>
+    public GrievanceDestination[] Destinations { get; } = Enum.GetValues<GrievanceDestination>();
+
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required),
         ErrorMessageResourceType = typeof(AppResources))]
     [Display(Name = nameof(AppResources.AttendanceRecord_Event), ResourceType = typeof(AppResources))]
@@ -84,15 +88,15 @@ public class AssignGrievanceViewModel : BaseViewModel
     /// </summary>
     private async Task ExectueSubmitAsync()
     {
+        if (!await ValidateAsync())
+            return;
         var response = await _service.InsertGrievanceAsync(new GrievanceModel()
         {
             DirectedTo=GrievanceDestination,
             Subject = Subject,
             Description=Description,
-            GrievanceEventTypeId=GrievanceDestinationWrapper.GrievanceEventTypeId,
-            WorkflowOrder = GrievanceDestinationWrapper.WorkflowOrder,
-            EmployeeId = AssignedEmployeeWrapper.BasicInfo!.EmployeeId,
-            EmployeeAdUsername = AssignedEmployeeWrapper.BasicInfo.AdUsername
+            DepartmentId = GrievanceDestinationWrapper.Id,
+            EmployeeId = AssignedEmployeeWrapper.EmployeeId,
 
         });
         if (response is { Succeeded: false })
@@ -101,14 +105,15 @@ public class AssignGrievanceViewModel : BaseViewModel
             return;
         }
        
-        // Only a successful insert moves on to the grievance list; a failure stays on the form and
+        // Only a successful insert closes the form; a failure stays on the form and
         // shows its errors.
-        Navigate(new NavigationRequest(nameof(MyGrievancesViewModel)));
+        await NotifyAsync(AppResources.OperationSuccess);
+        await BackAsync();
     }
 
     /// <summary>
-    /// Each search result is wrapped with a translation model for the current language, so names
-    /// appear in the language active when the search was made.
+    /// Each search result is wrapped with its department, whose name appears in the language active
+    /// when it is shown.
     /// </summary>
     private async Task SearchGrievance(string text)
     {
@@ -117,16 +122,13 @@ public class AssignGrievanceViewModel : BaseViewModel
         // merged.
         GrievanceDestinations = new GrievanceDestinationCollection(
             response.Result.Select(p=> 
-            new GrievanceDestinationWrapper(new TranslationManagementClient.Models.TranslateModel() { CurrentLanguage = Translate.CurrentLanguage } )
-            {
-                GrievanceEventTypeId=p.GrievanceEventTypeId,
-                WorkflowOrder=p.WorkflowOrder,
-                Name=p.Name
-            }));
+            new GrievanceDestinationWrapper(p)));
+        OnPropertyChanged(nameof(GrievanceDestinations));
     }
     private async Task SearchEmployee(string text)
     {
         var response=await _service.GetEmployeesListAsync(new EmployeeFilterModel() { Name = text });
         Employees =new EmployeesCollection(response.Result);
+        OnPropertyChanged(nameof(Employees));
     }
 }

@@ -17,4 +17,14 @@ public sealed partial class AssignGrievancePage : BasePage
 	{
 		this.InitializeComponent();
 	}
+
+	/// <summary>
+	/// The page shows the view model the app creates for it.
+	/// </summary>
+	public AssignGrievancePage(AssignGrievanceViewModel viewModel) : this()
+	{
+		ViewModel = viewModel;
+		DataContext = viewModel;
+		ViewModels.Add(viewModel);
+	}
 }

@@ -135,8 +135,13 @@ namespace Lornetia.MobileApp.Core.Interrfaces
         /// <summary>
         /// The countries whose English or Arabic name holds the text (every country without one).
         /// </summary>
-        async Task<CountryModel[]> GetAllCountriesAsync(string text = null) => Array.FindAll(await GetCountries() ?? [],
-            c => string.IsNullOrEmpty(text) || new[] { c.Name?.English, c.Name?.Arabic }.Any(n => n?.Contains(text, StringComparison.OrdinalIgnoreCase) == true));
+        async Task<CountryModel[]> GetAllCountriesAsync(string text = null) => Array.FindAll(await GetCountries() ?? [], c => Holds(c.Name, text));
+
+        /// <summary>
+        /// Whether the English or Arabic name holds the text (any name when there is no text).
+        /// </summary>
+        private static bool Holds(LocaleString name, string text) =>
+            string.IsNullOrEmpty(text) || new[] { name?.English, name?.Arabic }.Any(n => n?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<ResignationModel> RequestResignation(ResignationModel model);
@@ -162,6 +167,18 @@ namespace Lornetia.MobileApp.Core.Interrfaces
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         Task<GrievanceModel> RequestGrievance(GrievanceModel model);
+
+        /// <summary>
+        /// The grievance filed (RequestGrievance) for the employee the model names, answered without
+        /// throwing: a refusal comes back failed with the server's message.
+        /// </summary>
+        Task<ServiceResponse<GrievanceModel>> InsertGrievanceAsync(GrievanceModel model);
+
+        /// <summary>
+        /// The grievance departments (GetGrievanceDepartments) whose English or Arabic name holds the filter's.
+        /// </summary>
+        async Task<ServiceResponse<GrievanceDepartmentModel[]>> GetGrievanceEventTypesListAsync(RelatedEntityTypeFilterModel filter) =>
+            new() { Succeeded = true, Result = Array.FindAll(await GetGrievanceDepartments() ?? [], d => Holds(d.DepartmentName, filter.Name)) };
 
         /// <summary>
         /// The attachment is optional and defaults to null, so a purchase can be filed without

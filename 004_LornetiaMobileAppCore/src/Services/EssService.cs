@@ -305,6 +305,8 @@ namespace Lornetia.MobileApp.Core.Services
 
         public Task<GrievanceModel> RequestGrievance(GrievanceModel model) => PostGrievanceAsync(model);
 
+        public Task<ServiceResponse<GrievanceModel>> InsertGrievanceAsync(GrievanceModel model) => AnswerAsync(() => RequestGrievance(model));
+
         public async Task<GrievanceModel> PostGrievanceAsync(GrievanceModel model)
         {
             var res = await Http.PostAsync($"/self/requests/grievances/new", GetContent(model));
