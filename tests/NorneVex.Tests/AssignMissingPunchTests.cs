@@ -12,13 +12,13 @@ public class AssignMissingPunchTests
 {
     static AssignMissingPunchTests() => LocaleString.IsEnglishFunc = () => true;
 
-    /// <summary>Files a check-out on 10 March 2027 at 08:30 for omar; answers the requests omar then has.</summary>
+    /// <summary>Files a check-out on 10 March 2027 at 08:30 for omar (the date picker's value carries the time of day it was set at); answers the requests omar then has.</summary>
     static async Task<RequestModel[]> File(string note)
     {
         await using var server = await StandInServer.StartAsync(0);
         var vm = new AssignMissingPunchViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Ess)
         {
-            Date = new DateTimeOffset(new DateTime(2027, 3, 10)), Time = new TimeSpan(8, 30, 0), Note = note,
+            Date = new DateTimeOffset(new DateTime(2027, 3, 10, 17, 45, 0)), Time = new TimeSpan(8, 30, 0), Note = note,
         };
         await vm.SearchEventCommand.ExecuteAsync("out");
         vm.EventWrapper = Assert.Single(vm.Events);

@@ -125,11 +125,11 @@ namespace NorneVex.ViewModels
             try
             {
                 IsBusy = true;
-                // The picked date is taken in local time and the picked time of day is added to
-                // it. For example, a local date of 3 March 00:00 plus 08:30 gives 3 March 08:30
-                // local. Date and Time are dereferenced without checks, so this relies on the
-                // can-execute guard.
-                var date = Date.Value.ToLocalTime().Add(Time.Value);
+                // The picked date's local calendar day is taken (the picker also holds the time of
+                // day it was set at) and the picked time of day is added to it. For example, 3 March
+                // plus 08:30 gives 3 March 08:30 local. Date and Time are dereferenced without
+                // checks, so this relies on the can-execute guard.
+                var date = Date.Value.ToLocalTime().Date.Add(Time.Value);
                 // The service receives the combined moment in UTC to build a request template.
                 var request = await _service.GetViewModelAsync<MissingPunchModel>(date.ToUniversalTime());
                 // Only the calendar date of the returned timestamp is kept, in local time; the
