@@ -28,7 +28,7 @@ public class AssignSalaryLetterTests
 
         Assert.Empty(alerts);
         var letter = Assert.Single((await (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees.SearchRequests(new SearchModel())).Results);
-        Assert.Equal(("Salary letter", "Bank", "True", "False"), (letter.RequestTypeText.English, letter.Items["DirectedToEnglish"], letter.Items["IsInArabic"], letter.Items["IsInEnglish"]));
+        Assert.Equal(("Salary letter", "Bank", "True", "False", "loan"), (letter.RequestTypeText.English, letter.Items["DirectedToEnglish"], letter.Items["IsInArabic"], letter.Items["IsInEnglish"], letter.Items["Justification"]));
     }
 
     [Fact]

@@ -44,4 +44,15 @@ public partial class BasePage : Page, System.ComponentModel.INotifyPropertyChang
     public static readonly DependencyProperty BusyMessageProperty = DependencyProperty.Register(nameof(BusyMessage), typeof(string), typeof(BasePage), new PropertyMetadata(null));
 
     public string BusyMessage { get => (string)GetValue(BusyMessageProperty); set => SetValue(BusyMessageProperty, value); }
+
+    /// <summary>
+    /// A form's fields raise no change, so the submit guard is asked again at each click; an
+    /// incomplete form sends nothing.
+    /// </summary>
+    protected static async Task SubmitIfAllowedAsync(NorneVex.Helpers.Commands.IAsyncRelayCommand command)
+    {
+        command.NotifyCanExecuteChanged();
+        if (command.CanExecute(null))
+            await command.ExecuteAsync(null);
+    }
 }

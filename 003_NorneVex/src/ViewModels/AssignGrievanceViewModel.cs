@@ -11,7 +11,7 @@ namespace NorneVex.ViewModels;
 
 /// <summary>
 /// View model for the manager form that files a grievance for a chosen employee, with a
-/// destination, a subject, a description and an event type.
+/// destination, a subject, a description and a department.
 /// </summary>
 public class AssignGrievanceViewModel : BaseViewModel
 {
@@ -24,7 +24,7 @@ public class AssignGrievanceViewModel : BaseViewModel
 
     /// <summary>
     /// Both this destination and GrievanceDestinationWrapper below are required; the destination
-    /// goes to DirectedTo, while the wrapper supplies the event type and workflow order.
+    /// goes to DirectedTo, while the wrapper supplies the department.
     /// </summary>
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required),
         ErrorMessageResourceType = typeof(AppResources))]
@@ -83,8 +83,8 @@ public class AssignGrievanceViewModel : BaseViewModel
 
     }
     /// <summary>
-    /// Reads the selected wrapper and the employee without null checks, so both must be chosen
-    /// before this runs.
+    /// Sends nothing until the form's rules pass, so the selected wrapper and the employee are
+    /// chosen when they are read.
     /// </summary>
     private async Task ExectueSubmitAsync()
     {

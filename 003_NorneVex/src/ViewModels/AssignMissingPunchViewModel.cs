@@ -62,7 +62,6 @@ namespace NorneVex.ViewModels
             SubmitCommand = new AsyncRelayCommand(OnSubmit, ValidateSendRequest);
             SearchEventCommand = new AsyncRelayCommand<string>(OnSearchEvent);
             SearchEmployeeCommand = new AsyncRelayCommand<string>(OnSearchEmployee);
-            Events = new PunchEventCollection();
         }
         private async Task OnSearchEvent(string text)
         {
@@ -70,8 +69,8 @@ namespace NorneVex.ViewModels
             {
                 IsBusy = true;
                 // An empty search does not call the service; it rebuilds the collection from the
-                // current events so the list is refreshed without a fetch. The form starts with
-                // every event listed.
+                // current events so the list is refreshed without a fetch. On first use Events is
+                // null and the collection receives null.
                 if (string.IsNullOrEmpty(text))
                 {
                     Events = new PunchEventCollection(DateService, Events?.Events);

@@ -18,13 +18,5 @@ public sealed partial class AssignMissingPunchPage : BasePage
         ViewModels.Add(ViewModel);
     }
 
-    /// <summary>
-    /// The form's fields raise no change, so the submit guard is asked again at each click; an incomplete form sends nothing.
-    /// </summary>
-    private async void OnSubmit(object sender, RoutedEventArgs e)
-    {
-        ViewModel.SubmitCommand.NotifyCanExecuteChanged();
-        if (ViewModel.SubmitCommand.CanExecute(null))
-            await ViewModel.SubmitCommand.ExecuteAsync(null);
-    }
+    private async void OnSubmit(object sender, RoutedEventArgs e) => await SubmitIfAllowedAsync(ViewModel.SubmitCommand);
 }

@@ -26,15 +26,6 @@ namespace NorneVex.Views
 			this.InitializeComponent();
 		}
 
-		/// <summary>
-		/// The form's fields raise no change, so the submit guard is asked again at each click; an
-		/// incomplete form sends nothing.
-		/// </summary>
-		private async void OnSubmit(object sender, global::Microsoft.UI.Xaml.RoutedEventArgs e)
-		{
-			ViewModel.SubmitCommand.NotifyCanExecuteChanged();
-			if (ViewModel.SubmitCommand.CanExecute(null))
-				await ViewModel.SubmitCommand.ExecuteAsync(null);
-		}
+		private async void OnSubmit(object sender, global::Microsoft.UI.Xaml.RoutedEventArgs e) => await SubmitIfAllowedAsync(ViewModel.SubmitCommand);
 	}
 }

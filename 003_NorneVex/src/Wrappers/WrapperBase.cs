@@ -48,7 +48,7 @@ public class WrapperBase<TModel> : BindableObjectBase
 
     protected virtual void RaiseOnAllPropertiesChanged()
     {
-        OnPropertyChanged();
+        OnPropertyChanged(string.Empty);
     }
 
     /// <summary>
