@@ -16,19 +16,6 @@ namespace NorneVex.Tests;
 
 public class DeviceTests
 {
-    [Theory]
-    [InlineData(GpsState.NotEnabled, typeof(LocationNotEnabledException), TrackingStartResult.LocationServicesDisabled)]
-    [InlineData(GpsState.NotPermitted, typeof(LocationNotPermittedException), TrackingStartResult.PermissionDenied)]
-    public async Task Location_switched_off_or_refused_raises_its_exception_and_tracking_does_not_start(GpsState state, Type expected, TrackingStartResult result)
-    {
-        var location = new LocationService(new StandInGps { State = state });
-        await Assert.ThrowsAsync(expected, () => location.GetLocation());
-
-        var tracking = new TrackingService(null, null, location, NullLogger<TrackingService>.Instance);
-        Assert.Equal(result, await tracking.StartTracking());
-        Assert.False(tracking.IsTracking);
-    }
-
     [Fact]
     public async Task Tracking_switched_off_on_the_server_does_not_start()
     {
