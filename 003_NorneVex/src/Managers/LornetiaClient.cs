@@ -43,6 +43,18 @@ public class LornetiaClient : IDisposable
     }
 
     /// <summary>
+    /// Closes the connection at sign-out and takes back what it delivered; the next ConnectAsync
+    /// starts it again with the next user's token.
+    /// </summary>
+    public async Task DisconnectAsync()
+    {
+        if (_connection is not null)
+            await _connection.StopAsync();
+        IsConnected = false;
+        Array.ForEach(NotificationManager.Instance.NotificationItems.Select(n => n.Id).ToArray(), NotificationManager.Instance.RemoveNotification);
+    }
+
+    /// <summary>
     /// Builds the hub connection and registers its handlers; does nothing while the token is blank,
     /// so calling it again once a token exists is the way to get a connection.
     /// </summary>

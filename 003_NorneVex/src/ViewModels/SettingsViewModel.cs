@@ -20,6 +20,7 @@ public partial class SettingsViewModel : BaseViewModel
     private readonly IFileStorageService _storageService;
     private readonly IMemoryCache _cache;
     private readonly IAppService _appService;
+    private readonly LornetiaClient _client;
 
     private string _version;
     private bool _isDark;
@@ -37,7 +38,7 @@ public partial class SettingsViewModel : BaseViewModel
     public ObservableCollection<string> Languages { get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public SettingsViewModel(ITokenProvider token, IAuthService authService, INavigationService navigation, IFileStorageService storageService, IMemoryCache cache, IAppService appService) : base()
+    public SettingsViewModel(ITokenProvider token, IAuthService authService, INavigationService navigation, IFileStorageService storageService, IMemoryCache cache, IAppService appService, LornetiaClient client) : base()
     {
         _token = token;
         _authService = authService;
@@ -45,6 +46,7 @@ public partial class SettingsViewModel : BaseViewModel
         _storageService = storageService;
         _cache = cache;
         _appService = appService;
+        _client = client;
 
         LogoutCommand = new AsyncRelayCommand(LogoutAsync);
         ChangeLanguageCommand = new AsyncRelayCommand(ChangeLanguageAsync);
@@ -89,6 +91,7 @@ public partial class SettingsViewModel : BaseViewModel
         if (!IsSuccess) return;
 
         await _token.ClearToken();
+        await _client.DisconnectAsync();
 
         await NavigationService.NavigateTo(PageUrls.LOGIN);
     }
