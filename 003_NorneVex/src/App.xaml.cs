@@ -153,6 +153,7 @@ public partial class App : Application
                 services.AddTransient<NotificationViewModel>();
                 services.AddTransient<NotificationPage>();
                 NavigationRoute.Register(PageUrls.NOTIFICATIONS, typeof(NotificationPage));
+                Form<NotificationDetailsPage, NotificationDetailsViewModel>(PageUrls.NOTIFICATIONS_DETAILS);
                 services.AddTransient<EssViewModel>();
                 services.AddTransient<EssPage>();
                 NavigationRoute.Register(PageUrls.ESS, typeof(EssPage));

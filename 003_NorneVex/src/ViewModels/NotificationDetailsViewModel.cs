@@ -8,7 +8,12 @@ namespace NorneVex.ViewModels;
 
 public class NotificationDetailsViewModel : BaseViewModel
 {
-    public NotificationWrapper Notification { set => SetProperty(ref field, value); }
+    public NotificationWrapper Notification { get => field; set => SetProperty(ref field, value); }
+
+    /// <summary>
+    /// Shows the notification the list opened.
+    /// </summary>
+    public override Task OnLoadedAsync() => LoadData(NavigationData);
 
     /// <summary>
     /// Expects the navigation parameter to be a NotificationWrapper; any other value, or null,

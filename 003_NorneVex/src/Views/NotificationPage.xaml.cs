@@ -1,6 +1,7 @@
 using NorneVex.Controls;
 using Microsoft.UI.Xaml.Controls;
 using NorneVex.ViewModels;
+using NorneVex.Wrappers;
 using System.Diagnostics.CodeAnalysis;
 
 
@@ -23,5 +24,14 @@ public sealed partial class NotificationPage: BasePage {
     /// </summary>
     void OnMarkAllRead(object sender, RoutedEventArgs e) {
         ViewModel.MarkAsRead(0, ViewModel.Items.Count);
+    }
+
+    /// <summary>
+    /// Marks the clicked notification read and opens its details.
+    /// </summary>
+    void OnNotificationClick(object sender, ItemClickEventArgs e) {
+        var notification = (NotificationWrapper)e.ClickedItem;
+        ViewModel.MarkAsRead(ViewModel.Items.IndexOf(notification), 1);
+        _ = ViewModel.NavigationService.NavigateTo(PageUrls.NOTIFICATIONS_DETAILS, notification);
     }
 }
