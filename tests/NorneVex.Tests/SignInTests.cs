@@ -41,6 +41,22 @@ public class SignInTests
         Assert.Equal([PageUrls.HOME], routes);
     }
 
+    [Fact]
+    public async Task Login_opened_with_an_email_signs_in_with_it()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var session = new ServerSession(server.BaseUrl);
+        var (navigation, routes) = Navigation();
+        // as a launch with username=... or a tapped push opens the sign-in page
+        var vm = new LoginViewModel(session.Auth, session.Token, navigation, new AppService(), NullLogger<LoginViewModel>.Instance) { NavigationData = new LoginModel { Email = Employee }, Password = EmployeePassword };
+
+        await vm.OnLoadedAsync();
+        await ((CommunityToolkit.Mvvm.Input.IAsyncRelayCommand)vm.LoginCommand).ExecuteAsync(null);
+
+        Assert.Equal(Employee, vm.Email);
+        Assert.Equal([PageUrls.HOME], routes);
+    }
+
     [Theory]
     [InlineData("omar.example.com", EmployeePassword, "Email is not valid")]
     [InlineData(Employee, "wrong", "The email or password is incorrect")]

@@ -176,6 +176,17 @@ public class LoginViewModel : BaseViewModel
     }
 
 
+	/// <summary>
+	/// Opened with a LoginModel (a launch with username=..., a tapped push without a valid token), the
+	/// sign-in page shows its email.
+	/// </summary>
+	public override Task OnLoadedAsync()
+	{
+		if (NavigationData is Lornetia.MobileApp.Shared.LoginModel login)
+			Email = login.Email;
+		return Task.CompletedTask;
+	}
+
 	private async Task OnLoginWithFaceIdClickAsync(Button button)
 	{
 

@@ -25,5 +25,6 @@ public sealed partial class LoginPage : BasePage
         ViewModel = viewModel;
         // Builds the tree from LoginPage.xaml and sets up its x:Bind bindings.
         this.InitializeComponent();
+        ViewModels.Add(ViewModel);
     }
 }
