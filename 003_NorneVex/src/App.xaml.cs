@@ -95,7 +95,7 @@ public partial class App : Application
                 logBuilder.AddLornetiaLogger();
             })
             // appsettings.json beside the app, then NORNEVEX_* variables (NORNEVEX_BASEURL, NORNEVEX_GPS__STATE, ...),
-            // give AppConfig its BaseUrl and the camera and GPS stand-ins their settings
+            // give AppConfig its BaseUrl and the camera, GPS and push stand-ins their settings
             .ConfigureAppConfiguration(configBuilder => configBuilder.AddEnvironmentVariables("NORNEVEX_"))
             .ConfigureServices((context, services) =>
             {
@@ -125,6 +125,7 @@ public partial class App : Application
                 services.AddSingleton<ILanguageService>(sp => sp.GetRequiredService<AppService>());
                 services.AddSingleton(context.Configuration.GetSection("Camera").Get<Stubs.Devices.StandInCamera>() ?? new());
                 services.AddSingleton(context.Configuration.GetSection("Gps").Get<Stubs.Devices.StandInGps>() ?? new());
+                context.Configuration.GetSection("Push").Bind(Plugin.Firebase.CloudMessaging.CrossFirebaseCloudMessaging.Current);
                 services.AddSingleton<ILocationService, LocationService>();
                 services.AddSingleton<ITrackingService, TrackingService>();
                 services.AddSingleton<IDeviceService, DeviceService>();

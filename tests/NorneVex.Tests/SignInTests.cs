@@ -153,7 +153,7 @@ public class SignInTests
     static SettingsViewModel Settings(ServerSession session, INavigationService navigation, IFileStorageService store) =>
         new(session.Token, session.Auth, navigation, store, null, new AppService(), new(session.Token, NullLogger<NorneVex.Managers.LornetiaClient>.Instance, session.AppConfig));
 
-    private class UserSettingsStore : IFileStorageService
+    public class UserSettingsStore : IFileStorageService
     {
         UserSettings _settings;
         public Task<UserSettings> GetUserSettings() => Task.FromResult(_settings);

@@ -26,11 +26,20 @@ public partial class SettingsViewModel : BaseViewModel
     private bool _isDark;
     private bool _readErrorLog;
     private string _language;
+    private NotificationTypeEnum _notificationType;
+    private string _notificationCustomSound;
 
     public bool IsDark { get => _isDark; [MethodImpl(MethodImplOptions.NoInlining)] set => SetProperty(ref _isDark, value); }
     public bool ReadErrorLog { get => _readErrorLog; private set => SetProperty(ref _readErrorLog, value); }
     public string Version { get => _version; [MethodImpl(MethodImplOptions.NoInlining)] set => SetProperty(ref _version, value); }
     public string Language { get => _language; private set => SetProperty(ref _language, value); }
+    /// <summary>
+    /// The sound a push notification plays: the bundled one (InApp, Remote) or the custom sound named below
+    /// (Custom); each choice is kept.
+    /// </summary>
+    public NotificationTypeEnum NotificationType { get => _notificationType; set => SetProperty(ref _notificationType, value, () => _ = SaveAsync(s => s.NotificationType = value)); }
+    public string NotificationCustomSound { get => _notificationCustomSound; set => SetProperty(ref _notificationCustomSound, value, () => _ = SaveAsync(s => s.NotificationCustomSound = value)); }
+    public NotificationTypeEnum[] NotificationTypes { get; } = Enum.GetValues<NotificationTypeEnum>();
     public IAsyncRelayCommand LogoutCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public IAsyncRelayCommand ChangeLanguageCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public IAsyncRelayCommand ErrorLogCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
@@ -54,7 +63,7 @@ public partial class SettingsViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Shows the kept choices: theme, error log reading, language and the app's version.
+    /// Shows the kept choices: theme, error log reading, language, notification sound and the app's version.
     /// </summary>
     public override async Task OnLoadedAsync()
     {
@@ -63,6 +72,10 @@ public partial class SettingsViewModel : BaseViewModel
         ReadErrorLog = settings.ReadErrorLog;
         Version = _appService.GetFullVersion();
         Language = await _appService.GetCurrentCultureName();
+        // shown without saving again
+        (_notificationType, _notificationCustomSound) = (settings.NotificationType, settings.NotificationCustomSound);
+        OnPropertyChanged(nameof(NotificationType));
+        OnPropertyChanged(nameof(NotificationCustomSound));
     }
 
     /// <summary>
