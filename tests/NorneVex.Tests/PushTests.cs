@@ -31,6 +31,8 @@ public class PushTests
         for (var i = 0; i < 50 && !trace.ToString().Contains("(sound"); i++) await Task.Delay(100);
         Trace.Listeners.Remove(listener);
 
-        Assert.Equal(["FCM Notification Received with Data: title=Leave approved", "(vibrate 100 ms)", "FCM Sound Type: Custom", "(sound chime)"], trace.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+        string[] expected = ["FCM Notification Received with Data: title=Leave approved", "(vibrate 100 ms)", "FCM Sound Type: Custom", "(sound chime)"];
+        // other tests running meanwhile may trace too
+        Assert.Equal(expected, trace.ToString().Split(Environment.NewLine).Where(expected.Contains));
     }
 }
