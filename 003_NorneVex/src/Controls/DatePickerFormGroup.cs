@@ -116,9 +116,6 @@ public sealed partial class DatePickerFormGroup : FormGroupBase
     }
     private void OnSelectedDateChanged(DatePicker sender, DatePickerSelectedValueChangedEventArgs args)
     {
-        // The group takes the picker's DataContext on every change, before the old and new dates
-        // are compared.
-        this.DataContext = _picker.DataContext;
         SelectedDate = args.NewDate;
 
         if (args.NewDate != args.OldDate)
