@@ -87,8 +87,15 @@ public static partial class Api
             {
                 LeaveTypeId = field("typeId", "LeaveTypeId"), StartDate = Store.ParseDate(field("from", "StartDate")), EndDate = Store.ParseDate(field("to", "EndDate")),
                 ReplacementEmployeeId = field("replacementEmployeeId"), EmployeeId = field("employeeId"), Note = field("note"),
+                IsRequestAdvancedSalary = bool.TryParse(field("isRequestAdvancedSalary"), out var advance) && advance,
+                ExitAndReturnVisa = bool.TryParse(field("exitAndReturnVisa"), out var visa) && visa,
+                ExitEntryVisaType = Enum.TryParse<ExitEntryVisaType>(field("exitEntryVisaType"), out var visaType) ? visaType : default,
+                ExitEntryVisaDuration = Enum.TryParse<ExitEntryVisaDuration>(field("exitEntryVisaDuration"), out var duration) ? duration : default,
             };
-            return Json(s.FileLeave(Me(c), m, form.Files.Count > 0));
+            var file = form.Files.FirstOrDefault();
+            using var bytes = new MemoryStream();
+            await (file?.CopyToAsync(bytes) ?? Task.CompletedTask);
+            return Json(s.FileLeave(Me(c), m, file == null ? null : new MediaModel { FullFileName = file.FileName, ContentType = file.ContentType, FileBytes = bytes.ToArray() }));
         });
 
         var memo = app.MapGroup("/Memo");

@@ -217,8 +217,8 @@ public class Store
         foreach (var p in body.Properties())
             if (!IsEmpty(p.Value) && Known(p.Name) is { } ids && !ids.Contains(p.Value.ToString()))
                 throw new ApiError($"{p.Name} names nothing known", p.Name);
-        var items = body.Properties().Where(p => !IsEmpty(p.Value) && p.Value.Type != JTokenType.Object && p.Name != "EmployeeId")
-            .ToDictionary(p => p.Name, p => p.Value is JArray a ? string.Join(", ", a)
+        var items = body.Properties().Where(p => !IsEmpty(p.Value) && (p.Value.Type != JTokenType.Object || p.Value["FileBytes"] != null) && p.Name != "EmployeeId")
+            .ToDictionary(p => p.Name, p => p.Value is JObject file ? file.Value<string>("FullFileName") : p.Value is JArray a ? string.Join(", ", a)
                 : p.Value.Type == JTokenType.Date ? ((DateTime)p.Value).ToString(((DateTime)p.Value).TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm")
                 : p.Value.ToString());
         return File(Visible(me, body.Value<string>("EmployeeId")), type, name, body, items);
@@ -406,7 +406,7 @@ public class Store
         return new DaysCountModel { ActualDaysCount = work, OffDaysCount = days.Count - work };
     }
 
-    public LeaveRequestModel FileLeave(Account me, LeaveRequestModel m, bool attached)
+    public LeaveRequestModel FileLeave(Account me, LeaveRequestModel m, MediaModel file)
     {
         var a = Visible(me, m.EmployeeId);
         var type = LeaveType(m.LeaveTypeId);
@@ -417,14 +417,17 @@ public class Store
             throw new ApiError("The leave holds no work day", "EndDate");
         if (!type.HideBalance && count > Balance(a, type.Id).Balance)
             throw new ApiError($"Not enough {type.Name.English} balance for {count} days", "LeaveTypeId");
-        if (type.IsRequireAttachment && !attached)
+        if (type.IsRequireAttachment && file == null)
             throw new ApiError("This leave needs an attachment", "file");
         if (type.IsRequireReplacement && string.IsNullOrEmpty(m.ReplacementEmployeeId))
             throw new ApiError("This leave needs a replacement employee", "ReplacementEmployeeId");
         if (Leaves(a).Any(l => Holds(l.Leave.Status) && l.Leave.StartDate.Date <= m.EndDate.Value.Date && m.StartDate.Value.Date <= l.Leave.EndDate.Date))
             throw new ApiError("The dates overlap another leave", "StartDate");
         m.EmployeeId = a.Id;
-        File(me, RequestModelType.LeaveRequest, type.Name.English, JObject.FromObject(m));
+        var body = JObject.FromObject(m);
+        if (file != null)
+            body["Attachment"] = JObject.FromObject(file);
+        File(me, RequestModelType.LeaveRequest, type.Name.English, body);
         return m;
     }
 

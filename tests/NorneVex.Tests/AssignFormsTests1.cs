@@ -75,6 +75,21 @@ public class AssignFormsTests1
     }
 
     [Fact]
+    public async Task A_sick_leave_goes_with_its_attached_file()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
+        var vm = (AssignLeaveViewModel)await Fill("Leave", manager);
+        (vm.SelectedLeaveType, vm.Attachment) = (vm.LeaveTypes[1], await FormsTests.Invoice());
+
+        await Submit(vm);
+
+        Assert.Null(vm.ErrorMessage);
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        Assert.Equal("attachment.txt", Assert.Single((await omar.Employees.SearchRequests(new SearchModel())).Results).Items.GetValueOrDefault("Attachment"));
+    }
+
+    [Fact]
     public async Task A_per_diem_ending_before_it_starts_is_not_sent()
     {
         await using var server = await StandInServer.StartAsync(0);

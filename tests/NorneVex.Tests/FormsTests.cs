@@ -18,7 +18,7 @@ public class FormsTests
     /// <summary>Each self-service form, filled as its page fills it: pick lists are loaded, then chosen from.</summary>
     static Task<BaseViewModel> Fill(string form, ServerSession s) => form switch
     {
-        "Leave" => Pick(new LeaveViewModel(s.Leave, s.Employees) { StartDate = Day, EndDate = Day.AddDays(1), Note = "family" }, vm => vm.SelectedLeaveType = vm.LeaveTypes[0]),
+        "Leave" => Pick(new LeaveViewModel(s.Leave, s.Employees) { StartDate = Day, EndDate = Day.AddDays(1), Note = "family", IsRequestAdvancedSalary = true }, vm => vm.SelectedLeaveType = vm.LeaveTypes[0]),
         "Loan" => Pick(new LoanViewModel(s.Ess) { StartDate = Day, NumberOfMonths = 10, Amount = 5000, Note = "car" }),
         "SalaryLetter" => Pick(new SalaryLetterViewModel(s.Ess, null) { ToArabic = "البنك", ToEnglish = "Bank", InEnglish = true, Justiciation = "loan" }),
         "FixationSalary" => Pick(new FixationSalaryViewModel(s.Ess) { Notes = "fix" }),
@@ -31,12 +31,13 @@ public class FormsTests
         "Grievance" => Pick(new GrievanceViewModel(s.Ess) { Subject = "noise", Description = "open office" }, vm => vm.SelectedGrievanceDestination = vm.GrievanceDestinations[0]),
         "Excuse" => Pick(new ExcuseViewModel(s.Ess, NullLogger<ExcuseViewModel>.Instance) { Date = Day, From = TimeSpan.FromHours(9), To = TimeSpan.FromHours(10), Description = "doctor" }, vm => vm.SelectedExcuseType = vm.ExcuseTypes[1]),
         "Resignation" => Pick(new ResignationViewModel(s.Ess) { Date = Day, Note = "moving" }),
-        "Purchase" => Pick(new PurchaseViewModel(s.Ess) { Date = Day, PurchaseReason = "toner", Amount = 120 }),
+        "Purchase" => Pick(new PurchaseViewModel(s.Ess) { Date = Day, PurchaseReason = "toner", Amount = 120 }, async vm => vm.Attachment = await Invoice()),
         "TravelTicket" => Pick(new TravelTicketViewModel(s.Ess) { DepartureDate = Day, DepartureTime = TimeSpan.FromHours(7), Note = "visit", IncludeDependants = true }, async vm =>
         {
             await vm.SearchDepartureCommand.ExecuteAsync("riyadh");
             await vm.SearchArrivalCommand.ExecuteAsync("cairo");
             (vm.DepartureAirport, vm.ArrivaleAirport) = (Assert.Single(vm.DepartureAirports), Assert.Single(vm.ArrivalAirports));
+            foreach (var dependant in vm.Dependants) dependant.IsChecked = true;
         }),
         "ChangeOffDay" => Pick(new ChangeOffDayViewModel(s.Ess, s.Attendance) { DayOff = Day, WorkDay = Day.AddDays(2), Note = "swap" }, vm => vm.WorkshiftTypeWrapper = vm.WorkShifts[0]),
         "RemoteWork" => Pick(new RemoteWorkViewModel(s.Ess) { Date = Day, Note = "home" }),
@@ -51,6 +52,23 @@ public class FormsTests
         await choose(vm);
         return vm;
     }
+
+    /// <summary>An invoice file as the file picker gives it.</summary>
+    public static async Task<Windows.Storage.StorageFile> Invoice()
+    {
+        var path = Path.Combine(Path.GetTempPath(), $"invoice-{Guid.NewGuid():N}.txt");
+        await File.WriteAllTextAsync(path, "toner 120");
+        return await Windows.Storage.StorageFile.GetFileFromPathAsync(path);
+    }
+
+    /// <summary>What the server must have stored of the values a form asks for, beyond its type.</summary>
+    static Dictionary<string, string> Stored(string form, BaseViewModel vm) => form switch
+    {
+        "Leave" => new() { ["Note"] = "family", ["IsRequestAdvancedSalary"] = "True" },
+        "Purchase" => new() { ["Attachment"] = ((PurchaseViewModel)vm).Attachment.Name },
+        "TravelTicket" => new() { ["SelectedDependants"] = "dep-2-1, dep-2-2" },
+        _ => [],
+    };
 
     public static TheoryData<string> Forms => ["Leave", "Loan", "SalaryLetter", "FixationSalary", "BenefitDisbursement", "MissingPunch", "OutOfOffice", "Overtime",
         "Perdiem", "Course", "Grievance", "Excuse", "Resignation", "Purchase", "TravelTicket", "ChangeOffDay", "RemoteWork"];
@@ -68,6 +86,8 @@ public class FormsTests
 
         Assert.Equal([AppResources.OperationSuccess], alerts);
         var filed = Assert.Single((await employee.Employees.SearchRequests(All)).Results);
+        foreach (var (name, value) in Stored(form, vm))
+            Assert.Equal(value, filed.Items.GetValueOrDefault(name));
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
         Assert.Contains((await manager.Employees.SearchPendingRequests(All)).Results, r => r.Id == filed.Id);
     }

@@ -45,6 +45,34 @@ namespace NorneVex.Controls
 		}
 
         /// <summary>
+        /// The file picked, bound two-way to a form's attachment; its name shows as SelectedText.
+        /// </summary>
+        public static readonly global::Microsoft.UI.Xaml.DependencyProperty FilesProperty = global::Microsoft.UI.Xaml.DependencyProperty.Register(
+        "Files",
+        typeof(global::Windows.Storage.StorageFile),
+        typeof(global::NorneVex.Controls.FilePickerFormGroup),
+        new global::Microsoft.UI.Xaml.PropertyMetadata(default(global::Windows.Storage.StorageFile), (d, e) => ((FilePickerFormGroup)d).SelectedText = (e.NewValue as global::Windows.Storage.StorageFile)?.Name));
+
+        public global::Windows.Storage.StorageFile Files
+        {
+            get => (global::Windows.Storage.StorageFile)this.GetValue(FilesProperty);
+            set => this.SetValue(FilesProperty, value);
+        }
+
+        /// <summary>
+        /// Without a SelectFileCommand, Choose opens the system file picker itself; a cancelled
+        /// pick keeps the file chosen before.
+        /// </summary>
+        private async void OnChoose(object sender, global::Microsoft.UI.Xaml.RoutedEventArgs e)
+        {
+            if (SelectFileCommand != null)
+                return;
+            var picker = new global::Windows.Storage.Pickers.FileOpenPicker();
+            picker.FileTypeFilter.Add("*");
+            Files = await picker.PickSingleFileAsync() ?? Files;
+        }
+
+        /// <summary>
         /// The visual tree and x:Bind bindings exist only after InitializeComponent runs, so it
         /// must stay the first step here.
         /// </summary>

@@ -37,6 +37,11 @@ namespace Lornetia.MobileApp.Core.Services
             requestContent.Add(new StringContent($"{ model.StartDate:yyyy/MM/dd}", Encoding.UTF8), "from");
             requestContent.Add(new StringContent($"{ model.EndDate:yyyy/MM/dd}", Encoding.UTF8), "to");
             requestContent.Add(new StringContent($"{ model.LeaveTypeId}", Encoding.UTF8), "typeId");
+            requestContent.Add(new StringContent($"{ model.Note}", Encoding.UTF8), "note");
+            requestContent.Add(new StringContent($"{ model.IsRequestAdvancedSalary}", Encoding.UTF8), "isRequestAdvancedSalary");
+            requestContent.Add(new StringContent($"{ model.ExitAndReturnVisa}", Encoding.UTF8), "exitAndReturnVisa");
+            requestContent.Add(new StringContent($"{ (int)model.ExitEntryVisaType}", Encoding.UTF8), "exitEntryVisaType");
+            requestContent.Add(new StringContent($"{ (int)model.ExitEntryVisaDuration}", Encoding.UTF8), "exitEntryVisaDuration");
 
             // Without a replacement the field is left out entirely rather than sent empty.
             if (model.ReplacementEmployeeId != null)
