@@ -184,7 +184,7 @@ public static partial class Api
             Json(new ExcuseBalanceModel { Balance = ExcuseLeft(s, Me(c), Store.ParseDate(date) ?? throw new ApiError("The date is not valid", "date")) }));
         app.MapGet("/self/requests/excuse/types", () => Json(s.ExcuseTypes));
         app.MapGet("/self/requests/org/benefits", () => Json(s.Benefits));
-        app.MapGet("/self/requests/org/dependants", (HttpContext c) => Json(Me(c).Dependants));
+        app.MapGet("/self/requests/org/dependants", (HttpContext c, string employeeId) => Json(s.Visible(Me(c), employeeId).Dependants));
 
         var dropdown = app.MapGroup("/mobile/dropdown");
         dropdown.MapGet("GetMyOrganisation/{all}", (bool all) => Json(all ? s.Departments.Select(d => new GrievanceDepartmentModel

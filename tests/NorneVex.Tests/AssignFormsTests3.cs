@@ -34,6 +34,8 @@ public class AssignFormsTests3
                 await ticket.SearchDepartureCommand.ExecuteAsync("riyadh");
                 await ticket.SearchArrivalCommand.ExecuteAsync("cairo");
                 (ticket.DepartureAirport, ticket.ArrivaleAirport, ticket.AssignedEmployeeWrapper) = (Assert.Single(from), Assert.Single(to), await Pick(ticket.SearchEmployeeCommand, omar));
+                Assert.True(SpinWait.SpinUntil(() => ticket.Dependants != null, 5000));
+                foreach (var dependant in ticket.Dependants) dependant.IsChecked = true;
                 return ticket;
             case "WorkShift":
                 var shifts = new WorkshiftTypeCollection(m.Attendance);
@@ -76,6 +78,7 @@ public class AssignFormsTests3
 
         Assert.Equal([AppResources.OperationSuccess], alerts);
         Assert.Equal(type, Assert.Single(omars).RequestTypeText.English);
+        Assert.Equal(form == "TravelTicket" ? "dep-2-1, dep-2-2" : null, omars[0].Items.GetValueOrDefault("SelectedDependants"));
     }
 
     [Fact]

@@ -101,13 +101,18 @@ public partial class AssignTravelTicketViewModel : BaseViewModel
     public bool IsBusinessTrip { set => isBusinessTrip = value; private get => isBusinessTrip; }
 
     private ObservableCollection<DependantModel> _dependants;
-    public ObservableCollection<DependantModel> Dependants { set => _dependants = value; private get => _dependants; }
+    public ObservableCollection<DependantModel> Dependants { set => Set(ref _dependants, value); get => _dependants; }
 
     public bool EmployeeSelected { set => _employeeSelected = value; private get => _employeeSelected; }
 
     [Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
     [Required(ErrorMessageResourceName = nameof(AppResources.Validation_Required), ErrorMessageResourceType = typeof(AppResources))]
-    public EmployeeWrapper AssignedEmployeeWrapper { set; private get; }
+    public EmployeeWrapper AssignedEmployeeWrapper
+    {
+        // Picking an employee loads that employee's dependants to choose from.
+        set { field = value; if (value != null) getDependants(); }
+        private get;
+    }
     /// <summary>
     /// Fetches the selected employee's dependants and keeps only those whose Type is not Child;
     /// async void, so a failure here is not observed by any caller.

@@ -108,12 +108,11 @@ namespace Lornetia.MobileApp.Core.Services
         public Task<DependantModel[]> GetDependants(string employeeId) => GetEmployeeDependantsAsync(employeeId);
 
         /// <summary>
-        /// As with benefits, employeeId is not sent. The dependants returned are whatever the
-        /// server resolves for the current caller.
+        /// The dependants of the employee named, or of the caller when employeeId is empty.
         /// </summary>
         public async Task<DependantModel[]> GetEmployeeDependantsAsync(string employeeId)
         {
-            var res = await Http.GetAsync($"/self/requests/org/dependants");
+            var res = await Http.GetAsync($"/self/requests/org/dependants?employeeId={employeeId}");
             if (res.IsSuccessStatusCode)
             {
                 var dependants = await res.Content.ReadAsJsonAsync<DependantModel[]>();
