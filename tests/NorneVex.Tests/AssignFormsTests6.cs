@@ -16,7 +16,7 @@ public class AssignFormsTests6
     public async Task A_resignation_filed_by_the_manager_reaches_the_picked_employee()
     {
         await using var server = await StandInServer.StartAsync(0);
-        var vm = new AssignResignationViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Ess) { Note = "moving" };
+        var vm = new AssignResignationViewModel((await SignIn(server.BaseUrl, Manager, ManagerPassword)).Ess) { Note = "moving", Date = new DateTimeOffset(2027, 1, 20, 0, 0, 0, TimeSpan.Zero) };
         await vm.SearchEmployeeCommand.ExecuteAsync("omar");
         vm.AssignedEmployeeWrapper = Assert.Single(vm.Employees);
         var alerts = FormsTests.Alerts.Attach(vm);
@@ -25,5 +25,6 @@ public class AssignFormsTests6
         Assert.Empty(alerts);
         var omars = (await (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees.SearchRequests(new SearchModel())).Results;
         Assert.Equal("Resignation", Assert.Single(omars).RequestTypeText.English);
+        Assert.Equal("2027-01-20", omars[0].Items["Date"]);
     }
 }
