@@ -71,6 +71,7 @@ public class HomeViewModel : BaseViewModel
     public ICommand GoToAttendanceDetailsCommand{ get; }
     public ICommand GoToEmployeeCommand { get; }
     public ICommand GoToManagerCommand { get; }
+    public ICommand GoToAttendanceCommand { get; }
     public AttendanceWrapper TodayAttendance { set=>SetProperty(ref field, value); get; }
     public LeaveBalanceCollection LeaveBalances { get; private set => SetProperty(ref field, value); }
 
@@ -135,9 +136,10 @@ public class HomeViewModel : BaseViewModel
         LoadAttendanceCommand = new AsyncRelayCommand(LoadCurrentAttendance);
         LoadLeaveBalanceCommand = new AsyncRelayCommand(LoadLeaveBalance);
         GoToAttendanceDetailsCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE_DETAILS, TodayAttendance?.Model));
-        // The employee and manager hubs (PageUrls.EMPLOYEE, MANAGER) are opened from here.
+        // The employee, manager and attendance hubs (PageUrls.EMPLOYEE, MANAGER, ATTENDANCE) are opened from here.
         GoToEmployeeCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.EMPLOYEE));
         GoToManagerCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.MANAGER));
+        GoToAttendanceCommand = new RelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE));
         ToggleTrackingCommand = new AsyncRelayCommand(OnToggleTracking);
     }
 
