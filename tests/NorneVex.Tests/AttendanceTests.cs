@@ -18,9 +18,16 @@ public class AttendanceTests
 {
     static readonly StandInGps Office = new() { Latitude = 24.7136, Longitude = 46.6753, AccuracyMeters = 10 };
 
+    /// <summary>The data the view model opened its page with (what NavigateTo hands the page's view models).</summary>
+    static object Opened(BaseViewModel vm) => ((SplashTests.NavigationRecorder)(object)vm.NavService).Data.Single();
+
+    /// <summary>The attendance hub's Check in / Check out opens the punch page, which punches.</summary>
     static async Task<List<string>> Punch(ServerSession s, PunchEvent e, StandInGps gps)
     {
-        var vm = new PunchViewModel(s.Attendance, new LocationService(gps), new DeviceService()) { NavigationData = e };
+        var hub = Attendance(s);
+        ShellTests.Navigate(hub);
+        await (e == PunchEvent.CheckIn ? hub.CheckInCommand : hub.CheckOutCommand).ExecuteAsync(null);
+        var vm = new PunchViewModel(s.Attendance, new LocationService(gps), new DeviceService()) { NavigationData = Opened(hub) };
         var alerts = FormsTests.Alerts.Attach(vm);
         await vm.OnLoadedAsync();
         await vm.SubmitCommand.ExecuteAsync(null);
@@ -43,6 +50,7 @@ public class AttendanceTests
         Assert.Equal([PunchEvent.CheckOut, PunchEvent.CheckIn], punches.Items.Select(p => p.Model.Event));
         var records = new AttendanceRecordsViewModel(s.Attendance);
         await records.OnLoadedAsync();
+        while (records.Items.HasMoreItems) await records.Items.LoadMoreItemsCommand.ExecuteAsync(null);
         var today = Assert.Single(records.Items, d => d.Model.Date == DateTime.Today).Model;
         Assert.NotNull(today.FirstCheckIn);
         Assert.NotNull(today.LastCheckOut);
@@ -155,17 +163,39 @@ public class AttendanceTests
     }
 
     [Fact]
-    public async Task A_days_details_come_from_the_server_and_move_with_the_date()
+    public async Task Home_opens_the_attendance_hub_and_each_of_its_entries_opens_its_page()
+    {
+        var home = new HomeViewModel(null, null, NullLogger<HomeViewModel>.Instance, null, null, null, new HomeTests.Tracking(), null);
+        var hub = new AttendanceViewModel(null, null, null, null, null, null);
+        var opened = ShellTests.Navigate(home);
+        var routes = ShellTests.Navigate(hub);
+
+        home.GoToAttendanceCommand.Execute(null);
+        foreach (var entry in new[] { hub.CheckInCommand, hub.CheckOutCommand, hub.AddMyFaceCommand, hub.AddEmpFaceAttendanceCommand, hub.GoToAttendanceRecordsCommand, hub.GoToPunchRecordsCommand, hub.GoToWorkshiftsCommand })
+            await entry.ExecuteAsync(null);
+
+        Assert.Equal([PageUrls.ATTENDANCE], opened);
+        Assert.Equal([PageUrls.PUNCH, PageUrls.PUNCH, PageUrls.ADDMYFACE, PageUrls.ADDEMPFACE, PageUrls.ATTENDANCE_RECORDS, PageUrls.ATTENDANCE_PUNCHRECORDS, PageUrls.ATTENDANCE_WORKSHIFTS], routes);
+    }
+
+    [Fact]
+    public async Task A_days_details_open_from_a_row_of_my_attendance_records_and_move_with_the_date()
     {
         await using var server = await StandInServer.StartAsync(0);
         var s = await SignIn(server.BaseUrl, Employee, EmployeePassword);
-        var vm = new AttendanceDetailsViewModel(s.Attendance) { NavigationData = new EmployeeAttendanceModel { Employee = new() { Id = "emp-2" }, Date = DateTime.Today } };
+        var records = new AttendanceRecordsViewModel(s.Attendance);
+        ShellTests.Navigate(records);
+        await records.OnLoadedAsync();
+        var row = records.Items[0];
+        row.NotifyDetailsPageCommand.Execute(row);
+        var vm = new AttendanceDetailsViewModel(s.Attendance) { NavigationData = Opened(records) };
 
         await vm.OnLoadedAsync();
+        Assert.Equal(row.Model.Date, vm.Attendance.Model.Date);
         vm.PrevDateCommand.Execute(null);
-        for (var i = 0; i < 200 && vm.Attendance?.Model.Date != DateTime.Today.AddDays(-1); i++) await Task.Delay(50);
+        for (var i = 0; i < 200 && vm.Attendance.Model.Date != row.Model.Date.AddDays(-1); i++) await Task.Delay(50);
 
-        Assert.Equal(("emp-2", DateTime.Today.AddDays(-1)), (vm.Attendance.Model.Employee.Id, vm.Attendance.Model.Date));
+        Assert.Equal(("emp-2", row.Model.Date.AddDays(-1)), (vm.Attendance.Model.Employee.Id, vm.Attendance.Model.Date));
     }
 
     [Fact]

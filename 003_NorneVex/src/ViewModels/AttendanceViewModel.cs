@@ -27,34 +27,29 @@ namespace NorneVex.ViewModels
         #region Pages
 
         //Records
-        private readonly IAsyncRelayCommand _checkInCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.PUNCH, PunchEvent.CheckIn));
+        private readonly IAsyncRelayCommand _checkInCommand;
         public IAsyncRelayCommand CheckInCommand => _checkInCommand;
-        private readonly IAsyncRelayCommand _checkOutCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.PUNCH, PunchEvent.CheckOut));
+        private readonly IAsyncRelayCommand _checkOutCommand;
         public IAsyncRelayCommand CheckOutCommand => _checkOutCommand;
 
         //Records
-        private readonly IAsyncRelayCommand _goToAttendanceRecordsCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ATTENDANCE_RECORDS));
+        private readonly IAsyncRelayCommand _goToAttendanceRecordsCommand;
         public IAsyncRelayCommand GoToAttendanceRecordsCommand => _goToAttendanceRecordsCommand;
 
         //Workshift
-        private readonly IAsyncRelayCommand _goToWorkshiftsCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ATTENDANCE_WORKSHIFTS));
+        private readonly IAsyncRelayCommand _goToWorkshiftsCommand;
         public IAsyncRelayCommand GoToWorkshiftsCommand => _goToWorkshiftsCommand;
 
         //Punch Records
-        private readonly IAsyncRelayCommand _goToPunchRecordsCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ATTENDANCE_PUNCHRECORDS));
+        private readonly IAsyncRelayCommand _goToPunchRecordsCommand;
         public IAsyncRelayCommand GoToPunchRecordsCommand => _goToPunchRecordsCommand;
-
-        /// <summary>
-        /// The field initializers above cannot reach the instance's NavService.
-        /// </summary>
-        private static INavigationService Navigation => App.GetService<INavigationService>();
 
         #endregion
 
         #region Methods
 
         // Face Attendance
-        private readonly IAsyncRelayCommand _addEmpFaceAttendanceCommand = new AsyncRelayCommand(() => Navigation.NavigateTo(PageUrls.ADDEMPFACE));
+        private readonly IAsyncRelayCommand _addEmpFaceAttendanceCommand;
         public IAsyncRelayCommand AddEmpFaceAttendanceCommand => _addEmpFaceAttendanceCommand;
 
         /// <summary>
@@ -137,6 +132,12 @@ namespace NorneVex.ViewModels
             _attendanceService = attendanceService;
             _locationService = locationService;
 
+            _checkInCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.PUNCH, PunchEvent.CheckIn));
+            _checkOutCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.PUNCH, PunchEvent.CheckOut));
+            _goToAttendanceRecordsCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE_RECORDS));
+            _goToWorkshiftsCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE_WORKSHIFTS));
+            _goToPunchRecordsCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.ATTENDANCE_PUNCHRECORDS));
+            _addEmpFaceAttendanceCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.ADDEMPFACE));
             _addMyFaceCommand = new AsyncRelayCommand(() => NavService.NavigateTo(PageUrls.ADDMYFACE));
             _faceCheckInCommand = new AsyncRelayCommand(() => FaceAttendanceAsync(PunchEvent.CheckIn));
             _faceCheckOutCommand = new AsyncRelayCommand(() => FaceAttendanceAsync(PunchEvent.CheckOut));
