@@ -24,7 +24,8 @@ public class AssignFormsTests1
                 var leave = new AssignLeaveViewModel(s.Leave, s.Employees) { StartDate = Day, EndDate = Day.AddDays(1), Note = "family" };
                 await leave.OnLoadedAsync();
                 await leave.SearchEmployeeCommand.ExecuteAsync("omar");
-                (leave.AssignedEmployeeWrapper, leave.SelectedLeaveType) = (Assert.Single(leave.Employees), leave.LeaveTypes[0]);
+                leave.AssignedEmployeeWrapper = Assert.Single(leave.Employees);
+                PickType(leave, 0);
                 FormsTests.Alerts.Attach(leave);
                 return leave;
             case "Perdiem":
@@ -37,6 +38,14 @@ public class AssignFormsTests1
                 return perdiem;
             default: throw new ArgumentException(form);
         }
+    }
+
+    /// <summary>Picks the leave type and waits for the balance and day count it loads in the background, which must not outlive the server.</summary>
+    static void PickType(AssignLeaveViewModel vm, int type)
+    {
+        vm.HolidayLeaveDaysCount = null;
+        vm.SelectedLeaveType = vm.LeaveTypes[type];
+        Assert.True(SpinWait.SpinUntil(() => vm.HolidayLeaveDaysCount != null, 5000));
     }
 
     static Task Submit(BaseViewModel vm) => ((IAsyncRelayCommand)vm.GetType().GetProperty("SubmitCommand").GetValue(vm)).ExecuteAsync(null);
@@ -66,7 +75,7 @@ public class AssignFormsTests1
         await using var server = await StandInServer.StartAsync(0);
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
         var vm = (AssignLeaveViewModel)await Fill("Leave", manager);
-        vm.SelectedLeaveType = vm.LeaveTypes[type];
+        PickType(vm, type);
 
         await Submit(vm);
 
@@ -80,7 +89,8 @@ public class AssignFormsTests1
         await using var server = await StandInServer.StartAsync(0);
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
         var vm = (AssignLeaveViewModel)await Fill("Leave", manager);
-        (vm.SelectedLeaveType, vm.Attachment) = (vm.LeaveTypes[1], await FormsTests.Invoice());
+        PickType(vm, 1);
+        vm.Attachment = await FormsTests.Invoice();
 
         await Submit(vm);
 
