@@ -89,8 +89,7 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 		SearchEmployeeCommand = CreateSearchCommand(async (text) =>
 		{
 
-			Employees.SearchString = text;
-			await Employees.RefreshCommand.ExecuteAsync(null);
+			await Employees.SearchAsync(text);
 		});
 	}
 

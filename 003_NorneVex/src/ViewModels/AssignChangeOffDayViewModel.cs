@@ -105,8 +105,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 		SearchEmployeeCommand = CreateSearchCommand(async (text) =>
 		{
 
-			Employees.SearchString = text;
-			await Employees.RefreshCommand.ExecuteAsync(null);
+			await Employees.SearchAsync(text);
 		});
 	}
 

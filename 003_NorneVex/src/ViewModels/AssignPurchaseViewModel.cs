@@ -121,8 +121,7 @@ public class AssignPurchaseViewModel : BaseViewModel
         // in and used for the server's filter.
         SearchEmployeeCommand = new AsyncRelayCommand<string>(async (text) =>
         {
-            Employees.SearchString = text;
-            await Employees.RefreshCommand.ExecuteAsync(null);
+            await Employees.SearchAsync(text);
         });
     }
 }

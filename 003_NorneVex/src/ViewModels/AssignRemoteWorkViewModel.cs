@@ -99,8 +99,7 @@ public class AssignRemoteWorkViewModel : BaseViewModel
 
         SearchEmployeeCommand = new AsyncRelayCommand<string>(async (text) =>
         {
-            Employees.SearchString = text;
-            await Employees.RefreshCommand.ExecuteAsync(null);
+            await Employees.SearchAsync(text);
 
         });
     }

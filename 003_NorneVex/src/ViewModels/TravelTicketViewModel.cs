@@ -20,11 +20,6 @@ public class TravelTicketViewModel : BaseViewModel
 {
 
     private readonly IEssService _service;
-
-    /// <summary>
-    /// The name the properties below set their fields by.
-    /// </summary>
-
     public TravelTicketViewModel(IEssService service)
     {
         this._searchDepartureCommand = new AsyncRelayCommand<string?>(this.SearchDepartureAsync);
