@@ -153,6 +153,7 @@ public static partial class Api
         auth.MapPost("logout", async (HttpContext c) =>
         {
             s.Tokens.Remove(c.Request.Headers.Authorization.ToString()[7..]);
+            s.SaveTokens();
             s.Devices.Remove((await Body<DeviceModel>(c)).Id ?? "");
             return Results.Ok();
         });

@@ -17,19 +17,19 @@ public sealed class StandInServer : IAsyncDisposable
             .AddEnvironmentVariables()
             .AddCommandLine(args)
             .Build();
-        await using var server = await StartAsync(config.GetValue("Port", 5080));
+        await using var server = await StartAsync(config.GetValue("Port", 5080), Path.Combine(AppContext.BaseDirectory, config.GetValue("TokensFile", "tokens.json")));
         Console.WriteLine($"Stand-in server listening on {server.BaseUrl} (Ctrl+C stops it)");
         await server.App.WaitForShutdownAsync();
     }
 
-    /// <summary>Starts the server on 127.0.0.1; port 0 takes a free port.</summary>
-    public static async Task<StandInServer> StartAsync(int port)
+    /// <summary>Starts the server on 127.0.0.1; port 0 takes a free port. Issued tokens are kept in tokensFile when given.</summary>
+    public static async Task<StandInServer> StartAsync(int port, string tokensFile = null)
     {
         LocaleString.IsEnglishFunc ??= () => true;
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
         builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
         builder.Logging.AddFilter("Microsoft", LogLevel.Warning);
-        var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "serverdata.json"));
+        var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "serverdata.json"), tokensFile);
         builder.Services.AddSingleton(store);
         builder.Services.AddSignalR().AddJsonProtocol(o => o.PayloadSerializerOptions.PropertyNamingPolicy = null);
         var app = builder.Build();

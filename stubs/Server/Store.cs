@@ -69,6 +69,8 @@ public class Store
     public RequestTypeDynamicModel[] Forms;
     public string LatestAppVersion, RequiredAppVersion, UpdateUrl;
     public double TokenHours;
+    /// <summary>Keeps the issued tokens across restarts, as a real backend accepts its tokens until they expire; null keeps them in memory.</summary>
+    public string TokensFile;
 
     public readonly Dictionary<string, TokenModel> Tokens = new();
     public readonly Dictionary<string, string> OtpLogins = new();
@@ -82,9 +84,13 @@ public class Store
     public readonly List<KeyValuePair<string, NotificationModel>> Notifications = new();
     public IHubContext<NotificationsHub> Hub;
 
-    public static Store Load(string path)
+    public static Store Load(string path, string tokensFile = null)
     {
         var store = JsonConvert.DeserializeObject<Store>(System.IO.File.ReadAllText(path));
+        store.TokensFile = tokensFile;
+        if (System.IO.File.Exists(tokensFile))
+            foreach (var t in JsonConvert.DeserializeObject<TokenModel[]>(System.IO.File.ReadAllText(tokensFile)))
+                store.Tokens[t.Token] = t;
         foreach (var a in store.Accounts)
             a.Employee.AdUsername = a.Email;
         foreach (var d in store.Decisions)
@@ -127,9 +133,17 @@ public class Store
     {
         var token = new TokenModel(NewId(), a.Id, DateTime.UtcNow.AddHours(TokenHours));
         Tokens[token.Token] = token;
+        SaveTokens();
         var json = JObject.FromObject(token);
         json["Properties"] = JObject.FromObject(new { Name = a.Employee.Name.English, Role = IsManager(a) ? "MANAGER" : "EMPLOYEE" });
         return json;
+    }
+
+    public void SaveTokens()
+    {
+        lock (Tokens)
+            if (TokensFile != null)
+                System.IO.File.WriteAllText(TokensFile, JsonConvert.SerializeObject(Tokens.Values));
     }
 
     public object Login(string email, string password)
