@@ -111,7 +111,7 @@ public class NavigationService : INavigationService
 
     private async Task<ContentDialogResult> ShowDialogAsync(string title, string body, string primaryText)
     {
-        var dialog = new ContentDialog { Title = title, Content = body, PrimaryButtonText = primaryText ?? string.Empty, CloseButtonText = primaryText is null ? AppResources.OK : AppResources.No, XamlRoot = Window.Content.XamlRoot };
+        var dialog = new ContentDialog { Title = new TextBlock { Text = title, TextWrapping = TextWrapping.Wrap }, Content = body, PrimaryButtonText = primaryText ?? string.Empty, CloseButtonText = primaryText is null ? AppResources.OK : AppResources.No, XamlRoot = Window.Content.XamlRoot };
         return await dialog.ShowAsync();
     }
 
