@@ -46,8 +46,8 @@ namespace NorneVex.Controls
             set
             {
                 SetValue(HourProperty, value);
-                // Before the template is applied the value is only stored; OnApplyTemplate does
-                // not copy it into the box.
+                // Before the template is applied the value is only stored; OnApplyTemplate copies
+                // it into the box.
                 if (_hourInput is not null)
                 {
                     _hourInput.Text = $"{value}";
@@ -158,9 +158,11 @@ namespace NorneVex.Controls
 
             _hourInput = GetTemplateChild("HourInput") as TextBox;
             _hourInput.LostFocus += OnHourLostFocus;
+            _hourInput.Text = $"{(int)GetValue(HourProperty)}";
 
             _minuteInput = GetTemplateChild("MinuteInput") as TextBox;
             _minuteInput.LostFocus += OnMinuteLostFocus;
+            _minuteInput.Text = $"{(int)GetValue(MinuteProperty)}";
            
             
         }
@@ -211,15 +213,14 @@ namespace NorneVex.Controls
                 minute = 59;
                 // Hour is written and then read back for the wrap check, so for a moment it can
                 // hold -1.
-                SetValue(HourProperty, (int)GetValue(HourProperty) - 1);
+                Hour = (int)GetValue(HourProperty) - 1;
                 if ((int)GetValue(HourProperty) < 0)
                 {
-                    SetValue(HourProperty, 23);
+                    Hour = 23;
                 }
             }
-            // Buttons write the dependency properties directly and skip the Hour and Minute
-            // setters, so the text boxes are not refreshed here.
-            SetValue(MinuteProperty, minute);
+            // Buttons go through the Hour and Minute setters, so the text boxes are refreshed here.
+            Minute = minute;
         }
 
         private void OnMinuteIncrementClicked(object sender, RoutedEventArgs e)
@@ -231,13 +232,13 @@ namespace NorneVex.Controls
             if (minute > 59)
             {
                 minute = 0;
-                SetValue(HourProperty, (int)GetValue(HourProperty) + 1);
+                Hour = (int)GetValue(HourProperty) + 1;
                 if ((int)GetValue(HourProperty) > 23)
                 {
-                    SetValue(HourProperty, 0);
+                    Hour = 0;
                 }
             }
-            SetValue(MinuteProperty, minute);
+            Minute = minute;
         }
 
         private void OnHourIncrementClicked(object sender, RoutedEventArgs e)
@@ -245,14 +246,14 @@ namespace NorneVex.Controls
             var hour = (int)GetValue(HourProperty) + 1;
             // Hours wrap around the clock: 23 goes to 0 and 0 goes back to 23.
             hour = hour > 23 ? 0 : hour;
-            SetValue(HourProperty, hour);
+            Hour = hour;
         }
 
         private void OnHourDecrementClicked(object sender, RoutedEventArgs e)
         {
             var hour = (int)GetValue(HourProperty) - 1;
             hour = hour < 0 ? 23 : hour;
-            SetValue(HourProperty, hour);
+            Hour = hour;
         }
     }
 }
