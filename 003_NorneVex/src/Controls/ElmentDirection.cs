@@ -167,8 +167,9 @@ public partial class ElmentDirection : DependencyObject
 
     private static void ReverseTextBlock(TextBlock text)
     {
-        // Any alignment other than Left, including Center and Justify, becomes Left.
+        // Left and Right swap; any other alignment, including Center and Justify, is kept.
         text.TextAlignment = text.TextAlignment == TextAlignment.Left ? 
-            TextAlignment.Right : TextAlignment.Left;
+            TextAlignment.Right : text.TextAlignment == TextAlignment.Right ?
+            TextAlignment.Left : text.TextAlignment;
     }
 }
