@@ -96,6 +96,7 @@ internal sealed class FaceCameraController
         // Resize stretches the video to the layer bounds without keeping the aspect ratio.
         _previewLayer = new AVCaptureVideoPreviewLayer { VideoGravity = AVLayerVideoGravity.Resize };
         _previewView  = new PreviewContainer(_previewLayer) { BackgroundColor = UIColor.Black };
+        _previewView.Layer.AddSublayer(_previewLayer);
         // Bounds are still empty here; PreviewContainer resizes the layer on each layout pass.
         _previewLayer.Frame = _previewView.Bounds;
         PreviewView   = _previewView;
@@ -104,9 +105,9 @@ internal sealed class FaceCameraController
         _sessionQueue = new DispatchQueue("lornetia.face.session");
         _ciContext    = CIContext.FromOptions(new CIContextOptions { UseSoftwareRenderer = false });
 
-        // Runs on the constructing thread, so Failed raised here fires before any handler can be
-        // attached.
-        ConfigureSession();
+        // Runs on the session queue after construction, so handlers attached right after the
+        // constructor receive Failed.
+        _sessionQueue.DispatchAsync(ConfigureSession);
     }
     #endregion
 
@@ -114,6 +115,7 @@ internal sealed class FaceCameraController
     void ConfigureSession()
     {
         _session = new AVCaptureSession { SessionPreset = AVCaptureSession.PresetHigh };
+        _previewLayer.Session = _session;
 
         var video = AVMediaTypes.Video.GetConstant()?.ToString();
 
@@ -161,6 +163,14 @@ internal sealed class FaceCameraController
             _sampleDelegate = new SampleBufferDelegate(this);
             _videoOutput.SetSampleBufferDelegateQueue(_sampleDelegate, _captureQueue);
             if (_session.CanAddOutput(_videoOutput)) _session.AddOutput(_videoOutput);
+
+            var vconn = _videoOutput.ConnectionFromMediaType(AVMediaTypes.Video.GetConstant()!);
+            if (vconn is not null &&
+                UIDevice.CurrentDevice.UserInterfaceIdiom == UIUserInterfaceIdiom.Phone &&
+                vconn.SupportsVideoOrientation)
+            {
+                vconn.VideoOrientation = AVCaptureVideoOrientation.Portrait;
+            }
 
             // Set the preview orientation as soon as the connection is reachable;
             // if the connection isn't available yet, it gets set after
@@ -232,7 +242,7 @@ internal sealed class FaceCameraController
 
         // Kept under the lock because Capture reads this buffer on the main queue while this
         // callback runs on the capture queue.
-        lock (_bufferLock) { _latestBuffer = pb; }
+        lock (_bufferLock) { _latestBuffer?.Dispose(); _latestBuffer = pb; }
 
         // Cleared in the completion handler, or in the catch if Perform throws, so a failed
         // request never blocks later frames.
@@ -378,7 +388,10 @@ internal sealed class FaceCameraController
         readonly FaceCameraController _owner;
         public SampleBufferDelegate(FaceCameraController owner) => _owner = owner;
         public override void DidOutputSampleBuffer(AVCaptureOutput captureOutput, CMSampleBuffer sampleBuffer, AVCaptureConnection connection)
-            => _owner.OnSample(sampleBuffer);
+        {
+            try { _owner.OnSample(sampleBuffer); }
+            finally { sampleBuffer.Dispose(); }
+        }
     }
     #endregion
 }
