@@ -16,6 +16,8 @@ public sealed class LoadingButton : Button
 
     public bool IsLoading { get => (bool)GetValue(IsLoadingProperty); set => SetValue(IsLoadingProperty, value); }
 
+    private object _contentBeforeLoading;
+
     /// <summary>
     /// Creates a new <see cref="LoadingButton"/> instance.
     /// </summary>
@@ -30,8 +32,17 @@ public sealed class LoadingButton : Button
     {
         var rateButton = (LoadingButton)dependencyObject;
         var newValue = (bool)args.NewValue;
-        // Replaces the whole content. Any content set before loading is discarded and is not
+        // Replaces the whole content. Any content set before loading is kept and is
         // brought back when IsLoading returns to false.
-        rateButton.Content = newValue ? new LoadingSpinner() : null;
+        if (newValue)
+        {
+            rateButton._contentBeforeLoading = rateButton.Content;
+            rateButton.Content = new LoadingSpinner();
+        }
+        else
+        {
+            rateButton.Content = rateButton._contentBeforeLoading;
+            rateButton._contentBeforeLoading = null;
+        }
     }
 }
