@@ -24,7 +24,7 @@ public sealed class LornetiaNavigationMenuItem : NavigationViewItem
     // ----------------------------------
     //  Flow
     // ----------------------------------
-    public static readonly DependencyProperty FlowProperty = DependencyProperty.Register("Flow", typeof(ElementFlowDirection), typeof(LornetiaNavigationMenuItem), new PropertyMetadata(null));
+    public static readonly DependencyProperty FlowProperty = DependencyProperty.Register("Flow", typeof(ElementFlowDirection), typeof(LornetiaNavigationMenuItem), new PropertyMetadata(default(ElementFlowDirection)));
     public ElementFlowDirection Flow { get => (ElementFlowDirection)GetValue(FlowProperty); set => SetValue(FlowProperty, value); }
 
     // ----------------------------------
