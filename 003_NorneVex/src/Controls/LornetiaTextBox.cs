@@ -12,16 +12,28 @@ public partial class LornetiaTextBox : TextBox
         nameof(IsRtl),
         typeof(bool),
         typeof(LornetiaTextBox),
-        new PropertyMetadata(false)
+        new PropertyMetadata(false, OnIsRtlPropertyChanged)
         );
     public bool IsRtl
     {
+        get => (bool)GetValue(IsRtlProperty);
         set
         {
-            if (value)
-            {
-                LostFocus += Box_LostFocus;
-            }
+            SetValue(IsRtlProperty, value);
+        }
+    }
+
+    private static void OnIsRtlPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        ((LornetiaTextBox)d).UpdateRtlHandler((bool)e.NewValue);
+    }
+
+    private void UpdateRtlHandler(bool isRtl)
+    {
+        LostFocus -= Box_LostFocus;
+        if (isRtl)
+        {
+            LostFocus += Box_LostFocus;
         }
     }
 
