@@ -11,28 +11,31 @@ public sealed partial class LornetiaTimePicker : TimePicker
         nameof(SelectedTimeText),
         typeof(string),
         typeof(LornetiaTimePicker),
-        new PropertyMetadata(default(string))
+        new PropertyMetadata(default(string), (d, e) => ((LornetiaTimePicker)d).ApplySelectedTimeText((string)e.NewValue))
         );
 
     public string SelectedTimeText
     {
-        set
+        get => (string)GetValue(SelectedTimeTextProperty);
+        set => SetValue(SelectedTimeTextProperty, value);
+    }
+
+    private void ApplySelectedTimeText(string value)
+    {
+        if (TimeSpan.TryParse(value, out var time))
         {
-            if (TimeSpan.TryParse(value, out var time))
+            // Only the time-of-day part is used, so "1.02:30" (one day, 2:30) selects 02:30.
+            var date = DateTime.Now.Date + time;
+            if (date.TimeOfDay != SelectedTime)
             {
-                // Only the time-of-day part is used, so "1.02:30" (one day, 2:30) selects 02:30.
-                var date = DateTime.Now.Date + time;
-                if (date.TimeOfDay != SelectedTime)
+                // Setting SelectedTime is deferred by half a second on the dispatcher, so the
+                // value sent here lands after the picker's own setup; text that fails
+                // TimeSpan.TryParse is ignored.
+                Microsoft.UI.Dispatching.DispatcherQueue.GetForCurrentThread().TryEnqueue(async () =>
                 {
-                    // Setting SelectedTime is deferred by half a second on the dispatcher, so the
-                    // value sent here lands after the picker's own setup; text that fails
-                    // TimeSpan.TryParse is ignored.
-                    Microsoft.UI.Dispatching.DispatcherQueue.GetForCurrentThread().TryEnqueue(async () =>
-                    {
-                        await System.Threading.Tasks.Task.Delay(500);
-                        SelectedTime = date.TimeOfDay;
-                    });
-                }
+                    await System.Threading.Tasks.Task.Delay(500);
+                    SelectedTime = date.TimeOfDay;
+                });
             }
         }
     }
