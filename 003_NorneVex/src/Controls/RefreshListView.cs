@@ -242,6 +242,7 @@ public sealed partial class RefreshListView : Control
 	/// </summary>
 	private void SetScrollViewer()
 	{
+		_listView.ApplyTemplate();
 		_scrollViewer = _listView.GetFirstDescendant<ScrollViewer>();
 
 		// Scroll events are forwarded to subscribers first, then the list transform is moved by
