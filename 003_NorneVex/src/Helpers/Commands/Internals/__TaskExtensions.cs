@@ -22,8 +22,8 @@ public static class __TaskExtensions
 		public TaskAwaitableWithoutEndValidation(Task task) => this.task = task;
 
 		/// <summary>
-		/// Forwards every awaiter member to the task's TaskAwaiter, so completion and exceptions
-		/// behave as in a plain await.
+		/// Forwards the completion members to the task's TaskAwaiter, while GetResult does not
+		/// rethrow the task's exception.
 		/// </summary>
 		public readonly struct Awaiter : ICriticalNotifyCompletion
 		{
@@ -39,7 +39,9 @@ public static class __TaskExtensions
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.AggressiveInlining)]
-			public void GetResult() => this.taskAwaiter.GetResult();
+			public void GetResult()
+			{
+			}
 
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.AggressiveInlining)]
 			public void OnCompleted(Action continuation) => this.taskAwaiter.OnCompleted(continuation);
