@@ -20,7 +20,7 @@ public static class ServiceCollectionExtensions
 	{
 		services
 			.AddSingleton<TViewModel>()
-			.AddSingleton(_ => Activator.CreateInstance(typeof(TView), new object[] { route })!);
+			.AddSingleton<TView>(_ => (TView)Activator.CreateInstance(typeof(TView), new object[] { route })!);
 	}
 
 	public static void AddTransientView<TView, TViewModel>(
@@ -39,6 +39,6 @@ public static class ServiceCollectionExtensions
 		}
 
 		// Transient registration builds a new view with the route on every resolution.
-		services.AddTransient(_ => Activator.CreateInstance(typeof(TView), new object[] { route }, null)!);
+		services.AddTransient<TView>(_ => (TView)Activator.CreateInstance(typeof(TView), new object[] { route }, null)!);
 	}
 }
