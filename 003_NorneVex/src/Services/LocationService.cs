@@ -36,8 +36,8 @@ public class LocationService : ILocationService
         switch (result)
         {
             case GeolocationAccessStatus.Allowed:
-                // The locator is held only in a local, so the subscriptions below live only as
-                // long as this object is referenced.
+                // The locator is kept in a field, so the subscriptions below live as long as
+                // this service is referenced.
                 var geoLocator = new Geolocator
                 {
                     DesiredAccuracy = PositionAccuracy.High,
@@ -46,6 +46,7 @@ public class LocationService : ILocationService
                 
                 geoLocator.PositionChanged += OnLocationChanged;
                 geoLocator.StatusChanged += OnStatusChanged;
+                _locator = geoLocator;
                 return;
             // Any status other than Allowed leaves location tracking off without raising an error.
             default:
