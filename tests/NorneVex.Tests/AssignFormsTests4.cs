@@ -1,4 +1,5 @@
 using Lornetia.MobileApp.Shared;
+using Lornetia.MobileApp.Shared.Resx;
 using NorneVex.ViewModels;
 using Stubs.Server;
 using Xunit;
@@ -52,6 +53,15 @@ public class AssignFormsTests4
     {
         var (server, _, _, omar) = await File("OutOfOffice", null);
         await using var _ = server;
+        Assert.Equal(0, await Filed(omar));
+    }
+
+    [Fact]
+    public async Task A_salary_fixation_without_an_employee_asks_for_one()
+    {
+        var (server, _, alerts, omar) = await File("FixationSalary", null);
+        await using var _ = server;
+        Assert.Equal([$"{AppResources.Employee}: {AppResources.Validation_Required}"], alerts);
         Assert.Equal(0, await Filed(omar));
     }
 

@@ -52,11 +52,18 @@ public class AssignFixationSalaryViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Reads AssignedEmployeeWrapper without a null check, so an employee must be selected first.
+    /// Checks that an employee is picked before reading AssignedEmployeeWrapper.
     /// Unlike the other forms, success leads to no navigation here.
     /// </summary>
     private async Task ExectueSubmitAsync()
     {
+        ValidateProperty(AssignedEmployeeWrapper);
+        if (!IsValid)
+        {
+            ValidationsVisible();
+            await NotifyAsync(ErrorMessage);
+            return;
+        }
         var response = await ProcessAndDoSafeAsync(() => _service.RequestFixationSalary(new FixationSalaryModel()
         {
             EmployeeId = AssignedEmployeeWrapper.EmployeeId,
