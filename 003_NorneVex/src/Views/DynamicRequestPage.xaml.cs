@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using NorneVex.Controls;
 using NorneVex.ViewModels;
@@ -208,7 +209,7 @@ public sealed partial class DynamicRequestPage : BasePage
 				case "datetime":
 					var datePicker = new NorneVex.Controls.DatePickerFormGroup
 					{
-						Date = DateTime.TryParse(field.Value, out DateTime dt) ? dt : DateTime.Now
+						Date = DateTime.TryParseExact(field.Value, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dt) || DateTime.TryParse(field.Value, out dt) ? dt : DateTime.Now
 					};
 
 					datePicker.RequestOptions = async (s, sg) =>
@@ -356,7 +357,8 @@ public sealed partial class DynamicRequestPage : BasePage
 						ColumnDefinitions =
 						{
 							new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) },
-							new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) }
+							new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) },
+							new ColumnDefinition { Width = GridLength.Auto }
 						}
 					};
 
