@@ -20,6 +20,7 @@ public sealed partial class TestPage : Page
     private float _speed;
     public TestPage()
     {
+        Airports = new ObservableCollection<AirportWrapper>();
         InitializeComponent();
         this.Loaded += OnPageLoaded;
     }
