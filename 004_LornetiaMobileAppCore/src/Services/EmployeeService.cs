@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -56,10 +57,9 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         public async Task UpdatePeriodCounter(string id, DateTime? startDate)
         {
-            // Neither value is URL-escaped. startDate is formatted with the current culture's
-            // DateTime.ToString, so the server receives whatever text that culture produces, for
-            // example "3/5/2024 12:00:00 AM" under en-US.
-            var response = await _httpClient.GetAsync($"Employee/UpdatePeriodCounter?id={id}&startDate={startDate}");
+            // Neither value is URL-escaped. startDate is formatted with the invariant culture's
+            // DateTime.ToString, whatever the device culture, for example "03/05/2024 00:00:00".
+            var response = await _httpClient.GetAsync($"Employee/UpdatePeriodCounter?id={id}&startDate={startDate?.ToString(CultureInfo.InvariantCulture)}");
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 
