@@ -5,6 +5,7 @@ using Lornetia.MobileApp.Shared.Models;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -141,9 +142,9 @@ namespace Lornetia.MobileApp.Core.Services
         public async Task<ExcuseBalanceModel> GetExcuseBalanceAsync(string id, DateTime date)
         {
             // The date is formatted without zero padding and with a trailing slash, so 5 March
-            // 2024 becomes ".../summary/{id}/2024-3-5/". The format string uses the current
-            // culture's calendar, so a non-Gregorian culture would send a different year.
-            var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date:yyyy-M-d}/");
+            // 2024 becomes ".../summary/{id}/2024-3-5/". The date is formatted with the invariant
+            // culture, so the Gregorian calendar is used whatever the device culture is.
+            var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date.ToString("yyyy-M-d", CultureInfo.InvariantCulture)}/");
             if (res.IsSuccessStatusCode)
             {
                 var meta = await res.Content.ReadAsJsonAsync<ExcuseBalanceModel>();
