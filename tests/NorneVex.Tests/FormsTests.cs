@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using CommunityToolkit.Mvvm.Input;
 using Lornetia.MobileApp.Shared;
@@ -90,6 +91,21 @@ public class FormsTests
             Assert.Equal(value, filed.Items.GetValueOrDefault(name));
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
         Assert.Contains((await manager.Employees.SearchPendingRequests(All)).Results, r => r.Id == filed.Id);
+    }
+
+    [Fact]
+    public async Task A_leave_sent_from_a_device_with_a_hijri_calendar_keeps_its_dates()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        var vm = await Fill("Leave", employee);
+        Alerts.Attach(vm);
+        CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
+
+        await Submit(vm);
+
+        var filed = Assert.Single((await employee.Employees.SearchRequests(All)).Results);
+        Assert.Equal([Day.Date, Day.Date.AddDays(1)], new[] { "StartDate", "EndDate" }.Select(d => DateTime.Parse(filed.Items[d], CultureInfo.InvariantCulture)));
     }
 
     [Fact]

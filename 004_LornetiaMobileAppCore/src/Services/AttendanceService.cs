@@ -4,6 +4,7 @@ using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using Microsoft.Extensions.Logging;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -79,7 +80,7 @@ namespace Lornetia.MobileApp.Core.Services
             string accessToken = await GetAccessTokenAsync();
 
             // Create the request
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/{employeeId}?date={date.ToString("yyyy-MM-dd")}"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/{employeeId}?date={date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}"));
             SetAuthHeaders(request, accessToken);
 
             // Send the request
