@@ -1,4 +1,0 @@
-// TestViewModel imports this namespace, which holds no type (the core's models live in 001, Lornetia.MobileApp.Shared.Models).
-namespace Lornetia.MobileApp.Core.Models
-{
-}
