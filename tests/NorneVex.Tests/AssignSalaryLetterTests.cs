@@ -8,7 +8,7 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>M4: a salary letter filed by the manager for an employee.</summary>
+/// <summary>A salary letter filed by the manager for an employee.</summary>
 public class AssignSalaryLetterTests
 {
     static AssignSalaryLetterTests() => LocaleString.IsEnglishFunc = () => true;

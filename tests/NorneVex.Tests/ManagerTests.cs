@@ -10,7 +10,7 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>Manager jobs (P1, P2, M1-M4) through their view models against the server stand-in.</summary>
+/// <summary>Manager jobs through their view models against the server stand-in.</summary>
 public class ManagerTests
 {
     static ManagerTests() => LocaleString.IsEnglishFunc = () => true;

@@ -7,10 +7,10 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>Requests the manager files for an employee (M4, part 2) through their view models against the server stand-in.</summary>
-public class AssignFormsTests2
+/// <summary>Requests the manager files for an employee through their view models against the server stand-in.</summary>
+public class AssignPurchaseAndRemoteWorkTests
 {
-    static AssignFormsTests2() => LocaleString.IsEnglishFunc = () => true;
+    static AssignPurchaseAndRemoteWorkTests() => LocaleString.IsEnglishFunc = () => true;
 
     static readonly DateTimeOffset Day = new(2027, 3, 10, 0, 0, 0, TimeSpan.Zero);
 

@@ -9,10 +9,10 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>M4, part 5: a course and an excuse filed by the manager for an employee.</summary>
-public class AssignFormsTests5
+/// <summary>A course and an excuse filed by the manager for an employee.</summary>
+public class AssignCourseAndExcuseTests
 {
-    static AssignFormsTests5() => LocaleString.IsEnglishFunc = () => true;
+    static AssignCourseAndExcuseTests() => LocaleString.IsEnglishFunc = () => true;
 
     static readonly DateTimeOffset Day = new(2027, 1, 4, 0, 0, 0, TimeSpan.Zero);
 

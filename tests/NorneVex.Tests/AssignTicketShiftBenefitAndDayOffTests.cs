@@ -10,10 +10,10 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>M4, part 3: a travel ticket, a work shift, a benefit disbursement and a day off change filed by the manager for an employee.</summary>
-public class AssignFormsTests3
+/// <summary>A travel ticket, a work shift, a benefit disbursement and a day off change filed by the manager for an employee.</summary>
+public class AssignTicketShiftBenefitAndDayOffTests
 {
-    static AssignFormsTests3() => LocaleString.IsEnglishFunc = () => true;
+    static AssignTicketShiftBenefitAndDayOffTests() => LocaleString.IsEnglishFunc = () => true;
 
     static readonly DateTimeOffset Day = new(2027, 1, 4, 0, 0, 0, TimeSpan.Zero);
 

@@ -8,12 +8,12 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>Manager forms that file a request for a picked employee (M4: leave, excuse, overtime, per diem).</summary>
-public class AssignFormsTests1
+/// <summary>Manager forms that file a request for a picked employee (leave, per diem).</summary>
+public class AssignLeaveAndPerdiemTests
 {
     static readonly DateTimeOffset Day = new(2027, 3, 10, 0, 0, 0, TimeSpan.Zero);
 
-    static AssignFormsTests1() => LocaleString.IsEnglishFunc = () => true;
+    static AssignLeaveAndPerdiemTests() => LocaleString.IsEnglishFunc = () => true;
 
     /// <summary>Each form filled as its page fills it, the employee picked by a search for "omar".</summary>
     static async Task<BaseViewModel> Fill(string form, ServerSession s)

@@ -7,10 +7,10 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>Requests the manager files for an employee (M4, part 4) through their view models against the server stand-in.</summary>
-public class AssignFormsTests4
+/// <summary>Requests the manager files for an employee through their view models against the server stand-in.</summary>
+public class AssignFixationSalaryAndOutOfOfficeTests
 {
-    static AssignFormsTests4() => LocaleString.IsEnglishFunc = () => true;
+    static AssignFixationSalaryAndOutOfOfficeTests() => LocaleString.IsEnglishFunc = () => true;
 
     static readonly DateTimeOffset Day = new(2027, 3, 10, 0, 0, 0, TimeSpan.Zero);
 

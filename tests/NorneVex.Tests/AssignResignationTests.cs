@@ -7,10 +7,10 @@ using static NorneVex.Tests.ServerSession;
 
 namespace NorneVex.Tests;
 
-/// <summary>M4, part 6: a resignation filed by the manager for an employee.</summary>
-public class AssignFormsTests6
+/// <summary>A resignation filed by the manager for an employee.</summary>
+public class AssignResignationTests
 {
-    static AssignFormsTests6() => LocaleString.IsEnglishFunc = () => true;
+    static AssignResignationTests() => LocaleString.IsEnglishFunc = () => true;
 
     [Fact]
     public async Task A_resignation_filed_by_the_manager_reaches_the_picked_employee()
