@@ -110,12 +110,7 @@ namespace Lornetia.MobileApp.Core.Services
             var response = await this.HttpClient.GetAsync(url);
             
 
-            var content = await response.Content.ReadAsAsync<LeaveTypeModel[]>();
-            
-
-            // content is already LeaveTypeModel[], so this cast returns it unchanged, including
-            // null.
-            return content as LeaveTypeModel[];
+            return await response.Content.ReadAsAsync<LeaveTypeModel[]>();
         }
     }
 }

@@ -84,10 +84,10 @@ public partial class AssignWorkShiftViewModel : BaseViewModel
         // Only the calendar date is kept, the time of day is dropped, and the date is moved
         // through the helper's time zone then to UTC before validation; a null From is validated
         // as null, which Required rejects.
-        ValidateProperty(From.HasValue ? DateTimeHelper.ToTimeZoneDate(From.Value.Date).ToUniversalTime() : (object)null, nameof(From));
+        ValidateProperty(From.HasValue ? DateTimeHelper.ToTimeZoneDate(From.Value.Date).ToUniversalTime() : null, nameof(From));
         // To goes through the same date-only, time zone and UTC conversion as From, so both ends
         // are checked on the same basis.
-        ValidateProperty(To.HasValue ? DateTimeHelper.ToTimeZoneDate(To.Value.Date).ToUniversalTime() : (object)null, nameof(To));
+        ValidateProperty(To.HasValue ? DateTimeHelper.ToTimeZoneDate(To.Value.Date).ToUniversalTime() : null, nameof(To));
         base.Validate();
     }
 

@@ -186,7 +186,7 @@ public sealed partial class PunchPage : BasePage
         var zoomLevel = _map.Map.Navigator.Resolutions[5];
         
         // Move and zoom
-        navigator.CenterOn(new Mapsui.MPoint((double)sp.x, (double) sp.y));
+        navigator.CenterOn(new Mapsui.MPoint(sp.x, sp.y));
         
         navigator.ZoomTo(zoomLevel, 500);
     }
