@@ -30,19 +30,19 @@ public sealed class LoadingButton : Button
 
     private static void OnIsLoadingPropertyChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
     {
-        var rateButton = (LoadingButton)dependencyObject;
+        var button = (LoadingButton)dependencyObject;
         var newValue = (bool)args.NewValue;
         // Replaces the whole content. Any content set before loading is kept and is
         // brought back when IsLoading returns to false.
         if (newValue)
         {
-            rateButton._contentBeforeLoading = rateButton.Content;
-            rateButton.Content = new LoadingSpinner();
+            button._contentBeforeLoading = button.Content;
+            button.Content = new LoadingSpinner();
         }
         else
         {
-            rateButton.Content = rateButton._contentBeforeLoading;
-            rateButton._contentBeforeLoading = null;
+            button.Content = button._contentBeforeLoading;
+            button._contentBeforeLoading = null;
         }
     }
 }

@@ -75,7 +75,7 @@ public class AssignBenefitDisbursementViewModel : BaseViewModel
 			// field must be set before this point.
 			var model = new BenefitDisbursementModel { EmployeeId = AssignedEmployeeWrapper.EmployeeId, BenefitId = BenefitWrapper.Id, Note = Note };
 
-			var chechInResult = await _service.AssignBenefitDisbursementAsync(model);
+			var result = await _service.AssignBenefitDisbursementAsync(model);
 		}, () => !_employeeSelected);
 
 		// Each search replaces the whole Benefits collection rather than merging into it, so stale

@@ -99,7 +99,7 @@ public class AssignChangeOffDayViewModel : BaseViewModel
 			EnsureEmployeeSelection();
 			var model = new ChangeLeaveRequestModel { EmployeeId = AssignedEmployeeWrapper.EmployeeId, DayOff = DayOff.Value.DateTime, WorkDay = WorkDay.Value.DateTime, WorkshiftId = WorkshiftTypeWrapper?.Id, Note = Note };
 
-			var chechInResult = await _service.AssignChangeOffDayAsync(model);
+			var result = await _service.AssignChangeOffDayAsync(model);
 		}, () => !_employeeSelected);
 
 		SearchEmployeeCommand = CreateSearchCommand(async (text) =>

@@ -118,7 +118,7 @@ public class AssignCourseViewModel : BaseViewModel
 			EnsureEmployeeSelection();
 			var model = new CourseModel { Title = Title, Justification = Justification, Description = Description, From = From.Value.DateTime, To = To.Value.DateTime, CountryId = CountryWrapper.Id, EmployeeId = AssignedEmployeeWrapper.EmployeeId };
 
-			var chechInResult = await _service.AssignCoursesAsync(model);
+			var result = await _service.AssignCoursesAsync(model);
 		}, () => !_employeeSelected);
 
 		// Each country search replaces the Countries collection with the service's latest matches

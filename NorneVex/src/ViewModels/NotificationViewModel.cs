@@ -19,7 +19,7 @@ namespace NorneVex.ViewModels;
 public class NotificationViewModel : ListBaseViewModel
 {
     private readonly NotificationManager _notificationManager;
-    private readonly HashSet<string> _unradNotificationIds;
+    private readonly HashSet<string> _readNotificationIds;
    
     public ICommand CloseModal { [MethodImpl(MethodImplOptions.NoInlining)] get; }
     public ObservableCollection<NotificationWrapper> Items { get; set; }
@@ -34,15 +34,15 @@ public class NotificationViewModel : ListBaseViewModel
 
         // Stored as a JSON string array under "UnreadNotifications"; a missing key yields "[]" and
         // a null result falls back to an empty set.
-        var unreadIdsJson = Preferences.Default.Get<string>("UnreadNotifications", "[]");
-        var ids = JsonSerializer.Deserialize<string[]>(unreadIdsJson) ?? [];
-        _unradNotificationIds = new HashSet<string>(ids);
+        var readIdsJson = Preferences.Default.Get<string>("UnreadNotifications", "[]");
+        var ids = JsonSerializer.Deserialize<string[]>(readIdsJson) ?? [];
+        _readNotificationIds = new HashSet<string>(ids);
         
         // An item starts with IsRead true when its id is already in the persisted set, so earlier
         // marks carry over.
         Items = [.. _notificationManager.NotificationItems.Reverse().Select(n => new NotificationWrapper(n)
         {
-            IsRead = _unradNotificationIds.Contains(n.Id),
+            IsRead = _readNotificationIds.Contains(n.Id),
         })];
     }
 
@@ -87,23 +87,23 @@ public class NotificationViewModel : ListBaseViewModel
     /// positions 2, 3 and 4; out-of-range values just yield fewer items.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void MarkAsRead(int startIndex, int endIndex)
+    public void MarkAsRead(int startIndex, int count)
     {
-        var itemsToMark = Items.Skip(startIndex).Take(endIndex).ToList();
+        var itemsToMark = Items.Skip(startIndex).Take(count).ToList();
 
         foreach (var notification in itemsToMark)
         {
             // The set check keeps an id from being marked and reported twice.
-            if (!notification.IsRead && !_unradNotificationIds.Contains(notification.NotificationId))
+            if (!notification.IsRead && !_readNotificationIds.Contains(notification.NotificationId))
             {
                 notification.MarkAsRead();
 
-                _unradNotificationIds.Add(notification.NotificationId);
+                _readNotificationIds.Add(notification.NotificationId);
             }
         }
 
         // The whole set is written back on every call, even when nothing changed.
-        var json = JsonSerializer.Serialize(_unradNotificationIds);
+        var json = JsonSerializer.Serialize(_readNotificationIds);
         Preferences.Default.Set("UnreadNotifications", json);
 
     }

@@ -112,7 +112,7 @@ public class OutOfOfficeViewModel : BaseViewModel
             try
             {
                 // The model carries only the form values. TotalTime is not sent.
-                var addOvertime = new OutOfOfficeModel()
+                var outOfOffice = new OutOfOfficeModel()
                 {
                     Date = Date.Value.DateTime,
                     From = From,
@@ -121,7 +121,7 @@ public class OutOfOfficeViewModel : BaseViewModel
                 };
 
 
-                await _service.RequestOutOfOffice(addOvertime);
+                await _service.RequestOutOfOffice(outOfOffice);
 
                 await NotifyAsync(AppResources.OperationSuccess);
 

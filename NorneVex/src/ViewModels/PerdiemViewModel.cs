@@ -126,7 +126,7 @@ public class PerdiemViewModel : BaseViewModel
 
             try
             {
-                var addOvertime = new PerdiemModel()
+                var perdiem = new PerdiemModel()
                 {
                     From = From.Value.DateTime,
                     To = To.Value.DateTime,
@@ -135,7 +135,7 @@ public class PerdiemViewModel : BaseViewModel
                 };
 
 
-                await _service.RequestPerdiem(addOvertime);
+                await _service.RequestPerdiem(perdiem);
 
                 await NotifyAsync(AppResources.OperationSuccess);
 

@@ -78,7 +78,7 @@ public sealed partial class PunchPage : BasePage
     {
         AddOpenStreetMapLayer();
         
-        var myLocationStyle = new MyLocationLayer(_map.Map)
+        var myLocationLayer = new MyLocationLayer(_map.Map)
         {
             // Global
             Enabled = true,
@@ -89,14 +89,14 @@ public sealed partial class PunchPage : BasePage
             },
             Name = "My Location Layer"            
         };
-        _myLocationLayer = myLocationStyle;
+        _myLocationLayer = myLocationLayer;
         // Iniial location
         var initialPosition = SphericalMercator.FromLonLat(120.9842, 14.5995).ToMPoint();
         // The marker starts at this fixed point until a real fix arrives; any other starting spot
         // must also be passed through SphericalMercator, since the map works in EPSG:3857 meters,
         // not degrees.
-        myLocationStyle.UpdateMyLocation(initialPosition);
-        myLocationStyle.UpdateMyDirection(0, 0);
+        myLocationLayer.UpdateMyLocation(initialPosition);
+        myLocationLayer.UpdateMyDirection(0, 0);
         
         _locationsLayer = new MemoryLayer
         {
@@ -106,7 +106,7 @@ public sealed partial class PunchPage : BasePage
 
         // Layers draw in the order added, so the tile layer is added first and sits underneath,
         // with punch locations on top.
-        _map.Map.Layers.Add(myLocationStyle);
+        _map.Map.Layers.Add(myLocationLayer);
         _map.Map.Layers.Add(_locationsLayer);
     }
 

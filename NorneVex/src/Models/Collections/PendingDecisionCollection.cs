@@ -52,11 +52,11 @@ public class PendingDecisionCollection : ObservableCollection<DecisionWrapper>, 
     /// <returns>Returns a list of pending requests and, if available, the next page to load</returns>
     private async Task<(IEnumerable<DecisionWrapper> Wrappers, uint? NextPage)> _loadMoreItems()
     {
-        var requests = await _service.SearchPendingDecisions(new SearchModel { PageSize = 100 });
-        var foundRequests = (requests.Results ?? []).Select(d => new DecisionWrapper(d)).ToList();
+        var decisions = await _service.SearchPendingDecisions(new SearchModel { PageSize = 100 });
+        var foundDecisions = (decisions.Results ?? []).Select(d => new DecisionWrapper(d)).ToList();
 
         HasMoreItems = false;
 
-        return (foundRequests!, null);
+        return (foundDecisions!, null);
     }
 }
