@@ -44,24 +44,24 @@ public sealed partial class ModalDialog : ContentControl
         // Focus is moved only while the template applies.
         if (Content is not null)
         {
-            var storeCache = new List<object>();
+            var contentItems = new List<object>();
 
             // Non-collection content is wrapped as a single item. A string counts as IEnumerable,
             // so it is split into characters. None of those are DependencyObjects, so string
             // content never receives focus.
             if (Content is not (ICollection or IEnumerable or IList or System.Collections.IDictionary))
             {
-                storeCache.Add(Content);
+                contentItems.Add(Content);
             }
             else
             {
                 foreach (var item in (IEnumerable)Content)
                 {
-                    storeCache.Add(item);
+                    contentItems.Add(item);
                 }
             }
 
-            foreach (var item in storeCache)
+            foreach (var item in contentItems)
             {
                 // Only a DependencyObject can be searched for focusable descendants.
                 if (item is not DependencyObject)

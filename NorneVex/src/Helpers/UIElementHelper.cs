@@ -18,7 +18,7 @@ public class UIElementHelper
             // The type names are compared, so subclasses of T are never matched.
             if ((current.GetType()).ToString() == typeof(T).ToString())
             {
-                results.Add((T)(object)current);
+                results.Add((T)current);
             }
             // Recursion goes on under every child, matched or not, so nested matches are found
             // too.

@@ -116,10 +116,10 @@ public class LornetiaClient : IDisposable
             await Task.Delay(2_000);
         };
 
-        _connection.Closed += async x =>
+        _connection.Closed += async error =>
         {
             IsConnected = false;
-            _logger.LogError(x, "Connection closed");
+            _logger.LogError(error, "Connection closed");
             await Task.Delay(2_000);
         };
     }

@@ -152,10 +152,10 @@ public class AssignExcuseViewModel:BaseViewModel
         // Runs on any attachment result other than an explicit failure, so it relies on both
         // responses carrying a non-null Result.
         response.Result.AttachmentId=attachmentResponse.Result.Id;
-        var reInsertedResponse=  await _service.UpdateExcuseAsync(response.Result);
-        if (reInsertedResponse is { Succeeded:false })
+        var updateResponse=  await _service.UpdateExcuseAsync(response.Result);
+        if (updateResponse is { Succeeded:false })
         {
-            await SetErrorsAsync(reInsertedResponse);
+            await SetErrorsAsync(updateResponse);
             return;
         }
         // The form closes only after the insert, the upload and the update

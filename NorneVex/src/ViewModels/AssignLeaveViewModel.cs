@@ -109,33 +109,33 @@ namespace NorneVex.ViewModels
         public ExitEntryVisaTypeWrapper ExitEntryVisaTypeWrapper
         {
             get => _exitEntryVisaTypeWrapper;
-            set => SetProperty(_exitEntryVisaTypeWrapper, value, emTp => _exitEntryVisaTypeWrapper = emTp);
+            set => SetProperty(_exitEntryVisaTypeWrapper, value, wrapper => _exitEntryVisaTypeWrapper = wrapper);
         }
 
         [Display(Name = nameof(AppResources.ExitEntryVisa_Duration), ResourceType = typeof(AppResources))]
         public ExitEntryVisaDurationWrapper ExitEntryVisaDurationWrapper
         {
             get => _exitEntryVisaDurationWrapper;
-            set => SetProperty(_exitEntryVisaDurationWrapper, value, emTp => _exitEntryVisaDurationWrapper = emTp);
+            set => SetProperty(_exitEntryVisaDurationWrapper, value, wrapper => _exitEntryVisaDurationWrapper = wrapper);
         }
 
         public EmployeesCollection Employees
         {
             get => _employeeCollection;
-            set => SetProperty(_employeeCollection, value, emop => _employeeCollection = emop);
+            set => SetProperty(_employeeCollection, value, collection => _employeeCollection = collection);
         }
 
         public EmployeesCollection ReplacementEmployees
         {
             get => ReplacementEmployeeCollection;
-            set => SetProperty(ReplacementEmployeeCollection, value, emop => ReplacementEmployeeCollection = emop);
+            set => SetProperty(ReplacementEmployeeCollection, value, collection => ReplacementEmployeeCollection = collection);
         }
 
         [Display(Name = nameof(AppResources.NameReplacementEmployee), ResourceType = typeof(AppResources))]
         public EmployeeWrapper ReplacementEmployeeWrapper
         {
             get => _replacementEmployeesWrapper;
-            set => SetProperty(_replacementEmployeesWrapper, value, emTp => _replacementEmployeesWrapper = emTp);
+            set => SetProperty(_replacementEmployeesWrapper, value, wrapper => _replacementEmployeesWrapper = wrapper);
         }
 
         [Display(Name = nameof(AppResources.Employee), ResourceType = typeof(AppResources))]
@@ -143,7 +143,7 @@ namespace NorneVex.ViewModels
         public EmployeeWrapper AssignedEmployeeWrapper
         {
             get => _assignedEmployeesWrapper;
-            set => SetProperty(_assignedEmployeesWrapper, value, emop => _assignedEmployeesWrapper = emop);
+            set => SetProperty(_assignedEmployeesWrapper, value, wrapper => _assignedEmployeesWrapper = wrapper);
         }
         #endregion Collection
 

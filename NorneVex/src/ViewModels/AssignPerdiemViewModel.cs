@@ -34,7 +34,7 @@ public class AssignPerdiemViewModel : BaseViewModel
     /// </summary>
     public IAsyncRelayCommand<string> SearchEmployeeCommand { get; } = new AsyncRelayCommand<string>(async (text) =>
     {
-        var tempOld = App.EmployeesVM.Search;
+        var previousSearch = App.EmployeesVM.Search;
         App.EmployeesVM.Search = text;
 
         // The shared list is loaded on first use only; after that the search filters whatever is
@@ -45,7 +45,7 @@ public class AssignPerdiemViewModel : BaseViewModel
         await App.EmployeesVM.Filter();
         // The old text is restored after the filter has run, so the filtered results stay on
         // screen until the next search.
-        App.EmployeesVM.Search = tempOld;
+        App.EmployeesVM.Search = previousSearch;
     });
     #endregion
 
@@ -123,7 +123,7 @@ public class AssignPerdiemViewModel : BaseViewModel
 
                 // The returned result is announced to subscribers without waiting for them to
                 // handle it.
-                _ = MessagingCenter.Default.Publish(new PerdiemCreatedMessage((PerdiemModel?)result));
+                _ = MessagingCenter.Default.Publish(new PerdiemCreatedMessage(result));
             }
 
             // The modal is closed only after a submit that passed validation; a rejected form

@@ -111,7 +111,7 @@ public class AssignPurchaseViewModel : BaseViewModel
                 });
                 // The purchase is announced before the modal closes, so lists listening for it can
                 // refresh.
-                _ = MessagingCenter.Default.Publish(new PurchaseCreatedMessage((PurchaseModel?)result));
+                _ = MessagingCenter.Default.Publish(new PurchaseCreatedMessage(result));
             }
 
             await BackAsync();

@@ -196,9 +196,9 @@ public partial class LeaveViewModel : BaseViewModel
         {
             EndDate = (DateTimeOffset?)selectedData;
         });
-        LeaveTypeSelectCommand = new RelayCommand<object>(text =>
+        LeaveTypeSelectCommand = new RelayCommand<object>(leaveType =>
         {
-            SelectedLeaveType = (LeaveTypeWrapper)text;
+            SelectedLeaveType = (LeaveTypeWrapper)leaveType;
         });
     }
     #endregion
