@@ -287,8 +287,8 @@ namespace Lornetia.MobileApp.Core.Services
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, GetAuthUrl($"update-employee-device-token"));
             SetAuthHeaders(request, accessToken);
 
-            string deviceToken = $"\"{token}\"";
-            StringContent httpContent = new StringContent(deviceToken, Encoding.UTF8, "application/json");
+            string body = $"\"{token}\"";
+            StringContent httpContent = new StringContent(body, Encoding.UTF8, "application/json");
             request.Content = httpContent;
 
             // Send the request

@@ -159,13 +159,13 @@ namespace Lornetia.MobileApp.Core.Services
             return await SendRequest(_client.PostAsync(url, content));
         }
 
-        private async Task<HttpResponseMessage> SendRequest(Task<HttpResponseMessage> action)
+        private async Task<HttpResponseMessage> SendRequest(Task<HttpResponseMessage> pendingResponse)
         {
             try
             {
                 // Awaiting here lets transport exceptions from the started task be caught and
                 // wrapped.
-                var response = await action.ConfigureAwait(false);
+                var response = await pendingResponse.ConfigureAwait(false);
                 return response;
             }
             catch (Exception ex)
@@ -180,9 +180,9 @@ namespace Lornetia.MobileApp.Core.Services
 
         protected StringContent GetContent(object model) => BuildBody(model);
 
-        protected StringContent BuildBody(object buildBody)
+        protected StringContent BuildBody(object model)
         {
-            return new StringContent(JsonConvert.SerializeObject(buildBody), 
+            return new StringContent(JsonConvert.SerializeObject(model), 
                 Encoding.UTF8, JSON_MEDIA_TYPE);
         }
     }

@@ -37,8 +37,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/GetMyOrganisation/{getAll}");
             if (res.IsSuccessStatusCode)
             {
-                var business = await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
-                return business;
+                return await res.Content.ReadAsJsonAsync<GrievanceDepartmentModel[]>();
             }
             return null;
         }
@@ -100,8 +99,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/mobile/dropdown/travelTicket/countriesAndCities");
             if (res.IsSuccessStatusCode)
             {
-                var benefits = await res.Content.ReadAsJsonAsync<CountryModel[]>();
-                return benefits;
+                return await res.Content.ReadAsJsonAsync<CountryModel[]>();
             }
             return null;
         }
@@ -147,8 +145,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date.ToString("yyyy-M-d", CultureInfo.InvariantCulture)}/");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsJsonAsync<ExcuseBalanceModel>();
-                return meta;
+                return await res.Content.ReadAsJsonAsync<ExcuseBalanceModel>();
             }
             return null;
         }
@@ -160,8 +157,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.GetAsync($"/self/requests/excuse/types");
             if (res.IsSuccessStatusCode)
             {
-                var meta = await res.Content.ReadAsJsonAsync<ExcuseTypeModel[]>();
-                return meta;
+                return await res.Content.ReadAsJsonAsync<ExcuseTypeModel[]>();
             }
             return null;
         }
@@ -489,8 +485,7 @@ namespace Lornetia.MobileApp.Core.Services
             var res = await Http.PostAsync($"self/requests/dynamic/start", GetContent(model));
             if (res.IsSuccessStatusCode)
             {
-                var searchResult = await res.Content.ReadAsJsonAsync<DynamicRequestSubmitDto>();
-                return searchResult;
+                return await res.Content.ReadAsJsonAsync<DynamicRequestSubmitDto>();
             }
             return null;
         }

@@ -58,14 +58,14 @@ namespace Lornetia.MobileApp.Core.Services
 
             if (attachment != null)
             {
-                var image_content = new ByteArrayContent(attachment.FileBytes);
+                var attachmentContent = new ByteArrayContent(attachment.FileBytes);
 
-                image_content.Headers.ContentType =
+                attachmentContent.Headers.ContentType =
                     new System.Net.Http.Headers.MediaTypeHeaderValue(attachment.ContentType);
 
                 // The part name is "file" and the file name is "attachment." plus the extension,
                 // e.g. "png" gives "attachment.png".
-                requestContent.Add(image_content, "file", "attachment." + attachment.Extension);
+                requestContent.Add(attachmentContent, "file", "attachment." + attachment.Extension);
 
             }
 
