@@ -4,7 +4,6 @@ using Lornetia.MobileApp.Shared;
 using Lornetia.MobileApp.Shared.Models;
 using Microsoft.Extensions.Logging;
 using System;
-using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -80,7 +79,7 @@ namespace Lornetia.MobileApp.Core.Services
             string accessToken = await GetAccessTokenAsync();
 
             // Create the request
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/{employeeId}?date={date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, GetApiUrl($"attendance/{employeeId}?date={date.ToString("yyyy-MM-dd", DateTimeExtensions.ENGLISH_CULTURE)}"));
             SetAuthHeaders(request, accessToken);
 
             // Send the request

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -57,9 +56,9 @@ namespace Lornetia.MobileApp.Core.Services
         /// </summary>
         public async Task UpdatePeriodCounter(string id, DateTime? startDate)
         {
-            // Neither value is URL-escaped. startDate is formatted with the invariant culture's
-            // DateTime.ToString, whatever the device culture, for example "03/05/2024 00:00:00".
-            var response = await _httpClient.GetAsync($"Employee/UpdatePeriodCounter?id={id}&startDate={startDate?.ToString(CultureInfo.InvariantCulture)}");
+            // Neither value is URL-escaped. startDate is formatted with the fixed English culture's
+            // DateTime.ToString, whatever the device culture, for example "3/5/2024 12:00:00 AM".
+            var response = await _httpClient.GetAsync($"Employee/UpdatePeriodCounter?id={id}&startDate={startDate?.ToString(DateTimeExtensions.ENGLISH_CULTURE)}");
             if (response.IsSuccessStatusCode == false)
                 await HandleResponse(response);
 

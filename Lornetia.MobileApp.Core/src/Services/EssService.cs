@@ -5,7 +5,6 @@ using Lornetia.MobileApp.Shared.Models;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -140,9 +139,9 @@ namespace Lornetia.MobileApp.Core.Services
         public async Task<ExcuseBalanceModel> GetExcuseBalanceAsync(string id, DateTime date)
         {
             // The date is formatted without zero padding and with a trailing slash, so 5 March
-            // 2024 becomes ".../summary/{id}/2024-3-5/". The date is formatted with the invariant
+            // 2024 becomes ".../summary/{id}/2024-3-5/". The date is formatted with the fixed English
             // culture, so the Gregorian calendar is used whatever the device culture is.
-            var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date.ToString("yyyy-M-d", CultureInfo.InvariantCulture)}/");
+            var res = await Http.GetAsync($"/self/requests/excuse/summary/{id}/{date.ToString("yyyy-M-d", DateTimeExtensions.ENGLISH_CULTURE)}/");
             if (res.IsSuccessStatusCode)
             {
                 return await res.Content.ReadAsJsonAsync<ExcuseBalanceModel>();

@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using System;
-using System.Globalization;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -35,8 +34,8 @@ namespace Lornetia.MobileApp.Core.Services
             var requestContent = new MultipartFormDataContent();
 
             // The dates are formatted "yyyy/MM/dd" explicitly; the model has no resumption date.
-            requestContent.Add(new StringContent($"{ model.StartDate?.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture)}", Encoding.UTF8), "from");
-            requestContent.Add(new StringContent($"{ model.EndDate?.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture)}", Encoding.UTF8), "to");
+            requestContent.Add(new StringContent($"{ model.StartDate?.ToString("yyyy/MM/dd", DateTimeExtensions.ENGLISH_CULTURE)}", Encoding.UTF8), "from");
+            requestContent.Add(new StringContent($"{ model.EndDate?.ToString("yyyy/MM/dd", DateTimeExtensions.ENGLISH_CULTURE)}", Encoding.UTF8), "to");
             requestContent.Add(new StringContent($"{ model.LeaveTypeId}", Encoding.UTF8), "typeId");
             requestContent.Add(new StringContent($"{ model.Note}", Encoding.UTF8), "note");
             requestContent.Add(new StringContent($"{ model.IsRequestAdvancedSalary}", Encoding.UTF8), "isRequestAdvancedSalary");
@@ -79,7 +78,7 @@ namespace Lornetia.MobileApp.Core.Services
         {
             // A null startDate formats as empty, giving "startDate=" with no value. The ids are
             // interpolated without URL encoding, so characters such as '&' would split the query.
-            var url = $"{EndpointName}/GetEmployeeLeaveBalance?leaveTypeId={leaveTypeId}&employeeId={employeeId}&startDate={startDate?.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture)}";
+            var url = $"{EndpointName}/GetEmployeeLeaveBalance?leaveTypeId={leaveTypeId}&employeeId={employeeId}&startDate={startDate?.ToString("yyyy/MM/dd", DateTimeExtensions.ENGLISH_CULTURE)}";
 
             var response = await this.HttpClient.GetAsync(url);
             return await response.Content.ReadAsAsync<LeaveBalanceModel>();
