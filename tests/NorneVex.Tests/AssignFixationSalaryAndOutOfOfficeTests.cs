@@ -21,7 +21,7 @@ public class AssignFixationSalaryAndOutOfOfficeTests
         _ => throw new ArgumentException(form),
     };
 
-    static async Task<(StandInServer, dynamic, List<string>, ServerSession)> File(string form, string employee)
+    static async Task<(StandInServer, dynamic, List<string>, ServerSession)> File(string form, string employee, bool serverDown = false)
     {
         var server = await StandInServer.StartAsync(0);
         dynamic vm = Fill(form, await SignIn(server.BaseUrl, Manager, ManagerPassword));
@@ -31,8 +31,10 @@ public class AssignFixationSalaryAndOutOfOfficeTests
             await vm.SearchEmployeeCommand.ExecuteAsync(employee);
             vm.AssignedEmployeeWrapper = Assert.Single(vm.Employees);
         }
+        var omar = await SignIn(server.BaseUrl, Employee, EmployeePassword);
+        if (serverDown) await server.App.StopAsync();
         if (vm.SubmitCommand.CanExecute(null)) await vm.SubmitCommand.ExecuteAsync(null);
-        return (server, vm, alerts, await SignIn(server.BaseUrl, Employee, EmployeePassword));
+        return (server, vm, alerts, omar);
     }
 
     static async Task<int> Filed(ServerSession s) => (await s.Employees.SearchRequests(new SearchModel())).Results.Length;
@@ -54,6 +56,14 @@ public class AssignFixationSalaryAndOutOfOfficeTests
         var (server, _, _, omar) = await File("OutOfOffice", null);
         await using var _ = server;
         Assert.Equal(0, await Filed(omar));
+    }
+
+    [Fact]
+    public async Task An_out_of_office_the_server_cannot_take_shows_why()
+    {
+        var (server, _, alerts, _) = await File("OutOfOffice", "omar", serverDown: true);
+        await using var _ = server;
+        Assert.Single(alerts);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class AssignOverTimeTests
 {
     static AssignOverTimeTests() => LocaleString.IsEnglishFunc = () => true;
 
-    static async Task<(AssignOverTimeViewModel, RequestModel[])> File(TimeSpan? to)
+    static async Task<(AssignOverTimeViewModel, RequestModel[], List<string>)> File(TimeSpan? to, bool serverDown = false)
     {
         await using var server = await StandInServer.StartAsync(0);
         var manager = await SignIn(server.BaseUrl, Manager, ManagerPassword);
@@ -20,8 +20,10 @@ public class AssignOverTimeTests
             { Date = new DateTimeOffset(2027, 3, 10, 0, 0, 0, TimeSpan.Zero), From = TimeSpan.FromHours(17), To = to, Description = "release" };
         await vm.SearchEmployeeCommand.ExecuteAsync("omar");
         vm.AssignedEmployeeWrapper = Assert.Single(vm.Employees);
+        var alerts = FormsTests.Alerts.Attach(vm);
+        if (serverDown) await server.App.StopAsync();
         if (vm.SubmitCommand.CanExecute(null)) await vm.SubmitCommand.ExecuteAsync(null);
-        return (vm, (await (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees.SearchRequests(new SearchModel())).Results);
+        return (vm, serverDown ? [] : (await (await SignIn(server.BaseUrl, Employee, EmployeePassword)).Employees.SearchRequests(new SearchModel())).Results, alerts);
     }
 
     [Fact]
@@ -31,8 +33,11 @@ public class AssignOverTimeTests
     [Fact]
     public async Task An_overtime_without_its_end_time_is_not_sent()
     {
-        var (vm, filed) = await File(null);
+        var (vm, filed, _) = await File(null);
         Assert.False(vm.SubmitCommand.CanExecute(null));
         Assert.Empty(filed);
     }
+
+    [Fact]
+    public async Task An_overtime_the_server_cannot_take_shows_why() => Assert.Single((await File(TimeSpan.FromHours(19), serverDown: true)).Item3);
 }

@@ -146,9 +146,9 @@ namespace NorneVex.ViewModels
             }
             catch (Exception ex)
             {
-                // A failed send is only logged; the user gets no error and the form keeps its
-                // values.
+                // A failed send is logged and shown; the form keeps its values.
                 this.Log().Error(ex, ex.Message);
+                await HandleException(ex);
             }
             finally
             {

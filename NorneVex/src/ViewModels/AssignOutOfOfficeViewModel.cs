@@ -110,8 +110,9 @@ namespace NorneVex.ViewModels
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed; the form is not cleared on success or failure.
+                // Errors are logged and shown; the form is not cleared on success or failure.
                 this.Log().Error(ex, ex.Message);
+                await HandleException(ex);
             }
             finally
             {

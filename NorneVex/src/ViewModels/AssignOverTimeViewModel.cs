@@ -123,8 +123,9 @@ namespace NorneVex.ViewModels
             }
             catch (Exception ex)
             {
-                // Failures are only logged; the caller sees the command complete normally.
+                // Failures are logged and shown to the user.
                 this.Log().Error(ex, ex.Message);
+                await HandleException(ex);
             }
             finally
             {
