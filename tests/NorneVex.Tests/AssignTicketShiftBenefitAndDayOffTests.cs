@@ -81,12 +81,19 @@ public class AssignTicketShiftBenefitAndDayOffTests
         Assert.Equal(form == "TravelTicket" ? "dep-2-1, dep-2-2" : null, omars[0].Items.GetValueOrDefault("SelectedDependants"));
     }
 
-    [Fact]
-    public async Task A_work_shift_without_an_employee_is_refused_though_the_form_cannot_read_the_field_back()
+    /// <summary>A work shift without an employee (though the form cannot read the field back) and a round trip without its return date.</summary>
+    [Theory]
+    [InlineData("WorkShift", nameof(AppResources.Employee))]
+    [InlineData("TravelTicket", nameof(AppResources.ReturnDate))]
+    public async Task A_form_without_a_field_it_needs_is_refused_and_nothing_is_sent(string form, string field)
     {
-        var (vm, alerts, omars) = await File("WorkShift", vm => ((AssignWorkShiftViewModel)vm).AssignedEmployeeWrapper = null);
+        var (vm, alerts, omars) = await File(form, vm =>
+        {
+            if (vm is AssignWorkShiftViewModel shift) shift.AssignedEmployeeWrapper = null;
+            if (vm is AssignTravelTicketViewModel ticket) ticket.IsRoundTrip = true;
+        });
 
-        Assert.Equal($"{AppResources.Employee}: {AppResources.Validation_Required}", vm.ErrorMessage);
+        Assert.Equal($"{AppResources.ResourceManager.GetString(field)}: {AppResources.Validation_Required}", vm.ErrorMessage);
         Assert.Empty(alerts);
         Assert.Empty(omars);
     }

@@ -109,17 +109,36 @@ public class FormsTests
     }
 
     [Fact]
-    public async Task An_empty_required_field_is_refused_with_its_message_and_nothing_is_sent()
+    public async Task A_sent_leave_clears_its_advance_salary_choice_on_screen()
+    {
+        await using var server = await StandInServer.StartAsync(0);
+        var vm = (LeaveViewModel)await Fill("Leave", await SignIn(server.BaseUrl, Employee, EmployeePassword));
+        Alerts.Attach(vm);
+        var raised = new List<string>();
+        vm.PropertyChanged += (_, e) => raised.Add(e.PropertyName);
+
+        await Submit(vm);
+
+        Assert.Contains(nameof(vm.IsRequestAdvancedSalary), raised);
+        Assert.False(vm.ShowRequestAdvancedSalary);
+    }
+
+    [Theory]
+    [InlineData("Loan", nameof(AppResources.Notes))]
+    [InlineData("TravelTicket", nameof(AppResources.ReturnDate))]
+    public async Task An_empty_required_field_is_refused_with_its_message_and_nothing_is_sent(string form, string field)
     {
         await using var server = await StandInServer.StartAsync(0);
         var employee = await SignIn(server.BaseUrl, Employee, EmployeePassword);
-        var vm = (LoanViewModel)await Fill("Loan", employee);
-        vm.Note = "";
+        var vm = await Fill(form, employee);
+        if (vm is LoanViewModel loan) loan.Note = "";
+        // A round trip asks for its return date.
+        if (vm is TravelTicketViewModel ticket) ticket.IsRoundTrip = true;
         var alerts = Alerts.Attach(vm);
 
         await Submit(vm);
 
-        Assert.Equal($"{AppResources.Notes}: {AppResources.Validation_Required}", vm.ErrorMessage);
+        Assert.Equal($"{AppResources.ResourceManager.GetString(field)}: {AppResources.Validation_Required}", vm.ErrorMessage);
         Assert.Empty(alerts);
         Assert.Empty((await employee.Employees.SearchRequests(All)).Results);
     }

@@ -65,8 +65,7 @@ public partial class AssignTravelTicketViewModel : BaseViewModel
     public TimeSpan? DepartureTime { set => departureTime = value; private get => departureTime; }
 
     /// <summary>
-    /// ReturnDate and ReturnTime carry no Required attribute, so they may stay null even when
-    /// IsRoundTrip is set.
+    /// ReturnDate and ReturnTime carry no Required attribute: Validate asks for them on a round trip.
     /// </summary>
     private DateTimeOffset? returnDate;
     [Display(Name = nameof(AppResources.ReturnDate), ResourceType = typeof(AppResources))]
@@ -147,6 +146,13 @@ public partial class AssignTravelTicketViewModel : BaseViewModel
 
         this._searchEmployeeCommand = new AsyncRelayCommand<string>(
             text => LoadDataAsync(text, nameof(Employees)));
+    }
+
+    public override void Validate()
+    {
+        base.Validate();
+        if (isRoundTrip && returnDate is null) AddError(AppResources.Validation_Required, nameof(ReturnDate));
+        if (isRoundTrip && returnTime is null) AddError(AppResources.Validation_Required, nameof(ReturnTime));
     }
 
     /// <summary>

@@ -165,6 +165,14 @@ public class TravelTicketViewModel : BaseViewModel
             Dependants.Add(dependant);
     }
 
+    public override void Validate()
+    {
+        base.Validate();
+        // A round trip needs its return date and time.
+        if (_isRoundTrip && _returnDate is null) AddError(AppResources.Validation_Required, nameof(ReturnDate));
+        if (_isRoundTrip && _returnTime is null) AddError(AppResources.Validation_Required, nameof(ReturnTime));
+    }
+
     private Task SearchDepartureAsync(string? text) => SearchAsync(DepartureAirports, text);
 
     private Task SearchArrivalAsync(string? text) => SearchAsync(ArrivalAirports, text);
@@ -188,8 +196,8 @@ public class TravelTicketViewModel : BaseViewModel
         // must be set, or the null-forgiving Value access throws.
         var departureDateTime = _departureDate!.Value.Date.Add(_departureTime!.Value);
 
-        // A one-way trip sends the default DateTime as the return date; a round trip requires both
-        // the return date and the return time to be set.
+        // A one-way trip sends the default DateTime as the return date; a round trip has both the
+        // return date and the return time (Validate).
         var returnDateTime = _isRoundTrip
             ? _returnDate!.Value.Date.Add(_returnTime!.Value)
             : default;
