@@ -295,14 +295,11 @@ public partial class LeaveViewModel : BaseViewModel
         ShowBalance = false;
         RequireAttachment = false;
         RequireReplacement = false;
-        // These fields are written directly, so no change notification is raised and bound
-        // controls keep showing their old state.
-        _showRequestAdvancedSalars = true;
-        _isRequestAdvancedSalary = false;
-        _hasExitEntryVisa = false;
+        ShowRequestAdvancedSalary = false;
+        IsRequestAdvancedSalary = false;
+        HasExitEntryVisa = false;
         Attachment = null;
-        // Written directly, so a bound minimum date does not update.
-        _toMinDate = DateTimeOffset.Now;
+        ToMinDate = DateTimeOffset.Now;
 
         // Errors are cleared after the reload, because clearing properties above can trigger
         // validation messages.
