@@ -70,6 +70,12 @@ public class ManagerTests
         var day = new ManagerAttendanceDetailsViewModel(manager.Attendance) { NavigationData = records.Items[0].Model };
         await day.OnLoadedAsync();
         Assert.Equal(records.Items[0].Model.Date, day.Attendance.Model.Date);
+
+        // The second step comes while the first step's day is still loading.
+        day.NextDateCommand.Execute(null);
+        day.NextDateCommand.Execute(null);
+        await day.RefreshCommand.ExecutionTask;
+        Assert.Equal(records.Items[0].Model.Date.AddDays(2), day.Attendance.Model.Date);
     }
 
     static async Task<(WorkshiftsViewModel, WorkshiftDetailsViewModel)> OpenShift(ServerSession manager)

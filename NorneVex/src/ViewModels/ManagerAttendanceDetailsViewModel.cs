@@ -69,8 +69,8 @@ public class ManagerAttendanceDetailsViewModel : BaseViewModel
 	public void OnSelectedDateChanged()
 	{
 
-		// Skips the change while a refresh is still running, so only one request is in flight and
-		// that date change does not trigger a reload.
+		// Skips the change while a refresh is still running, so only one request is in flight; that
+		// refresh loads the new date once it ends.
 		if (RefreshCommand.IsRunning)
 			return;
 
@@ -81,6 +81,9 @@ public class ManagerAttendanceDetailsViewModel : BaseViewModel
 	private async Task OnRefreshClickAsync()
 	{
 		// With no date selected, the current moment is used.
+		var date = _selectedDate;
 		await ProcessAndDoSafeAsync(async () => Attendance = new(await _service.GetById(_employeeId, (_selectedDate ?? DateTimeOffset.Now).Date)));
+		// A date picked while this load ran is loaded next.
+		if (date != _selectedDate) await OnRefreshClickAsync();
 	}
 }
