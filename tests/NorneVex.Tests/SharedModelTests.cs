@@ -53,6 +53,7 @@ public class SharedModelTests
         Assert.Single(request.Triggers);
         Assert.Equal(2, request.Comments.Count);
         Assert.Single(JsonConvert.DeserializeObject<DecisionModel>("{\"Triggers\":[{}]}").Triggers);
+        Assert.True(JsonConvert.DeserializeObject<NotificationModel>("{\"CanDismiss\":true}").CanDismiss);
     }
 
     [Fact]

@@ -20,10 +20,7 @@ namespace Lornetia.MobileApp.Shared.Models
         public DateTime? ReadDate { set; get; }
         public bool IsRead { set; get; }
         public bool IsDismissed { set; get; }
-        /// <summary>
-        /// Get-only, with no setter or constructor assigning it, so it keeps its default value.
-        /// </summary>
-        public bool CanDismiss { get; }
+        public bool CanDismiss { set; get; }
         public string Url { set; get; }
         public LocaleString TimeAgoText { set; get; }
         /// <summary>
