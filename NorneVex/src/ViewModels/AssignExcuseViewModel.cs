@@ -145,7 +145,7 @@ public class AssignExcuseViewModel:BaseViewModel
         var attachmentResponse = await AddMediaAsync(Attachment);
         if (attachmentResponse is { Result.Succeeded: false })
         {
-            await SetErrorsAsync(response);
+            await SetErrorsAsync(attachmentResponse);
             return;
         }
 
