@@ -121,11 +121,10 @@ public sealed partial class PunchPage : BasePage
             // A null fix leaves the map and marker unchanged and gives the user no feedback.
             if (location == null) return;
 
-            MoveTo(location.Longitude, location.Latitude);
-            // MoveToHome recenters on the fixed home coordinates right after MoveTo, so the view
-            // ends on home, not on the reported position; reorder or drop this call to keep the
-            // worker in view.
+            // MoveToHome zooms in (centred on the fixed home coordinates) before MoveTo, so the
+            // view ends on the reported position.
             MoveToHome(_map.Map.Navigator);
+            MoveTo(location.Longitude, location.Latitude);
 
             // Update blue dot location
             if (_myLocationLayer is { Style: SymbolStyle style })
