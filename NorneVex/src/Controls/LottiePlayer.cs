@@ -48,9 +48,9 @@ public sealed partial class LottiePlayer : Control
         _player.SetValue(AnimatedVisualPlayer.PlaybackRateProperty, 1.0d);
         _player.ClearValue(AnimatedVisualPlayer.PlaybackRateProperty);
 
+        _player.ClearValue(AnimatedVisualPlayer.AutoPlayProperty);
         _player.AutoPlay = AutoPlay;
         _player.SetValue(AnimatedVisualPlayer.AutoPlayProperty, AutoPlay);
-        _player.ClearValue(AnimatedVisualPlayer.AutoPlayProperty);
 
         // Awaited first, so playback starts only after the source update finishes.
         await UpdateSourceAsync();

@@ -355,6 +355,7 @@ internal sealed class FaceCameraController
             // null result restarts the stable-frame count.
             if (fullB64 != null && fullB64.Length > 4096)        // ≥4 KB — looks usable
             {
+                _armed = false;
                 Captured?.Invoke(fullB64);
                 return;   // Stop reported on main after capture completes
             }
