@@ -10,7 +10,7 @@ namespace NorneVex.ViewModels;
 public class HeaderViewModel : BaseViewModel
 {
     private ElementFlowDirection _flowDirection;
-    public ElementFlowDirection FlowDirection { get => _flowDirection; [MethodImpl(MethodImplOptions.NoInlining)] set { _flowDirection = value; OnPropertyChanged(); } }
+    public ElementFlowDirection FlowDirection { get => _flowDirection; [MethodImpl(MethodImplOptions.NoInlining)] set => SetProperty(ref _flowDirection, value); }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public HeaderViewModel() : base() => App.GetService<ILanguageService>().LanguageChanged += OnLanguageChanged;
